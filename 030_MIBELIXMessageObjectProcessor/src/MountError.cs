@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using MIBELIX.MIBELIXObjects;
+using Microsoft.Win32;
+using System.Security.Principal;
+using System.Security;
+
+namespace MIBELIX.MessageObjectProcessor
+{
+    /// <summary>
+    /// Collects mount failures per error code with a severity for FileSystemNotSupportedException.
+    /// </summary>
+    public class MountError
+    {
+        /// <summary>
+        /// Only the first file seen for each error code is kept; later duplicates are skipped by
+        /// the caller.
+        /// </summary>
+        public MountError() { this.FailedFileAndDate = new Dictionary<uint, string>(); }
+        //one error code can maps to many files, actually only one file will be reserved.
+        public Dictionary<uint, string> FailedFileAndDate
+        {
+            get;
+            private set;
+        }
+        public MountErrorSeverity Severity
+        {
+            get;
+            set;
+        }
+        public uint MountErrorCode
+        {
+            get;
+            set;
+        }
+    }
+
+}

@@ -1,0 +1,4 @@
+namespace UI.Forms {
+    /// <summary>Event handler used for authentication events.</summary>
+    public delegate void AuthenticationEventHander(object sender, AuthenticationEventArgs e);
+}
