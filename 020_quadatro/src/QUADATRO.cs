@@ -91,9 +91,13 @@ namespace _quadatro
 
                 if (!QuadatroOptionsDirectlyPassed)
                 {
-                    // VqaExecution is read on a freshly built instance, before args are parsed, so
-                    // any value the args set for it has no effect on the title change here.
                     QuadatroOptions = new QuadatroOptions(log);
+
+                    // Parsed first, so that -vqa keeps the console title as it is.
+                    if (!QuadatroOptions.Parse(args, log))
+                    {
+                        return 1;
+                    }
 
                     if (!QuadatroOptions.VqaExecution)
                     {
@@ -113,11 +117,6 @@ namespace _quadatro
 
                     // Parsing and the interactive prompt only happen for the args constructor.
                     // Options passed in directly are used as they were copied.
-                    if (!QuadatroOptions.Parse(args, log))
-                    {
-                        return 1;
-                    }
-
                     if (QuadatroOptions.PromptForInteractiveInput)
                     {
                         if (!QuadatroOptions.PromptUser(log))

@@ -1,4 +1,4 @@
-using _quadatro.Model.TraceRoute;
+using static _quadatro.Model.TraceRoute;
 using log4net;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;

@@ -10,32 +10,6 @@ namespace VxUpdate
 
     public partial class Authenticode
     {
-
-        /// <summary>
-        /// Returns true only when WinVerifyTrust returns 0. Any non-zero result, such as unsigned,
-        /// an untrusted chain or a missing file, gives false.
-        /// </summary>
-        public bool IsProperlySigned(string executablePath)
-        {
-            WINTRUST_FILE_INFO fileInfo;
-            WINTRUST_DATA winTrustData;
-            int ret;
-            // Zero is passed as the window handle.
-            int hWnd = 0;
-            Guid WinVerifyTrustActionID = WINTRUST_ACTION_GENERIC_VERIFY_V2;
-
-            // Guid.Empty means no known subject type is given.
-            fileInfo = new WINTRUST_FILE_INFO(executablePath, Guid.Empty);
-            winTrustData = new WINTRUST_DATA(fileInfo);
-
-            ret = NativeMethods.WinVerifyTrust((IntPtr)hWnd, WinVerifyTrustActionID, winTrustData);
-            if (ret != 0)
-            {
-                return false;
-            }
-
-            return true;
-        }
     }
 }
 

@@ -5,7 +5,7 @@ namespace VxUpdate
 
     #endregion
 
-    public class Authenticode
+    public partial class Authenticode
     {
         /// <summary>
         /// determine if a file is signed by a valid signature.

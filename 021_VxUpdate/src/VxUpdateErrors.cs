@@ -24,5 +24,8 @@ namespace VxUpdate
         FailedToAcquireDownloadMutex = 15,
         GetUpdateFeedFailureCorrupt = 16,
         UpdateFeedFileDoesntMatchProductGuid = 17,
+        FailedToObtainInputParameters = 18,
+        FailedToObtainMutex = 19,
+        FailureCorruptProductUpdateFile = 20,
     }
 }

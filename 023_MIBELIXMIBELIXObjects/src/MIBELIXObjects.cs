@@ -492,8 +492,10 @@ namespace MIBELIX.MIBELIXObjects
 		{
 			AlwaysOverwrite,
 			PromptToOverwrite,
-			NeverOverwrite
-
+			NeverOverwrite,
+			Always = AlwaysOverwrite, Overwrite = AlwaysOverwrite, OverwriteObjectsServer = AlwaysOverwrite,
+			Prompt = PromptToOverwrite, Confirm = PromptToOverwrite, OverwritePromptUser = PromptToOverwrite,
+			Never = NeverOverwrite, Skip = NeverOverwrite, OverwriteNever = NeverOverwrite
 		}
 
 	}
@@ -754,7 +756,26 @@ namespace MIBELIX.MIBELIXObjects
 		Searching,
 		SearchComplete,
 		SearchCancelled,
-        Clear
+        Clear,
+		Current,
+		Succeeded,
+		StorageGroupMessageStoreMissing,
+		// Other names the callers use for the same states.
+		Default = NotStarted, Ready = NotStarted, NotCurrent = NotStarted,
+		MountingVolume = Mounting, VolumeMounting = Mounting,
+		MountVolumeComplete = Repairing, StorageMounting = Repairing,
+		RepairingStoreComplete = Connecting, StorageMounted = Connecting,
+		OpeningStoreComplete = Complete, MessageStoreMounted = Complete,
+		Cancelling = Cancelled, Cancel = Cancelled,
+		AddingMailboxes = LoadingMailboxes, AddedMailboxes = LoadingMailboxesComplete,
+		LoadingMailStore = LoadingMessages, BeginMessageProcessing = LoadingMessages,
+		LoadingMailStoreComplete = LoadingMessagesComplete, MessageProcessingComplete = LoadingMessagesComplete,
+		OpeningFile = LoadingFile, Opening = LoadingFile,
+		IdleState = LoadingFileComplete, Selected = LoadingFileComplete,
+		LoadingRecoveryPointComplete = LoadingRecoveryPointFolderComplete,
+		SearchCompleted = SearchComplete, SearchCanceled = SearchCancelled,
+		EnableUserInput = Clear,
+		Loading = Current, SelectedSP = Succeeded
 	}
 
 	/// <summary>
@@ -794,7 +815,36 @@ namespace MIBELIX.MIBELIXObjects
 		Ex2010IncorrectOS,
 		MissingMailboxServerRole,
 		Ex2013IncorrectOS,
-		Ex2003SupportRemoved
+		Ex2003SupportRemoved,
+		// Other names the callers use for the same errors.
+		GIRNO_ERROR = Success, NoError = Success,
+		Error_EifNotFound = MissingEif, ExchangeInfoFileMissig = MissingEif,
+		Error_FailedToStart = FailedToStart2007Engine, ShimNotStarted = FailedToStart2007Engine,
+		Error_32bitSystem = RunningOn32BitMachine, ClientRunningIn64Bit = RunningOn32BitMachine,
+		Error_Missing64BitEngine = UnableToFindMailEngine, ShimPathNotFound = UnableToFindMailEngine,
+		Error_Missing32BitEngine = UnableToFind32bitMailEngine, Shim32bitPathNotFound = UnableToFind32bitMailEngine,
+		Error_UnableToConnect = UnableToConnectToEngine, ChanelRegistrationFailed = UnableToConnectToEngine,
+		Error_PrepareProductFailed = PrepareFailed, ExchangeRepairFailure = PrepareFailed,
+		DefaultPSTMissing = BadMessageStore,
+		Error_ImageProcessingFailed = CorruptImage,
+		Error_MissingDriver = V2IDriverNotFound,
+		Error_NotOnNetwork = NetworkUnavailable, RECOVERY_POINT_NOT_ACCESSABLE = NetworkUnavailable, error_share_access_failed = NetworkUnavailable,
+		Error_CannotDeterminePropertyPath = MountFailed, VolumeMountFailed = MountFailed,
+		Error_CannotMountFile = VersionMountFailed, VersionMountOperationFail = VersionMountFailed,
+		Error_CannotDetermineVersion = VersionMountFailedWithReFS, VersionMountOperationFailDueToRefs = VersionMountFailedWithReFS,
+		Error_OutlookMissing = OutlookNotInstalled, E_OUTLOOK_NOT_INSTALLED = OutlookNotInstalled,
+		Error_OutOfDrives = OutOfDrives, OUT_OF_DRIVES = OutOfDrives, OutOfDrivesException = OutOfDrives,
+		error_insufficient_drive_letter = OutOfDrives, DisplayModeError = OutOfDrives,
+		Error_NotFolder = FailedToMapPath,
+		ErrorNoLicense = NoLicense,
+		Error_SPSInfoNotFound = MissingSpsInfo, error_sharepoint_configuration_file_format = MissingSpsInfo,
+		Error_GeneralError = UnknownException, UnknownError = UnknownException, error_generic = UnknownException,
+		Error_MissingVCSP1x64 = MissingVCSP1x64, VisualC80SP1Cancelled = MissingVCSP1x64,
+		Error_MissingVCSP1x64InstallFailure = MissingVCSP1x64InstallFailure, VisualC80SP1Error = MissingVCSP1x64InstallFailure,
+		Error_Exchange2010IncorrectOS = Ex2010IncorrectOS, GIRERR_VCB_INSTRCTRLDEVICE = Ex2010IncorrectOS,
+		Error_ExchangeMailboxServerRoleNotFound = MissingMailboxServerRole,
+		Error_Exchange2013IncorrectOS = Ex2013IncorrectOS, GIRERR_EXCHANGE2007_RECOVERY_NOT_SUPPORTED = Ex2013IncorrectOS,
+		Error_Exchange2003NotSupported = Ex2003SupportRemoved, SBSVistaNotSupported = Ex2003SupportRemoved
 	}
 
 	/// <summary>
@@ -809,7 +859,14 @@ namespace MIBELIX.MIBELIXObjects
 		Type2003 = 6,
 		Type2007 = 8,
 		Type2010 = 14,
-		Type2013 = 15
+		Type2013 = 15,
+		// Other names the callers use for the same types.
+		Undefined = 0, GW = Undefined,
+		Exchange2000 = Type2003, Exchange2003 = Type2007,
+		Exchange2007 = Type2010, Exchange2010 = Type2010, EdbFile = Type2010,
+		Exchange20076464 = Type2013, Exchange2013 = Type2013, Exchange2007EdbImOut = Type2013,
+		// Connection kinds with no number of their own in this list.
+		ExchangeServerWAN = 16, OfflineFile, ExchangeServerAsCachedMode, MigrationProcessor, CloudImportProcessor, Token, SPO
 	};
 
 	/// <summary>

@@ -170,25 +170,26 @@ namespace _quadatro.Helpers
                         i++;
                         try
                         {
-                            // Sizes outside 32..65500 leave RequestedPacketSizeBytes at its
-                            // current value and only report the bound; they are not clamped into
-                            // it. For example, 10 keeps 32 and 70000 keeps 32.
+                            // Sizes outside 32..65500 are clamped to the bound they pass, e.g.
+                            // 10 gives 32 and 70000 gives 65500.
                             if (int.Parse(args[i].Trim()) < RequestedPacketSizeBytesMin)
                             {
                                 log.ErrorFormat("Value of '{0}' is not a supported packet/buffer to send. Using min value of {1} for packet size.", args[i].Trim(), RequestedPacketSizeBytesMin);
                                 Console.WriteLine("Exception: Value of '{0}' is not a supported packet/buffer to send. Using min value of {1} for packet size.", args[i].Trim(), RequestedPacketSizeBytesMin);
+                                RequestedPacketSizeBytes = RequestedPacketSizeBytesMin;
                             }
                             else if (int.Parse(args[i].Trim()) > RequestedPacketSizeBytesMax)
                             {
                                 log.ErrorFormat("Value of '{0}' is not a supported packet/buffer to send. Using max value of {1} for packet size.", args[i].Trim(), RequestedPacketSizeBytesMax);
                                 Console.WriteLine("Exception: Value of '{0}' is not a supported packet/buffer to send. Using max value of {1} for packet size.", args[i].Trim(), RequestedPacketSizeBytesMax);
+                                RequestedPacketSizeBytes = RequestedPacketSizeBytesMax;
                             }
                             else
                                 RequestedPacketSizeBytes = int.Parse(args[i].Trim());
                         }
                         catch (Exception ex)
                         {
-                            log.ErrorFormat("Value of '{0}' is an invalid size of packet/buffer to send. Using max value of {1} for packet size. Exception message: {2}", args[i].Trim(), RequestedPacketSizeBytesMax, ex.Message.Trim());
+                            log.ErrorFormat("Value of '{0}' is an invalid size of packet/buffer to send. Default value {1} utilized. Exception message: {2}", args[i].Trim(), RequestedPacketSizeBytes, ex.Message.Trim());
                             Console.WriteLine("Exception: Value of '{0}' is an invalid size of packet/buffer to send. Default value {1} utilized. Exception message: {2}", args[i].Trim(), RequestedPacketSizeBytes, ex.Message.Trim());
                         }
                         break;
@@ -196,14 +197,13 @@ namespace _quadatro.Helpers
                         i++;
                         try
                         {
-                            ProcessTimeOut = int.Parse(args[i].Trim());
-                            // Zero or negative timeouts are reset to 5 and then thrown so the
-                            // shared catch logs the rejection with that value.
-                            if (ProcessTimeOut <= 0)
+                            // Zero or negative timeouts are thrown, so the shared catch logs
+                            // the rejection and the current value stays.
+                            if (int.Parse(args[i].Trim()) <= 0)
                             {
-                                ProcessTimeOut = 5;
                                 throw new Exception();
                             }
+                            ProcessTimeOut = int.Parse(args[i].Trim());
                         }
                         catch
                         {
@@ -405,18 +405,20 @@ namespace _quadatro.Helpers
                 {
                     log.ErrorFormat("Value of '{0}' is not a supported packet/buffer to send. Using min value of {1} for packet size.", response.Trim(), RequestedPacketSizeBytesMin);
                     Console.WriteLine("Exception: Value of '{0}' is not a supported packet/buffer to send. Using min value of {1} for packet size.", response.Trim(), RequestedPacketSizeBytesMin);
+                    RequestedPacketSizeBytes = RequestedPacketSizeBytesMin;
                 }
                 else if (int.Parse(response.Trim()) > RequestedPacketSizeBytesMax)
                 {
                     log.ErrorFormat("Value of '{0}' is not a supported packet/buffer to send. Using max value of {1} for packet size.", response.Trim(), RequestedPacketSizeBytesMax);
                     Console.WriteLine("Exception: Value of '{0}' is not a supported packet/buffer to send. Using max value of {1} for packet size.", response.Trim(), RequestedPacketSizeBytesMax);
+                    RequestedPacketSizeBytes = RequestedPacketSizeBytesMax;
                 }
                 else
                     RequestedPacketSizeBytes = int.Parse(response.Trim());
             }
             catch (Exception ex)
             {
-                log.ErrorFormat("Value of '{0}' is an invalid size of packet/buffer to send. Using max value of {1} for packet size. Exception message: {2}", response.Trim(), RequestedPacketSizeBytesMax, ex.Message.Trim());
+                log.ErrorFormat("Value of '{0}' is an invalid size of packet/buffer to send. Default value {1} utilized. Exception message: {2}", response.Trim(), RequestedPacketSizeBytes, ex.Message.Trim());
                 Console.WriteLine("Exception: Value of '{0}' is an invalid size of packet/buffer to send. Default value {1} utilized. Exception message: {2}", response.Trim(), RequestedPacketSizeBytes, ex.Message.Trim());
                 return false;
             }
@@ -464,19 +466,17 @@ namespace _quadatro.Helpers
 
             displayInvalidInputMessage = true;
 
-            // Repeats until a positive whole number is given; a non-positive entry also resets the
-            // default shown next time to 5.
+            // Repeats until a positive whole number is given.
             while (displayInvalidInputMessage)
             {
                 response = RequestUserInputAndValidation("Process time out in minutes", ProcessTimeOut.ToString());
                 try
                 {
-                    ProcessTimeOut = int.Parse(response.Trim());
-                    if (ProcessTimeOut <= 0)
+                    if (int.Parse(response.Trim()) <= 0)
                     {
-                        ProcessTimeOut = 5;
                         throw new Exception();
                     }
+                    ProcessTimeOut = int.Parse(response.Trim());
 
                     displayInvalidInputMessage = false;
                 }
@@ -736,9 +736,13 @@ namespace _quadatro.Helpers
             Console.WriteLine("[-l]                        - List known network interfaces");
             Console.WriteLine("[-o] <directory location>   - Fully qualified output directory location");
             Console.WriteLine("[-pc <number>]              - X packet count to send during execution (default value: 4)");
-            Console.WriteLine("[-ps <bytes>]               - Size of packets to send in bytes (default value: 32 max: 65507)");
+            Console.WriteLine("[-ps <bytes>]               - Size of packets to send in bytes (default value: 32 max: 65500)");
             Console.WriteLine("[-pto <minutes>             - Process execution time out in minutes (default value: 10 minutes)");
             Console.WriteLine("[-v]                        - Display executable version");
+            Console.WriteLine("[-r]                        - Replace hostnames, domains and IP addresses with MD5 hashes");
+            Console.WriteLine("[-debug]                    - Log at DEBUG level");
+            Console.WriteLine("[-vqa]                      - Run for a host program (console title and cursor untouched)");
+            Console.WriteLine("[-h]                        - Display this usage");
             Console.WriteLine();
             Console.WriteLine("  Optional Scheduling Parameters");
             Console.WriteLine("  [-s <MM/dd/yyyy HH:mm:ss>]- Start execution at specified date and time MM/dd/yyyy HH:mm:ss");
