@@ -54,9 +54,8 @@ namespace VxUpdate
 
         public override VxUpdateErrors ParseFile()
         {
-            // Takes the document's first child as the root. WriteFile emits no XML declaration, so
-            // in its output that child is the updates element.
-            XmlNode rootNode = XmlDoc.FirstChild;
+            // The updates element is the document's root element.
+            XmlNode rootNode = XmlDoc.DocumentElement;
 
             // Every child of the root becomes one update, whatever its element name. Unknown field
             // tags inside it are skipped.

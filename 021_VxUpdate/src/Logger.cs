@@ -52,7 +52,7 @@ namespace VxUpdate
         private Logger()
         {
             m_sProcessName = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
-            m_iThreadID    = GetCurrentThreadId();
+            m_iThreadID    = Thread.CurrentThread.ManagedThreadId;
             bool result; // when this result is false, the mutex already exists
             m_Mutex = new Mutex(false, m_sMutexName, out result);
 	    }
@@ -71,7 +71,7 @@ namespace VxUpdate
         private void Trace(string traceType, string TraceMessage)
         {
             // Log file handling
-            string sFileName = m_sLogPath + "\\" + FILENAME;
+            string sFileName = Path.Combine(m_sLogPath, FILENAME);
 
             if (File.Exists (sFileName))
             {                                 
@@ -81,7 +81,7 @@ namespace VxUpdate
                 if (file.Length >= MAXLOGFILESIZE)
                 {
                     string sFileExt = string.Format("{0:MM-dd-yyyy hh-mm-ss-tt}", System.DateTime.Now);
-                    string sMovedFileName = m_sLogPath + "\\" + sFileExt + "." + FILENAME;
+                    string sMovedFileName = Path.Combine(m_sLogPath, sFileExt + "." + FILENAME);
                     File.Move(sFileName, sMovedFileName);                    
                 }                                         
             }
@@ -89,7 +89,7 @@ namespace VxUpdate
             {
                 if (! Directory.Exists(m_sLogPath))
                     Directory.CreateDirectory(m_sLogPath);
-                FileStream fstream = new FileStream(m_sLogPath + "\\" + FILENAME, FileMode.CreateNew);
+                FileStream fstream = new FileStream(Path.Combine(m_sLogPath, FILENAME), FileMode.CreateNew);
                 using (StreamWriter writer = new StreamWriter(fstream))
                 {
                     string sDateTime = String.Format("{0:MM-dd-yyyy hh:mm:ss:tt}",DateTime.Now);                                        
@@ -99,7 +99,7 @@ namespace VxUpdate
                 fstream.Close();
             }
 
-            FileStream logFileStream = new FileStream(m_sLogPath + "\\" + FILENAME, FileMode.Append);
+            FileStream logFileStream = new FileStream(Path.Combine(m_sLogPath, FILENAME), FileMode.Append);
             using (StreamWriter writer = new StreamWriter(logFileStream))
             {
                 string sDateTime = String.Format("{0:MM-dd-yyyy hh:mm:ss:tt}",DateTime.Now);
@@ -188,7 +188,7 @@ namespace VxUpdate
         /// </summary>
         public String GetLogFilename()
         {
-            return m_sLogPath + "\\" + FILENAME;
+            return Path.Combine(m_sLogPath, FILENAME);
         }
 
         public void LogError(string message)

@@ -58,7 +58,7 @@ namespace VxUpdate
 		public override VxUpdateErrors ParseFile()
 		{
 			// Get the document root.
-			XmlNode rootNode = XmlDoc.FirstChild;
+			XmlNode rootNode = XmlDoc.DocumentElement;
 			foreach (XmlNode node in rootNode.ChildNodes)
 			{
 				// Tag names are matched case-insensitively at this level.
