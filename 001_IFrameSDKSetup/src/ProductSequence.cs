@@ -72,19 +72,19 @@ namespace IFrameSDK._Setup
             String sPath = Application.StartupPath;
           	if( sPath.EndsWith("\\") )
             {
-                sPath.TrimEnd('\\');
+                sPath = sPath.TrimEnd('\\');
             }
 
             // With no component name, the default IFProducts.xml in the startup folder is used.
             // Otherwise "/IFCOMP:Agent" loads "Agent.xml" from the same folder.
             if (szComponet != String.Empty)
             {
-                sPath = sPath + "\\" + szComponet + ".xml";
+                sPath = System.IO.Path.Combine(sPath, szComponet + ".xml");
             }
             else
             {
                
-                sPath += "\\" + IFProductsXML;
+                sPath = System.IO.Path.Combine(sPath, IFProductsXML);
             }
             Logger.Log_Write("Loading XML from:");
             Logger.Log_Write(sPath);
@@ -289,13 +289,13 @@ namespace IFrameSDK._Setup
         /// <returns></returns>
         String BuildAssemblyString(String sWorkingDir, String sRelativePath, String sAssemblyDLL)
         {
-            // Joins the working folder, relative folder and DLL name with backslashes.
+            // Joins the working folder, relative folder and DLL name with the path separator.
             String returnvalue = "";
 
             if (sWorkingDir.EndsWith("\\"))
-                sWorkingDir.TrimEnd('\\');
+                sWorkingDir = sWorkingDir.TrimEnd('\\');
 
-            returnvalue = sWorkingDir + "\\";
+            returnvalue = sWorkingDir;
 
             // A RelativeDir of one character, such as ".", is left out, so the DLL is looked for
             // directly in the working folder.
@@ -303,28 +303,28 @@ namespace IFrameSDK._Setup
             {
                 if (sRelativePath.StartsWith("\\"))
                 {
-                    sRelativePath.TrimStart('\\');
+                    sRelativePath = sRelativePath.TrimStart('\\');
                 }
 
                 if (sRelativePath.EndsWith("\\"))
                 {
-                    sRelativePath.TrimEnd('\\');
+                    sRelativePath = sRelativePath.TrimEnd('\\');
                 }
 
-                returnvalue = returnvalue + sRelativePath + "\\";
+                returnvalue = System.IO.Path.Combine(returnvalue, sRelativePath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
             }
 
             if (sAssemblyDLL.StartsWith("\\"))
             {
-                sAssemblyDLL.TrimStart('\\');
+                sAssemblyDLL = sAssemblyDLL.TrimStart('\\');
             }
 
             if (sAssemblyDLL.EndsWith("\\"))
             {
-                sAssemblyDLL.TrimEnd('\\');
+                sAssemblyDLL = sAssemblyDLL.TrimEnd('\\');
             }
 
-            returnvalue += sAssemblyDLL;
+            returnvalue = System.IO.Path.Combine(returnvalue, sAssemblyDLL);
 
             return returnvalue;
 
@@ -390,16 +390,16 @@ namespace IFrameSDK._Setup
 		public void CheckForIframeOverrides(Iframe theIframe)
 		{
 			String sWorkingDir = Application.StartupPath;
-			sWorkingDir.TrimEnd('\\');
+			sWorkingDir = sWorkingDir.TrimEnd('\\');
 			
-			String sLeftImage = sWorkingDir + "\\left.jpg";
+			String sLeftImage = System.IO.Path.Combine(sWorkingDir, "left.jpg");
 
 			if( System.IO.File.Exists(sLeftImage) )
 			{
 				theIframe.SetLeftImage(sLeftImage);
 			}
 
-            String sTopImage = sWorkingDir + "\\top.jpg";
+            String sTopImage = System.IO.Path.Combine(sWorkingDir, "top.jpg");
            
 			if( System.IO.File.Exists(sTopImage) )
 			{
@@ -422,7 +422,7 @@ namespace IFrameSDK._Setup
 			}
 
             //The Logo Check
-			String sLogo = sWorkingDir + "\\logo.jpg";
+			String sLogo = System.IO.Path.Combine(sWorkingDir, "logo.jpg");
 			
 			if( System.IO.File.Exists(sLogo) )
 			{
@@ -430,7 +430,7 @@ namespace IFrameSDK._Setup
 			}
 
             // Checked after logo.jpg, so bexlogoinst.png wins when both files exist.
-            sLogo = sWorkingDir + "\\bexlogoinst.png";
+            sLogo = System.IO.Path.Combine(sWorkingDir, "bexlogoinst.png");
 
             if (System.IO.File.Exists(sLogo))
             {

@@ -287,7 +287,7 @@ namespace IFrameSDK._Setup
 
                         szTemp = szTemp.Remove(0, SWITCH_IFCOMPONENT.Length);
 
-                        szTemp.Trim();
+                        szTemp = szTemp.Trim();
                         return szTemp;
                     }
 
@@ -310,17 +310,17 @@ namespace IFrameSDK._Setup
             //Reads from the INI file for the component
             String CanonicalPath = Application.StartupPath;
             if (CanonicalPath.EndsWith("\\"))
-                CanonicalPath.TrimEnd('\\');
+                CanonicalPath = CanonicalPath.TrimEnd('\\');
 
             String InputFile = String.Empty;
 
             if (szComponent != String.Empty)
             {
-                InputFile = CanonicalPath + "\\" + szComponent + ".ini";
+                InputFile = Path.Combine(CanonicalPath, szComponent + ".ini");
             }
             else
             {
-                InputFile = CanonicalPath + "\\setupinfo.ini";
+                InputFile = Path.Combine(CanonicalPath, "setupinfo.ini");
             }
 
             
@@ -372,7 +372,7 @@ namespace IFrameSDK._Setup
                 {
                     if (input.Contains("LoggerPath="))
                     {
-                        szLogServerPath = sInstallationPath + "\\";
+                        szLogServerPath = sInstallationPath + Path.DirectorySeparatorChar;
                     }
 
                     if (input.Contains("LogFileName="))
@@ -584,7 +584,7 @@ namespace IFrameSDK._Setup
         /// </summary>
         public static void Setup_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            if (!String.IsNullOrEmpty(e.UserState.ToString()))
+            if (e.UserState != null && !String.IsNullOrEmpty(e.UserState.ToString()))
             {
                 String szMessage = (String)e.UserState;
 

@@ -77,7 +77,7 @@ namespace Gardetec.Diag.Products {
 							else Version = "9.0.0.7.0";
 
 						}
-						else if (wdir.Trim().ToLower().Contains("v91")) { Version = "9.1.0.0.0"; }
+						else if (wdir.Trim().ToLower().Contains("v91")) { Version = "9.1.0"; }
 						else if (wdir.Trim().ToLower().Contains("v95")) {
 							GetCHFVersion(wdir.Trim());
 							if (!string.IsNullOrEmpty(CHFversion) && CHFversion.ToLower().Contains("chf1")) { Version = "9.5.1"; }

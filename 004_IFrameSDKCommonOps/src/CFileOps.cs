@@ -40,9 +40,11 @@ namespace IFrameSDK.CommonOps
             if (sPath.Length < 3)
                 return false;
 
-            sPath.Trim();
-            // When Trim's result is discarded, sPath keeps any surrounding spaces. The path is
+            sPath = sPath.Trim();
+            // A Unix path is checked in its drive form: "/opt/x" as "C:\opt\x". The path is
             // rejected when it is exactly three characters long, such as a bare root like C:\.
+            if (Path.DirectorySeparatorChar == '/' && sPath.StartsWith("/"))
+                sPath = "C:" + sPath.Replace('/', '\\');
             if( sPath.Substring(0, 3) == sPath )
                 return false;
 

@@ -233,7 +233,7 @@ namespace IFrameSDK.CommonOps
         /// <param name="sMachineName">Machine name if remote registry operations; an empty string if local operations</param>
         /// <returns>0 on success, -1 on failure</returns>
         [PermissionSet(SecurityAction.LinkDemand, Name = "FullTrust")]
-        public int ReadRegValue(ref string oValue, string sValueName, string sSubKey, RegistryHive oHive, string sMachineName)
+        public int ReadRegValue(ref string oValue, string sValueName, string sSubKey, RegistryHive oHive = RegistryHive.LocalMachine, string sMachineName = "")
         {
             // Turns doubled backslashes into single ones, so "Software\\\\App" written as a
             // verbatim path "Software\\App" becomes "Software\App". Every public entry point
@@ -261,7 +261,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                        RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                         // OpenSubKey returns null for a missing key. The next line then throws,
                         // and the catch reports -1 with oValue set to "".
                         RegistryKey oSubReg = oReg.OpenSubKey(sSubKey);
@@ -307,7 +307,7 @@ namespace IFrameSDK.CommonOps
         /// <param name="sMachineName">Machine name if remote registry operations; an empty string if local operations</param>
         /// <returns>0 on success, -1 on failure</returns>
         [PermissionSet(SecurityAction.LinkDemand, Name = "FullTrust")]
-        public int ReadRegValue(ref Int32 oValue, string sValueName, string sSubKey, RegistryHive oHive, string sMachineName)
+        public int ReadRegValue(ref Int32 oValue, string sValueName, string sSubKey, RegistryHive oHive = RegistryHive.LocalMachine, string sMachineName = "")
         {
             sSubKey = sSubKey.Replace(@"\\","\\");
             sSubKey = sSubKey.Trim(new char[] { '(', ')' });
@@ -331,7 +331,7 @@ namespace IFrameSDK.CommonOps
                         // Unlike the string overload, this one checks the value names first.
                         // Unboxing a null from GetValue would throw, and the check turns a missing
                         // value into a plain -1 instead.
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                        RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                         RegistryKey oSubReg = oReg.OpenSubKey(sSubKey);
 
                         bool bFoundValue = false;
@@ -416,7 +416,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                        RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                         RegistryKey oSubReg = oReg.OpenSubKey(sSubKey);
 
                         bool bFoundValue = false;
@@ -480,7 +480,7 @@ namespace IFrameSDK.CommonOps
                 {
                     // This overload never takes the native path, so the read uses the process's
                     // default registry view whatever WowNodeFlag holds.
-                    RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                    RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                     RegistryKey oSubReg = oReg.OpenSubKey(sSubKey);
                     // GetValue returns a string[] for REG_MULTI_SZ values. A missing value gives
                     // null and so -1.
@@ -539,7 +539,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                        RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                         RegistryKey oSubReg = null;
                         // This probe only tests whether the key exists. The read-only key it opens
                         // is discarded, and a writable handle is obtained below.
@@ -603,7 +603,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                        RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                         RegistryKey oSubReg = null;
                         if (oReg.OpenSubKey(sSubKey) == null)
                         {
@@ -663,7 +663,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                        RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                         // A missing key gives null and makes DeleteValue throw. A missing value
                         // also throws from DeleteValue. Both cases return -1 through the catch.
                         RegistryKey oSubReg = oReg.OpenSubKey(sSubKey, true);
@@ -712,7 +712,7 @@ namespace IFrameSDK.CommonOps
                 }
                 else
                 {
-                    RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
+                    RegistryKey oReg = OpenBaseKey(oHive, sMachineName);
                     // DeleteSubKey throws if the key still has child keys, and the catch returns
                     // -1.
                     oReg.DeleteSubKey(sSubKey);
@@ -755,7 +755,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, szMachine);
+                        RegistryKey oReg = OpenBaseKey(oHive, szMachine);
 
                         // Read-only open. A null result means the key is absent or could not be
                         // opened, and both count as false.
@@ -813,7 +813,7 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        RegistryKey oReg = RegistryKey.OpenRemoteBaseKey(oHive, szMachine);
+                        RegistryKey oReg = OpenBaseKey(oHive, szMachine);
 
                         RegistryKey oSubReg = oReg.OpenSubKey(szKey, false);
 
@@ -866,7 +866,7 @@ namespace IFrameSDK.CommonOps
             {
                 // An empty szKey makes OpenSubKey return the hive root itself, so its direct
                 // children are listed.
-                oReg = RegistryKey.OpenRemoteBaseKey(oHive, szMachine);
+                oReg = OpenBaseKey(oHive, szMachine);
                 oSubReg = oReg.OpenSubKey(szKey);
                 if (oSubReg != null)
                 {
@@ -917,7 +917,7 @@ namespace IFrameSDK.CommonOps
             {
                 if (m_oRegScope == null)
                 {
-                    oReg = RegistryKey.OpenRemoteBaseKey(oHive, szMachine);
+                    oReg = OpenBaseKey(oHive, szMachine);
                     oSubReg = oReg.OpenSubKey(szKey);
                     if (oSubReg != null)
                     {
@@ -1261,6 +1261,16 @@ namespace IFrameSDK.CommonOps
                 default:
                     return HKEY_LOCAL_MACHINE;
             }
+        }
+
+        /// <summary>
+        /// The local machine ("") opens its own base key; Mono has no remote registry.
+        /// </summary>
+        private static RegistryKey OpenBaseKey(RegistryHive oHive, string sMachineName)
+        {
+            if (String.IsNullOrEmpty(sMachineName))
+                return RegistryKey.OpenBaseKey(oHive, RegistryView.Default);
+            return RegistryKey.OpenRemoteBaseKey(oHive, sMachineName);
         }
 
         /// <summary>

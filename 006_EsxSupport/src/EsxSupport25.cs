@@ -100,7 +100,7 @@ namespace EsxSupport
                 {
                     ManagedObjectReference licManagerMoRef = servConn._Sic.licenseManager;
 
-                    LicenseManagerLicenseInfo[] licenseManagerLicenseInfos = GetObjectProperty(licManagerMoRef, "licenses") as LicenseManagerLicenseInfo[];
+                    LicenseManagerLicenseInfo[] licenseManagerLicenseInfos = GetObjectProperty(servConn, licManagerMoRef, "licenses") as LicenseManagerLicenseInfo[];
 
                     if ((licenseManagerLicenseInfos != null) && (licenseManagerLicenseInfos.Length != 0))
                     {
@@ -145,12 +145,11 @@ namespace EsxSupport
         }//End-Method 
 
         /// <summary>
-        /// Opens a separate connection object through the login details instead of reusing the
-        /// caller's, and returns the first value fetched.
+        /// Reads through the caller's connected connection and returns the first value fetched.
         /// </summary>
-        private object GetObjectProperty(ManagedObjectReference moRef, string propertyName)
+        private object GetObjectProperty(SvcConnection servConn, ManagedObjectReference moRef, string propertyName)
         {
-            object[] objContent = (object[])new SvcConnection(m_HostName, m_UserName, m_Password, m_Url).GetProperties(moRef, new string[] { propertyName });
+            object[] objContent = (object[])servConn.GetProperties(moRef, new string[] { propertyName });
 
             return objContent[0];
         }//End-Method 

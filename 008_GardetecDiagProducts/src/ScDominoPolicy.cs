@@ -149,7 +149,7 @@ namespace Gardetec.Diag.Products
             {
                 // A failure here is logged and swallowed, so the remaining policies are still
                 // collected.
-                new CmdLogEntry(new ObjectName(this), SdCmdLogTbl.EntryType.Error, e.Message + e.InnerException);
+                new CmdLogEntry(new ObjectName(this), SdCmdLogTbl.EntryType.Error, e.Message + e.InnerException).Write(Db);
             }
         }
 
@@ -283,13 +283,13 @@ namespace Gardetec.Diag.Products
                                         statusText = SdKeyValueTbl.Status.Good;
                                         valueToPutInStruct = "On";
                                     }
-                                    sectionNameText = "domDeskPolicyVaultCache" + index;
+                                    sectionNameText = "DomDeskPolicyVaultCache" + index;
                                     break;
 
                                 // Unrecognised numeric ids keep the parsed number as plain text.
                                 default:
                                     valueToPutInStruct = value.ToString();
-                                    sectionNameText = "EVGeneral" + index + index;
+                                    sectionNameText = "EVGeneral" + index;
                                     break;
                             }
                         }
@@ -307,7 +307,6 @@ namespace Gardetec.Diag.Products
                             valueToPutInStruct = "Not Set";
                         }
                         sectionNameText = "EVGeneral" + index;
-                        return;
                     }
                     //write value to sdb
                     new SdKeyValue("EV", sectionNameText, settingDisplayName, valueToPutInStruct, statusText).Write(SvrVDB);
@@ -447,7 +446,7 @@ namespace Gardetec.Diag.Products
             catch (Exception e)
             {
                 // Logged and swallowed, so the next policy is still processed.
-                new CmdLogEntry(new ObjectName(this), SdCmdLogTbl.EntryType.Error, e.Message + e.InnerException);
+                new CmdLogEntry(new ObjectName(this), SdCmdLogTbl.EntryType.Error, e.Message + e.InnerException).Write(Db);
             }
         }
 

@@ -153,6 +153,15 @@ namespace NotifyHandler
 			[DispId(2048)]
 			set;
 		}
+		[DispId(2049)]
+		ePQ_NOTIFY_ENCRYPTION_TYPE Encryption
+		{
+			[DispId(2049)]
+			get;
+			[param: In]
+			[DispId(2049)]
+			set;
+		}
 	}
 
 	/// <summary>
@@ -221,6 +230,15 @@ namespace NotifyHandler
 		/// </summary>
 		[DispId(256)]
 		void Notify([MarshalAs(UnmanagedType.BStr)] string Application, ePQ_NOTIFY_TYPE Type, ePQ_NOTIFY_PRIORITY Priority, uint Code, [MarshalAs(UnmanagedType.BStr)] string Description, [MarshalAs(UnmanagedType.BStr)] string Source, DateTime TimeStamp);
+		[DispId(512)]
+		string FileName { [DispId(512)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: In] [param: MarshalAs(UnmanagedType.BStr)] [DispId(512)] set; }
+		[DispId(513)]
+		string FilePath { [DispId(513)] [return: MarshalAs(UnmanagedType.BStr)] get; [param: In] [param: MarshalAs(UnmanagedType.BStr)] [DispId(513)] set; }
+		/// <summary>
+		/// In KB.
+		/// </summary>
+		[DispId(514)]
+		uint MaxSize { [DispId(514)] get; [param: In] [DispId(514)] set; }
 	}
 
 	[Guid("EDCBE6B6-AA27-4A04-ADCE-7F4497329BA3"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual)]
@@ -229,6 +247,8 @@ namespace NotifyHandler
 	{
 		[DispId(256)]
 		void Notify([MarshalAs(UnmanagedType.BStr)] string Application, ePQ_NOTIFY_TYPE Type, ePQ_NOTIFY_PRIORITY Priority, uint Code, [MarshalAs(UnmanagedType.BStr)] string Description, [MarshalAs(UnmanagedType.BStr)] string Source, DateTime TimeStamp);
+		[DispId(512)]
+		bool SNMPVersionV2 { [DispId(512)] get; [param: In] [DispId(512)] set; }
 	}
 
 	/// <summary>
@@ -372,5 +392,7 @@ namespace NotifyHandler
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void NotifySerialized([MarshalAs(UnmanagedType.BStr)] string Application, NotifyHandler.ePQ_NOTIFY_TYPE Type, NotifyHandler.ePQ_NOTIFY_PRIORITY Priority, uint Code, [MarshalAs(UnmanagedType.BStr)] string SerializedResult, [MarshalAs(UnmanagedType.BStr)] string Source, DateTime TimeStamp);
+
+		public virtual extern event _INotifyConnPtEvents_NotifyEventEventHandler NotifyEvent;
 	}
 }

@@ -125,6 +125,12 @@ internal sealed class _INotifyConnPtEvents_EventProvider :
     }
   }
 
+  event _INotifyConnPtEvents_NotifyEventEventHandler _INotifyConnPtEvents_Event.NotifyEvent
+  {
+    add { add_NotifyEvent(value); }
+    remove { remove_NotifyEvent(value); }
+  }
+
   /// <summary>
   /// Class constructor
   /// </summary>

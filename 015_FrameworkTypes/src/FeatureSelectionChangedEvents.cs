@@ -29,7 +29,7 @@ namespace Framework.Types
         /// <summary>
         /// Setup LOR minimum feature.
         /// </summary>
-        SETUP_LOR_MINIUMUN = 5,
+        SETUP_LOR_MINIMUM = 5,
         /// <summary>
         /// WinRE minimum feature.
         /// </summary>

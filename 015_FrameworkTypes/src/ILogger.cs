@@ -71,6 +71,8 @@ namespace Framework.Types
         /// Warning message.
         /// </summary>
         Warning = 2,
+        INFO = Information, INFORMATION = Information, Normal = Information, WIZARD = Information, Debug = Information,
+        ERROR = Error,
     }
 
     /// <summary>

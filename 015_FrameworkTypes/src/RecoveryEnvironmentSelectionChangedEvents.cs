@@ -23,7 +23,11 @@ namespace Framework.Types
         /// <summary>
         /// User selected to setup LOR.
         /// </summary>
-        SETUPLOR
+        SETUPLOR,
+        BASIC = TYPICAL, Winre = TYPICAL,
+        MetroADK = ADVANCED,
+        CUSTOM_NATIVE = CUSTOMIZE, AdkPeLor = CUSTOMIZE,
+        CUSTOM = SETUPLOR, AdkPeOnly = SETUPLOR
     }
 
 

@@ -6,7 +6,14 @@ namespace Framework.Types
     /// Define the States of the pages, 
     /// Valid indicate that the model status of the input data, Invalid indicate is invalid.
     /// </summary>
-    public enum State { Valid, Invalid, Cancelling, CancellingFinished, Freeze, Unfreeze, Unknown, NotApplicable }
+    public enum State { Valid, Invalid, Cancelling, CancellingFinished, Freeze, Unfreeze, Unknown, NotApplicable,
+        STARTED, STOPPED, WARNING,
+        // Names the wizard pages (047) use; a page in an Invalid or WARNING state keeps the user on it.
+        None = Valid, Normal = Valid, Idle = Valid, IDLE = Valid, Success = Valid, FOCUSED = Valid, VALIDATE_NEXT = Valid, FINISHED = Valid, PROGRESS_COMPLETED = Valid,
+        IN_VALID = Invalid, VALIDATION_FAILED = Invalid, VALIDATE_CANCEL = Invalid, Error = Invalid, ERROR = Invalid, Failed = Invalid,
+        Processing = Cancelling,
+        DELAY_STARTED = Freeze, BUSY = Freeze, Busy = Freeze,
+        DELAY_ENDED = Unfreeze }
 
     /// <summary>
     /// EventHandler for Status changed event.    

@@ -9,7 +9,7 @@ namespace IFrameSDK.Iframe2
     public class DlgRemoteInstallProgress : BaseDialog
     {
         protected Semaphore PushSemaphore = null;
-        protected System.Timers.Timer statusTimer;
+        protected System.Windows.Forms.Timer statusTimer;
 
         public DlgRemoteInstallProgress()
         {
@@ -18,10 +18,10 @@ namespace IFrameSDK.Iframe2
             // At most five servers push at the same time; each PushObject gets this semaphore in
             // StartInstall and the rest wait for a free slot.
             this.PushSemaphore = new Semaphore(5, 5);
-            // System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread, so
-            // the tick reads the list view and sets EnableNext off the UI thread.
-            statusTimer = new System.Timers.Timer(2000);
-            statusTimer.Elapsed += statusTimer_Tick;
+            // A WinForms timer ticks on the UI thread, which owns the list view.
+            statusTimer = new System.Windows.Forms.Timer();
+            statusTimer.Interval = 2000;
+            statusTimer.Tick += statusTimer_Tick;
         }
 
         [PermissionSetAttribute(SecurityAction.Demand, Name = "FullTrust")]
@@ -104,7 +104,7 @@ namespace IFrameSDK.Iframe2
         public override bool Pass()
         {
             // Defaults to true when unset. When false this page is always passed over.
-            bool localPush = m_sharedData.GetBool("SHARED_BOOL_INSTALL_LOCAL", true);
+            bool localPush = m_sharedData.GetBool("SSR_BOOL_INSTALL_LOCAL_INST", true);
             if (localPush == false)
             {
                 return true;
@@ -121,11 +121,9 @@ namespace IFrameSDK.Iframe2
             if (e.Button == MouseButtons.Right)
             {
                 ListViewHitTestInfo h = serverListView.HitTest(e.Location);
-                // The cast runs before the null and type check below; if the hit item is not a
-                // PushObject it throws here.
-                PushObject pitem = (PushObject)(h.Item);
+                PushObject pitem = h.Item as PushObject;
 
-                if (h.Item != null &&  (h.Item is PushObject))
+                if (pitem != null)
                 {
                     // FinalStatus 15000 or 15002 always allows reboot, matching the relabel in the
                     // reboot handler.
@@ -189,10 +187,7 @@ namespace IFrameSDK.Iframe2
                     string remoteInstLog = string.Empty;
                     bool OperationCanceled = false;
 
-                    // The two locals are passed by value, so after the call remoteInstLog and
-                    // OperationCanceled still hold their initial values; the not-found message is
-                    // the one this branch produces.
-                    uint ret = ((PushObject)this.serverListView.Items[i]).GetRemoteInstallLog(remoteInstLog, OperationCanceled);
+                    uint ret = ((PushObject)this.serverListView.Items[i]).GetRemoteInstallLog(ref remoteInstLog, ref OperationCanceled);
                     if (ret != 0 && OperationCanceled == false)
                     {
                         if (this.Silent == false)
@@ -259,9 +254,7 @@ namespace IFrameSDK.Iframe2
                     }
                     if (this.Silent == false)
                     {
-                        // Form.ActiveForm is used without a null check here, unlike the
-                        // install-log path.
-                        MessageBox.Show(string.Format(IFResources2.string_PushFileError, msg), Form.ActiveForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(IFResources2.string_PushFileError, msg), Form.ActiveForm != null ? Form.ActiveForm.Text : IFResources2.string_Install_Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
             }
@@ -436,9 +429,6 @@ namespace IFrameSDK.Iframe2
             this.serverListView.FullRowSelect = true;
             this.serverListView.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
             this.serverListView.HideSelection = false;
-            this.serverListView.Items.AddRange(new System.Windows.Forms.ListViewItem[] {
-            ((System.Windows.Forms.ListViewItem)(resources.GetObject("serverListView.Items"))),
-            ((System.Windows.Forms.ListViewItem)(resources.GetObject("serverListView.Items1")))});
             resources.ApplyResources(this.serverListView, "serverListView");
             this.serverListView.Name = "serverListView";
             this.serverListView.SmallImageList = this.statusImageList;

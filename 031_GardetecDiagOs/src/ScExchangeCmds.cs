@@ -64,9 +64,7 @@ namespace Gardetec.Diag.Os
                 {
                     // set to the private temp dir
                     filename = Path.Combine(App.Current.PrivateTempDir, Name + ".csv");
-                    // The path is not quoted here, so a temp dir or Name containing spaces would
-                    // split the Export-csv argument.
-                    cmdinfo.Parameters = string.Format("{0} {1}|Export-csv {2}", Command, Arguments, filename);
+                    cmdinfo.Parameters = string.Format("{0} {1}|Export-csv '{2}'", Command, Arguments, filename);
                 }
 
                 // export to a text file via out-file.
@@ -74,7 +72,7 @@ namespace Gardetec.Diag.Os
                 {
                     // set to the private temp dir
                     filename = Path.Combine(App.Current.PrivateTempDir, Name + ".txt");
-                    cmdinfo.Parameters = string.Format("{0} {1}|Out-File {2}", Command, Arguments, filename);
+                    cmdinfo.Parameters = string.Format("{0} {1}|Out-File '{2}'", Command, Arguments, filename);
                 }
 
                 // export to an xml file via ConvertTo-XML.

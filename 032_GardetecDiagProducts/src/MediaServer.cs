@@ -13,6 +13,8 @@ namespace Gardetec.Diag.Products
     using Gardetec.Diag.Tables;
     using Gardetec.Help;
     using Gardetec.Help.Database;
+    using Win = Gardetec.Diag.Framework.Win;
+    using DC = Gardetec.Help.DC;
 
     /// <summary>
     /// Detects a media server install from the registry and publishes its status through a static

@@ -100,9 +100,8 @@ namespace Gardetec.Diag.Products
 
 
                 // Only a "PM" token moves the time forward. For example 03:15:00 PM becomes
-                // 15:15:00, but 12:30:00 PM becomes 1.00:30:00, a day plus 30 minutes, because 12
-                // hours are added without a range check.
-                if (AmPmstr.ToUpper().Contains("PM"))
+                // 15:15:00, while 12:30:00 PM stays 12:30:00.
+                if (AmPmstr.ToUpper().Contains("PM") && Ts.Hours < 12)
                 {
                     Ts = Ts.Add(new TimeSpan(12, 00, 00));
                 }
@@ -377,9 +376,11 @@ namespace Gardetec.Diag.Products
             }
             else if (drs.Length > 0 && ErrorCode == 24)
             {
-                value = (string)drs[0]["Value"];
-                category = (string)drs[0]["Category"];
-                if (value.Contains("FTL - socket write failed"))
+                // Empty fields arrive as DBNull. A single-segment line carries the message in
+                // Category, so both fields are tested.
+                value = drs[0]["Value"].ToString();
+                category = drs[0]["Category"].ToString();
+                if (value.Contains("FTL - socket write failed") || category.Contains("FTL - socket write failed"))
                 {
                     ResultCode = (int)Helper.WrResultCode.Wr_ERROR;
                     ResultText = LtString.Format("SocketWriteFailed_LT", category);
@@ -387,8 +388,8 @@ namespace Gardetec.Diag.Products
             }
             else if (drs.Length > 0 && ErrorCode == 41)
             {
-                value = (string)drs[0]["Value"];
-                category = (string)drs[0]["Category"];
+                value = drs[0]["Value"].ToString();
+                category = drs[0]["Category"].ToString();
                 // For code 41, either the category text or the value text is enough to report an
                 // error. Category is always the one passed to the message.
                 if (category.Contains("network write() error") || value.Contains("connection was aborted"))

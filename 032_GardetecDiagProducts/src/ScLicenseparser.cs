@@ -5,6 +5,7 @@ using Gardetec.Diag.Framework;
 using Gardetec.Diag.Os;
 using Gardetec.Diag.Tables;
 using Gardetec.Help;
+using DC = Gardetec.Help.DC;
 
 namespace Gardetec.Diag.Products
 {
@@ -20,9 +21,9 @@ namespace Gardetec.Diag.Products
             Sql.TransactionBegin(Db);
             var licenseFile = App.Current.PrivateTempDir + "\\NBULicense.JSON";
             DC.IFileInfo file = Gardetec.Diag.Os.FileInfo.LookupByPath(Db, licenseFile, SystemView.Real);
-            // This return leaves the transaction begun above without a matching end.
             if (file == null)
             {
+                Sql.TransactionEnd(Db);
                 return SdCmdTbl.Status.NotFound;
             }
             RootObject licenses = JsonConvert.DeserializeObject<RootObject>(file.CollectedText);

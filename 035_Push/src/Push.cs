@@ -25,7 +25,7 @@ namespace Push
         // CLASS-LEVEL Variables
         private PushTask m_currTask;
         private NotifyLogClass m_log;
-        private const string DEFAULT_LOG_FILE_NAME = " PushLog.txt";
+        private const string DEFAULT_LOG_FILE_NAME = "PushLog.txt";
         private string m_scriptList;
         private string m_fileList;
         private int m_maxRemoteThreads;
@@ -281,7 +281,7 @@ namespace Push
                 foreach (string optFile in Task.PackageOptionalSource)
                 {
                     string productToInstall = StringTable.GetString("ERR_MSG_DEPLOY_AGENT");
-                    if (!File.Exists(optFile))
+                    if (!String.IsNullOrEmpty(optFile) && !File.Exists(optFile))
                     {
                         return;
                     }
@@ -303,7 +303,7 @@ namespace Push
                     {
                         // Generate a config file to each groups
                         string tempFileName = "PushTask.generated.script." + NoofGroups.ToString() + ".";
-                        string tempFilePath = Environment.GetEnvironmentVariable("TEMP") + @"\" + tempFileName;
+                        string tempFilePath = Path.Combine(Path.GetTempPath(), tempFileName);
                         configurator.Generate(tempFilePath);
 
                         m_tempFiles.Add(tempFilePath);
@@ -985,7 +985,7 @@ namespace Push
         #region  Utility Methods
         /// <summary>
         /// Uses DataDir\Logs from the registry when it is found, otherwise the process's current
-        /// directory.
+        /// directory; ends in a separator, as the log's FilePath + FileName join needs.
         /// </summary>
         public string GetDefaultLogPath()
         {
@@ -999,7 +999,7 @@ namespace Push
                 sPath = Directory.GetCurrentDirectory();
             }
 
-            return sPath;
+            return sPath + Path.DirectorySeparatorChar;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ namespace ShimLibrary
     /// application domain gets a proxy, and every property read runs here against the native object
     /// in this domain.
     /// </summary>
-    public class ManagedAttachment : MarshalByRefObject, IDisposable
+    public partial class ManagedAttachment : MarshalByRefObject, IDisposable
     {
         /// <summary>
         /// This is null until it is set and null again after Dispose. Members pass it to native
@@ -67,7 +67,7 @@ namespace ShimLibrary
         /// Copies the native text into a new managed string, so the result stays valid after this
         /// object is disposed.
         /// </summary>
-        public unsafe string get_Name
+        public unsafe string Name
         {
             get
             {
@@ -80,7 +80,7 @@ namespace ShimLibrary
         /// <summary>
         /// This is a 64-bit unsigned value, so results above 4,294,967,295 fit without overflow.
         /// </summary>
-        public unsafe ulong get_Size
+        public unsafe ulong Size
         {
             get
             {
@@ -90,7 +90,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe bool get_IsHidden
+        public unsafe bool IsHidden
         {
             // U1 marshals the result as a one-byte bool, which matches a native bool rather than
             // the four-byte Win32 BOOL.
@@ -103,7 +103,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe bool get_IsSupported
+        public unsafe bool IsSupported
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
@@ -114,7 +114,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe bool get_IsEmailMessage
+        public unsafe bool IsEmailMessage
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
@@ -168,7 +168,7 @@ namespace ShimLibrary
     /// Wraps one native mail message. It follows the same release and lease rules as
     /// ManagedAttachment.
     /// </summary>
-    public class ManagedMailMessage : MarshalByRefObject, IDisposable
+    public partial class ManagedMailMessage : MarshalByRefObject, IDisposable
     {
         public unsafe CNativeMailMessage* m_Impl;
 
@@ -219,7 +219,7 @@ namespace ShimLibrary
             return attachment;
         }
 
-        public unsafe bool get_IsSupported
+        public unsafe bool IsSupported
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
@@ -230,7 +230,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe string get_From
+        public unsafe string From
         {
             get
             {
@@ -240,7 +240,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe string get_To
+        public unsafe string To
         {
             get
             {
@@ -250,7 +250,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe string get_Subject
+        public unsafe string Subject
         {
             get
             {
@@ -264,7 +264,7 @@ namespace ShimLibrary
         /// Unlike the attachment and mailbox sizes, this is a signed 32-bit value, so its largest
         /// value is 2,147,483,647.
         /// </summary>
-        public unsafe int get_Size
+        public unsafe int Size
         {
             get
             {
@@ -274,7 +274,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe bool get_HasAttach
+        public unsafe bool HasAttach
         {
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
@@ -285,7 +285,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe int get_Severity
+        public unsafe int Severity
         {
             get
             {
@@ -299,7 +299,7 @@ namespace ShimLibrary
         /// Like the other text properties, this copies the native text, so the string outlives this
         /// object.
         /// </summary>
-        public unsafe string get_HtmlContent
+        public unsafe string HtmlContent
         {
             get
             {
@@ -336,7 +336,7 @@ namespace ShimLibrary
     /// <summary>
     /// Wraps one native folder, which hands out subfolders and messages and can cancel a restore.
     /// </summary>
-    public class ManagedFolder : MarshalByRefObject, IDisposable
+    public partial class ManagedFolder : MarshalByRefObject, IDisposable
     {
         public unsafe CNativeFolder* m_Impl;
 
@@ -407,7 +407,7 @@ namespace ShimLibrary
             return returnValue;
         }
 
-        public unsafe string get_Name
+        public unsafe string Name
         {
             get
             {
@@ -420,7 +420,7 @@ namespace ShimLibrary
         /// <summary>
         /// This is a signed 32-bit count, taken from native code without range checks.
         /// </summary>
-        public unsafe int get_MsgCount
+        public unsafe int MsgCount
         {
             get
             {
@@ -457,7 +457,7 @@ namespace ShimLibrary
     /// <summary>
     /// Wraps one native mailbox, which hands out its folders through GetFolder.
     /// </summary>
-    public class ManagedMailbox : MarshalByRefObject, IDisposable
+    public partial class ManagedMailbox : MarshalByRefObject, IDisposable
     {
         public unsafe CNativeMailbox* m_Impl;
 
@@ -516,7 +516,7 @@ namespace ShimLibrary
             return returnValue;
         }
 
-        public unsafe string get_UserName
+        public unsafe string UserName
         {
             get
             {
@@ -526,7 +526,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe string get_FullName
+        public unsafe string FullName
         {
             get
             {
@@ -536,7 +536,7 @@ namespace ShimLibrary
             }
         }
 
-        public unsafe ulong get_Size
+        public unsafe ulong Size
         {
             get
             {
@@ -549,7 +549,7 @@ namespace ShimLibrary
         /// <summary>
         /// This is an unsigned 32-bit count, with a range of 0 to 4,294,967,295.
         /// </summary>
-        public unsafe uint get_TotalItems
+        public unsafe uint TotalItems
         {
             get
             {
@@ -587,7 +587,7 @@ namespace ShimLibrary
     /// messages and attachments. Disposing the engine frees only the mail browser, not any wrapper
     /// handed out from it.
     /// </summary>
-    public class EdbEngine : MarshalByRefObject, IDisposable
+    public partial class EdbEngine : MarshalByRefObject, IDisposable
     {
         /// <summary>
         /// This is null after Dispose or finalization. Members pass it to native code without
@@ -665,7 +665,7 @@ namespace ShimLibrary
             return mailbox;
         }
 
-        public unsafe string get_Subject
+        public unsafe string Subject
         {
             get
             {

@@ -51,7 +51,7 @@ namespace SreAPI.Helper
             // None, is assumed to boot under BOTH.
             if (this.DriveType == Helper.DriveType.USB)
             {
-                this.BootFirmware = extWritableDeviceInfo.SupportedFirmware;
+                this.BootFirmware = (BootFirmware)extWritableDeviceInfo.SupportedFirmware;
             }
             else
             {

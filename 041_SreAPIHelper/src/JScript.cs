@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SreAPIComEx;
-using Framework.Types.Enums;
 using UI.Common;
 using Framework.Types;
-using Framework.Types.Component;
 
 namespace SreAPI.Helper
 {
@@ -15,7 +13,7 @@ namespace SreAPI.Helper
     /// <summary>
     /// Helper class to collect the telemetry data from SRD Creation.
     /// </summary>
-    public class SRDTelemetryData : TelemetryData
+    public partial class SRDTelemetryData : TelemetryData
     {
         /// <summary>
         /// The product, module and message type are passed to the base constructor once, so every

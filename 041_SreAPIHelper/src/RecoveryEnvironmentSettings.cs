@@ -124,6 +124,11 @@ namespace SreAPI.Helper
         }
 
         /// <summary>
+        /// Gets or sets the folder in which user-added drivers are staged.
+        /// </summary>
+        public string WorkingFolder { get; set; }
+
+        /// <summary>
         /// Gets IQuerySreTasks provider.
         /// </summary>
         public IQuerySreTasks IQuerySreTasksProvider 
@@ -721,7 +726,7 @@ namespace SreAPI.Helper
             }
             catch (System.Runtime.InteropServices.COMException exception)
             {
-                logger.WriteToLog(string.Format(@"COMException occured in RecoveryEnvironment.Cancel.", MessageType.Error));
+                logger.WriteToLog("COMException occured in RecoveryEnvironment.Cancel.", MessageType.Error);
                 logger.WriteToLog(new LogEntry(exception));
             }
             catch (Exception exception)
@@ -756,7 +761,7 @@ namespace SreAPI.Helper
             }
             catch (System.Runtime.InteropServices.COMException exception)
             {
-                logger.WriteToLog(string.Format(@"COMException occured in RecoveryEnvironment.Create. When creating recovery disk.", MessageType.Error));
+                logger.WriteToLog("COMException occured in RecoveryEnvironment.Create. When creating recovery disk.", MessageType.Error);
                 logger.WriteToLog(new LogEntry(exception));
             }
             catch (Exception exception)
@@ -918,7 +923,7 @@ namespace SreAPI.Helper
             }
             catch (System.Runtime.InteropServices.COMException exception)
             {
-                logger.WriteToLog(string.Format(@"COMException occured in RecoveryEnvironment.Create. When setting Startup Options value.", MessageType.Error));
+                logger.WriteToLog("COMException occured in RecoveryEnvironment.Create. When setting Startup Options value.", MessageType.Error);
                 logger.WriteToLog(new LogEntry(exception));
             }
             catch (Exception exception)
@@ -977,7 +982,7 @@ namespace SreAPI.Helper
             }
             catch (System.Runtime.InteropServices.COMException exception)
             {
-                logger.WriteToLog(string.Format(@"COMException occured in RecoveryEnvironment.Create. When setting Options value.", MessageType.Error));
+                logger.WriteToLog("COMException occured in RecoveryEnvironment.Create. When setting Options value.", MessageType.Error);
                 logger.WriteToLog(new LogEntry(exception));
             }
             catch (Exception exception)
@@ -1004,7 +1009,7 @@ namespace SreAPI.Helper
                     logger.WriteToLog(string.Format("Boot firmware {0}", this.diskDestination.CDDVDDestination.BootFirmware));
                     SrdDestinationInfo cdDVDDestination = new SrdDestinationInfoClass();
                     cdDVDDestination.Label = this.diskDestination.DiskLabel;
-                    cdDVDDestination.Firmware = this.diskDestination.CDDVDDestination.BootFirmware;
+                    cdDVDDestination.Firmware = (eSRD_FIRMWARE)this.diskDestination.CDDVDDestination.BootFirmware;
                     cdDVDDestination.Type = eSRD_MEDIA_TYPE.eSRD_MEDIA_TYPE_CD_DVD;
                     cdDVDDestination.path = this.diskDestination.CDDVDDestination.DriveLetter;
                     // A multi-platform selection has both bits set, and the x86 test runs first,
@@ -1021,7 +1026,7 @@ namespace SreAPI.Helper
                     logger.WriteToLog(string.Format("Boot firmware {0}", this.diskDestination.USBDestination.BootFirmware));
                     SrdDestinationInfo usbDestination = new SrdDestinationInfoClass();
                     usbDestination.Label = this.diskDestination.DiskLabel;
-                    usbDestination.Firmware = this.diskDestination.USBDestination.BootFirmware;
+                    usbDestination.Firmware = (eSRD_FIRMWARE)this.diskDestination.USBDestination.BootFirmware;
                     usbDestination.Type = eSRD_MEDIA_TYPE.eSRD_MEDIA_TYPE_USB;
                     usbDestination.path = this.diskDestination.USBDestination.DriveLetter;
                     usbDestination.Architecture = (this.Platform & Platform.x86) == Platform.x86 ? eSRD_ARCHITECTURE.eSRD_ARCHITECTURE_X86 : (this.Platform & Platform.x64) == Platform.x64 ? eSRD_ARCHITECTURE.eSRD_ARCHITECTURE_X64 : eSRD_ARCHITECTURE.eSRD_ARCHITECTURE_UNKNOWN;
@@ -1079,7 +1084,7 @@ namespace SreAPI.Helper
             }
             catch (System.Runtime.InteropServices.COMException exception)
             {
-                logger.WriteToLog(string.Format(@"COMException occured in RecoveryEnvironment.Create. When setting Destinations value.", MessageType.Error));
+                logger.WriteToLog("COMException occured in RecoveryEnvironment.Create. When setting Destinations value.", MessageType.Error);
                 logger.WriteToLog(new LogEntry(exception));
             }
             catch (Exception exception)

@@ -55,7 +55,12 @@ namespace SreAPI.Helper
         UNKNOWN,
         NOT_SUPPORTED,
         WIM_AND_DDB,
-        DDB_ONLY
+        DDB_ONLY,
+        Unknown = UNKNOWN,
+        NotAdd = NOT_SUPPORTED,
+        WIMandDDB = WIM_AND_DDB,
+        WIM = DDB_ONLY,
+        BootMedia = DDB_ONLY
     }
 
     /// <summary>
@@ -69,7 +74,14 @@ namespace SreAPI.Helper
         TASK_COMPLETED,
         TASK_ABORTED,
         TASK_CANCELLED,
-        TASK_FAILED
+        TASK_FAILED,
+        PENDING = TASK_PENDING,
+        RUNNING = TASK_PROCESSING,
+        SKIPPED = TASK_SUSPENDED,
+        DONE = TASK_COMPLETED,
+        ERROR = TASK_ABORTED,
+        CANCELLED = TASK_CANCELLED,
+        FAILED = TASK_FAILED
     }
     /// <summary>
     /// WinRE or WinPE or WinADK recovery disk
@@ -78,7 +90,11 @@ namespace SreAPI.Helper
     {
         WindowsRE,
         WindowsADK,
-        RecoveryDisk
+        RecoveryDisk,
+        Winre = WindowsRE,
+        WINDOWSRECOVERYENVIRONMENT = WindowsRE,
+        Default = WindowsRE,
+        WINDOWSMEDIAUTILITY = WindowsADK
     }
     /// <summary>
     /// Compatibility of driver with platform
@@ -88,7 +104,11 @@ namespace SreAPI.Helper
         NOT_FOUND,
         EXACT_VERSION,
         HIGHER_VERSION,
-        LOWER_VERSION
+        LOWER_VERSION,
+        NotFound = NOT_FOUND,
+        IsSame = EXACT_VERSION,
+        Bigger = HIGHER_VERSION,
+        Less = LOWER_VERSION
     }
     /// <summary>
     /// type of recovery disk source
@@ -97,7 +117,9 @@ namespace SreAPI.Helper
     {
         None,
         CDDVD,
-        USB
+        USB,
+        Unknown = None,
+        DVD = CDDVD
     }
     /// <summary>
     /// Primary key to SreSupportedOperations
@@ -110,7 +132,41 @@ namespace SreAPI.Helper
         SETUP_LOR = 3,//SetupLOR operation on Recovery Disk
         REMOVE_LOR = 4, //Remove LOR operation on Recovery Disk
         MANAGEMENT_SOLUTION_MODE = 5, //Management Solution Mode operation
-        UNKNOWN
+        UNKNOWN,
+        LOR_DOWNLOAD_DRIVERS_OPERATIONS,
+
+        // Names the launcher (040) and the wizard pages (047) use for the same operations.
+        CreateSRD = CREATE_NEW_WINRE_ADK_RECOVERY_DISK,
+        SRD_OPERATIONS = CREATE_NEW_WINRE_ADK_RECOVERY_DISK,
+        SRD_RAMDISK_VISTA = CREATE_NEW_WINRE_ADK_RECOVERY_DISK,
+        CreateRecoveryMedia = CREATE_NEW_WINRE_ADK_RECOVERY_DISK,
+        RescueDiskCreateNew = CREATE_NEW_WINRE_ADK_RECOVERY_DISK,
+        CreateSRDNoCustomization = CREATE_NEW_WINRE_ADK_RECOVERY_DISK_NO_CUSTOMIZATION,
+        SRD_EXPORT_OPERATIONS = CREATE_NEW_WINRE_ADK_RECOVERY_DISK_NO_CUSTOMIZATION,
+        SRD_RAMDISK_2008R2 = CREATE_NEW_WINRE_ADK_RECOVERY_DISK_NO_CUSTOMIZATION,
+        CreateUSBRecoveryMedia = CREATE_NEW_WINRE_ADK_RECOVERY_DISK_NO_CUSTOMIZATION,
+        RescueDiskUpdate = CREATE_NEW_WINRE_ADK_RECOVERY_DISK_NO_CUSTOMIZATION,
+        CustomizeSRD = CUSTOMIZE_EXISTING_RECOVERY_DISK,
+        SRD_CUSTOM_OPERATIONS = CUSTOMIZE_EXISTING_RECOVERY_DISK,
+        SRD_CUSTOMIZE = CUSTOMIZE_EXISTING_RECOVERY_DISK,
+        Customize = CUSTOMIZE_EXISTING_RECOVERY_DISK,
+        RescueDiskCustomize = CUSTOMIZE_EXISTING_RECOVERY_DISK,
+        SetupLOR = SETUP_LOR,
+        LOR_INSTALL_OPERATIONS = SETUP_LOR,
+        SETUPLOR = SETUP_LOR,
+        Configure_LOR_Only = SETUP_LOR,
+        SupportedDrivers = SETUP_LOR,
+        SRDMEDIA_LOR = SETUP_LOR,
+        RemoveLOR = REMOVE_LOR,
+        SuspendProtection = MANAGEMENT_SOLUTION_MODE,
+        SRD_MS_EXPORT_OPERATIONS = MANAGEMENT_SOLUTION_MODE,
+        SSRMS_LAUNCH_ADM_UI = MANAGEMENT_SOLUTION_MODE,
+        ExportWinREFromMediaOS = MANAGEMENT_SOLUTION_MODE,
+        SSRMSMEDIA = MANAGEMENT_SOLUTION_MODE,
+        Full_SSRM = MANAGEMENT_SOLUTION_MODE,
+        RescueDiskSSRMS = MANAGEMENT_SOLUTION_MODE,
+        Wizard = MANAGEMENT_SOLUTION_MODE,
+        HelpOption = UNKNOWN
     }
 
     [TypeConverter(typeof(EnumLocalizationConvertor))]
@@ -129,7 +185,9 @@ namespace SreAPI.Helper
     public enum Platform
     {
         x86 = 1,
-        x64 = 2
+        x64 = 2,
+        X86 = x86, X86_BIT = x86, Platform32bit = x86,
+        X64 = x64, X64_BIT = x64, Platform64bit = x64
     }
     /// <summary>
     /// User defined or Local driver source type
@@ -137,7 +195,10 @@ namespace SreAPI.Helper
     public enum DriverSourceType
     {
         Local,
-        UserDefined
+        UserDefined,
+        LOCAL = Local,
+        USER = UserDefined,
+        CustomDriver = UserDefined
     }
 
     public enum DriverSourceTypeWithPlatform
@@ -187,7 +248,14 @@ namespace SreAPI.Helper
         Failed,
         Aborted,
         CancellationStarted,
-        CancellationCompleted
+        CancellationCompleted,
+        PENDING,
+        CREATION_OPERATION_STARTED = Started,
+        COMPLETED = Successful,
+        FAILED = Failed,
+        CANCELLING = CancellationStarted,
+        CANCELLED = CancellationCompleted,
+        CANCELED = CancellationCompleted
     }
 
     public interface ISreOperation

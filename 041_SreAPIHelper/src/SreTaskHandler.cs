@@ -29,15 +29,29 @@ namespace SreAPI.Helper
         private bool _isCancellationRequested;
 
         /// <summary>
-        /// Static fields, so every handler instance shares one start time and one set of estimates;
-        /// the start time is fixed when the class is first used, not when a build starts.
+        /// The start time is taken when the handler for a build is made; the estimates are shared
+        /// by every handler instance.
         /// </summary>
-        private static readonly DateTime _startTime = DateTime.Now;
+        private readonly DateTime _startTime = DateTime.Now;
+        private SRDCreationStatusArgs _lastStatus;
+        private EventHandler<SRDCreationStatusArgs> _srdCreationStatusChanged;
         private static double _estimatedTimeInSeconds = 0; 
         private static double _estimatedTimeWorkUnits = 0; 
         private static double _actualTimeWorkUnits = 0;
 
         #endregion
+
+        public SreTaskHandler()
+        {
+            _sreTaskTypeList = new List<SRETaskType>();
+            _taskTypeNameDictionary = new Dictionary<SRETaskType, List<string>>();
+            _currentRunningTasks = new List<SRETaskType>();
+            _srdTasks = new List<SreTask>();
+            _logger = ServiceContainer.Instance.GetService<Framework.Types.ILogger>();
+            InitializeSRETasks();
+            RecoveryEnvironment.SreAPIOperations.SrdProgressStatus += SreTaskStateChangedEventHandler;
+            RecoveryEnvironment.SreAPIOperations.SrdCreationStatus += SrdCreationStatusHandler;
+        }
 
         #region IQuerySreTasks Implementation
 
@@ -66,7 +80,27 @@ namespace SreAPI.Helper
 
         #region ISreOperation Implementation
 
-        public event EventHandler<SRDCreationStatusArgs> SRDCreationStatusChanged;
+        /// <summary>
+        /// A subscriber that comes after a status was raised gets the last status at once, so the
+        /// outcome of a build that finishes before the progress page subscribes is not lost.
+        /// </summary>
+        public event EventHandler<SRDCreationStatusArgs> SRDCreationStatusChanged
+        {
+            add
+            {
+                SRDCreationStatusArgs last;
+                lock (_currentRunningTasks)
+                {
+                    _srdCreationStatusChanged += value;
+                    last = _lastStatus;
+                }
+                if (last != null) value(this, last);
+            }
+            remove
+            {
+                lock (_currentRunningTasks) _srdCreationStatusChanged -= value;
+            }
+        }
         
         public bool IsCancellationRequested
         {
@@ -267,7 +301,19 @@ namespace SreAPI.Helper
 
         private void OnSRDCreationStatusChanged(SRDCreationStatusArgs args)
         {
-            if (SRDCreationStatusChanged != null) SRDCreationStatusChanged(this, args);
+            EventHandler<SRDCreationStatusArgs> handler;
+            lock (_currentRunningTasks)
+            {
+                _lastStatus = args;
+                handler = _srdCreationStatusChanged;
+            }
+            // The engine reports no more for this build after its final status.
+            if (args.SRDCreation == SRDCreation.Successful || args.SRDCreation == SRDCreation.Failed || args.SRDCreation == SRDCreation.CancellationCompleted)
+            {
+                RecoveryEnvironment.SreAPIOperations.SrdProgressStatus -= SreTaskStateChangedEventHandler;
+                RecoveryEnvironment.SreAPIOperations.SrdCreationStatus -= SrdCreationStatusHandler;
+            }
+            if (handler != null) handler(this, args);
             else _logger.WriteToLog("SRDCreationStatusChanged is null", MessageType.Debug);
         }
 
@@ -325,13 +371,13 @@ namespace SreAPI.Helper
                     // with no prefix.
                     IList<String> writeDestinationList = new List<String>();
                     if (RecoveryEnvironmentSettings.CurrentRecoveryEnvironment.IsCreateOnDVD)
-                        writeDestinationList.Add(SreAPI.Strings.MSG_DVD_MEDIA);
+                        writeDestinationList.Add(Strings.MSG_DVD_MEDIA);
 
                     if (RecoveryEnvironmentSettings.CurrentRecoveryEnvironment.IsCreateOnUSB)
-                        writeDestinationList.Add(SreAPI.Strings.MSG_USB_DEVICE);
+                        writeDestinationList.Add(Strings.MSG_USB_DEVICE);
 
                     if (RecoveryEnvironmentSettings.CurrentRecoveryEnvironment.IsCreateISO)
-                        writeDestinationList.Add(RecoveryEnvironmentSettings.CurrentRecoveryEnvironment.IsMultiPlatform ? SreAPI.Strings.MSG_ISO_MEDIAS : SreAPI.Strings.MSG_ISO_MEDIA);
+                        writeDestinationList.Add(RecoveryEnvironmentSettings.CurrentRecoveryEnvironment.IsMultiPlatform ? Strings.MSG_ISO_MEDIAS : Strings.MSG_ISO_MEDIA);
 
                     var sb = new System.Text.StringBuilder();
                     if (writeDestinationList.Count > 0) sb.Append(Strings.TASK_WRITING_TO_DESTINATION);
@@ -345,7 +391,7 @@ namespace SreAPI.Helper
                             // Drops the trailing comma of the previous item before joining the
                             // last item with the localized "and".
                             sb.Remove(sb.Length - 1, 1);
-                            sb.Append(string.Format(" {0} {1}", SreAPI.Strings.MSG_AND, writeDestinationList[i]));
+                            sb.Append(string.Format(" {0} {1}", Strings.MSG_AND, writeDestinationList[i]));
                         }
                         else
                             sb.Append(string.Format(" {0}{1}", writeDestinationList[i], COMMA_DELIMITER));

@@ -38,10 +38,10 @@ namespace BackupExec.SSRSeqDlgs
 		public const long DEFAULT_BEWS_REQSYSSPACE_KILOBYTES = 100 * 1024;
 
 		/// <summary>
-		/// The first three characters of the system directory give the root, such as "C:\". It is
+		/// The root of the system directory, such as "C:\" ("/" on Unix, where it is empty). It is
 		/// upper-cased to match DriveInfo names and the destination string.
 		/// </summary>
-		string mySysDrvName = (System.Environment.SystemDirectory.Substring(0,3)).ToUpper();	// Drive Letter where the OS is installed
+		string mySysDrvName = Path.GetPathRoot(System.Environment.SystemDirectory + Path.DirectorySeparatorChar).ToUpper();	// Drive Letter where the OS is installed
 		long mySysDrvFreeSpace;
 		/// <summary>
 		/// This method is called when this dialog is shown
@@ -84,7 +84,7 @@ namespace BackupExec.SSRSeqDlgs
 			}
 			BuildLocalDriveList();
 
-			string sPath = m_sharedData.GetString(BKUPEXEC_SSR_SWITCHES.DEST);
+			string sPath = m_sharedData.GetString(SSRInstallDefines.SWITCH_DEST);
 			if (false == string.IsNullOrEmpty(sPath))
 			{
 				try
@@ -109,17 +109,21 @@ namespace BackupExec.SSRSeqDlgs
 				// The default folder always ends with a backslash, and it is stored back so later
 				// pages see the same value.
 				sPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
+				if (sPath == "")
+				{
+					sPath = "/opt"; // Mono on Unix has no Program Files folder
+				}
 				if (false == sPath.EndsWith(@"\"))
 				{
 					sPath += @"\";
 				}
 				sPath += @"Gardetec\Gardetec System Recovery\";
-				m_sharedData.SetString(BKUPEXEC_SSR_SWITCHES.DEST, sPath);
+				m_sharedData.SetString(SSRInstallDefines.SWITCH_DEST, sPath);
 			}
 
-			if (false == string.IsNullOrEmpty(m_sharedData.GetString(BKUPEXEC_SSR_SWITCHES.DEST)))
+			if (false == string.IsNullOrEmpty(m_sharedData.GetString(SSRInstallDefines.SWITCH_DEST)))
 			{
-				textBoxDestinationPath.Text = m_sharedData.GetString(BKUPEXEC_SSR_SWITCHES.DEST);
+				textBoxDestinationPath.Text = m_sharedData.GetString(SSRInstallDefines.SWITCH_DEST);
 			}
 			return 0;
 		}
@@ -166,7 +170,7 @@ namespace BackupExec.SSRSeqDlgs
 				strNewDest += @"\"; // add the end '\'
 			}
 
-			m_sharedData.SetString(BKUPEXEC_SSR_SWITCHES.DEST, strNewDest);
+			m_sharedData.SetString(SSRInstallDefines.SWITCH_DEST, strNewDest);
 
 			// Verify that the destination drive got enough space to install Backup Exec System Recovery.
 			long unavailablespace=0;
@@ -175,7 +179,7 @@ namespace BackupExec.SSRSeqDlgs
 			// below read.
 			BuildLocalDriveList();
 
-			string destDrive = textBoxDestinationPath.Text.Substring(0, 3);
+			string destDrive = Path.GetPathRoot(textBoxDestinationPath.Text);
             destDrive = destDrive.ToUpper();
 
             // The system drive is compared as "C:\" style, three upper-case characters, so both
@@ -228,16 +232,16 @@ namespace BackupExec.SSRSeqDlgs
 		/// <returns></returns>
 		public override bool Pass()
 		{
-			bool bLocalInstall = m_sharedData.GetBool(BKUPEXEC_SSR_BOOLEANVALUES.INSTALL_LOCAL_INST, true);
+			bool bLocalInstall = m_sharedData.GetBool(SSRInstallDefines.SSR_BOOL_INSTALL_LOCAL_INST, true);
 
 			// Returns true to skip this page in repair mode, uninstall, or the /SSRMSSRDTOOL: run.
 			// In every other case the page is shown.
-			if (m_sharedData.GetBool(BKUPEXEC_SSR_BOOLEANVALUES.BE_INSTALL_REPAIR_MODE))
+			if (m_sharedData.GetBool(SSRInstallDefines.SSR_BOOL_INSTALL_REPAIR_MODE))
 			{
 				return true;
 			}
 
-			if (m_sharedData.stringDictionary.ContainsKey(BKUPEXEC_SSR_SWITCHES.UNINSTALL) == true)
+			if (m_sharedData.stringDictionary.ContainsKey(SSRInstallDefines.SWITCH_UNINSTALL) == true)
 			{
 				return true;
 			}
@@ -282,7 +286,7 @@ namespace BackupExec.SSRSeqDlgs
 			SetBERetrieveDefaultInstallPath();
 			// This takes the first three characters, so it assumes the text box holds at least
 			// "X:\"; SetBERetrieveDefaultInstallPath fills it just before.
-			string destDrive = textBoxDestinationPath.Text.Substring(0, 3);
+			string destDrive = Path.GetPathRoot(textBoxDestinationPath.Text);
             destDrive = destDrive.ToUpper();
 
 			DriveListView.Items.Clear();
@@ -377,7 +381,7 @@ namespace BackupExec.SSRSeqDlgs
 				if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
 				{
 					// assign it to the Store The User Type.
-					m_sharedData.SetString(BKUPEXEC_SSR_SWITCHES.DEST, folderBrowserDialog1.SelectedPath);
+					m_sharedData.SetString(SSRInstallDefines.SWITCH_DEST, folderBrowserDialog1.SelectedPath);
 					// The chosen path is stored first because SetBERetrieveDefaultInstallPath
 					// reads it back into the text box during the rebuild.
 					BuildLocalDriveList();
@@ -399,8 +403,9 @@ namespace BackupExec.SSRSeqDlgs
 		private void textBoxDestinationPath_TextChanged(object sender, System.EventArgs e)
 		{
 			// Next is enabled only when the text starts like "X:\", with a colon at index 1 and a
-			// backslash at index 2. The length check keeps IndexOf within range.
-			if ((textBoxDestinationPath.Text.Length >= 3) && (textBoxDestinationPath.Text.IndexOf(':', 1, 1) >= 0) && (textBoxDestinationPath.Text.IndexOf('\\', 2, 1) >= 0))
+			// backslash at index 2, or on Unix like "/x". The length check keeps IndexOf within range.
+			if (((textBoxDestinationPath.Text.Length >= 3) && (textBoxDestinationPath.Text.IndexOf(':', 1, 1) >= 0) && (textBoxDestinationPath.Text.IndexOf('\\', 2, 1) >= 0))
+				|| (Path.DirectorySeparatorChar == '/' && textBoxDestinationPath.Text.Length >= 2 && textBoxDestinationPath.Text[0] == '/'))
 			{
 				EnableNext = true;
 			}
@@ -412,7 +417,7 @@ namespace BackupExec.SSRSeqDlgs
 			// Get Install Path
 			string strPath;
 			// An empty string here means no destination was given on the command line.
-			strPath = m_sharedData.GetString(BKUPEXEC_SSR_SWITCHES.DEST, "");
+			strPath = m_sharedData.GetString(SSRInstallDefines.SWITCH_DEST, "");
 
 			// No path have been set by command line, so get default one.
 			if (strPath == "")
@@ -438,7 +443,7 @@ namespace BackupExec.SSRSeqDlgs
             {
                 strDest += backslash;
             }
-            m_sharedData.SetString(BKUPEXEC_SSR_SWITCHES.DEST, strDest);
+            m_sharedData.SetString(SSRInstallDefines.SWITCH_DEST, strDest);
             return base.SaveParamsToSharedData();
 
         }

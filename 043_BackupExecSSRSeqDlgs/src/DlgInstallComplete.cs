@@ -293,9 +293,8 @@ namespace BackupExec.SSRSeqDlgs
 				Logger.Log_Write("Executing inside RunReadMe");
 				string result = SSRSeqDlgsSeq.GetReadmeFileName(m_sharedData.GetString("/SSRLANG:"));
 				Logger.Log_Write("RunReadMe file name -" + result);
-				// The readme path is built as the /DEST: value followed by "Shared\\" and the file
-				// name, so /DEST: is expected to end with a backslash.
-				string runReadmePath = m_sharedData.GetString("/DEST:") + string.Format("Shared\\", new object[0]) + result;
+				// The readme path is the /DEST: folder, "Shared" and the file name.
+				string runReadmePath = Path.Combine(m_sharedData.GetString("/DEST:"), "Shared", result);
 				if (rebootCheckBox.Checked)
 				{
 					CRegOps regOps = new CRegOps();
@@ -367,13 +366,13 @@ namespace BackupExec.SSRSeqDlgs
 						else
 						{
 							Logger.Log_Write("REBOOT after survey dialog");
-							m_sharedData.SetBool("SSR_REBOOT_CHECKED", value: true);
+							m_sharedData.SetBool("SSR_REBOOT_CHECKED", true);
 						}
 					}
 					else
 					{
 						Logger.Log_Warning("The installation process detected a reboot is required to complete the operation.");
-						m_sharedData.SetBool("SSR_REBOOT_CHECKED", value: false);
+						m_sharedData.SetBool("SSR_REBOOT_CHECKED", false);
 					}
 				}
 			}
@@ -424,11 +423,7 @@ namespace BackupExec.SSRSeqDlgs
 		private void lnkReadme_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			string str = m_sharedData.GetString("INST_BER_INSTALL_PATH");
-			if (!str.EndsWith("\\"))
-			{
-				str += "\\";
-			}
-			str += "Shared\\Readme.htm";
+			str = Path.Combine(str, "Shared", "Readme.htm");
 			Process.Start(str);
 		}
 

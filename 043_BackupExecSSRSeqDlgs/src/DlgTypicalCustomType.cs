@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using IFrameSDK.Iframe2;
 using IFrameSDK.CommonOps;
 using Microsoft.Win32;
-using MSIFuncDLL;
 
 namespace BackupExec.SSRSeqDlgs
 {

@@ -37,13 +37,13 @@ namespace BackupExec.SSRSeqDlgs
             // TEMP instead.
             if ((strLicenseHTMLPath == null ) || ( strLicenseHTMLPath.Length < 1))
             {
-                strLicenseHTMLPath = System.IO.Path.Combine(Environment.GetEnvironmentVariable("TEMP"), "tempURL.htm");
+                strLicenseHTMLPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tempURL.htm");
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(strLicenseHTMLPath);
                 sw.Write(SSRSeqRes.EULA_en);
                 sw.Close();
                 // The embedded EULA page is written beside its logo in TEMP, which lets a relative
                 // image reference in it resolve from the same folder.
-                String tempLogoFile = System.IO.Path.Combine(Environment.GetEnvironmentVariable("TEMP"), "logo.jpg");
+                String tempLogoFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "logo.jpg");
                 SSRSeqRes.logo.Save(tempLogoFile);
             }                           
                         
@@ -187,7 +187,7 @@ namespace BackupExec.SSRSeqDlgs
              if( strISO3166DashTwoFromOS.ToUpper().Equals("JP") ) strISO3166DashTwoFromOS = "ja";
 
             string strEULAName = string.Format("EULA_{0}.htm", strISO3166DashTwoFromOS);
-            string strEULAPath = Path.Combine(Application.StartupPath, "Media\\Bin");
+            string strEULAPath = Path.Combine(Application.StartupPath, "Media", "Bin");
             string strFullEULAPath = Path.Combine(strEULAPath, strEULAName);
             if(File.Exists(strFullEULAPath))
                 return strFullEULAPath;

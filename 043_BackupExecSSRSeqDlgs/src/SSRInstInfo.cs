@@ -510,12 +510,9 @@ namespace BackupExec.SSRSeqDlgs
 
             string strMspPath = string.Empty;
 
-            strMspPath = System.Windows.Forms.Application.StartupPath;
-            strMspPath = strMspPath.TrimEnd('\\');
             // Moves up one level from the startup folder, so a patch at
             // <parent>\Updates\SSRPatch.msp is checked for.
-            strMspPath = strMspPath.Substring(0, strMspPath.LastIndexOf('\\'));
-            strMspPath += "\\Updates\\SSRPatch.msp";
+            strMspPath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.StartupPath), "Updates", "SSRPatch.msp");
 
             Logger.Log_Write("Check for slipstream patch " + strMspPath);
 
@@ -525,7 +522,7 @@ namespace BackupExec.SSRSeqDlgs
                 // The install drive needs twice the patch size; the (int) cast applies before the
                 // multiplication, so patches of 2 GB or more overflow.
                 nOutInstallDriveMspNeedSpace = (int)fi_osmp.Length * 2; // 两倍
-                long nMediaDirSize = DirSize(new DirectoryInfo(System.Windows.Forms.Application.StartupPath.TrimEnd('\\') + "\\Media\\"));
+                long nMediaDirSize = DirSize(new DirectoryInfo(Path.Combine(System.Windows.Forms.Application.StartupPath, "Media")));
                 // The system drive needs the Media folder plus the patch with a 20% margin, e.g.
                 // (100 MB + 10 MB) * 1.2 = 132 MB.
                 nOutSysDriveMspNeedSpace = (long)((nMediaDirSize + fi_osmp.Length) * 1.2); // 多20%的硬盘需求

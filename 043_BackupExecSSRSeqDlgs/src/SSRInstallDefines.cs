@@ -1,4 +1,3 @@
-using Common.Interop.MSI;
 using IFrameSDK.CommonOps;
 using Microsoft.Win32;
 using System;

@@ -27,20 +27,20 @@ namespace UI.Common
 
         static RegistryHelper()
         {
-            // Path.Combine is used only to join key names with backslashes; every key here is
-            // relative to HKEY_LOCAL_MACHINE.
-            ProductRegistryKey = Path.Combine("Software", "Gardetec", Product.ShortName);
+            // Key names are joined with backslashes; every key here is relative to
+            // HKEY_LOCAL_MACHINE.
+            ProductRegistryKey = string.Join("\\", "Software", "Gardetec", Product.ShortName);
             // The short version must be read first because both versioned key paths below end with
             // it; when the value is absent it becomes empty, and the versioned paths then end at
             // the product key.
             ProductShortVersion = GetTechnologyValue("InstalledProductShortVersion") ?? string.Empty;
-            ProductRegistryKeyWithVersion = Path.Combine("Software", "Gardetec",
-                                                         Product.ShortName, ProductShortVersion);
+            ProductRegistryKeyWithVersion = string.Join("\\", "Software", "Gardetec",
+                                                         Product.ShortName, ProductShortVersion).TrimEnd('\\');
             // Same versioned path under Wow6432Node, for reading values a 32-bit install wrote
             // when viewed from a 64-bit process.
-            ProductRegistryWon6432KeyWithVersion = Path.Combine("Software", @"Wow6432Node",
+            ProductRegistryWon6432KeyWithVersion = string.Join("\\", "Software", @"Wow6432Node",
                                                                 "Gardetec",
-                                                                Product.ShortName, ProductShortVersion);
+                                                                Product.ShortName, ProductShortVersion).TrimEnd('\\');
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace UI.Common
                     throw new ArgumentNullException("subkey");
 
                 // Disposed here, so the key handle is closed as soon as the check is done.
-                using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(Path.Combine(key, subkey)))
+                using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(string.Join("\\", key, subkey)))
                 {
                     return regKey != null;
                 }

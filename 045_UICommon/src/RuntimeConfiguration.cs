@@ -136,13 +136,12 @@ namespace UI.Common
             }
 
             //default location for all UI settings
-            string fileName = string.Format("{0}\\GaldaLia.rtc", Environment.CurrentDirectory);
+            string fileName = Path.Combine(Environment.CurrentDirectory, "GaldaLia.rtc");
 
             // A GaldaLia.rtc in the current directory takes precedence over the copy in the
-            // install's Console folder. GetInstallPath is expected to end with a separator, since
-            // none is added before "Console".
+            // install's Console folder.
             if (File.Exists(fileName) == false)
-                fileName = string.Format("{0}Console\\GaldaLia.rtc", Product.GetInstallPath() );
+                fileName = Path.Combine(Product.GetInstallPath(), "Console", "GaldaLia.rtc");
 
             // The command line is loaded after the file so that its settings win over the file's.
             _RTConfig.LoadRtcEx(fileName, "GaldaLia", false);

@@ -17,8 +17,7 @@ namespace UI.Common
         {
             try
             {
-                // The logger is looked up lazily and cached; if the lookup throws, the catch below
-                // calls a null logger and throws NullReferenceException.
+                // The logger is looked up lazily and cached; if the lookup throws, nothing is logged.
                 if (logger == null)
                 {
                     logger = ServiceContainer.Instance.GetService<ILogger>();
@@ -48,14 +47,15 @@ namespace UI.Common
                 }
             }
             
-            catch (ServiceNotAvailableException serviceNotAvailableException)
+            catch (ServiceNotAvailableException serviceNotAvailableException) when (logger != null)
             {
                 logger.WriteToLog("Unable to get an instance of ILogger from ServiceContainer.", MessageType.Error);
                 logger.WriteToLog(new LogEntry(serviceNotAvailableException));
             }
             catch (Exception exception)
             {
-                logger.WriteToLog(new LogEntry(exception));
+                if (logger != null)
+                    logger.WriteToLog(new LogEntry(exception));
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using System.Windows.Forms;
 
@@ -52,7 +53,7 @@ namespace UI.Common
             {
                 // The error code is read from the shown wrapper right after the failed call,
                 // before any other API call can overwrite it.
-                throw new Win32Exception(LastWin32Error.GetLastError());
+                throw new Win32Exception(Marshal.GetLastWin32Error());
             }
         }
 
@@ -101,11 +102,15 @@ namespace UI.Common
 
             string compactedText = string.Copy(textToCompact);
             Size size = new Size(maxWidth, 0);
-            // Only measures the text; the compacted string is returned uncut, because ModifyString
-            // is not in effect on this copy.
-            TextRenderer.MeasureText(compactedText, font, size, formatOptions);
+            // Measured on one line, then shortened a character at a time until it fits, then ended
+            // with an ellipsis.
+            formatOptions = (formatOptions | TextFormatFlags.SingleLine) & ~TextFormatFlags.WordBreak;
+            if (TextRenderer.MeasureText(compactedText, font, size, formatOptions).Width <= maxWidth)
+                return compactedText;
+            while (compactedText.Length > 0 && TextRenderer.MeasureText(compactedText + "...", font, size, formatOptions).Width > maxWidth)
+                compactedText = compactedText.Substring(0, compactedText.Length - 1);
 
-            return compactedText;
+            return compactedText + "...";
         }
 
         /// <summary>

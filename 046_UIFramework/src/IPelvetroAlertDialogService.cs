@@ -53,6 +53,11 @@ namespace UI.Framework
 		Error = 0,
 		Warning = 1,
 		Information = 2,
-		Success = 3
+		Success = 3,
+		Critical = 4,
+		Alert = Error,
+		Warn = Warning,
+		Info = Information,
+		Fatal = Critical
 	} 
 }

@@ -16,7 +16,9 @@ namespace UI.Framework
 		OKCancel,
 		YesNoCancel,
 		AbortRetryIgnore,
-		RetryCancel
+		RetryCancel,
+		Ok = OK,
+		YESNO = YesNo
 	}
 
 	/// <summary>
@@ -27,7 +29,9 @@ namespace UI.Framework
 		None,
 		Button1,
 		Button2,
-		Button3
+		Button3,
+		button1 = Button1,
+		button2 = Button2
 	}
 
 	/// <summary>
@@ -42,7 +46,11 @@ namespace UI.Framework
 		Retry,
 		Ignore,
 		Yes,
-		No
+		No,
+		NO = No,
+		ButtonNo = No,
+		ButtonYes = Yes,
+		ButtonCancel = Cancel
 	}
 
 	public enum PelvetroMessageBoxIcon
@@ -52,6 +60,8 @@ namespace UI.Framework
 		Question,
 		Warning,
 		Information,
-		Success
+		Success,
+		Exclamation = Warning,
+		Critical = Error
 	}
 }

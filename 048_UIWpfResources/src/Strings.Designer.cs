@@ -50,6 +50,24 @@ namespace UI.WpfResources {
             }
         }
         
+        public static string DEFAULT_STAGING_FOLDER_NAME {
+            get {
+                return ResourceManager.GetString("DEFAULT_STAGING_FOLDER_NAME", resourceCulture);
+            }
+        }
+        
+        public static string ERR_TITLE {
+            get {
+                return ResourceManager.GetString("ERR_TITLE", resourceCulture);
+            }
+        }
+        
+        public static string MSG_INVALID_WORKING_DIRECTORY {
+            get {
+                return ResourceManager.GetString("MSG_INVALID_WORKING_DIRECTORY", resourceCulture);
+            }
+        }
+        
         public static string ERR_DESC_INVALIDSELECTION {
             get {
                 return ResourceManager.GetString("ERR_DESC_INVALIDSELECTION", resourceCulture);

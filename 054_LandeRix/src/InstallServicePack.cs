@@ -32,7 +32,8 @@ namespace LandeRix
 
         void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            System.Diagnostics.Process.GetCurrentProcess().Kill();
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
         
         public void LoadStrings()
@@ -211,10 +212,14 @@ namespace LandeRix
                 {
                     typeStr = typeNode.Item(buildIndex).InnerText;
                 
-                    // "FeaturePack" becomes "2". Any other type text becomes "3".
+                    // "FeaturePack" becomes "2" and "HotFix" "1". Any other type text becomes "3".
                     if (typeStr == "FeaturePack")
                     {
                         typeStr = "2";
+                    }
+                    else if (typeStr == "HotFix")
+                    {
+                        typeStr = "1";
                     }
                     else
                     {

@@ -39,7 +39,8 @@ namespace LandeRix
 
         void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            System.Diagnostics.Process.GetCurrentProcess().Kill();
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
 
         private void LoadStrings()
@@ -67,14 +68,18 @@ namespace LandeRix
                 {
                     sVxUpdateBasePath = "Software\\Gardetec\\Gardetec System Recovery\\Vxupdate_x32";
                 }
-                // This starts at 1, so if the check leaves the ref count untouched, the list is
-                // still shown.
                 int numOfUpdatesFound = 1;
                 VxUpdate.VxUpdateImpl vxUpdateObj = new VxUpdate.VxUpdateImpl();
                 bool forceUpdate = false;
-                vxUpdateObj.VxCheckForUpdates(sVxUpdateBasePath, ref numOfUpdatesFound, forceUpdate);
-                
-                if (numOfUpdatesFound >= 1)
+                int checkResult = vxUpdateObj.VxCheckForUpdates(sVxUpdateBasePath, ref numOfUpdatesFound, forceUpdate);
+
+                if (checkResult != (int)ReturnCode.VXUPDATE_SUCCESS)
+                {
+                    // A failed check is an error, not "up to date".
+                    MessageBox.Show(LandeRix.Resources.StringTable.GetString("LABEL_NO_INTERNET") + "\n\n" + (VxUpdate.VxUpdateErrors)checkResult, messageboxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Application.Exit();
+                }
+                else if (numOfUpdatesFound >= 1)
                 {
                     showListOfUpdatesToUser();
                 }

@@ -7,7 +7,6 @@ using System.Resources;
 using System.Net;
 using Microsoft.Win32;
 using System.Diagnostics;
-using Gardetec.RENNOMEXMgmt.Localization.Resources;
 
 namespace LandeRix
 {
@@ -46,9 +45,10 @@ namespace LandeRix
 		}
 		private void Form1_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Every close, including the one Application.Exit raises, ends the process at once and
-			// takes any other open forms with it.
-			Process.GetCurrentProcess().Kill();
+			// Closing a page by hand ends the process at once and takes any other open forms with it;
+			// Application.Exit closes the pages itself.
+			if (e.CloseReason != CloseReason.ApplicationExitCall)
+				Process.GetCurrentProcess().Kill();
 		}
 		public void LoadStrings()
 		{

@@ -112,6 +112,7 @@ namespace SreAPIComEx
 
     public class SrdInfo
     {
+        public string Path { get; set; }
         public object WimInfo { get; set; }
         public object Options { get; set; }
         public object StartupOptions { get; set; }

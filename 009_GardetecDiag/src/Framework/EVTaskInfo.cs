@@ -113,11 +113,8 @@ namespace Gardetec.Diag.Framework
 						// literal.
 						var sqlCmd = sQuery.Replace("NA", (val ?? string.Empty).Replace("'", "''"));
 						// Removes the TaskEntryId column from the displayed query. It was selected
-						// only so the status lookup could read it from the first row. The match
-						// depends on the exact text ",TSK.TaskEntryId " with its trailing space,
-						// so editing the SELECT lists in GetQueryList can leave the column in the
-						// rendered table.
-						sqlCmd = sqlCmd.Replace(",TSK.TaskEntryId ", "");
+						// only so the status lookup could read it from the first row.
+						sqlCmd = sqlCmd.Replace(",TSK.TaskEntryId", "");
 
 						TableRow trw2 = EVFlowDocUtils.EVSubHeaderRow(tskDt.Rows[0]["Name"].ToString());
 						trw2.Style = FlowDocument.Resources["SdFontStyle"] as Style;

@@ -75,10 +75,8 @@ namespace BackupExec.SSRSeqDlgs.Installers
             {
                 filePath = Application.StartupPath;
                 // Drops the last folder of the startup path, twice, so the path falls back two
-                // levels above the setup executable. This assumes the path holds at least two
-                // backslashes; LastIndexOf would return -1 otherwise and Substring would throw.
-                filePath = filePath.Substring(0, filePath.LastIndexOf('\\'));
-                filePath = filePath.Substring(0, filePath.LastIndexOf('\\'));
+                // levels above the setup executable.
+                filePath = Path.GetDirectoryName(Path.GetDirectoryName(filePath));
             }
 
             //Skip WIM installation on Windows Vista / Server 2008 or later

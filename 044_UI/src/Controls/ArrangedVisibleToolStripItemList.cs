@@ -12,7 +12,5 @@ namespace UI.Controls {
     public delegate void ArrangedItemRemovingHandler<T>(
         object sender, T item, int index, ref bool cancel);
 
-    public delegate void BreadCrumbClickedHandler(BreadCrumbsBar sender, LinkLabel item);
-    public delegate void BreadCrumbVisibleChangedHandler(BreadCrumbsBar sender, LinkLabel statusItem);
  
 }

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using DotNetMagic.Controls;
 using UI.Controls;
 
 namespace UI.Controls {

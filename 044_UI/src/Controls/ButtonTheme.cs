@@ -1,6 +1,5 @@
 using System.Drawing.Drawing2D;
 
-using DotNetMagic.Controls;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 

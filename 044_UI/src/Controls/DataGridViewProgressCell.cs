@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 
-using UI.Helpers;
 using UI.Properties;
 using UI.Themes;
 
@@ -148,7 +147,7 @@ namespace UI.Controls
 
             allowCancelProgress = false;
             showProgressText = false;
-            cancelButton = Resources.CancelProgress;
+            cancelButton = Properties.Resources.CancelProgress;
             // Boxed int is required: paint and CancelEnabled unbox Value as int.
             this.Value = (int)0;
         }

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using UI.Helpers;
 using UI.Properties;
 
 namespace UI.Controls

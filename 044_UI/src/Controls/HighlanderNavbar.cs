@@ -69,7 +69,7 @@ namespace UI.Controls
 			this.tabItems.ArrangedItemAdded += new ArrangedItemAddedHandler<HighlanderNavBarTab>(OnTabAdded);
 			this.tabItems.ArrangedItemRemoved += new ArrangedItemRemovedHandler<HighlanderNavBarTab>(OnTabRemoved);
 			this.tabItems.ArrangedItemAdding += new ArrangedItemAddingHandler<HighlanderNavBarTab>(this.OnTabAdding);
-			this.tabItems.ArrangedItemAdding += new ArrangedItemAddingHandler<HighlanderNavBarTab>(this.OnTabRemoving);
+			this.tabItems.ArrangedItemRemoving += new ArrangedItemRemovingHandler<HighlanderNavBarTab>(this.OnTabRemoving);
 
 			this.Load += new EventHandler(this.OnLoad);
 

@@ -16,7 +16,7 @@ namespace UI.Controls {
         private System.Windows.Forms.Panel pnlHeaderRight;
         public System.Windows.Forms.Panel ContentPanel;
         private System.Windows.Forms.Panel pnlHeaderLeft;
-        private PelvetroDropDownButton pelvetroDropDownBtn;
+        private SymDropDownButton pelvetroDropDownBtn;
 
         public HomePagePane() {
             InitializeComponent();
@@ -63,7 +63,7 @@ namespace UI.Controls {
         /// This button is the colored arrow which points down and is seen on the right most 
         /// end of the header of the HomePagePane.
         /// </summary>
-        public PelvetroDropDownButton pelvetroDropDownButton {
+        public SymDropDownButton pelvetroDropDownButton {
             get {
                 return this.pelvetroDropDownBtn;
             }
@@ -130,7 +130,7 @@ namespace UI.Controls {
         private void InitializeComponent() {
             this.ContentPanel = new System.Windows.Forms.Panel();
             this.panelHeader = new System.Windows.Forms.Panel();
-            this.pelvetroDropDownBtn = new PelvetroDropDownButton();
+            this.pelvetroDropDownBtn = new SymDropDownButton();
             this.pnlHeaderLeft = new System.Windows.Forms.Panel();
             this.pnlHeaderRight = new System.Windows.Forms.Panel();
             this.panelHeader.SuspendLayout();
@@ -164,7 +164,7 @@ namespace UI.Controls {
             // pelvetroDropDownBtn
             // 
             this.pelvetroDropDownBtn.ArrowAccent = true;
-            this.pelvetroDropDownBtn.ArrowDirection = PelvetroDropDownButton.Direction.South;
+            this.pelvetroDropDownBtn.ArrowDirection = SymDropDownButton.Direction.South;
             this.pelvetroDropDownBtn.BackColor = System.Drawing.Color.Transparent;
             this.pelvetroDropDownBtn.Dock = System.Windows.Forms.DockStyle.Right;
             this.pelvetroDropDownBtn.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Windows.Forms;
 using UI.Themes;
 using UI.Controls;
-using UI.UsageAnalysis;
 
 namespace UI.Controls {
     /// <summary>

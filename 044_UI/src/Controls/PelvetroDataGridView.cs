@@ -11,7 +11,6 @@ using System.Security;
 using System.Security.Permissions;
 using System.Text.RegularExpressions;
 
-using UI.Helpers;
 using UI.Properties;
 
 

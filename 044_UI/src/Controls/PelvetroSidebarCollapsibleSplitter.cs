@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using UI;
-using UI.Themes.Enterprise;
 
 namespace UI.Controls
 {

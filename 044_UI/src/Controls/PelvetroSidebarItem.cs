@@ -5,7 +5,6 @@ namespace UI.Controls {
     using System.Windows.Forms;
 
     using Crownwood.DotNetMagic.Controls;
-    using UI.Themes.Enterprise;
 
     /// <summary>
     /// Represents a PelvetroSidebar item

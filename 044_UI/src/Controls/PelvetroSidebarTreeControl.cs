@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
-using UI.Themes.Enterprise;
 
 namespace UI.Controls
 {

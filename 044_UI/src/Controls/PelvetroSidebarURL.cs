@@ -4,7 +4,6 @@ namespace UI.Controls {
     using System;
 
     using Crownwood.DotNetMagic.Controls;
-    using UI.Themes.Enterprise;
 
     /// <summary>
     /// Represents a PelvetroSidebar link item

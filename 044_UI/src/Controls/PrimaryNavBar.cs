@@ -9,8 +9,7 @@ namespace UI.Controls
 	using System.Windows.Forms.Design;
 	using System.Collections.Generic;
 
-	using UI.Controls.Resources;
-	using MMJ.General;
+	using UI.Resources;
 
 	/// <summary>
 	/// This is a tabbed pane kind of user control, used widely as a primary mode of 
@@ -94,7 +93,7 @@ namespace UI.Controls
 			this.tileItems.ArrangedItemAdded += new ArrangedItemAddedHandler<Tile>(this.OnTileAdded);
 			this.tileItems.ArrangedItemRemoved += new ArrangedItemRemovedHandler<Tile>(this.OnTileRemoved);
 			this.tileItems.ArrangedItemAdding += new ArrangedItemAddingHandler<Tile>(this.OnTileAdding);
-			this.tileItems.ArrangedItemAdding += new ArrangedItemAddingHandler<Tile>(this.OnTileRemoving);
+			this.tileItems.ArrangedItemRemoving += new ArrangedItemRemovingHandler<Tile>(this.OnTileRemoving);
 
 
 			// This call is required by the Windows.Forms Designer.
@@ -741,11 +740,11 @@ namespace UI.Controls
 
 			if (tile == null)
 				throw new ArgumentNullException(
-					UI.Controls.Resources.StringTable.GetString("NAVBAR_TILE_NULL"));
+					UI.Resources.StringTable.GetString("NAVBAR_TILE_NULL"));
 
 			if (!this.Items.Contains(tile))
 				throw new ArgumentException(
-					UI.Controls.Resources.StringTable.GetString("NAVBAR_TILE_NOT_IN_ITEMS") +
+					UI.Resources.StringTable.GetString("NAVBAR_TILE_NOT_IN_ITEMS") +
 					":" + tile.ToString());
 
 			// A tile already fully inside the panel leaves the scroll position unchanged.
@@ -1046,7 +1045,7 @@ namespace UI.Controls
 			// 
 			// imageList1
 			// 
-			this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+			this.imageList1.Images.AddRange(new System.Drawing.Image[] { Properties.Resources.downtwistarrows16, Properties.Resources.uptwistarrows16 });
 			this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
 			this.imageList1.Images.SetKeyName(0, "downtwistarrows16.ico");
 			this.imageList1.Images.SetKeyName(1, "uptwistarrows16.ico");
@@ -1091,7 +1090,7 @@ namespace UI.Controls
 			// 
 			// standardTileImageList
 			// 
-			this.standardTileImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("standardTileImageList.ImageStream")));
+			this.standardTileImageList.Images.AddRange(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat<System.Drawing.Image>(new System.Drawing.Bitmap(32, 32), 7)));
 			this.standardTileImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.standardTileImageList.Images.SetKeyName(0, "Assets32.bmp");
 			this.standardTileImageList.Images.SetKeyName(1, "Home32.bmp");

@@ -70,7 +70,7 @@ namespace UI.Controls
 			// 
 			// Image
 			// 
-			this.Image = ((System.Drawing.Image)(Properties.Resources.symDropDownArrow));
+			this.Image = ((System.Drawing.Image)(Properties.Resources.pelvetroDropDownArrow));
 			// 
 			// Size
 			// 

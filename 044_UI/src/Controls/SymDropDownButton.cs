@@ -854,7 +854,7 @@ namespace UI.Controls
             if (!string.IsNullOrEmpty(Text))
                 Image = null;
             else
-            { Image = Properties.Resources.symDropDownArrow; }
+            { Image = Properties.Resources.pelvetroDropDownArrow; }
 
             // Handle OnTextChangedEvent at the base level
             base.OnTextChanged(e);

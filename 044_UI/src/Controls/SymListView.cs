@@ -417,8 +417,8 @@ namespace UI.Controls
 			InitializeComponent();
 
 			this.OwnerDraw = true;
-			this.ascendingImage = Resources.uptwistarrows16;
-			this.descendingImage = Resources.downtwistarrows16;
+			this.ascendingImage = Properties.Resources.uptwistarrows16;
+			this.descendingImage = Properties.Resources.downtwistarrows16;
 
 			// Sorting
 			this.Sorting = SortOrder.Ascending;

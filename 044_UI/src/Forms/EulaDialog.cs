@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using UI.Controls;
 using System.IO;
 using System.Drawing.Printing;
-using UI.BusinessLogic;
 
 namespace UI.Forms
 {

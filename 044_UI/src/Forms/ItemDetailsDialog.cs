@@ -257,7 +257,7 @@ namespace UI.Forms
 					// draw the striped tab bar
 
 					// load the preferred striped tab bar background image
-					Bitmap tabBarImage = Resources.TabBar301;
+					Bitmap tabBarImage = Properties.Resources.TabBar301;
 					// create a rectangle of the size and location for the horizontal line
 					Rectangle tabBarImageBounds = new Rectangle((this.panelTabBar.Right - tabBarImage.Width),
 						0, this.panelTabBar.Right, tabBarImage.Height);

@@ -143,7 +143,9 @@ namespace Gardetec.Help
                     lock (_WaitingForTasks)
                     {
                         // An idle worker sleeps here until Enqueue pulses; each pulse wakes at
-                        // most one waiting worker.
+                        // most one waiting worker. The queue is checked again under this lock, so
+                        // a task enqueued since the check above is not left waiting.
+                        lock (_QueueLock) if (_Queue.Count > 0) continue;
                         Monitor.Wait(_WaitingForTasks);
                     }
                 }

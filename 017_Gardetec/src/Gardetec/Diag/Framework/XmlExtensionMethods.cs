@@ -8,7 +8,7 @@ namespace Gardetec.Diag.Framework
         /// Returns default_value when the node has no attributes, the attribute is missing, or its
         /// value is null; any exception also yields the default.
         /// </summary>
-        public static string GetAttributeValue(this XmlNode node, string name, string default_value)
+        public static string GetAttributeValue(this XmlNode node, string name, string default_value = null)
         {
             try
             {

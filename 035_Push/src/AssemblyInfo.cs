@@ -1,0 +1,2 @@
+// Read by Push.GetProductShortName and GetConfigPath.
+[assembly: Push.ProductShortName("Gardetec System Recovery")]

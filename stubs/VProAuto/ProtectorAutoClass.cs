@@ -1,0 +1,212 @@
+// Stand-in for the backup engine's automation root (VProAuto.ProtectorAuto). The engine cannot be had here:
+// this one serves this machine only, keeps its jobs, history and events in memory per instance,
+// answers unlicensed and refuses every licence key.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Runtime.InteropServices;
+using VProObj;
+
+namespace VProAuto
+{
+    public partial class ProtectorAutoClass
+    {
+        const int RpcServerUnavailable = -2147023174;
+        const int LicenceRefused = -2147467259;
+        readonly List<ImageJob> imageJobs = new List<ImageJob>();
+        readonly List<IP2vSystemInfo> conversionJobs = new List<IP2vSystemInfo>();
+        readonly List<EventLogRecord> events = new List<EventLogRecord>();
+        readonly Dictionary<string, List<object>> images = new Dictionary<string, List<object>>(StringComparer.OrdinalIgnoreCase);
+        readonly NotificationHandlerMap notificationHandlers = new NotificationHandlerMap();
+        string connectedComputer;
+
+        static bool IsThisMachine(string host)
+        {
+            if (string.IsNullOrEmpty(host) || host == "." || string.Equals(host, "localhost", StringComparison.OrdinalIgnoreCase)
+                || string.Equals(host, Environment.MachineName, StringComparison.OrdinalIgnoreCase)) return true;
+            IPAddress ip;
+            return IPAddress.TryParse(host, out ip) && IPAddress.IsLoopback(ip);
+        }
+
+        public void Connect(object host)
+        {
+            string name = Convert.ToString(host);
+            if (!IsThisMachine(name)) throw new COMException("The engine on " + name + " cannot be reached.", RpcServerUnavailable);
+            connectedComputer = Environment.MachineName;
+        }
+
+        public void ConnectEx(object host, object user, object password, object domain) { Connect(host); }
+
+        public string ConnectedComputer { get { return connectedComputer; } set { } }
+
+        void CheckConnected()
+        {
+            if (connectedComputer == null) throw new COMException("Not connected to an engine.", RpcServerUnavailable);
+        }
+
+        public object About
+        {
+            get
+            {
+                var asm = typeof(ProtectorAutoClass).Assembly.GetName();
+                return new AgentInfoClass { ProductName = asm.Name, ProductVersion = asm.Version.ToString() };
+            }
+            set { }
+        }
+
+        // Volumes are this machine's file systems, with the images the engine made of each.
+        public object[] Volumes
+        {
+            get
+            {
+                CheckConnected();
+                return DriveInfo.GetDrives().Select(d =>
+                {
+                    var v = VolumeClass.FromDrive(d);
+                    List<object> list;
+                    if (images.TryGetValue(v.ID, out list)) v.Images = list.ToArray();
+                    return (object)v;
+                }).ToArray();
+            }
+            set { }
+        }
+
+        public object get_Volume(object id)
+        {
+            return Volumes.Cast<Volume>().FirstOrDefault(v => string.Equals(v.ID, Convert.ToString(id), StringComparison.OrdinalIgnoreCase));
+        }
+
+        public object[] ImageJobs { get { CheckConnected(); return imageJobs.Cast<object>().ToArray(); } set { } }
+
+        public object get_ImageJob(object id)
+        {
+            return imageJobs.FirstOrDefault(j => j.ID == Convert.ToString(id));
+        }
+
+        public void AddImageJob(object job)
+        {
+            CheckConnected();
+            var j = (ImageJob)job;
+            if (string.IsNullOrEmpty(j.ID)) j.ID = Guid.NewGuid().ToString("B");
+            imageJobs.RemoveAll(x => x.ID == j.ID);
+            imageJobs.Add(j);
+            Log(eEVENTLOG_TYPE.EVENTLOG_TYPE_INFORMATION, "Backup job \"" + j.DisplayName + "\" saved.");
+        }
+
+        public void RemoveImageJob(object id) { imageJobs.RemoveAll(x => x.ID == Convert.ToString(id)); }
+
+        public void EnableImageJob(object id) { SetEnabled(id, true); }
+
+        public void DisableImageJob(object id) { SetEnabled(id, false); }
+
+        void SetEnabled(object id, bool enabled)
+        {
+            var j = get_ImageJob(id) as IImageJob2;
+            if (j == null) throw new COMException("No such backup job.", RpcServerUnavailable);
+            j.Enabled = enabled;
+        }
+
+        public void AddConversionJob(object job)
+        {
+            var j = (IP2vSystemInfo)job;
+            if (string.IsNullOrEmpty(j.ID)) j.ID = Guid.NewGuid().ToString("B");
+            conversionJobs.RemoveAll(x => x.ID == j.ID);
+            conversionJobs.Add(j);
+        }
+
+        public object GetConversionJob(object id) { return conversionJobs.FirstOrDefault(x => x.ID == Convert.ToString(id)); }
+
+        public object ConversionJobs { get { return conversionJobs.Cast<object>().ToArray(); } set { } }
+
+        public void EnableConversionJob(object id) { var j = GetConversionJob(id) as IP2vSystemInfo2; if (j != null) j.Enabled = true; }
+
+        public void DisableConversionJob(object id) { var j = GetConversionJob(id) as IP2vSystemInfo2; if (j != null) j.Enabled = false; }
+
+        /// <summary>Runs a backup job now: writes one image file per volume into the job's destination folder,
+        /// records it in the volume's history and logs an event.</summary>
+        public void RunJob(ImageJob job, eIMAGE_TYPE type)
+        {
+            CheckConnected();
+            if (job == null || job.Volumes == null || job.Volumes.Length == 0) throw new COMException("The backup job has no volumes.", LicenceRefused);
+            DateTime now = DateTime.UtcNow;
+            foreach (object volumeId in job.Volumes)
+            {
+                var loc = job.get_Location(volumeId);
+                if (loc == null || string.IsNullOrEmpty(loc.Path))
+                {
+                    Log(eEVENTLOG_TYPE.EVENTLOG_TYPE_ERROR, "Backup job \"" + job.DisplayName + "\" has no destination.");
+                    throw new COMException("The backup job has no destination.", LicenceRefused);
+                }
+                Directory.CreateDirectory(loc.Path);
+                string file = Path.Combine(loc.Path, ((ImageJobClass)job).get_Filename(volumeId) + "_" + now.ToString("yyyyMMddHHmmss") + ".v2i");
+                string root = Convert.ToString(volumeId);
+                using (var w = new StreamWriter(file))
+                {
+                    w.WriteLine("volume: " + root);
+                    w.WriteLine("job: " + job.ID);
+                    w.WriteLine("time: " + now.ToString("o"));
+                    if (Directory.Exists(root))
+                        foreach (string entry in Directory.EnumerateFileSystemEntries(root)) w.WriteLine(entry);
+                }
+                var image = new ImageClass
+                {
+                    ID = Guid.NewGuid().ToString("B"), JobID = job.ID, Timestamp = now, Type = type, State = eIMAGE_STATE.STATE_OK,
+                    Reason = eIMAGE_REASON.IMAGE_MANUAL, Filename = file, DisplayFilename = file, Location = loc.Copy(),
+                    Size = (ulong)new FileInfo(file).Length, OriginalDriveLetter = root, Description = job.Description
+                };
+                List<object> list;
+                if (!images.TryGetValue(root, out list)) images[root] = list = new List<object>();
+                list.Add(image);
+                Log(eEVENTLOG_TYPE.EVENTLOG_TYPE_INFORMATION, "Recovery point of " + root + " created: " + file);
+            }
+            var job2 = job as IImageJob2;
+            if (job2 != null) job2.LastBackup = now;
+        }
+
+        void Log(eEVENTLOG_TYPE type, string message)
+        {
+            events.Add(new EventLogRecordClass { RecordNumber = events.Count + 1, TimeGenerated = DateTime.UtcNow, EventType = type, Message = message });
+        }
+
+        /// <summary>The events after the given record number, newest first.</summary>
+        public object[] get_EventLogRecords(object lastRecordNumber)
+        {
+            int last = Convert.ToInt32(lastRecordNumber);
+            return events.Where(e => e.RecordNumber > last).Reverse().Cast<object>().ToArray();
+        }
+
+        // Licence: none installed; every key is refused.
+        public object License { get { return new AgentLicenseClass(); } set { } }
+
+        public object get_LicenseEx(object a0, object a1) { return new AgentLicenseClass(); }
+
+        public void InstallLicenseEx(object a0, object a1, object key) { throw new COMException("The licence key is not valid.", LicenceRefused); }
+
+        public void InstallSLICLicenseEx(object a0, object a1, object file) { throw new COMException("The licence file is not valid.", LicenceRefused); }
+
+        public NotificationHandlerMap NotificationHandler { get { return notificationHandlers; } }
+
+        public object get_NotificationHandler(object clsid) { return notificationHandlers[clsid]; }
+
+        public void set_NotificationHandler(object clsid, object handler) { notificationHandlers[clsid] = handler; }
+
+        public ePPI_OSTYPE OSType
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT ? ePPI_OSTYPE.ePPI_OSTYPE_WORKSTATION : ePPI_OSTYPE.ePPI_OSTYPE_SERVER; }
+            set { }
+        }
+
+        public bool IsAgentSupported() { return connectedComputer != null; }
+
+        /// <summary>The computer's policy level: no volume violates a policy of this stand-in until a job of it failed.</summary>
+        public eALERTPOLICY_LEVEL get_ComputerPolicyLevel(bool refresh, out object volumes, out object policies)
+        {
+            var ids = Volumes.Cast<Volume>().Select(v => v.ID).ToArray();
+            volumes = ids;
+            policies = ids.Select(i => (object)new PolicyListClass()).ToArray();
+            return eALERTPOLICY_LEVEL.ALERTPOLICY_NONE;
+        }
+    }
+}

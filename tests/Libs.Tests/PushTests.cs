@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Threading;
+using Push;
+using Xunit;
+
+public class PushTests
+{
+    [Fact]
+    public void PushCopiesPackageToReachableMachinesAndReportsTheOthers()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "LibsPush" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(root, "share", "pc1"));
+        string package = Path.Combine(root, "agent.msi");
+        File.WriteAllText(package, "package");
+        Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", Path.Combine(root, "share"));
+
+        PushTask task = new PushTask();
+        task.PackageSource = new string[] { package, null };
+        task.PackageScripts = new string[] { "setup.exe /q" };
+        task.DestinationMachines = new string[] { "pc1", "pc2" };
+        task.DestinationDir = @"C:\Temp\Agent";
+        task.LogFilePath = root + Path.DirectorySeparatorChar;
+        Push.Push push = new Push.Push(task);
+        push.Apply();
+        Assert.True(SpinWait.SpinUntil(() => push.MachinesProcessed == 2, 10000));
+
+        string remoteLog = File.ReadAllText(Path.Combine(root, "share", "pc1", "RemoteCommand.log"));
+        Assert.Contains("agent.msi -> ", remoteLog);
+        Assert.Contains("EXECUTE", remoteLog);
+        Assert.Contains("setup.exe /q", remoteLog);
+        Assert.Equal(1, push.ErrorCount);
+        Assert.Contains("pc2", push.PushErrors);
+        Assert.Contains("pc1 -- Package executed successfully.", File.ReadAllText(Path.Combine(root, "PushLog.txt")));
+        Assert.EndsWith(Path.DirectorySeparatorChar.ToString(), push.GetDefaultLogPath());
+    }
+}

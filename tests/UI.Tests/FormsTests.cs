@@ -1,0 +1,199 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using UI.Controls;
+using UI.Forms;
+using UI.Wizards;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace UI.Tests
+{
+    public class FormsTests
+    {
+        /// <summary>Runs action on the first open form of type T once the modal loop is running.</summary>
+        private static Timer WhenShown<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form == null || !form.Visible)
+                    return;
+                timer.Stop();
+                action(form);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+        }
+
+        [Fact]
+        public void QuestionGetsOneButtonPerChoiceAndAnswersThePressedOne()
+        {
+            string[] texts = null;
+            using (WhenShown<QuestionDialog>(dialog =>
+            {
+                texts = dialog.Controls.Find("BaseButtonBar", false)[0].Controls.Cast<Control>().Select(c => c.Text).ToArray();
+                ((Button)dialog.AcceptButton).PerformClick();
+            }))
+            {
+                DialogResult result = AlertDialog.ShowQuestion("Title", "Delete it?", "Question", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2);
+                Assert.Equal(DialogResult.No, result);
+            }
+            Assert.Equal(new[] { "Yes", "No" }, texts.OrderByDescending(t => t).ToArray());
+        }
+
+        [Fact]
+        public void ErrorDialogShowsLocalizedButtonsAndCloses()
+        {
+            string okText = null;
+            using (WhenShown<AlertDialog>(dialog =>
+            {
+                okText = ((Button)dialog.AcceptButton).Text;
+                ((Button)dialog.AcceptButton).PerformClick();
+            }))
+            {
+                AlertDialog.ShowError("Title", "It failed", new InvalidOperationException("boom"), (IWin32Window)null);
+            }
+            Assert.Equal("OK", okText);
+        }
+
+        private class Page : ClassicWizardPage
+        {
+            public bool Valid = true;
+            public Page(string name) { Name = name; }
+            public override bool Next() { return Valid; }
+        }
+
+        private class Wizard : ClassicWizard
+        {
+            public Wizard(params Page[] pages) { WizardPages = pages; SaveSettings = false; }
+        }
+
+        [Fact]
+        public void WizardMovesForwardAndStaysOnAPageThatRefusesNext()
+        {
+            Page first = new Page("first"), second = new Page("second") { Valid = false }, third = new Page("third");
+            using (Wizard wizard = new Wizard(first, second, third))
+            {
+                wizard.Show();
+                Button next = (Button)wizard.Controls.Find("btnNext", true)[0];
+                Assert.Equal("Next >", next.Text);
+                Assert.True(first.Visible);
+
+                next.PerformClick();
+                Assert.False(first.Visible);
+                Assert.True(second.Visible);
+
+                next.PerformClick();
+                Assert.True(second.Visible);
+                Assert.False(third.Visible);
+
+                second.Valid = true;
+                next.PerformClick();
+                Assert.True(third.Visible);
+                wizard.Close();
+            }
+        }
+
+        [Fact]
+        public void RandomAccessDialogSwitchesPagesAndRejectsUnknownOnes()
+        {
+            RandomAccessDialogPage general = new RandomAccessDialogPage { Name = "general" };
+            RandomAccessDialogPage advanced = new RandomAccessDialogPage { Name = "advanced" };
+            using (RandomAccessDialog dialog = new RandomAccessDialog())
+            {
+                dialog.SaveSettings = false;
+                dialog.AddPage(general);
+                dialog.AddPage(advanced);
+                dialog.Show();
+                Assert.True(general.Visible);
+
+                dialog.ShowPage("advanced");
+                Assert.True(advanced.Visible);
+                Assert.False(general.Visible);
+
+                ArgumentException error = Assert.Throws<ArgumentException>(() => dialog.ShowPage("missing"));
+                Assert.Equal("The page was not found", error.Message);
+                dialog.Close();
+            }
+        }
+
+        [Fact]
+        public void SidebarItemClickRaisesItsCommand()
+        {
+            int clicks = 0;
+            using (Form host = new Form())
+            {
+                PelvetroSidebar sidebar = new PelvetroSidebar { SaveSettings = false, Width = 200 };
+                host.Controls.Add(sidebar);
+                PelvetroSidebarGroup group = sidebar.AddGroup("tasks", "Tasks");
+                PelvetroSidebarItem item = group.AddItem("Back up now", delegate { clicks++; });
+                host.Show();
+
+                PelvetroSidebarTreeControl tree = (PelvetroSidebarTreeControl)item.TreeControl;
+                tree.GetNodeAt(Point.Empty);
+                Point center = tree.NodePointToClient(new Point(item.Bounds.X + 5, item.Bounds.Y + item.Bounds.Height / 2));
+                Raise(tree, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, center.X, center.Y, 0));
+
+                Assert.Equal(1, clicks);
+                Assert.True(tree.IsActiveNode(item));
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void ListViewSortsNumericColumnBothWays()
+        {
+            using (Form host = new Form())
+            {
+                SymListView list = new SymListView { View = View.Details };
+                list.Columns.Add("Size");
+                host.Controls.Add(list);
+                foreach (string size in new[] { "10", "9", "100" })
+                    list.Items.Add(size);
+                list.SetColumnSortType(0, typeof(int));
+                host.Show();
+
+                Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
+                Assert.Equal(SortOrder.Descending, list.ColumnSortOrder);
+                Assert.Equal(new[] { "100", "10", "9" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+
+                Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
+                Assert.Equal(new[] { "9", "10", "100" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void SecureTextBoxKeepsTypedCharactersOutOfText()
+        {
+            using (SecureTextBox box = new SecureTextBox())
+            {
+                foreach (char c in "pw1")
+                    Raise(box, "OnKeyPress", new KeyPressEventArgs(c));
+                Raise(box, "OnKeyPress", new KeyPressEventArgs((char)Keys.Back));
+
+                IntPtr bstr = Marshal.SecureStringToBSTR(box.SecureText);
+                try
+                {
+                    Assert.Equal("pw", Marshal.PtrToStringBSTR(bstr));
+                }
+                finally
+                {
+                    Marshal.ZeroFreeBSTR(bstr);
+                }
+                Assert.Equal(new string(box.PasswordChar, 2), box.Text);
+            }
+        }
+    }
+}
