@@ -611,6 +611,7 @@ namespace MIBELIX.MIBELIXObjects
 		/// <summary>
 		/// These are independent flags, so nothing stops more than one from being set at once.
 		/// </summary>
+		public bool IsSPS2013;
 		public bool IsSPS2010;
 		public bool IsSPS2007;
 		public bool IsSPS2003;

@@ -42,12 +42,9 @@ namespace HostService
             // Uses Windows sign-in on the transport rather than message-level security, so each
             // caller is authenticated before reaching a controller.
             httpBinding.Security.Mode = HttpBindingSecurityMode.TransportCredentialOnly;
-            httpBinding.ConfigureTransportBindingElement = (element) =>
-            {
-                // IntegratedWindowsAuthentication lets the client negotiate Kerberos or NTLM;
-                // anonymous requests are refused.
-                element.AuthenticationScheme = System.Net.AuthenticationSchemes.IntegratedWindowsAuthentication;
-            };
+            // Windows credentials let the client negotiate Kerberos or NTLM; anonymous requests
+            // are refused.
+            httpBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Windows;
 
             return base.OnConfigureBinding(httpBinding);
         }

@@ -65,6 +65,17 @@ namespace PublishSubscribeService
 			return protectionServiceHelper.GetBackupProtectionStatusDetails(computer);
 		}
 
+		public void GetBackupProtectionStatusDetailsAsync(ComputerData computer)
+		{
+			if (computer == null)
+			{
+				throw new ArgumentNullException("computer");
+			}
+			// The details are read in the background and published to the subscribers when done.
+			ServiceDelegate serviceDelegate = protectionServiceHelper.GetBackupProtectionStatusDetails;
+			serviceDelegate.BeginInvoke(computer, OnMethodCompletion, serviceDelegate);
+		}
+
 		private void WriteInfoToLog(string value)
 		{
 			// Raises the level to Info for one line, then restores it.

@@ -91,7 +91,7 @@ namespace PublishSubscribeService
 			// Application Data folder.
 			if (Environment.OSVersion.Version.Major >= 6)
 			{
-				logStorePath = Path.Combine(Environment.GetEnvironmentVariable("PROGRAMDATA"), "Gardetec");
+				logStorePath = Path.Combine(Environment.GetEnvironmentVariable("PROGRAMDATA") ?? Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Gardetec");
 			}
 			else
 			{

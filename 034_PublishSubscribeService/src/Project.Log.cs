@@ -5,7 +5,7 @@ using dotNetBase;
 
 namespace PublishSubscribeService;
 
-public enum LogMessageType
+internal enum LogMessageType
 {
 	Debug = 0,
 	Info = 1,
@@ -13,7 +13,7 @@ public enum LogMessageType
 	Warning = 3
 }
 
-public static class Log
+internal static class Log
 {
 	public static DateTime OutputLogInfo(Exception ex, string logText, LogMessageType messageType)
 	{

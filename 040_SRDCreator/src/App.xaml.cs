@@ -8,6 +8,11 @@ using UI.Framework;
 using UI.View;
 using UI.WpfResources;
 using SreAPI.Helper;
+using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+using SymMessageBoxDefaultButton = UI.Framework.PelvetroMessageBoxDefaultButton;
+using SymMessageBoxIcon = UI.Framework.PelvetroMessageBoxIcon;
+using ISymMessageBoxService = UI.Framework.IPelvetroMessageBoxService;
+using ISymAlertDialogService = UI.Framework.IPelvetroAlertDialogService;
 
 namespace SRDCreator
 {   
@@ -200,9 +205,9 @@ namespace SRDCreator
             {
                 LogText.Write(ex, MessageType.Error);
 
-                // Only the inner exception is examined. A COMException thrown directly keeps the
-                // generic ex.Message text.
-                COMException comException = ex.InnerException as COMException;
+                // A COMException thrown directly or wrapped (as by a type initializer) gives the
+                // COM error text.
+                COMException comException = (ex as COMException) ?? (ex.InnerException as COMException);
 
                 string strException = ex.Message;
 

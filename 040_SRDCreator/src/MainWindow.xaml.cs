@@ -2,12 +2,17 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Interop;
 using Framework.Types;
 using UI.Common;
 using UI.Framework;
 using UI.View;
 using UI.WpfResources;
 using SreAPI.Helper;
+using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+using SymMessageBoxDefaultButton = UI.Framework.PelvetroMessageBoxDefaultButton;
+using SymMessageBoxIcon = UI.Framework.PelvetroMessageBoxIcon;
+using ISymMessageBoxService = UI.Framework.IPelvetroMessageBoxService;
 
 namespace SRDCreator
 {
@@ -116,9 +121,8 @@ namespace SRDCreator
 
         void DisableCloseWindowBehaviour()
         {
-            // The menu is taken from whichever window is active, not from this window's own
-            // handle. Passing false returns the modifiable system menu.
-            IntPtr hMenu = WinApiWrapper.GetSystemMenu(WinApiWrapper.GetActiveWindow(), false);
+            // Passing false returns the modifiable system menu of this window.
+            IntPtr hMenu = WinApiWrapper.GetSystemMenu(new WindowInteropHelper(this).Handle, false);
             if (hMenu != IntPtr.Zero)
             {
                 // When called off the UI thread, the change is queued with BeginInvoke, so the
@@ -140,12 +144,12 @@ namespace SRDCreator
         }
 
         /// <summary>
-        /// This mirrors DisableCloseWindowBehaviour, with the same active-window lookup and the
-        /// same queuing off the UI thread.
+        /// This mirrors DisableCloseWindowBehaviour, with the same menu lookup and the same
+        /// queuing off the UI thread.
         /// </summary>
         void EnableCloseWindowBehaviour()
         {
-            IntPtr hMenu = WinApiWrapper.GetSystemMenu(WinApiWrapper.GetActiveWindow(), false);
+            IntPtr hMenu = WinApiWrapper.GetSystemMenu(new WindowInteropHelper(this).Handle, false);
             if (hMenu != IntPtr.Zero)
             {
                 if (System.Windows.Application.Current.Dispatcher.CheckAccess())

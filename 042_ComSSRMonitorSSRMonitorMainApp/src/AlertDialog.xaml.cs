@@ -9,6 +9,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using UI.Framework;
+using MessageBoxDefaultButton = System.Windows.Forms.MessageBoxDefaultButton;
 
 namespace Com.SSRMonitor.SSRMonitorMainApp
 {
@@ -762,7 +764,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp
         {
             // The result comes from the question box's DlgResult after it closes, not from
             // ShowDialog's return value.
-            PelvetroMessageBox dlg = new PelvetroMessageBox(title, questionHeader, questionText, buttons, defaultButton);
+            SymMessageBox dlg = new SymMessageBox(title, questionHeader, questionText, buttons, defaultButton);
             dlg.ShowInTaskbar = false;
             dlg.WindowStartupLocation = WindowStartupLocation.CenterOwner;
             if (owner != null)

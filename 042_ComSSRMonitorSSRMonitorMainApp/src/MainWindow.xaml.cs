@@ -2,6 +2,7 @@ using ZalviVio.Client.ClassLibrary;
 using System.Windows;
 using System.Windows.Forms;
 using System;
+using UI.Framework;
 using System.ComponentModel;
 using Com.SSRMonitor.SSRMonitorMainApp.View;
 using System.Windows.Input;

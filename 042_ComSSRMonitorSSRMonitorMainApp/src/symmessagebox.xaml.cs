@@ -4,6 +4,8 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using MessageBoxDefaultButton = System.Windows.Forms.MessageBoxDefaultButton;
+using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+using SymMessageBoxDialogResult = UI.Framework.PelvetroMessageBoxDialogResult;
 
 namespace Com.SSRMonitor.SSRMonitorMainApp
 {

@@ -10,6 +10,7 @@ using SreAPI.Helper;
 using UI.Common;
 using UI.Framework;
 using WpfResources = UI.WpfResources;
+using PelvetroMessageBoxResult = UI.Framework.PelvetroMessageBoxDialogResult;
 
 
 namespace UI.View

@@ -8,11 +8,17 @@ namespace UI.View
     using System.Windows.Controls;
     using System.Windows.Data;
     using System.Windows.Input;
-    using Framework.Types;
+    using global::Framework.Types;
     using SreAPI.Helper;
     using UI.Common;
     using UI.Framework;
     using StringsApi = UI.WpfResources.Strings;
+    using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+    using SymMessageBoxDefaultButton = UI.Framework.PelvetroMessageBoxDefaultButton;
+    using SymMessageBoxIcon = UI.Framework.PelvetroMessageBoxIcon;
+    using SymMessageBoxDialogResult = UI.Framework.PelvetroMessageBoxDialogResult;
+    using SymMessageBox = UI.Framework.PelvetroMessageBox;
+    using SymAlertDialog = UI.Framework.PelvetroAlertDialog;
 
     public class DestinationWizardPageVM : SRDWizardPageViewModelBase
     {
@@ -652,7 +658,7 @@ namespace UI.View
                             {
                                 // Only the total free bytes are shown, even though the call fills
                                 // in all three counters.
-                                UtilityMethods.GetFreeDiskSpace(strDeviceDirectory, ref _freeBytesAvailable, ref _totalNumberOfBytes, ref _totalNumberOfFreeBytes);
+                                UtilityMethods.GetFreeDiskSpace(strDeviceDirectory, out _freeBytesAvailable, out _totalNumberOfBytes, out _totalNumberOfFreeBytes);
 
                                 strDiskSpace = string.Format(StringsApi.MSG_DISKSPACE, System.IO.Path.GetPathRoot(strISOFilePath), UtilityMethods.DiskSizeSuffix(_totalNumberOfFreeBytes));
                             }
@@ -927,7 +933,7 @@ namespace UI.View
                         else if (this.USBDrivesView.SourceCollection != null)
                         {
                             //still not loaded, hence, select the first item in the source collection
-                            this.SelectedUSBDrive = this.USBDrivesView.SourceCollection.First<DriveInfo>();
+                            this.SelectedUSBDrive = this.USBDrivesView.SourceCollection.Cast<DriveInfo>().First();
                         }
                     }
                 }
@@ -969,7 +975,7 @@ namespace UI.View
                         }
                         else if (this.DVDDrivesView.SourceCollection != null)
                         {
-                            this.SelectedDVDDrive = this.DVDDrivesView.SourceCollection.First<DriveInfo>();
+                            this.SelectedDVDDrive = this.DVDDrivesView.SourceCollection.Cast<DriveInfo>().First();
                         }
                     }
                 }

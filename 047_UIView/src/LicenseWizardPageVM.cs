@@ -10,8 +10,6 @@ using UI.Common;
 using UI.Framework;
 using UI.ViewModel;
 using UI.WpfResources;
-using SreUtility = UI.Common.SreUtility;
-using Common = SreAPI.Helper.Common;
 
 
 namespace UI.View

@@ -13,6 +13,11 @@ using SreAPI.Helper;
 using UI.Common;
 using UI.WpfResources;
 using UI.Framework;
+using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+using SymMessageBoxDefaultButton = UI.Framework.PelvetroMessageBoxDefaultButton;
+using SymMessageBoxIcon = UI.Framework.PelvetroMessageBoxIcon;
+using SymMessageBoxDialogResult = UI.Framework.PelvetroMessageBoxDialogResult;
+using SymMessageBox = UI.Framework.PelvetroMessageBox;
 
 namespace UI.View
 {
@@ -366,12 +371,12 @@ namespace UI.View
             catch (System.Runtime.InteropServices.COMException ex)
             {
                 LogText.Write(ex, MessageType.ERROR);
-                SymMessageBox.Show(ex.GetType().ToString(), "Probably SreAPIComEx.dll is not registered. Check log contents for more info.", ex.ToString(), Framework.SymMessageBoxButtons.OK, Framework.SymMessageBoxDefaultButton.Button1, Framework.SymMessageBoxIcon.Error);
+                SymMessageBox.Show(ex.GetType().ToString(), "Probably SreAPIComEx.dll is not registered. Check log contents for more info.", ex.ToString(), SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button1, SymMessageBoxIcon.Error);
             }
             catch (Exception ex)
             {
                 LogText.Write(ex, MessageType.ERROR);
-                SymMessageBox.Show(ex.GetType().ToString(), ex.Message, ex.ToString(), Framework.SymMessageBoxButtons.OK, Framework.SymMessageBoxDefaultButton.Button1, Framework.SymMessageBoxIcon.Error);
+                SymMessageBox.Show(ex.GetType().ToString(), ex.Message, ex.ToString(), SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button1, SymMessageBoxIcon.Error);
             }
 
             LogText.Write("MainFormDesignerViewModel - Setting welcome page as the default 1st page...", MessageType.INFORMATION);
@@ -439,12 +444,12 @@ namespace UI.View
             catch (System.Runtime.InteropServices.COMException ex)
             {
                 LogText.Write(ex, MessageType.ERROR);
-                SymMessageBox.Show(ex.GetType().ToString(), "Probably SreAPIComEx.dll is not registered. Check log contents for more info.", ex.ToString(), Framework.SymMessageBoxButtons.OK, Framework.SymMessageBoxDefaultButton.Button1, Framework.SymMessageBoxIcon.Error);
+                SymMessageBox.Show(ex.GetType().ToString(), "Probably SreAPIComEx.dll is not registered. Check log contents for more info.", ex.ToString(), SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button1, SymMessageBoxIcon.Error);
             }
             catch (Exception ex)
             {
                 LogText.Write(ex, MessageType.ERROR);
-                SymMessageBox.Show(ex.GetType().ToString(), ex.Message, ex.ToString(), Framework.SymMessageBoxButtons.OK, Framework.SymMessageBoxDefaultButton.Button1, Framework.SymMessageBoxIcon.Error);
+                SymMessageBox.Show(ex.GetType().ToString(), ex.Message, ex.ToString(), SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button1, SymMessageBoxIcon.Error);
             }
 
             LogText.Write("MainFormDesignerViewModel - Setting welcome page as the default 1st page...", MessageType.INFORMATION);
@@ -940,7 +945,7 @@ namespace UI.View
             catch (Exception ex)
             {
                 LogText.Write(ex, MessageType.ERROR);
-                SymMessageBox.Show(ex.GetType().ToString(), ex.Message, ex.ToString(), Framework.SymMessageBoxButtons.OK, Framework.SymMessageBoxDefaultButton.Button1, Framework.SymMessageBoxIcon.Error);
+                SymMessageBox.Show(ex.GetType().ToString(), ex.Message, ex.ToString(), SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button1, SymMessageBoxIcon.Error);
             }
         }
 
@@ -1028,13 +1033,13 @@ namespace UI.View
                 }
                 else if (!IsOnLastPage)
                 {
-                    if (Framework.SymMessageBoxDialogResult.NO ==
+                    if (SymMessageBoxDialogResult.NO ==
                         SymMessageBox.Show(Strings.ID_CREATE_SRD_TITLE,
                         Strings.MSG_TITLE_CONFIRMCANCEL,
                         Strings.MSG_CONFIRMCANCEL,
-                        Framework.SymMessageBoxButtons.YESNO,
-                        Framework.SymMessageBoxDefaultButton.Button2,
-                        Framework.SymMessageBoxIcon.Warning))
+                        SymMessageBoxButtons.YESNO,
+                        SymMessageBoxDefaultButton.Button2,
+                        SymMessageBoxIcon.Warning))
                     {                        
                         e.Cancel = true;
                         return;

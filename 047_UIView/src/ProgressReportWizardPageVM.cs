@@ -107,6 +107,8 @@ namespace UI.View
         public override void InitializePage()
         {
             base.InitializePage();
+            // The wizard refuses to close and freezes while creation runs.
+            GetEvent<StateChangedEventHandler>().Raise(new StateChangedEventArgs(State.STARTED));
 
             LogText.Write("Create operation invoked...", MessageType.WIZARD);
 

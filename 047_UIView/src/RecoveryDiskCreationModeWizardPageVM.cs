@@ -8,6 +8,7 @@ using UI.Framework;
 using UI.WpfResources;
 using UI.ViewModel;
 using SreAPI.Helper;
+using SelectionMode = Framework.Types.SelectionMode;
 
 namespace UI.View
 {

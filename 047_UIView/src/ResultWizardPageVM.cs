@@ -11,6 +11,12 @@ namespace UI.View
     using UI.WpfResources;
     using global::Framework.Types;
     using System.Resources;
+    using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+    using SymMessageBoxDefaultButton = UI.Framework.PelvetroMessageBoxDefaultButton;
+    using SymMessageBoxIcon = UI.Framework.PelvetroMessageBoxIcon;
+    using SymMessageBoxDialogResult = UI.Framework.PelvetroMessageBoxDialogResult;
+    using SymMessageBox = UI.Framework.PelvetroMessageBox;
+    using PlatformType = SreAPI.Helper.Platform;
 
     /// <summary>
     /// ResultWizardPage control holds the shows the result status of the creating media.

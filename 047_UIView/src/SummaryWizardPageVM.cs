@@ -9,6 +9,11 @@ namespace UI.View
     using UI.Common;
     using UI.WpfResources;    
     using System.Windows.Controls;
+    using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
+    using SymMessageBoxDefaultButton = UI.Framework.PelvetroMessageBoxDefaultButton;
+    using SymMessageBoxIcon = UI.Framework.PelvetroMessageBoxIcon;
+    using SymMessageBoxDialogResult = UI.Framework.PelvetroMessageBoxDialogResult;
+    using SymMessageBox = UI.Framework.PelvetroMessageBox;
 
     /// <summary>
     ///  SummaryWizardPage control shows the summary of selection which will be used 

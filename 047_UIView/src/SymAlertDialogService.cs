@@ -2,7 +2,8 @@ using System;
 using System.Windows;
 using UI.Common;
 using UI.Framework;
-using UI.Common.Logger;
+using ISymAlertDialogService = UI.Framework.IPelvetroAlertDialogService;
+using SymAlertDialogVM = UI.View.PelvetroAlertDialogVM;
 
 namespace UI.View
 {
@@ -41,7 +42,7 @@ namespace UI.View
         {
             // The view model gets the navigator passed to the constructor, not the Navigator
             // property.
-            this._alertVM = new SymAlertDialogVM(severity, descriptionHeader, description, moreHelpUrl, moreHelpID, resolutionHeader, resolution, resolutionUrl, details, title) { Navigator = this.contentNavigator };
+            this._alertVM = new SymAlertDialogVM(severity, descriptionHeader, description, moreHelpUrl, moreHelpID, resolution, resolutionHeader, resolutionUrl, details, title) { Navigator = this.contentNavigator };
             this._alertWindow = new SymAlertWindow() { DataContext = this._alertVM, ShowInTaskbar = false };
 
             // Without an owner, the window is not tied to any parent window.

@@ -11,7 +11,7 @@ namespace UI.View
     {
         static TimeSpan estimatedTime = new TimeSpan(0);
 
-        internal static int GetEstimatedTimeInMinutes(Framework.Types.SelectionMode recoveryEnvironmentMode)
+        internal static int GetEstimatedTimeInMinutes(global::Framework.Types.SelectionMode recoveryEnvironmentMode)
         {
             // The total is static and shared with AddEstimatedTimeForDestinations, so it must be
             // reset here or earlier estimates would accumulate.
@@ -19,7 +19,7 @@ namespace UI.View
 
             switch (recoveryEnvironmentMode)
             {
-                case Framework.Types.SelectionMode.MetroADK:
+                case global::Framework.Types.SelectionMode.MetroADK:
 
                     if (SrdFeature.ADK_MINIMUM.IsSelected)
                     {
@@ -47,7 +47,7 @@ namespace UI.View
 
                     break;
 
-                case Framework.Types.SelectionMode.Winre:
+                case global::Framework.Types.SelectionMode.Winre:
 
                     if (SrdFeature.WINRE_MINIMUM.IsSelected)
                     {
@@ -63,7 +63,7 @@ namespace UI.View
 
                     break;
 
-                case Framework.Types.SelectionMode.AdkPeLor:
+                case global::Framework.Types.SelectionMode.AdkPeLor:
 
                     // This mode counts only destination time, with no base environment or setup
                     // time.
@@ -71,7 +71,7 @@ namespace UI.View
 
                     break;
 
-                case Framework.Types.SelectionMode.AdkPeOnly:
+                case global::Framework.Types.SelectionMode.AdkPeOnly:
 
                     if (SrdFeature.SETUP_LOR_MINIUMUN.IsSelected)
                     {

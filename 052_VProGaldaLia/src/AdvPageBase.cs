@@ -1,9 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VPro.GaldaLiaSupport;
 using UI.Controls;
-using UI.Themes.Enterprise;
+using UI.Themes;
 
 namespace VPro.GaldaLia
 {
@@ -13,7 +12,7 @@ namespace VPro.GaldaLia
 		
 		protected bool m_Initialized;
 		protected VProConnection m_Connection;
-		protected UI.Controls.SymSidebarGroup m_TaskGroup;
+		protected UI.Controls.PelvetroSidebarGroup m_TaskGroup;
 
 		/// <summary>
 		/// Created once and reused, so -= always removes the exact instances that += added.
@@ -99,7 +98,7 @@ namespace VPro.GaldaLia
 				||( 0 == TaskGroup.Nodes.Count ) )
 				return;
 			
-			foreach( UI.Controls.SymSidebarItem item in TaskGroup.Nodes )
+			foreach( UI.Controls.PelvetroSidebarItem item in TaskGroup.Nodes )
 			{
 				// Every item's Tag must hold a boxed int; a null or other type throws here.
 				if( id != (int)item.Tag )
@@ -119,7 +118,7 @@ namespace VPro.GaldaLia
 				||( 0 == TaskGroup.Nodes.Count ) )
 				return;
 			
-			foreach( UI.Controls.SymSidebarItem item in TaskGroup.Nodes )
+			foreach( UI.Controls.PelvetroSidebarItem item in TaskGroup.Nodes )
 			{
 				if( id != (int)item.Tag )
 					continue;
@@ -137,7 +136,7 @@ namespace VPro.GaldaLia
 			set{ m_sTitle = value; }
 		}
 
-		public UI.Controls.SymSidebarGroup TaskGroup
+		public UI.Controls.PelvetroSidebarGroup TaskGroup
 		{
 			get { return m_TaskGroup; }
 			set { m_TaskGroup = value; }

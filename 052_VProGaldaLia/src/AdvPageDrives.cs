@@ -5,10 +5,10 @@ using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
-using Alvovio.UI.Controls;
-using Alvovio.UI.Themes;
-using Alvovio.UI;
-using Alvovio.UI.Forms;
+using UI.Controls;
+using UI.Themes;
+using UI;
+using UI.Forms;
 using VPro.GaldaLia.Properties;
 
 namespace VPro.GaldaLia
@@ -50,7 +50,7 @@ namespace VPro.GaldaLia
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 		private UCtrlDriveDetails m_PropertyPage;
-		public SymContextMenuStrip m_contextMenuStrip;
+		public PelvetroContextMenuStrip m_contextMenuStrip;
 		private UCtrlToolStripMenuItem miAddProtection;
 		private UCtrlToolStripMenuItem miRemoveProtection;
 		private UCtrlToolStripMenuItem miCopyDrive;
@@ -663,7 +663,7 @@ namespace VPro.GaldaLia
 		private void InitializeComponent()
 		{
             this.components = new System.ComponentModel.Container();
-            this.m_contextMenuStrip = new Alvovio.UI.Controls.SymContextMenuStrip(this.components);
+            this.m_contextMenuStrip = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.miAddProtection = new VPro.GaldaLia.UCtrlToolStripMenuItem();
             this.miOneTimeBackup = new VPro.GaldaLia.UCtrlToolStripMenuItem();
             this.miRemoveProtection = new VPro.GaldaLia.UCtrlToolStripMenuItem();
@@ -676,7 +676,7 @@ namespace VPro.GaldaLia
             this.m_PropertyPage = new VPro.GaldaLia.UCtrlDriveDetails();
             this.m_tslDrives = new System.Windows.Forms.ToolStripLabel();
             this.m_tsDrives = new System.Windows.Forms.ToolStrip();
-            this.m_listItems = new Alvovio.UI.Controls.SymListView();
+            this.m_listItems = new UI.Controls.SymListView();
             this.m_colName = new System.Windows.Forms.ColumnHeader();
             this.m_colProtection = new System.Windows.Forms.ColumnHeader();
             this.m_colLastImage = new System.Windows.Forms.ColumnHeader();

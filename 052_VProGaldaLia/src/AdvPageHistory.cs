@@ -49,7 +49,7 @@ namespace VPro.GaldaLia
         private System.Windows.Forms.ColumnHeader m_colStatus;
         private System.Windows.Forms.ColumnHeader m_colType;
         private System.Windows.Forms.ColumnHeader m_colLocation;
-        private PelvetroListView m_listItems;
+        private SymListView m_listItems;
 
 		[System.Security.Permissions.SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand)]
 		public AdvPageHistory()
@@ -226,7 +226,7 @@ namespace VPro.GaldaLia
             }
         }
 
-		public PelvetroListView ListView
+		public SymListView ListView
 		{
 			get
 			{
@@ -616,7 +616,7 @@ namespace VPro.GaldaLia
             this.m_colStatus = new System.Windows.Forms.ColumnHeader();
             this.m_colType = new System.Windows.Forms.ColumnHeader();
             this.m_colLocation = new System.Windows.Forms.ColumnHeader();
-            this.m_listItems = new PelvetroListView();
+            this.m_listItems = new SymListView();
             this.m_contextMenuStrip.SuspendLayout();
             this.m_tsHistory.SuspendLayout();
             this.SuspendLayout();

@@ -23,7 +23,7 @@ namespace VPro.GaldaLia
 		private UCtrlToolStripMenuItem miEnableBackup;
 		private UCtrlToolStripMenuItem miBackUpWithOptions;
 		private UCtrlToolStripMenuItem miSaveAs;
-		private PelvetroListView m_listItems;
+		private SymListView m_listItems;
 		private ColumnHeader m_colName;
 		private ColumnHeader m_colDrives;
 		private ColumnHeader m_colDestination;
@@ -66,7 +66,7 @@ namespace VPro.GaldaLia
             this.m_PropertyPage = new VPro.GaldaLia.UCtrlJobDetails();
             this.m_tsJobs = new System.Windows.Forms.ToolStrip();
             this.m_lblJobsTitle = new System.Windows.Forms.ToolStripLabel();
-            this.m_listItems = new UI.Controls.PelvetroListView();
+            this.m_listItems = new UI.Controls.SymListView();
             this.m_colName = new System.Windows.Forms.ColumnHeader();
             this.m_colDrives = new System.Windows.Forms.ColumnHeader();
             this.m_colDestination = new System.Windows.Forms.ColumnHeader();

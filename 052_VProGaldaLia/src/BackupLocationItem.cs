@@ -4,10 +4,9 @@ using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using dotNetBase.Log;
-using UIImages = VPro.Resources.Images.ImageService;
-using UIImage16 = VPro.Resources.Images.ImageService.Image16;
+using UIImages = VPro.GaldaLia.ImageService;
+using UIImage16 = VPro.GaldaLia.ImageService.Image16;
 using VPro.Resources;
-using VPro.StatusBarComponents;
 using VProObj;
 using VProAuto;
 
@@ -468,7 +467,7 @@ namespace VPro.GaldaLia
         /// Returns the existing item that the image belongs to, or null. An item with a job
         /// instance ID matches only on that ID; its timestamp is ignored.
         /// </summary>
-        private ImageRangeItem GetMatchingBaseTime(Image img)
+        private ImageRangeItem GetMatchingBaseTime(VProObj.Image img)
         {
             if (img == null)
             {

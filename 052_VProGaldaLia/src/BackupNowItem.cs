@@ -1,13 +1,10 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using UIImages = VPro.Resources.Images.ImageService;
-using UIImage48 = VPro.Resources.Images.ImageService.Image48;
-using UIImage32 = VPro.Resources.Images.ImageService.Image32;
-using UIImage16 = VPro.Resources.Images.ImageService.Image16;
+using UIImages = VPro.GaldaLia.ImageService;
+using UIImage16 = VPro.GaldaLia.ImageService.Image16;
 using VProObj;
 using VPro.Resources;
-using VPro.StatusBarComponents;
 
 
 namespace VPro.GaldaLia

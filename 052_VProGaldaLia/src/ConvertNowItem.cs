@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Text;
 using VProObj;
 using VPro.Resources;
-using VPro.StatusBarComponents;
 using VPro.GaldaLia;
 
 namespace VPro.GaldaLia
@@ -163,9 +162,9 @@ namespace VPro.GaldaLia
             try
             {
 				if( ((IP2vSystemInfo2)m_P2vJob).Enabled )
-					this.ImageIndex = VPro.Resources.Images.ImageService.GetImageIndex(VPro.Resources.Images.ImageService.Image16.CONVERT_ICON);
+					this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.CONVERT_ICON);
                 else
-					this.ImageIndex = VPro.Resources.Images.ImageService.GetImageIndex(VPro.Resources.Images.ImageService.Image16.CONVERT_ICON_DISABLED); 
+					this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.CONVERT_ICON_DISABLED); 
             }
             catch (Exception e)
             {

@@ -16,7 +16,6 @@ using Microsoft.Win32;
 using VProAuto;
 using VProObj;
 using VProScheduler;
-using SymUi;
 using UI.Controls;
 using UI.Forms;
 using UI.Common;

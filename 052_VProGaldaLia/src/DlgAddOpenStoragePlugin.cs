@@ -89,7 +89,7 @@ namespace VPro.GaldaLia
                 else
                 {
                     // Required fields are not set
-                    VPro.GaldaLia.UI.Forms.AlertDialog.Show(this, VPro.GaldaLia.Resources.StringTable.GetString("UIM_ERR_ERROR_ADDING_PLUGIN"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    UI.Forms.AlertDialog.Show(this, VPro.GaldaLia.Resources.StringTable.GetString("UIM_ERR_ERROR_ADDING_PLUGIN"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             
             }
@@ -138,7 +138,7 @@ namespace VPro.GaldaLia
                 // check above, so files from a failed attempt are never carried over.
                 m_SelectOpenStoragePlugin = null;
                 // Open Storage plugin path has not any any files [0 files found]
-                VPro.GaldaLia.UI.Forms.AlertDialog.Show(this, VPro.GaldaLia.Resources.StringTable.GetString("UIM_ERR_MUST_SELECT_FOLDER_WITH_FILES"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                UI.Forms.AlertDialog.Show(this, VPro.GaldaLia.Resources.StringTable.GetString("UIM_ERR_MUST_SELECT_FOLDER_WITH_FILES"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 isPluginValid = false;
 			}
 			else

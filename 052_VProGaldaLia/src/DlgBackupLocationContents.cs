@@ -11,14 +11,11 @@ using System.Text;
 
 using VPro;
 using VPro.GaldaLia.Resources;
-using SymUi;
 using VPro.GaldaLia;
 using VProAuto;
 using UI.Controls;
-using UI.Framework;
 using UI.Forms;
 using UI.Themes;
-using SymUtils;
 
 using VProObj;
 
@@ -64,7 +61,7 @@ namespace VPro.GaldaLia
         private Label m_lPointSizeString;
         private bool m_bShowLocationNotAvailable = false;
         private string m_sLastItem = "";
-        private SymContextMenuStrip m_ListViewContextMenu;
+        private PelvetroContextMenuStrip m_ListViewContextMenu;
         private ToolStripMenuItem m_CleanHistoryContextMenuItem;
         private ToolStripSeparator menuItem5;
         private ToolStripMenuItem m_DeleteContextMenuItem;
@@ -1598,7 +1595,7 @@ namespace VPro.GaldaLia
             this.m_Location = new System.Windows.Forms.ColumnHeader();
             this.m_lPointBytesFF = new System.Windows.Forms.Label();
             this.m_lFileSystem = new System.Windows.Forms.Label();
-            this.m_ListViewContextMenu = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_ListViewContextMenu = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_CleanHistoryContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem5 = new System.Windows.Forms.ToolStripSeparator();
             this.m_DeleteContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -9,7 +9,7 @@ namespace VPro.GaldaLia
         private System.Windows.Forms.ColumnHeader LocationHeader;
         private System.Windows.Forms.ColumnHeader LastRunHeader;
         private System.Windows.Forms.ColumnHeader NextRunHeader;
-        private UI.Controls.SymContextMenuStrip m_JobsListViewContextMenu;
+        private UI.Controls.PelvetroContextMenuStrip m_JobsListViewContextMenu;
         private System.Windows.Forms.ToolStripMenuItem m_BackupNowContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_ChangeScheduleContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_EditJobContextMenuItem;
@@ -105,7 +105,7 @@ namespace VPro.GaldaLia
             this.m_Timer = new System.Windows.Forms.Timer(this.components);
             this.m_ChangeScheduleMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_BackupNowContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_JobsListViewContextMenu = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_JobsListViewContextMenu = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_RunWithOptionsContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_PreviewContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();

@@ -8,10 +8,6 @@ using UI.Forms;
 
 using VPro.GaldaLia.Resources;
 
-using VProObj = VPro.VProObj;
-using VProAuto = VPro.VProAuto;
-using VProProgress = VPro.VProProgress;
-using VProScheduler = VPro.VProScheduler;
 
 
 

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using Security;
-using DotNetMagic2005;
 
 #endregion
 
@@ -17,7 +16,7 @@ namespace VPro.GaldaLia
 	/// folder and a timeout in seconds, up to 9999 as set in the designer. The folder may be a UNC
 	/// share that needs a user name and password.
 	/// </summary>
-	public class DlgCmdFiles : UI.Forms.BaseDialog
+	public partial class DlgCmdFiles : UI.Forms.BaseDialog
 	{
 		#region Fields
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using UI.Controls;
 using UI.Forms;
-using VPro.VProConnection;
 
 namespace VPro.GaldaLia
 {

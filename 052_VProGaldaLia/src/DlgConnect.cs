@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 
-using VPro.Core;
-using VPro.Common;
-using VPro.Common.Utils;
 
 namespace VPro.GaldaLia
 {

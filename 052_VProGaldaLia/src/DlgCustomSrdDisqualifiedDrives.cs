@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using UI.Forms;
-using UI.Style;
-using UI.Win32;
 
 namespace VPro.GaldaLia
 {

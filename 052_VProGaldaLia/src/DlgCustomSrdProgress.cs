@@ -8,7 +8,6 @@ using System.Threading;
 using System.Management;
 using System.Runtime.InteropServices;
 using UI.Forms;
-using UI.Framework;
 
 namespace VPro.GaldaLia
 {

@@ -5,7 +5,6 @@ namespace VPro.GaldaLia
     using System.ComponentModel;
     using System.Windows.Forms;
     using System.Text;
-    using Restorer;
     using Microsoft.Win32;
     using UI.Forms;
 

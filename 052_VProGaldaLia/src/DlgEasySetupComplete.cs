@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 using UI.Controls;
-using UI.Utilities;
-using VPro.Utilities;
 using VProObj;
-using Resources;
 using UI.Forms;
 
 namespace VPro.GaldaLia

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using UI.Forms;
 using UI.Controls;
 
-using SourceRecoveryManager;
-using VProConfig;
 
 namespace VPro.GaldaLia
 {

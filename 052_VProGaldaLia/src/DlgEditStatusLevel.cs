@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VPro.VProCommon;
-using VProObj = VPro.VProCommon.Objects;
 using VPro.GaldaLia.Resources;
 
 

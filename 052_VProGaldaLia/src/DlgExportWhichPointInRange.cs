@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VPro.VProCommon;
-using VProObj = VPro.VProCommon.Objects;
 using VPro.GaldaLia.Resources;
 
 namespace VPro.GaldaLia

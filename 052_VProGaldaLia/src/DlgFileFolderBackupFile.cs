@@ -6,10 +6,8 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using SymUi;
 using UI.Controls;
 using UI.Forms;
-using VOLUMEPROTECTORLib;
 
 #endregion Usings
 

@@ -6,7 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using SymUi;
 using UI.Controls;
 using UI.Forms;
 

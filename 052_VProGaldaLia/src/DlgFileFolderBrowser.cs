@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using VOLUMEPROTECTORLib;
 using FileBackup;
 using UI.Controls;
 using UI.Forms;

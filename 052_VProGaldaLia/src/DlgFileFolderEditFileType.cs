@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using VPro.SymUIUtilities;
-using VPro.ProtectorCacheCOMWrapper;
 using VPro.GaldaLia.Resources;
 using UI.Forms;
 

@@ -6,7 +6,6 @@ using System.Threading;
 using UI;
 using UI.Forms;
 using FileBackup;
-using Alvovio.ProductResources;
 
 namespace VPro.GaldaLia
 {

@@ -173,7 +173,7 @@ namespace VPro.GaldaLia
             catch (Exception ex)
             {
                 StopTimer(StopStatus.INTERRUPTED);
-                UI.Common.Result res = new Result("ERR_BACKUP_PROPERTIES");
+                VPro.Result res = new Result("ERR_BACKUP_PROPERTIES");
                 VProUtils.ShowErrorMessage(this.Handle, this.Text, res, ex.Message, VProUtils.MessageFlags.Error);
             }
         }
@@ -263,7 +263,7 @@ namespace VPro.GaldaLia
                     catch (Exception ex)
                     {                        
                         StopTimer(StopStatus.INTERRUPTED);
-                        UI.Common.Result res = new Result("ERR_BACKUP_PROPERTIES");
+                        VPro.Result res = new Result("ERR_BACKUP_PROPERTIES");
                         VProUtils.ShowErrorMessage(this.Handle, this.Text, res, ex.Message, VProUtils.MessageFlags.Error);
                     }
                 }

@@ -2,12 +2,8 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using Alvovio.SRTSP.Utils;
-using Alvovio.SymAppLauncher;
 using System.Management;
-using Alvovio.SRTSP;
 using Microsoft.Win32;
-using Neutrino.FileBackup;
 using UI.Forms;
 
 namespace VPro.GaldaLia

@@ -1,5 +1,4 @@
 using System;
-using VPro.ProtectorSupport;
 using VProObj;
 using WinFormsDiag = System.Windows.Forms;
 
@@ -12,7 +11,7 @@ namespace VPro.GaldaLia
     {
         System.ComponentModel.IContainer components;
 
-        private VPro.VProConnection m_Connection;
+        private VProConnection m_Connection;
 
         /// <summary>
         /// The image job to run.
@@ -38,7 +37,7 @@ namespace VPro.GaldaLia
         /// </summary>
         /// <param name="connection"></param>
         /// <param name="imageJob"></param>
-        public DlgImgJobType(VPro.VProConnection connection, VProObj.ImageJob imageJob)
+        public DlgImgJobType(VProConnection connection, VProObj.ImageJob imageJob)
         {
             this.InitializeComponent();
             this.m_Connection = connection;
@@ -142,21 +141,21 @@ namespace VPro.GaldaLia
         /// <summary>
         /// Chosen Image Type
         /// </summary>
-        public VProAuto.eIMAGE_TYPE SelectedType
+        public VProObj.eIMAGE_TYPE SelectedType
         {
             get
             {
                 if (this.rbtnBase.Checked)
                 {
-                    return VProAuto.eIMAGE_TYPE.eIMAGE_TYPE_BASE;
+                    return VProObj.eIMAGE_TYPE.eIMAGE_TYPE_BASE;
                 }
 
                 if (this.rbtnIncremental.Checked)
                 {
-                    return VProAuto.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL;
+                    return VProObj.eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL;
                 }
 
-                return VProAuto.eIMAGE_TYPE.eIMAGE_TYPE_FULL;
+                return VProObj.eIMAGE_TYPE.eIMAGE_TYPE_FULL;
             }
         }
 

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NATUI = Alvovio.Backup.LightsOut.VProObj;
+using NATUI = VProObj;
 using VProObj;
-using VProUtils = Alvovio.Backup.LightsOut.VProUtils;
-using Alvovio.Backup.ClientUtils;
 using System.Drawing;
-using Alvovio.Backup.UI.Controls;
-using Alvovio.Backup.UI.Forms;
-using Alvovio.Backup.UI;
+using UI.Controls;
+using UI.Forms;
+using UI;
 
 namespace VPro.GaldaLia
 {
@@ -59,12 +57,12 @@ namespace VPro.GaldaLia
         {
             try
             {
-                Text = Alvovio.Backup.UI.Resources.StringTable.GetString("UIM_TITLE_MANUAL_CONSOLIDATION");
-                m_lDescription.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("UIM_MSG_MANUAL_CONSOLIDATION_HOWTO");
-                m_colSelDate.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("COL_EVENTS_DATE");
-                m_colSelType.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("COL_TYPE");
-                OKButton.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("UIM_BUTTON_DELETE");
-                MyCancelButton.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("BUTTON_CANCEL");
+                Text = UI.Resources.StringTable.GetString("UIM_TITLE_MANUAL_CONSOLIDATION");
+                m_lDescription.Text = UI.Resources.StringTable.GetString("UIM_MSG_MANUAL_CONSOLIDATION_HOWTO");
+                m_colSelDate.Text = UI.Resources.StringTable.GetString("COL_EVENTS_DATE");
+                m_colSelType.Text = UI.Resources.StringTable.GetString("COL_TYPE");
+                OKButton.Text = UI.Resources.StringTable.GetString("UIM_BUTTON_DELETE");
+                MyCancelButton.Text = UI.Resources.StringTable.GetString("BUTTON_CANCEL");
             }
             catch (Exception)
             { }
@@ -179,8 +177,8 @@ namespace VPro.GaldaLia
             if (m_li_Select.SelectedItems.Count == 0)
             {
                 AlertDialog.Show(this,
-                    Alvovio.Backup.UI.Resources.StringTable.GetString("UIM_ERR_MUST_SELECT_POINT"),
-                    Alvovio.Backup.UI.Resources.StringTable.GetString("TITLE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    UI.Resources.StringTable.GetString("UIM_ERR_MUST_SELECT_POINT"),
+                    UI.Resources.StringTable.GetString("TITLE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
             // This check is always true after the early return above. The first and last selected

@@ -2,10 +2,9 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using Alvovio.Backup.UI.Controls;
-using Alvovio.Backup.LightsOut.VProObj;	
-using Alvovio.Backup.ClientUtils;																																													
-using Alvovio.Backup.UI;
+using UI.Controls;
+using VProObj;	
+using UI;
 
 namespace VPro.GaldaLia
 {
@@ -55,14 +54,14 @@ namespace VPro.GaldaLia
         /// 
         private void LoadStrings()
         {
-            Text = Alvovio.Backup.UI.Resources.StringTable.GetString("UIM_TITLE_RUN_MISSEDBACKUP");
-            m_lDescription.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("UIM_MSG_MISSEDBACKUPS_NOW_DESCRIPTION");
-            m_BackUpNowButton.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("BUTTON_BACK_UP_NOW");
-            MyCancelButton.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("BUTTON_CANCEL");
-            NameHeader.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("COL_NAME");
-            ContentsHeader.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("COL_DRIVES");
-            LastBackupHeader.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("COL_CREATEIMAGE_VOLUME_LASTIMAGE");
-            NextScheduledBackupHeader.Text = Alvovio.Backup.UI.Resources.StringTable.GetString("COL_NEXTSCHEDULEDBACKUP");
+            Text = UI.Resources.StringTable.GetString("UIM_TITLE_RUN_MISSEDBACKUP");
+            m_lDescription.Text = UI.Resources.StringTable.GetString("UIM_MSG_MISSEDBACKUPS_NOW_DESCRIPTION");
+            m_BackUpNowButton.Text = UI.Resources.StringTable.GetString("BUTTON_BACK_UP_NOW");
+            MyCancelButton.Text = UI.Resources.StringTable.GetString("BUTTON_CANCEL");
+            NameHeader.Text = UI.Resources.StringTable.GetString("COL_NAME");
+            ContentsHeader.Text = UI.Resources.StringTable.GetString("COL_DRIVES");
+            LastBackupHeader.Text = UI.Resources.StringTable.GetString("COL_CREATEIMAGE_VOLUME_LASTIMAGE");
+            NextScheduledBackupHeader.Text = UI.Resources.StringTable.GetString("COL_NEXTSCHEDULEDBACKUP");
 
             // The buttons are aligned after their localized text is set, so sizes fit the
             // translated labels.

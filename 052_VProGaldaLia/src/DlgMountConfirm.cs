@@ -17,7 +17,6 @@ using VPro;
 using VProObj;
 using VProAuto;
 
-using PushComLib;
 namespace VPro.GaldaLia
 {
 	/// <summary>

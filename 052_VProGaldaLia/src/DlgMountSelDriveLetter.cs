@@ -9,7 +9,6 @@ using UI.Forms;
 using UI.Controls;
 using VPro;
 using VProObj;
-using PushComLib;
 
 namespace VPro.GaldaLia
 {

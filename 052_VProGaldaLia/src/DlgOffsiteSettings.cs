@@ -10,16 +10,12 @@ using System.Windows.Forms;
 using Drawing = System.Drawing;
 
 using EventMonitors;
-using Resources;
 using UI;
 using UI.Controls;
 using UI.Forms;
-using UI.Preferences;
 using UI.Themes;
 using VPro;
-using VPro.Visuals;
 using VProObj;
-using UI.GenericWizardFramework;
 
 #endregion
 

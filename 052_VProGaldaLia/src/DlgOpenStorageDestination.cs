@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using VPro.VProObj;
+using VProObj;
 using VPro.Resources;
 using UI.Forms;
 using Security;
 
 namespace VPro.GaldaLia
 {
-	public class DlgOpenStorageDestination : BaseDialog
+	public partial class DlgOpenStorageDestination : BaseDialog
 	{
 		#region Variables
 

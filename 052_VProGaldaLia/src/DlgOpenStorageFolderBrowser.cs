@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VPro.Resources;
-using VPro.VProObj;
+using VProObj;
 using Security;
 using UI;
 using UI.Controls;

@@ -5,11 +5,10 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VPro;
-using VPro.Manager;
 using VPro.GaldaLia;
 using VProObj;
 using UI.Controls;
-using UI.Themes.Enterprise;
+using UI.Themes;
 
 
 namespace VPro.GaldaLia

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using VPro.Gui;
-using VPro.Gui.Controls;
-using VPro.Gui.Forms;
 using VProAuto;
 using VProObj;
 using VPro.GaldaLia.Resources;
@@ -923,7 +920,7 @@ namespace VPro.GaldaLia
         private System.Windows.Forms.ColumnHeader LocationHeader;
         private System.Windows.Forms.ColumnHeader LastRunHeader;
         private System.Windows.Forms.ColumnHeader NextRunHeader;
-        private UI.Controls.SymContextMenuStrip m_JobsListViewContextMenu;
+        private UI.Controls.PelvetroContextMenuStrip m_JobsListViewContextMenu;
         private System.Windows.Forms.ToolStripMenuItem m_ConvertNowContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_ChangeScheduleContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_EditJobContextMenuItem;
@@ -1004,7 +1001,7 @@ namespace VPro.GaldaLia
             this.m_Timer = new System.Windows.Forms.Timer(this.components);
             this.m_ChangeScheduleMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_ConvertNowContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_JobsListViewContextMenu = new UI.Controls.SymContextMenuStrip();
+            this.m_JobsListViewContextMenu = new UI.Controls.PelvetroContextMenuStrip();
             this.menuItem3 = new System.Windows.Forms.ToolStripSeparator();
             this.m_CreateJobContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_DeleteJobContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -5,9 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using VProAuto;
-using VPro.AuthorityChecking;
-using DalvoVel.Common;
-using VPro.Timezone;
 using UI;
 using UI.Controls;
 using UI.Forms;

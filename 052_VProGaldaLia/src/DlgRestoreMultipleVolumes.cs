@@ -52,7 +52,7 @@ namespace VPro.GaldaLia
 		private System.Windows.Forms.ColumnHeader m_Volume;
 		private System.Windows.Forms.ColumnHeader m_NewDriveLetter;
 		private System.Windows.Forms.ColumnHeader m_RecoveryPointFile;
-		private UI.Controls.SymContextMenuStrip m_ListViewContextMenu;
+		private UI.Controls.PelvetroContextMenuStrip m_ListViewContextMenu;
 		private System.Windows.Forms.ToolStripMenuItem m_DetailsContextMenuItem;
 		private System.Windows.Forms.ToolStripSeparator menuItem2;
 		private System.Windows.Forms.ToolStripMenuItem m_RecoverNowContextMenuItem;
@@ -162,7 +162,7 @@ namespace VPro.GaldaLia
 			this.m_HiddenRemoveButton = new System.Windows.Forms.Button();
 			this.m_HiddenDetailsButton = new System.Windows.Forms.Button();
 			this.m_DetailsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.m_ListViewContextMenu = new UI.Controls.SymContextMenuStrip();
+			this.m_ListViewContextMenu = new UI.Controls.PelvetroContextMenuStrip();
 			this.m_DetailsContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuItem2 = new System.Windows.Forms.ToolStripSeparator();
 			this.m_RecoverNowContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -4,7 +4,7 @@ namespace VPro.GaldaLia
     {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label m_lDescription;
-        private UI.Controls.SymContextMenuStrip m_ListViewContextMenu;
+        private UI.Controls.PelvetroContextMenuStrip m_ListViewContextMenu;
         private System.Windows.Forms.ToolStripMenuItem m_RestoreComputerContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_ExploreContextMenuItem;
         private System.Windows.Forms.ToolStripMenuItem m_PropertiesContextMenuItem;
@@ -52,7 +52,7 @@ namespace VPro.GaldaLia
             this.m_ExploreContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this.m_RestoreComputerContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_ListViewContextMenu = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_ListViewContextMenu = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_AdvancedRecoveryContextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItem3 = new System.Windows.Forms.ToolStripSeparator();
             this.menuItem4 = new System.Windows.Forms.ToolStripSeparator();

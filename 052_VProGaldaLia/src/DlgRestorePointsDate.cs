@@ -5,10 +5,6 @@ using System.Windows.Forms;
 using UI.Controls;
 using UI.Forms;
 using UI.Resources;
-using VPro.Mount;
-using VPro.RecoveryPoints;
-using VPro.SystemInfomation;
-using VPro.VirtualAgent;
 using StringTable = VPro.GaldaLia.Resources.StringTable;
 
 namespace VPro.GaldaLia

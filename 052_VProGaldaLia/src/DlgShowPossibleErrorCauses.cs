@@ -6,13 +6,12 @@ namespace VPro.GaldaLia {
     using System.Text;
     using System.Resources;
     using Microsoft.Win32;
-    using VPro.VProObj;
-    using VPro.VProAuto;
-    using VPro.VProScheduler;
-    using VPro.VProProgress;
+    using VProObj;
+    using VProAuto;
+    using VProScheduler;
+    using VProProgress;
     using VPro.Resources;
     using UI.Controls;
-    using UI.Framework;
 
 
     /// <summary>

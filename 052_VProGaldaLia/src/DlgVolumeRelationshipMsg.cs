@@ -4,11 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using VPro.VProObj;
+using VProObj;
 using VPro.Resources;
 using System.Text;
 using UI.Controls;
-using UI.Framework;
 using UI.Forms;
 namespace VPro.GaldaLia
 {
@@ -17,7 +16,7 @@ namespace VPro.GaldaLia
 	public class DlgVolumeRelationshipMsg : BaseDialog
 	{
 		#region DataMembers
-		protected VPro.VProAuto.VProConnection m_Connection = null;
+		protected VProConnection m_Connection = null;
 		//* why is this a "native" list view?....
 		protected ListView m_lvDisplayedVolumes = null;
 		protected ListView m_lvSuggestedVolumes = null;
@@ -57,7 +56,7 @@ namespace VPro.GaldaLia
 
 
 		#region Constructors
-		public DlgVolumeRelationshipMsg(VPro.VProAuto.VProConnection connection,
+		public DlgVolumeRelationshipMsg(VProConnection connection,
 			ListView primaryVolumeList)
 		{
 			this.m_Connection = connection;

@@ -148,7 +148,7 @@ namespace VPro.GaldaLia
 					// item index matching list index.
 					foreach(object obj in m_alImages)
 					{
-						VPro.VProObj.ImageJob imageCur = (VPro.VProObj.ImageJob)obj;
+						VProObj.ImageJob imageCur = (VProObj.ImageJob)obj;
 						ImageJobCheckedItem imageItem = new ImageJobCheckedItem(imageCur, m_Connection);
 						imageItem.ShowProperties();
 						m_lvJobs.Items.Add(imageItem);						
@@ -208,7 +208,7 @@ namespace VPro.GaldaLia
                 {
                     // The job is re-read from the protector by ID, so skipped or disabled state
                     // reflects the current service copy.
-                    VPro.VProObj.ImageJob imageJob = (VPro.VProObj.ImageJob)m_Protector.get_ImageJob(((VProObj.IImageJob)imageItem.ImageJob).ID);
+                    VProObj.ImageJob imageJob = (VProObj.ImageJob)m_Protector.get_ImageJob(((VProObj.IImageJob)imageItem.ImageJob).ID);
                     if (imageJob == null || !imageJob.Enabled)
                         continue;
                    
@@ -222,7 +222,7 @@ namespace VPro.GaldaLia
                         object[] newVolumes = new object[] { volumes[i] };
                         newJob.Volumes = newVolumes;
 
-                        VPro.VProObj.Volume volume = m_Connection.GetVolume((string)newVolumes[0]);
+                        VProObj.Volume volume = m_Connection.GetVolume((string)newVolumes[0]);
                         // The folder path always comes from the first volume's location, so every
                         // per-volume copy lands under the same folder. For example,
                         // "C:\Backups\PC" becomes "E:\Backups\PC".
@@ -271,9 +271,9 @@ namespace VPro.GaldaLia
                         bool bPrompt = true;
 
                         VProObj.LocationConstraints locationConstraints = new VProObj.LocationConstraints();
-                        locationConstraints.Context = VPro.VProObj.eLOCATION_CONTEXT.eLOCATION_IMAGE;
+                        locationConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_IMAGE;
 
-                        locationConstraints.Filename = newFolderLocation is VPro.VProObj.ExternalLocation ? ((VProObj.IFolderLocation)newFolderLocation).DisplayFilename : ((VProObj.IFolderLocation)newFolderLocation).NextFilename;
+                        locationConstraints.Filename = newFolderLocation is VProObj.ExternalLocation ? ((VProObj.IFolderLocation)newFolderLocation).DisplayFilename : ((VProObj.IFolderLocation)newFolderLocation).NextFilename;
 
                         if (!ProtectorUtils.ValidateLocation(m_Connection, this, newFolderLocation, locationConstraints, ref bPrompt, null))
                         {
@@ -319,7 +319,7 @@ namespace VPro.GaldaLia
 			{	
                 // The default location's folder part is carried onto the new drive, e.g.
                 // "D:\MyBackups" becomes "E:\MyBackups". An empty path means the drive root.
-                VPro.VProObj.FolderLocation locationDefault = m_Protector.DefaultImageLocation as VProObj.IImageLocation as VPro.VProObj.FolderLocation;
+                VProObj.FolderLocation locationDefault = m_Protector.DefaultImageLocation as VProObj.IImageLocation as VProObj.FolderLocation;
 
                 // Create our new base location
                 string newPathForLocationType = m_strDrive;
@@ -337,12 +337,12 @@ namespace VPro.GaldaLia
                 }
 
                 // Determine if the new location is one of the known types and if so instantiate it
-                VPro.VProObj.FolderLocation locationTemplate = ProtectorUtils.GetLocationType(m_Connection, ref newPathForLocationType);
+                VProObj.FolderLocation locationTemplate = ProtectorUtils.GetLocationType(m_Connection, ref newPathForLocationType);
                 if (locationTemplate == null)
                     locationTemplate = ProtectorUtils.s_FolderLocTemplate;
 
                 // Construct a new FolderLocation object from retrieved information
-                VPro.VProObj.FolderLocation newLocationFolder = locationTemplate;
+                VProObj.FolderLocation newLocationFolder = locationTemplate;
                 if (newLocationFolder != null)
                 {
                     // Update our location path so that when we show prompts later our path is current
@@ -358,7 +358,7 @@ namespace VPro.GaldaLia
                     // A copy is stored, so later changes to newLocationFolder do not alter the
                     // default.
                     if (this.m_cbDefaultLocation.Checked)
-                        m_Protector.DefaultImageLocation = (VPro.VProObj.IImageLocation)((VProObj.IFolderLocation)newLocationFolder).Copy();
+                        m_Protector.DefaultImageLocation = (VProObj.IImageLocation)((VProObj.IFolderLocation)newLocationFolder).Copy();
                 }
                 else
                 {
@@ -381,14 +381,14 @@ namespace VPro.GaldaLia
                     {
                         // Re-read by ID so the job saved back with AddImageJob is the current
                         // service copy.
-                        VPro.VProObj.ImageJob imageJob = (VPro.VProObj.ImageJob)m_Protector.get_ImageJob(((
+                        VProObj.ImageJob imageJob = (VProObj.ImageJob)m_Protector.get_ImageJob(((
                             VProObj.IImageJob)imageItem.ImageJob).ID);
                         object[] volumes = (object[])((VProObj.IImageJob)imageJob).Volumes;
 
                         // Retrieve the original location
                         VProObj.IImageLocation imageLocOriginal = ((VProObj.IImageJob)imageJob).get_Location((string)(volumes[0]));
-                        VPro.VProObj.FolderLocation origFolderLocation = imageLocOriginal as VPro.VProObj.FolderLocation;
-                        VPro.VProObj.NetworkLocation origNetworkLocation = imageLocOriginal as VPro.VProObj.NetworkLocation;
+                        VProObj.FolderLocation origFolderLocation = imageLocOriginal as VProObj.FolderLocation;
+                        VProObj.NetworkLocation origNetworkLocation = imageLocOriginal as VProObj.NetworkLocation;
 
                         // Create our new base location
                         string strJobPath = origFolderLocation.Path;
@@ -400,13 +400,13 @@ namespace VPro.GaldaLia
                             newDestination = m_strDrive + strJobPath.Substring(strJobPath.IndexOf('\\') + 2);
 
                         // Determine if the new location is one of the known types and if so instantiate it
-                        VPro.VProObj.FolderLocation jobLocationTemplate = ProtectorUtils.GetLocationType(m_Connection, ref newDestination);
+                        VProObj.FolderLocation jobLocationTemplate = ProtectorUtils.GetLocationType(m_Connection, ref newDestination);
                         if (jobLocationTemplate == null)
                             jobLocationTemplate = ProtectorUtils.s_FolderLocTemplate;
                         ((VProObj.IFolderLocation)jobLocationTemplate).Path = newDestination;
 
                         // Construct a new FolderLocation object from retrieved information
-                        VPro.VProObj.FolderLocation newFolderLocation = (VPro.VProObj.FolderLocation)((VProObj.IFolderLocation)jobLocationTemplate).Copy();
+                        VProObj.FolderLocation newFolderLocation = (VProObj.FolderLocation)((VProObj.IFolderLocation)jobLocationTemplate).Copy();
 
                         // This looks at non-fixed drives so it needs to be before the check of the default location
                         if (!VProUtils.PromptForDriveNameAsNeeded(this, m_Connection, newFolderLocation))
@@ -431,7 +431,7 @@ namespace VPro.GaldaLia
                         {
                             // The same newFolderLocation object is assigned to every volume of
                             // this job.
-                            VProObj.IFolderLocation folderLocOld = (((VProObj.IImageJob)imageJob).get_Location(name)) as VPro.VProObj.IFolderLocation;
+                            VProObj.IFolderLocation folderLocOld = (((VProObj.IImageJob)imageJob).get_Location(name)) as VProObj.IFolderLocation;
 
                             // If the image job is of type Full backup(SAR) then we copy the folderlocations to
                             // the new destination while performing volume operation.
@@ -474,8 +474,8 @@ namespace VPro.GaldaLia
                         bool bPrompt = true;
 
                         VProObj.LocationConstraints locationConstraints = new VProObj.LocationConstraints();
-                        locationConstraints.Context = VPro.VProObj.eLOCATION_CONTEXT.eLOCATION_IMAGE;
-                        locationConstraints.Filename = newFolderLocation is VPro.VProObj.ExternalLocation ? ((VProObj.IFolderLocation)newFolderLocation).DisplayFilename : ((VProObj.IFolderLocation)newFolderLocation).NextFilename;
+                        locationConstraints.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_IMAGE;
+                        locationConstraints.Filename = newFolderLocation is VProObj.ExternalLocation ? ((VProObj.IFolderLocation)newFolderLocation).DisplayFilename : ((VProObj.IFolderLocation)newFolderLocation).NextFilename;
 
                         // Validation happens only after all volumes are updated, so a failure
                         // leaves this job unsaved. Earlier jobs keep their change.
@@ -533,7 +533,7 @@ namespace VPro.GaldaLia
 					int iCount = 0;
 					foreach(object obj in m_alImages)
 					{
-						VPro.VProObj.ImageJob imageCur = (VPro.VProObj.ImageJob)obj;
+						VProObj.ImageJob imageCur = (VProObj.ImageJob)obj;
 						if((bOneTimeBackup == true && imageCur.Type == VProObj.eIMAGE_TYPE.eIMAGE_FULLBACKUP) || imageCur.Enabled == false)
 						{
 							// Indexing by iCount assumes m_lvJobs.Items is in m_alImages order, as
@@ -546,7 +546,7 @@ namespace VPro.GaldaLia
 							foreach(object o in m_alINotinBestBackup)
 							{
 								m_lvJobs.Items[iCount].BackColor = Color.Empty;
-								VPro.VProObj.ImageJob imageItem = (VPro.VProObj.ImageJob)o;
+								VProObj.ImageJob imageItem = (VProObj.ImageJob)o;
 								if(imageItem.ID == imageCur.ID)
 								{
 									m_lvJobs.Items[iCount].Checked = true;
@@ -588,7 +588,7 @@ namespace VPro.GaldaLia
 			}
 			catch (Exception generic)
 			{
-				VPro.GaldaLia.UI.Forms.AlertDialog.Show(VPro.GaldaLia.Resources.StringTable.Format("UIM_ERR_GENERIC", generic.Message),
+				UI.Forms.AlertDialog.Show(VPro.GaldaLia.Resources.StringTable.Format("UIM_ERR_GENERIC", generic.Message),
 					VPro.GaldaLia.Resources.StringTable.GetString("TITLE_ERROR"), 
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
@@ -630,7 +630,7 @@ namespace VPro.GaldaLia
 					VProAuto.IProtectorAuto2 protectorAuto2 = (VProAuto.IProtectorAuto2)m_Protector;
                     foreach (ImageJobCheckedItem imageItem in m_lvJobs.Items)
 					{
-						VPro.VProObj.ImageJob imageJob = (VPro.VProObj.ImageJob)m_Protector.get_ImageJob(((VProObj.IImageJob)imageItem.ImageJob).ID);
+						VProObj.ImageJob imageJob = (VProObj.ImageJob)m_Protector.get_ImageJob(((VProObj.IImageJob)imageItem.ImageJob).ID);
 						if(imageJob.Type == VProObj.eIMAGE_TYPE.eIMAGE_FULLBACKUP || imageJob.Enabled == false)
 						{
 							if(e.Index == imageItem.Index)

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Threading;
 using VProObj;
-using VProHelper;
 
 namespace VPro.GaldaLia
 {

@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using System.Text;
 using System.Security;
 using UI.Controls;
-using DotNetMagic.Controls;
 
 using VProObj;
-using VProHelper;
 using Microsoft.Win32;
 using UI.Forms;
-using UI.Framework;
 
 namespace VPro.GaldaLia
 {

@@ -3,19 +3,14 @@ using System.Management;
 using System.Text;
 using System.Runtime.InteropServices;
 using VPro.GaldaLia;
-using Interop.RPAM;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
-using VPro.Vcb;
-using Interop.EasySetupInt;
 using System.Reflection;
-using GaldaLia.Framework;
 using VProObj;
 using System.IO;
-using VPro.Livestate;
 using System.ServiceProcess;
-using Alvovio.UI.Common;
+using UI.Common;
 using VProEsxConnection;
 
 namespace VPro.GaldaLia
@@ -130,9 +125,9 @@ namespace VPro.GaldaLia
         public VProUICCW()
         {
             // DisableEntryAssembly (and potential reverse calls from unmanaged code)
-            Alvovio.UI.Resources.StringTable.DisableEntryAssembly();
+            UI.Resources.StringTable.DisableEntryAssembly();
             // Register assembly that has non-SMP string resources (dll or exe only, not namespace)
-            Alvovio.UI.Resources.StringTable.AddDynamicallyLoadedAssembly(System.Reflection.Assembly.GetExecutingAssembly());
+            UI.Resources.StringTable.AddDynamicallyLoadedAssembly(System.Reflection.Assembly.GetExecutingAssembly());
         }
         //************************************************************************
         // 
@@ -432,7 +427,7 @@ namespace VPro.GaldaLia
                     VProObj.FolderLocation loc = ProtectorUtils.GetLocationType(m_Connection, ref imageFilePath);
                     if (loc == null)
                     {
-                        VProUtils.ShowErrorMessage(Handle, UIMainUtils.GetProductName(), Alvovio.UI.Resources.StringTable.Format("ERR_VALIDATE_IMAGE_LOCATION", ImageFile), null, VProUtils.MessageFlags.Error);
+                        VProUtils.ShowErrorMessage(Handle, UIMainUtils.GetProductName(), UI.Resources.StringTable.Format("ERR_VALIDATE_IMAGE_LOCATION", ImageFile), null, VProUtils.MessageFlags.Error);
                         return StatusMessage.ERR_GENERIC;
                     }
                     loc.Parse(ImageFile);

@@ -1,3 +1,4 @@
+using UI.Common;
 using System;
 using ComConfig;
 using UI.Forms;

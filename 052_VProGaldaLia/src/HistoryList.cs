@@ -7,7 +7,6 @@ using GaldaLia = VPro.GaldaLia;
 
 using VPro.GaldaLia;
 using VPro.GaldaLia.Resources;
-using VPro.GaldaLia;
 
 //for UImain::CheckControlAccess
 
@@ -22,7 +21,7 @@ namespace VPro.GaldaLia
 	{
 		public GaldaLia.SetStatusBarText setStatusBarText;
 
-		private VPro.VProConnection m_Connection;
+		private VProConnection m_Connection;
 		private System.Windows.Forms.ListView m_HistoryListView;
 		private System.Windows.Forms.Form m_Form;
 		private System.Collections.ArrayList m_alShowAll; //We are going to show all the restore points
@@ -46,7 +45,7 @@ namespace VPro.GaldaLia
 		/// the connection to the host
 		/// </param>
 		public HistoryList(System.Windows.Forms.Form frm, 
-							VPro.VProConnection vProConn,
+							VProConnection vProConn,
 							System.Windows.Forms.ListView histListView	)
 		{
 			m_Form = frm;
@@ -71,7 +70,7 @@ namespace VPro.GaldaLia
 		/// <summary>
 		/// get/set the connection to the VProMachine
 		/// </summary>
-		public virtual VPro.VProConnection Connection
+		public virtual VProConnection Connection
 		{
 			set
 			{
@@ -337,7 +336,7 @@ namespace VPro.GaldaLia
 		}
 		#endregion
 
-		public static RestorePointItem getMatchingTime(VPro.VProConnection m_Connection, VProObj.Image img, VProObj.Volume vol, System.Collections.ArrayList alRestorePoints, VProObj.IImageLocation iLoc)
+		public static RestorePointItem getMatchingTime(VProConnection m_Connection, VProObj.Image img, VProObj.Volume vol, System.Collections.ArrayList alRestorePoints, VProObj.IImageLocation iLoc)
 		{
 			// Forwards with isOffsiteLocation false, so any row with a matching image is accepted.
 			bool dummy=false;
@@ -350,7 +349,7 @@ namespace VPro.GaldaLia
 		/// regard to case. Any exception, such as iLoc not being a folder location, also gives
 		/// null.
 		/// </summary>
-		public static RestorePointItem getMatchingTime(VPro.VProConnection m_Connection, VProObj.Image img, VProObj.Volume vol, System.Collections.ArrayList alRestorePoints, VProObj.IImageLocation iLoc, bool isOffsiteLocation)
+		public static RestorePointItem getMatchingTime(VProConnection m_Connection, VProObj.Image img, VProObj.Volume vol, System.Collections.ArrayList alRestorePoints, VProObj.IImageLocation iLoc, bool isOffsiteLocation)
 		{
 			if( img == null || alRestorePoints == null || m_Connection == null || vol == null ) return null;
 

@@ -1,4 +1,4 @@
-using VPro.VProObj;
+using VProObj;
 
 namespace VPro.GaldaLia
 {

@@ -7,13 +7,10 @@ using System.Windows.Forms;
 using System.Collections;
 
 using VPro;
-using VPro.NetFwTypeLib;
+using NetFwTypeLib;
 using VPro.GaldaLia.Resources;
-using VPro.EventMonitors;
-using VProAuto = VPro.Automation;
-using VProObj = VPro.Object;
+using EventMonitors;
 using UI.Common;
-using UI.Common.Tasks;
 using System.Globalization;
 
 namespace VPro.GaldaLia
@@ -643,7 +640,7 @@ namespace VPro.GaldaLia
 		/// multiple incremental images and the old base image into a new information-only base image.
 		/// </summary>
 		/// <returns>true if all incremental images were consolidated without user cancel, false if manual consolidate is required (i.e. user cancellation)</returns>
-		public bool Consolidate(VPro.Automation.IProtectorAuto sProtector, Form parentWindow)
+		public bool Consolidate(VProAuto.IProtectorAuto sProtector, Form parentWindow)
 		{
 			bool isCancelled = false;
 			SecureString password = new SecureString();
@@ -714,7 +711,7 @@ namespace VPro.GaldaLia
 		/// multiple incremental images and the old base image into a new information-only base image.
 		/// </summary>
 		/// <returns>true if all incremental images were consolidated (or user cancellation did not happen), false if user cancelled manual consolidation</returns>
-		public bool ManualConsolidate(VPro.Automation.IProtectorAuto sProtector, Form parentWindow)
+		public bool ManualConsolidate(VProAuto.IProtectorAuto sProtector, Form parentWindow)
 		{
 			bool isCancelled = false;
 			SecureString password = new SecureString();

@@ -1,4 +1,3 @@
-using VProObj = Mirirel.VProAuto;
 using VProAuto;
 
 namespace VPro.GaldaLia

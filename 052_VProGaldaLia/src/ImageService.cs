@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing;
-using VPro.GaldaLia.Properties;
 
 namespace VPro.GaldaLia
 {
@@ -110,8 +109,41 @@ namespace VPro.GaldaLia
             OFFSITE_ICON,                                           // 82
             CONVERT_ICON,                                           // 83
             CONVERT_ICON_DISABLED,                                  // 84
+            DRIVE_VOLUMES,                                           // 85
+            BACKUPJOBS,                                              // 86
+            HISTORY,                                                 // 87
+            None,                                                    // 88
+            ImageInvisible,                                          // 89
+            Blue,                                                    // 90
+            BlueDefaultGreen,                                        // 91
+            BlueDefaultNavy,                                         // 92
+            BlueRightBlue,                                           // 93
+            BlueRightLightBlue,                                      // 94
+            BlueRightLightBlueBase,                                  // 95
+            BlueToRightGreen,                                        // 96
+            DarkBlue,                                                // 97
+            Gray,                                                    // 98
+            Green,                                                   // 99
+            NavyDownArrow,                                           // 100
+            NavyDownArrowFuture,                                     // 101
+            NoneToRightRedYellow,                                    // 102
+            NoneToRightYellow,                                       // 103
+            NoneYellowDownArrow,                                     // 104
+            Red,                                                     // 105
+            White,                                                   // 106
+            YellowDownArrowError,                                    // 107
+            YellowRedRight,                                          // 108
+            YellowRedRightBase,                                      // 109
+            YellowToRightRed,                                        // 110
+            Folder,                                                  // 111
+            FolderBlue,                                              // 112
+            FolderDownArrow,                                         // 113
+            FolderGreenCheck,                                        // 114
+            FolderRedExclamation,                                    // 115
+            FolderUnknown,                                           // 116
+            FolderYellowExclamation,                                 // 117
             /// <summary>
-            /// Equals the number of pictures (85). It has no picture of its own, so GetImage
+            /// Equals the number of pictures (118). It has no picture of its own, so GetImage
             /// returns null for it.
             /// </summary>
             LAST_IMAGE_ENUM
@@ -192,261 +224,362 @@ namespace VPro.GaldaLia
             // than once on purpose: the FUTURE states reuse the plain backup icons, and the event
             // log entries reuse the drive status icons. Icon resources go through ToBitmap()
             // because the array holds Image.
-            System.Drawing.Image[] images16 = new System.Drawing.Image[85] {
+            // The status timeline's glyphs have no pictures of their own: one blank placeholder.
+            System.Drawing.Image blank = new Bitmap(16, 16);
+            System.Drawing.Image[] images16 = new System.Drawing.Image[118] {
                 //IMAGETYPE_IMAGE_BACKUP = 0
-                Resources.icon_image_backup,
+                Properties.Resources.icon_image_backup,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP = 1
-                Resources.icon_image_increm_backup,
+                Properties.Resources.icon_image_increm_backup,
 
                 //IMAGETYPE_IMAGE_MULTIPLE_BACKUP = 2
-                Resources.icon_image_multi_backup,
+                Properties.Resources.icon_image_multi_backup,
                 
                 //IMAGETYPE_FOLDER_BACKUP = 3
-                Resources.icon_folder_backup,
+                Properties.Resources.icon_folder_backup,
 
                 //IMAGETYPE_IMAGE_BACKUP_DISABLED = 4
-                Resources.icon_image_backup_dis,
+                Properties.Resources.icon_image_backup_dis,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DISABLED = 5
-                Resources.icon_image_increm_backup_dis,
+                Properties.Resources.icon_image_increm_backup_dis,
                 
                 //IMAGETYPE_IMAGE_MULTIPLE_BACKUP_DISABLED = 6
-                Resources.icon_image_multi_backup_dis,
+                Properties.Resources.icon_image_multi_backup_dis,
                 
                 //IMAGETYPE_FOLDER_BACKUP_DISABLED = 7
-                Resources.icon_folder_backup_dis,
+                Properties.Resources.icon_folder_backup_dis,
 
                 //IMAGETYPE_IMAGE_BACKUP_DONE = 8,
-                Resources.icon_image_backup_done,
+                Properties.Resources.icon_image_backup_done,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_FIRST_DONE = 9
-                Resources.icon_image_increm_first_done,
+                Properties.Resources.icon_image_increm_first_done,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DONE = 10
-                Resources.icon_image_increm_backup_done,
+                Properties.Resources.icon_image_increm_backup_done,
                 
                 //IMAGETYPE_IMAGE_MULTIPLE_BACKUP_DONE = 11
-                Resources.icon_image_multi_backup_done,
+                Properties.Resources.icon_image_multi_backup_done,
 
                 //IMAGETYPE_FOLDER_BACKUP_DONE = 12
-                Resources.icon_folder_backup_done,
+                Properties.Resources.icon_folder_backup_done,
 
                 //IMAGETYPE_IMAGE_BACKUP_FUTURE = 13
-                Resources.icon_image_backup,
+                Properties.Resources.icon_image_backup,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_FUTURE = 14
-                Resources.icon_image_increm_backup,
+                Properties.Resources.icon_image_increm_backup,
                 
                 //IMAGETYPE_IMAGE_MULTIPLE_BACKUP_FUTURE = 15
-                Resources.icon_image_multi_backup,
+                Properties.Resources.icon_image_multi_backup,
                 
                 //IMAGETYPE_FOLDER_BACKUP_FUTURE = 16
-                Resources.icon_folder_backup,
+                Properties.Resources.icon_folder_backup,
 
                 //IMAGETYPE_IMAGE_BACKUP_NOT = 17
-                Resources.icon_image_backup_not,
+                Properties.Resources.icon_image_backup_not,
 
                 //IMAGETYPE_IMAGE_INCREMENTAL_FIRST_NOT = 18
-                Resources.icon_image_increm_first_not,
+                Properties.Resources.icon_image_increm_first_not,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_NOT = 19
-                Resources.icon_image_increm_backup_not,
+                Properties.Resources.icon_image_increm_backup_not,
 
                 //IMAGETYPE_IMAGE_MULTIPLE_BACKUP_NOT = 20
-                Resources.icon_image_multi_backup_not,
+                Properties.Resources.icon_image_multi_backup_not,
 
                 //IMAGETYPE_FOLDER_BACKUP_NOT = 21
-                Resources.icon_folder_backup_not,
+                Properties.Resources.icon_folder_backup_not,
 
                 //IMAGETYPE_IMAGE_BACKUP_DELETED = 22
-                Resources.image_backup_deleted_16,
+                Properties.Resources.image_backup_deleted_16,
 
                 //IMAGETYPE_IMAGE_INCREMENTAL_FIRST_DELETED = 23
-                Resources.image_increm_first_deleted_16,
+                Properties.Resources.image_increm_first_deleted_16,
                 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DELETED = 24
-                Resources.image_increm_backup_deleted_16,
+                Properties.Resources.image_increm_backup_deleted_16,
 
                 //IMAGETYPE_FOLDER_BACKUP_DELETED = 25
-                Resources.icon_folder_backup_deleted_16,
+                Properties.Resources.icon_folder_backup_deleted_16,
 
                 //IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE = 26
-                Resources.image_backup_unavailable_16,
+                Properties.Resources.image_backup_unavailable_16,
 
                 //IMAGETYPE_IMAGE_INCREMENTAL_FIRST_UNAVAILABLE = 27
-                Resources.image_increm_first_unavailable_16,
+                Properties.Resources.image_increm_first_unavailable_16,
 
                 //IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_UNAVAILABLE = 28
-                Resources.image_increm_backup_unavailable_16,
+                Properties.Resources.image_increm_backup_unavailable_16,
 
                 //IMAGETYPE_IMAGE_MULTIPLE_BACKUP_UNAVAILABLE = 29
-                Resources.icon_image_multi_backup_unavailable_16,
+                Properties.Resources.icon_image_multi_backup_unavailable_16,
 
                 //IMAGETYPE_FOLDER_BACKUP_UNAVAILABLE = 30
-                Resources.icon_folder_backup_unavailable_16,
+                Properties.Resources.icon_folder_backup_unavailable_16,
                 
                 //DRIVESTATUS_GREEN = 31
-                Resources.status_good_16,
+                Properties.Resources.status_good_16,
                 
                 //DRIVESTATUS_ORANGE = 32
-                Resources.status_problem_16,
+                Properties.Resources.status_problem_16,
                 
                 //DRIVESTATUS_RED = 33
-                Resources.status_bad_16,
+                Properties.Resources.status_bad_16,
                 
                 //DRIVESTATUS_BACKUP_STORAGE = 34
-                Resources.icon_storage_location_16,
+                Properties.Resources.icon_storage_location_16,
 
                 //DRIVESTATUS_FILE_FOLDER_BACKUP = 35
-                Resources.icon_folder_backup,
+                Properties.Resources.icon_folder_backup,
                 
                 //DRIVESTATUS_NO_PROTECTION_REQUIRED = 36
-                Resources.no_protection_required_16,
+                Properties.Resources.no_protection_required_16,
                 
                 //DRIVESTATUS_UNAVAILABLE = 37
-                Resources.status_unknown_16,
+                Properties.Resources.status_unknown_16,
 
                 //IMAGEACTION_CLEAN_HISTORY = 38
-                Resources.cleanhistory16,
+                Properties.Resources.cleanhistory16,
                 
                 //IMAGEACTION_CONSOLIDATE = 39
-                Resources.consolidate.ToBitmap(),
+                Properties.Resources.consolidate.ToBitmap(),
 
                 //IMAGEACTION_REMOVE_PROTECT = 40
-                Resources.RemoveProtect16.ToBitmap(),
+                Properties.Resources.RemoveProtect16.ToBitmap(),
 
                 //IMAGEACTION_EXPLORE = 41
-                Resources.explore_1_,
+                Properties.Resources.explore_1_,
                 
                 //IMAGEACTION_UNMOUNT = 42
-                Resources.Unmount,
+                Properties.Resources.Unmount,
                 
                 //IMAGEACTION_EXPORT = 43
-                Resources.Export16,
+                Properties.Resources.Export16,
                 
                 //IMAGEACTION_PROPERTIES = 44
-                Resources.Properties.ToBitmap(),
+                Properties.Resources.Properties.ToBitmap(),
 
                 //IMAGEACTION_RECOVERDRIVE = 45
-                Resources.RecoverDrives2,
+                Properties.Resources.RecoverDrives2,
 
                 //IMAGEACTION_RECOVERFILES = 46
-                Resources.RecoverFiles2,
+                Properties.Resources.RecoverFiles2,
 
                 //IMAGEACTION_APPLY_OR_DEPLOY = 47
-                Resources.apply_deploy16,
+                Properties.Resources.apply_deploy16,
 
                 //IMAGEACTION_RENAME = 48
-                Resources.icn_Rename_def_16,
+                Properties.Resources.icn_Rename_def_16,
 
                 //COMMON_FILTER = 49	
-                Resources.Filter16x16.ToBitmap(),
+                Properties.Resources.Filter16x16.ToBitmap(),
                 
                 //COMMON_OPEN = 50	
-                Resources.Open.ToBitmap(),
+                Properties.Resources.Open.ToBitmap(),
                 
                 //COMMON_DRIVE = 51	
-                Resources.drive.ToBitmap(),
+                Properties.Resources.drive.ToBitmap(),
                 
                 //COMMON_ADDNEW = 52	
-                Resources.add_new16,
+                Properties.Resources.add_new16,
                 
                 //COMMON_MINUS = 53	
-                Resources.RemoveProtect2_16.ToBitmap(),
+                Properties.Resources.RemoveProtect2_16.ToBitmap(),
                 
                 //COMMON_RESET = 54	
-                Resources.reset_16x16.ToBitmap(),
+                Properties.Resources.reset_16x16.ToBitmap(),
                 
                 //COMMON_CURRENTLOG = 55	
-                Resources.CurrentLog16,
+                Properties.Resources.CurrentLog16,
                 
                 //SCHEDULE_ACTIVE = 56	
-                Resources.Schedule,
+                Properties.Resources.Schedule,
                 
                 //SCHEDULE_DISABLED = 57	
-                Resources.Schedule_Disabled,
+                Properties.Resources.Schedule_Disabled,
                 
                 //SCHEDULE_NONE = 58	
-                Resources.No_Schedule,
+                Properties.Resources.No_Schedule,
                 
                 //SCHEDULE_NONE_DISABLED = 59	
-                Resources.No_Schedule_Disabled,
+                Properties.Resources.No_Schedule_Disabled,
                 
                 //EVENTLOG_ERROR = 60	
-                Resources.status_bad_16,
+                Properties.Resources.status_bad_16,
                 
                 //EVENTLOG_WARNING = 61	
-                Resources.status_problem_16,
+                Properties.Resources.status_problem_16,
                 
                 //EVENTLOG_INFO = 62	
-                Resources.Icon_Information_16,
+                Properties.Resources.Icon_Information_16,
                 
                 //FILETYPE_FOLDER = 63	
-                Resources.icon_folder_backup,
+                Properties.Resources.icon_folder_backup,
                 
                 //FILETYPE_FILE = 64	
-                Resources.file_16.ToBitmap(),
+                Properties.Resources.file_16.ToBitmap(),
                 
                 //FILETYPE_CUSTOM = 65	
-                Resources.custom_type_16.ToBitmap(),
+                Properties.Resources.custom_type_16.ToBitmap(),
                 
                 //FILETYPE_FINANCIAL = 66	
-                Resources.financial_16.ToBitmap(),
+                Properties.Resources.financial_16.ToBitmap(),
                 
                 //FILETYPE_MUSIC = 67	
-                Resources.music_16.ToBitmap(),
+                Properties.Resources.music_16.ToBitmap(),
                 
                 //FILETYPE_PICTURE = 68	
-                Resources.picture_16.ToBitmap(),
+                Properties.Resources.picture_16.ToBitmap(),
                 
                 //FILETYPE_PRODUCTIVITY = 69	
-                Resources.productivity_16.ToBitmap(),
+                Properties.Resources.productivity_16.ToBitmap(),
                 
                 //FILETYPE_VIDEO = 70	
-                Resources.video_16.ToBitmap(),
+                Properties.Resources.video_16.ToBitmap(),
                 
                 //FOLDERTYPE_DESKTOP = 71	
-                Resources.desktop_16.ToBitmap(),
+                Properties.Resources.desktop_16.ToBitmap(),
                 
                 //FOLDERTYPE_IE_FAVORITES = 72	
-                Resources.ie_favorites_16.ToBitmap(),
+                Properties.Resources.ie_favorites_16.ToBitmap(),
                 
                 //FOLDERTYPE_MY_DOCUMENTS = 73	
-                Resources.my_documents_16.ToBitmap(),
+                Properties.Resources.my_documents_16.ToBitmap(),
 
                 //FOLDERTYPE_MY_MUSIC = 74	
-                Resources.my_music_16,
+                Properties.Resources.my_music_16,
 
                 //FOLDERTYPE_MY_PICTURES = 75	
-                Resources.my_pictures_16,
+                Properties.Resources.my_pictures_16,
 
                 //FOLDERTYPE_MY_VIDEO = 76	
-                Resources.my_videos_16,
+                Properties.Resources.my_videos_16,
 
                 //NAVIGATION_NEXT = 77	
-                Resources.next_16.ToBitmap(),
+                Properties.Resources.next_16.ToBitmap(),
                 
                 //NAVIGATION_PREVIOUS = 78	
-                Resources.previous_16.ToBitmap(),
+                Properties.Resources.previous_16.ToBitmap(),
                 
                 //COMPUTER = 79
-                Resources.computer,
+                Properties.Resources.computer,
 
                 //COMPUTER_DISCONNECTED = 80    
-                Resources.computer_disconnected,
+                Properties.Resources.computer_disconnected,
                 
                 //COMPUTER_GROUP = 81	
-                Resources.computer_group,
+                Properties.Resources.computer_group,
 
                 //OFFSITE_ICON = 82
-                Resources.Offsite_Storage_16,
+                Properties.Resources.Offsite_Storage_16,
                 
                 //CONVERT_ICON = 83	
-                Resources.Convert_16_v1,
+                Properties.Resources.Convert_16_v1,
 
                 //CONVERT_ICON_DISABLED = 84	
-                Resources.icon_virtual_disabled,
+                Properties.Resources.icon_virtual_disabled,
+
+                //DRIVE_VOLUMES = 85
+                Properties.Resources.drive.ToBitmap(),
+
+                //BACKUPJOBS = 86
+                Properties.Resources.icon_image_backup,
+
+                //HISTORY = 87
+                Properties.Resources.CurrentLog16,
+
+                //None = 88
+                blank,
+
+                //ImageInvisible = 89
+                blank,
+
+                //Blue = 90
+                blank,
+
+                //BlueDefaultGreen = 91
+                blank,
+
+                //BlueDefaultNavy = 92
+                blank,
+
+                //BlueRightBlue = 93
+                blank,
+
+                //BlueRightLightBlue = 94
+                blank,
+
+                //BlueRightLightBlueBase = 95
+                blank,
+
+                //BlueToRightGreen = 96
+                blank,
+
+                //DarkBlue = 97
+                blank,
+
+                //Gray = 98
+                blank,
+
+                //Green = 99
+                blank,
+
+                //NavyDownArrow = 100
+                blank,
+
+                //NavyDownArrowFuture = 101
+                blank,
+
+                //NoneToRightRedYellow = 102
+                blank,
+
+                //NoneToRightYellow = 103
+                blank,
+
+                //NoneYellowDownArrow = 104
+                blank,
+
+                //Red = 105
+                blank,
+
+                //White = 106
+                blank,
+
+                //YellowDownArrowError = 107
+                blank,
+
+                //YellowRedRight = 108
+                blank,
+
+                //YellowRedRightBase = 109
+                blank,
+
+                //YellowToRightRed = 110
+                blank,
+
+                //Folder = 111
+                blank,
+
+                //FolderBlue = 112
+                blank,
+
+                //FolderDownArrow = 113
+                blank,
+
+                //FolderGreenCheck = 114
+                blank,
+
+                //FolderRedExclamation = 115
+                blank,
+
+                //FolderUnknown = 116
+                blank,
+
+                //FolderYellowExclamation = 117
+                blank,
             };
             // Adds in array order, which fixes each picture's index.
             ImgList16.Images.AddRange(images16);

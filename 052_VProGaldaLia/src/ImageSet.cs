@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using VProObj = Mirirel.VProAuto;
 
 namespace VPro.GaldaLia
 {

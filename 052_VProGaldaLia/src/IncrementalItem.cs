@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using VProObj = Mirirel.VProAuto;
 using System.Globalization;
 using System.Drawing;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using VPro.GaldaLia.Resources;
-using VProObj = VPro.Object;
 
 namespace VPro.GaldaLia
 {
@@ -120,13 +119,13 @@ namespace VPro.GaldaLia
 					switch (img.State)
 					{
 						case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_DONE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_DONE);
 							break;
 						case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_UNAVAILABLE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_UNAVAILABLE);
 							break;
 						default:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_NOT);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_NOT);
 							break;
 					}
 				}
@@ -135,13 +134,13 @@ namespace VPro.GaldaLia
 					switch(img.State)
 					{
 						case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
 							break;
 						case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE);
 							break;
 						default:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_NOT);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_NOT);
 							break;
 					}
 				}
@@ -152,13 +151,13 @@ namespace VPro.GaldaLia
 				switch(img.State)
 				{
 					case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
 						break;
 					case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE);
 						break;
 					default:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_NOT);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_NOT);
 						break;
 				}
 			}
@@ -172,13 +171,13 @@ namespace VPro.GaldaLia
 					switch (img.State)
 					{
 						case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_DONE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_DONE);
 							break;
 						case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_UNAVAILABLE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_UNAVAILABLE);
 							break;
 						default:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_NOT);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_MULTIPLE_BACKUP_NOT);
 							break;
 					}
 				}
@@ -187,13 +186,13 @@ namespace VPro.GaldaLia
 					switch(img.State)
 					{
 						case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DONE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_DONE);
 							break;
 						case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_UNAVAILABLE);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_UNAVAILABLE);
 							break;
 						default:
-							this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_NOT);
+							this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_INCREMENTAL_BACKUP_NOT);
 							break;
 					}
 				}
@@ -204,13 +203,13 @@ namespace VPro.GaldaLia
 				switch (img.State)
 				{
 					case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_DONE);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_DONE);
 						break;
 					case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_UNAVAILABLE);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_UNAVAILABLE);
 						break;
 					default:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_NOT);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_FOLDER_BACKUP_NOT);
 						break;
 				}
 			}
@@ -220,13 +219,13 @@ namespace VPro.GaldaLia
 				switch(img.State)
 				{
 					case VProObj.eIMAGE_STATE.IMAGESTATE_OK:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_DONE);
 						break;
 					case VProObj.eIMAGE_STATE.IMAGESTATE_UNAVAILABLE:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_UNAVAILABLE);
 						break;
 					default:
-						this.ImageIndex = PB.UI.ImageService.GetImageIndex(PB.UI.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_NOT);
+						this.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGETYPE_IMAGE_BACKUP_NOT);
 						break;
 				}
 			}

@@ -14,17 +14,10 @@ using System.Security.Permissions;
 using System.Globalization;
 using System.ServiceProcess;
 using Microsoft.Win32;
-using VPro.Utility.Security;
-using VPro.Utility.TypeConvert;
-using GaldaLia.Presentation;
-using GaldaLia.Resources;
+using VPro.GaldaLia.Resources;
 using UI.Forms;
 
-using VPro.Utility.Windows;
-using ACOM = VPro.Utility.Acom;
 
-using VPro.Utility.Com;
-using VPro.Utility.Linq;
 
 
 

@@ -79,17 +79,17 @@ namespace VPro.GaldaLia
         {
             // File Types toolbar
             m_TypesToolStrip.ImageList = ImageService.PrimaryImageList16;
-            m_tsbAddFileTypeButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.COMMON_ADDNEW);
-            m_tsbRemoveFileTypeButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.COMMON_MINUS);
-            m_tsbEditFileTypeButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.IMAGEACTION_RENAME);
-            m_tsbRestoreFileTypesButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.COMMON_RESET);
+            m_tsbAddFileTypeButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.COMMON_ADDNEW);
+            m_tsbRemoveFileTypeButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.COMMON_MINUS);
+            m_tsbEditFileTypeButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGEACTION_RENAME);
+            m_tsbRestoreFileTypesButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.COMMON_RESET);
 
             // Extensions toolbar
             m_ExtensionsToolStrip.ImageList = ImageService.PrimaryImageList16;
-            m_tsbAddExtensionButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.COMMON_ADDNEW);
-            m_tsbRemoveExtensionButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.COMMON_MINUS);
-            m_tsbEditExtensionButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.IMAGEACTION_RENAME);
-            m_tsbRestoreExtensionsButton.ImageIndex = UI.Forms.ImageService.GetImageIndex(UI.Forms.ImageService.Image16.COMMON_RESET);
+            m_tsbAddExtensionButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.COMMON_ADDNEW);
+            m_tsbRemoveExtensionButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.COMMON_MINUS);
+            m_tsbEditExtensionButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.IMAGEACTION_RENAME);
+            m_tsbRestoreExtensionsButton.ImageIndex = VPro.GaldaLia.ImageService.GetImageIndex(VPro.GaldaLia.ImageService.Image16.COMMON_RESET);
         }
 
         /// <summary>

@@ -7,13 +7,9 @@ using System.ServiceProcess;
 using System.Windows.Forms;
 using System.IO;
 using UI;
-using Util;
 
 using UI.Controls;
 using UI.Forms;
-using UI.Wizard;
-using UI.Utils;
-using Resources;
 using VProAuto;
 using VProObj;
 

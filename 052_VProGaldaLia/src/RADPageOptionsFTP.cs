@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Common;
 using UI.Common;
 using UI.Controls;
 using UI.Forms;

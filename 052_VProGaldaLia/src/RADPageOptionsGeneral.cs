@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VPro.GaldaLia.Resources;
-using VPro.Push;
+using Push;
 using UI.Controls;
 using UI.Forms;
-using UI.Common.Constants;
 
 namespace VPro.GaldaLia
 {

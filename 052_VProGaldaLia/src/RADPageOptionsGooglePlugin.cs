@@ -3,10 +3,9 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using VPro.GaldaLia.Resources;
-using VPro.Push;
+using Push;
 using UI.Controls;
 using UI.Forms;
-using UI.Common.Constants;
 using VPro.GaldaLia.Properties;
 
 

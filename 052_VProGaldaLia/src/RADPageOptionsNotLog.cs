@@ -3,15 +3,12 @@ using System.Windows.Forms;
 using System.Reflection;
 using VPro;
 using VPro.Resources;
-using VPro.VProAuto;
-using VPro.VProObj;
-using VPro.VProUtil;
+using VProAuto;
+using VProObj;
 using VPro.GaldaLia;
 using UI.Forms;
 using UI.Controls;
-using VPro.Logging;
 using NotifyHandler;
-using FileSystem;
 
 namespace VPro.GaldaLia
 {

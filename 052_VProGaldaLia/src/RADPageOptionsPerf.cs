@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using UI.Forms;
 using UI.Controls;
 using VProAuto;
-using Resources;
 
 namespace VPro.GaldaLia
 {

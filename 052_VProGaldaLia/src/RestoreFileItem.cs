@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
-using Mirirel;
 
 namespace VPro.GaldaLia
 {
@@ -57,16 +56,16 @@ namespace VPro.GaldaLia
             switch (bfi.BackupMediaType)
             {
                 case "Fixed":
-                    m_sBackupType = Mirirel.Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_LOCAL");
+                    m_sBackupType = Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_LOCAL");
                     break;
                 case "Removable":
-                    m_sBackupType = Mirirel.Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_REMOVABLE");
+                    m_sBackupType = Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_REMOVABLE");
                     break;
                 case "CD-DVD":
-                    m_sBackupType = Mirirel.Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_OPTICAL");
+                    m_sBackupType = Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_OPTICAL");
                     break;
                 case "Remote":
-                    m_sBackupType = Mirirel.Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_NETWORK");
+                    m_sBackupType = Resources.StringTable.GetString("UIM_MSG_FILE_SYSTEM_TYPE_NETWORK");
                     break;
                 default:
                     m_sBackupType = bfi.BackupMediaType;
@@ -254,7 +253,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 Result result = new Result("ERR_READING_DB_ITEMS");
-                VProUtils.ShowErrorMessage(this.ListView.Handle, Mirirel.Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
         }
     }

@@ -91,7 +91,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 Result result = new Result("ERR_READING_DB_ITEMS");
-                VProUtils.ShowErrorMessage(this.ListView.Handle, Mirirel.Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
         }
        

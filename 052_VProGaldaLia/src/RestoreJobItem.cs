@@ -64,7 +64,7 @@ namespace VPro.GaldaLia
                 }
                 catch (Exception )
                 {
-                    return Mirirel.Resources.StringTable.GetString("UIM_ERR_VALIDATE_DESTINATION");
+                    return Resources.StringTable.GetString("UIM_ERR_VALIDATE_DESTINATION");
                 }
                 
                 return sVolumes;
@@ -85,7 +85,7 @@ namespace VPro.GaldaLia
                 catch (Exception e)
                 {
                     Result result = new Result("ERR_READING_IMAGE_LOCATION");
-                    VProUtils.ShowErrorMessage(this.ListView.Handle, Mirirel.Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                    VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
                 }
                 return sFile;
             }
@@ -138,7 +138,7 @@ namespace VPro.GaldaLia
                     // Assume volume is offline?
                     try
                     {
-                        sDestination = Mirirel.Resources.StringTable.GetString("LABEL_CREATEJOB_FINISH_NONE");
+                        sDestination = Resources.StringTable.GetString("LABEL_CREATEJOB_FINISH_NONE");
                     }
                     catch (Exception) { }
                     
@@ -161,7 +161,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 Result result = new Result("ERR_VOLUME_HISTORY");
-                VProUtils.ShowErrorMessage(this.ListView.Handle, Mirirel.Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
         }
     }

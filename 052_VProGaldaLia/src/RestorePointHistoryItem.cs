@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using Mirirel;
 
 namespace VPro.GaldaLia
 {
@@ -88,7 +87,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 Result result = new Result("ERR_VOLUME_HISTORY");
-                VProUtils.ShowErrorMessage(this.ListView.Handle, Mirirel.Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
 		}
 
@@ -116,7 +115,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 Result result = new Result("ERR_VOLUME_HISTORY");
-                VProUtils.ShowErrorMessage(this.ListView.Handle, Mirirel.Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
         }
 	}

@@ -11,12 +11,10 @@ using Res = VPro.GaldaLia.Resources.StringTable;
 using UI.Forms;
 using UI.Themes;
 
-using ErrorLib;
 using NotifyHandler;
 
 using VProAuto;
 using VProObj;
-using VProObj.VProSvc;
 using System.Diagnostics.CodeAnalysis;
 
 namespace VPro.GaldaLia

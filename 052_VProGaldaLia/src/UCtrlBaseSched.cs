@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VPro.RPAMUI.Common;
-using VPro.RPAMEvents;
 
 namespace VPro.GaldaLia
 {

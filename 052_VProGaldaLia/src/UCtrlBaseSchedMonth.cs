@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VPro.Misc;
 
 namespace VPro.GaldaLia
 {
@@ -66,7 +65,7 @@ namespace VPro.GaldaLia
         }
          
 
-        public override bool GetTaskProperties(ref VPro.VProScheduler.Task task)
+        public override bool GetTaskProperties(ref VProScheduler.Task task)
         {
             // we'll start counting at DAY ONE, NOT "Last Day" which is represented in our list view by Day 0.
             for (int i = 1; i < 32; ++i)

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VPro.Misc;
 
 namespace VPro.GaldaLia
 {
@@ -55,7 +54,7 @@ namespace VPro.GaldaLia
             cAligner.LayoutColumn2( false );
         }
 
-        public override bool GetTaskProperties(ref VPro.VProScheduler.Task task)
+        public override bool GetTaskProperties(ref VProScheduler.Task task)
         {
             System.DateTime theDate = this.m_dtDate.Value;
             System.DateTime theTime = this.m_dtStartTime.Value;

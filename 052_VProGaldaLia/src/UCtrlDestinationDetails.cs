@@ -1,13 +1,8 @@
 using System;
 using System.Windows.Forms;
-using VProAuto = InterOp.VProAuto;
-using VProObj = InterOp.VProObj;
 using System.Collections.Generic;
 using VPro.GaldaLia.Resources;
-using GaldaLia.Forms;
-using GaldaLia.Controls;
 using VPro.GaldaLia.Properties;
-using VPro.VProHelpers;
 
 namespace VPro.GaldaLia
 {

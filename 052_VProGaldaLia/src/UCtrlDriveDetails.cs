@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using VPro;
-using VPro.VProObj;
+using VProObj;
 using VPro.Resources;
 using VPro.GaldaLia;
 using UI.Controls;

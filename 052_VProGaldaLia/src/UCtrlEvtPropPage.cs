@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using VPro;
-using VPro.VProObj;
+using VProObj;
 using VPro.Resources;
 using VPro.GaldaLia;
 using System;

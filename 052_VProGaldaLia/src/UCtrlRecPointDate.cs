@@ -7,14 +7,12 @@ using System.Data;
 using System.Security;
 using System.Text;
 using System.Windows.Forms;
-using Resources;
 using VProObj;
 using VPro.GaldaLia.Properties;
 using System.IO;
 using VProEsxConnection;
 using Security;
 using UI.Forms;
-using Net;
 
 namespace VPro.GaldaLia
 {

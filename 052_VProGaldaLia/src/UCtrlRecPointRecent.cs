@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Security;
 using System.Windows.Forms;
-using VPro.GaldaLia.ResourceWrapper;
 using UI.Controls;
 
 namespace VPro.GaldaLia

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Security;
 using System.Windows.Forms;
-using VPro.GaldaLia.ResourceWrapper;
-using VPro.RetCodes;
 using UI.Controls;
 
 namespace VPro.GaldaLia

@@ -12,13 +12,9 @@ using Microsoft.Win32;
 using System.Security;
 
 
-using VPro.Scheduler.UI;
-using VPro.Scheduler;
 
 using VProAuto;
 using VProObj;
-using VProObjEx;
-using VPro.VProUtils;
 
 
 

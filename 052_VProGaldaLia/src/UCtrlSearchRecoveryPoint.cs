@@ -11,8 +11,6 @@ using System.Security.Permissions;
 using UI;
 using UI.Controls;
 using UI.Forms;
-using Resources;
-using VPro.Utils;
 using System.Security;
 using VProObj;
 
@@ -1294,7 +1292,7 @@ namespace VPro.GaldaLia
 		private System.Windows.Forms.Label m_lblRPFilename;
 		private System.Windows.Forms.Label m_lblRPInfo;
 		private System.ComponentModel.BackgroundWorker m_bkgWorkerSearch;
-		private UI.Controls.SymContextMenuStrip m_MainContextMenu;
+		private UI.Controls.PelvetroContextMenuStrip m_MainContextMenu;
 		private System.Windows.Forms.ToolStripMenuItem m_cMenuItemOpen;
 		private System.Windows.Forms.ToolStripMenuItem m_cMenuItemRecoverFiles;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
@@ -1334,7 +1332,7 @@ namespace VPro.GaldaLia
 			this.m_btnChangeRP = new UI.Controls.SymButton();
 			this.m_btnSearch = new UI.Controls.SymButton();
 			this.m_bkgWorkerSearch = new System.ComponentModel.BackgroundWorker();
-			this.m_MainContextMenu = new UI.Controls.SymContextMenuStrip( this.components );
+			this.m_MainContextMenu = new UI.Controls.PelvetroContextMenuStrip( this.components );
 			this.m_cMenuItemOpen = new System.Windows.Forms.ToolStripMenuItem();
 			this.m_cMenuItemRecoverFiles = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();

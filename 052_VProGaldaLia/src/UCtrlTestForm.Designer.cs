@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using UI.Controls;
-using UI.Third_Part_Controls;
 
 namespace VPro.GaldaLia
 {

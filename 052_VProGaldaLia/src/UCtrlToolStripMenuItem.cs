@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
-using UI.Themes.Enterprise;
+using UI.Themes;
 
 namespace VPro.GaldaLia
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using UI.UserControls;
 
 namespace VPro.GaldaLia
 {

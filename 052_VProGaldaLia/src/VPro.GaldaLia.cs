@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Net;
 using System.Collections.Generic;
 using SreAPICom;
-using UI.Windows;
 
 namespace VPro.GaldaLia
 {

@@ -1,3 +1,4 @@
+using UI.Common;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;

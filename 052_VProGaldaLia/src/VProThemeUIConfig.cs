@@ -1,3 +1,4 @@
+using UI.Common;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

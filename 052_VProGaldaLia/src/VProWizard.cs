@@ -2,13 +2,9 @@
 
 using System;
 using System.Windows.Forms;
-using DotNetMagic.Common;
-using DotNetMagic.Controls;
 using UI.Forms;
-using UI.Icons;
 using UI.Themes;
 using UI.Wizards;
-using VPro.Core;
 using VPro.GaldaLia.Properties;
 
 #endregion

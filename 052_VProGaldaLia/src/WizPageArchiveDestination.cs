@@ -11,7 +11,6 @@ using UI.Controls;
 using VPro.GaldaLia.Resources;
 using VProObj;
 
-using Alvovio.IceWrapCS;
 
 namespace VPro.GaldaLia
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using UI.Themes;
 using Microsoft.Win32;
-using GaldaLia;
 
 namespace VPro.GaldaLia
 {

@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VProConsts = VPro.Protector.ControlLib.Consts;
-using VProObj = VProObj;
-using VProAuto = VProAuto;
 using UI.Wizards;
 using UI.Forms;
 using UI.Controls;
-using VPro.Protector.ControlLib;
 
 
 

@@ -10,7 +10,7 @@ using UI.Forms;
 
 namespace VPro.GaldaLia
 {
-    public class WizPageConsumerLicense : RandomAccessOrWizardBasePage
+    public partial class WizPageConsumerLicense : RandomAccessOrWizardBasePage
     {
         private VProConnection m_Connection = null;
         bool m_bExpired = false;
@@ -585,7 +585,7 @@ namespace VPro.GaldaLia
                     }
                     catch (Exception ex)
                     {
-                        VPro.ProtectorUtils.OutputDebugInfo(ex, "WizPageConsumerLicense::BuyNow_LinkClicked");
+                        VPro.GaldaLia.ProtectorUtils.OutputDebugInfo(ex, "WizPageConsumerLicense::BuyNow_LinkClicked");
                     }
                 }
             }

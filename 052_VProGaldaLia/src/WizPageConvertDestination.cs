@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UI.Forms;
 using UI.Wizards;
-using GaldaLia;
-using UI.Progress;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;

@@ -4,7 +4,6 @@ using UI.Forms;
 using UI.Wizards;
 using UI.Themes;
 using UI.Common;
-using UI.Utilities;
 
 using VPro.GaldaLia.Resources;
 using VPro.GaldaLia.Properties;
@@ -25,7 +24,7 @@ namespace VPro.GaldaLia
 		#endregion Windows contols
 
 		#region Constructor / Destructor
-        public WizPageConvertOptions(VPro.VProConnection vProConn)
+        public WizPageConvertOptions(VProConnection vProConn)
         {
             InitializeComponent();
             // The options control needs the live connection, so it is built here instead of in the

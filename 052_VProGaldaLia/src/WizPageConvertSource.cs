@@ -3,7 +3,6 @@ using System.Text ;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Alvovio.Sym_UIPack;
 
 using UI.Forms;
 using UI.Wizards;
@@ -20,7 +19,7 @@ namespace VPro.GaldaLia
 	public class WizPageConvertSource : ClassicWizardPage
 	{
 		#region private data members
-		private VPro.VProConnection		m_Connection;
+		private VProConnection		m_Connection;
 		#endregion private data members 
 
 		#region Windows controls

@@ -4,9 +4,7 @@ namespace VPro.GaldaLia
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
-    using UI.Common.Controls;
     using UI.Forms;
-    using UI.Graphics;
     using UI.Wizards;
     using VProAuto;
     using VProObj;

@@ -10,7 +10,6 @@ namespace VPro.GaldaLia
 	using UI.Forms;
 	using UI.Themes;
     using UI.Wizards;
-	using VPro.ELS;
 
 	/// <summary>
 	/// Last page of the create wizard: shows the summary, then adds the job, asks before

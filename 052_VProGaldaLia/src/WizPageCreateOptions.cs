@@ -5,13 +5,11 @@ namespace VPro.GaldaLia
 	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
-    using VPro.ELS;
     using VProAuto;
     using VProObj;
 	using UI;
 	using UI.Controls;
 	using UI.Forms;
-    using Util;
 
 	/// <summary>
 	/// Options page: compression, verification and description for the job, with extra handling for

@@ -4,9 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.DirectoryServices.ActiveDirectory;
 
-using VPro.SafeProtectorLib;
 using VProObj;
-using VPro.GaldaLia.Dialogs;
 using VPro.GaldaLia.Resources;
 
 using UI.Forms;

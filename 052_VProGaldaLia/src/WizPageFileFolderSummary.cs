@@ -8,9 +8,7 @@ using System.DirectoryServices;
 using System.Management;
 using System.Net.NetworkInformation;
 
-using VPro.GaldaLia.Dialogs;
 using VPro.GaldaLia.Resources;
-using VPro.SafeProtectorLib;
 using VProObj;
 
 using UI.Controls;

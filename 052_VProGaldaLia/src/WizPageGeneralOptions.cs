@@ -4,10 +4,7 @@ using System.Diagnostics;
 using System.Text;
 using System.Windows.Forms;
 using VProObj;
-using VPro.WinHelp;
 using UI.Wizards;
-using UI.Framework;
-using UI.Framework.Tools;
 using UI.Forms;
 
 namespace VPro.GaldaLia

@@ -151,7 +151,7 @@ namespace VPro.GaldaLia
             this.m_llSelectEventTriggers.Text = Resources.StringTable.GetString("LINK_SELECT_TRIGGERS");
 
             this.m_lblDistribute.Text = Resources.StringTable.GetString("UIM_LABEL_DISTRIBUTE_MINUTES");
-            VPro.GaldaLia.UI.Controls.ControlAligner ca = new VPro.GaldaLia.UI.Controls.ControlAligner();
+            UI.Controls.ControlAligner ca = new UI.Controls.ControlAligner();
             ca.AddControls((Control)m_lblDistribute, (Control)m_nudDistribute);
             ca.LayoutColumn2(false);
 
@@ -325,16 +325,16 @@ namespace VPro.GaldaLia
                 m_btnAdvanced.Top = m_btnSetDefault.Bottom + 7;
                 m_btnAdvanced.Left = m_btnSetDefault.Left;
 
-                VPro.GaldaLia.UI.Controls.ButtonAligner ba = new VPro.GaldaLia.UI.Controls.ButtonAligner();
+                UI.Controls.ButtonAligner ba = new UI.Controls.ButtonAligner();
                 ba.AddControl(m_btnSetDefault);
                 ba.AddControl(m_btnAdvanced);
                 ba.Resize();
 
-                VPro.GaldaLia.UI.Controls.ButtonAligner bal = new VPro.GaldaLia.UI.Controls.ButtonAligner();
+                UI.Controls.ButtonAligner bal = new UI.Controls.ButtonAligner();
                 bal.AddControl(m_btnSetDefault);
                 bal.Layout();
 
-                VPro.GaldaLia.UI.Controls.ButtonAligner bar = new VPro.GaldaLia.UI.Controls.ButtonAligner();
+                UI.Controls.ButtonAligner bar = new UI.Controls.ButtonAligner();
                 bar.AddControl(m_btnAdvanced);
                 bar.Layout();
             }
@@ -376,16 +376,16 @@ namespace VPro.GaldaLia
                 m_btnCustomize.Visible = true;
                 m_btnCustomize.Top = m_cbxBase.Top - 2;
 
-                VPro.GaldaLia.UI.Controls.ButtonAligner ba = new VPro.GaldaLia.UI.Controls.ButtonAligner();
+                UI.Controls.ButtonAligner ba = new UI.Controls.ButtonAligner();
                 ba.AddControl(m_btnSetDefault);
                 ba.AddControl(m_btnAdvanced);
                 ba.Resize();
 
-                VPro.GaldaLia.UI.Controls.ButtonAligner bal = new VPro.GaldaLia.UI.Controls.ButtonAligner();
+                UI.Controls.ButtonAligner bal = new UI.Controls.ButtonAligner();
                 bal.AddControl(m_btnSetDefault);
                 bal.Layout();
 
-                VPro.GaldaLia.UI.Controls.ButtonAligner bar = new VPro.GaldaLia.UI.Controls.ButtonAligner();
+                UI.Controls.ButtonAligner bar = new UI.Controls.ButtonAligner();
                 bar.AddControl(m_btnAdvanced);
                 bar.Layout();
             }
@@ -1073,8 +1073,8 @@ namespace VPro.GaldaLia
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WizPageManualOrScheduled));
             this.m_lblDetails = new System.Windows.Forms.Label();
             this.m_tbScheduleSummary = new System.Windows.Forms.TextBox();
-            this.m_btnSetDefault = new VPro.GaldaLia.UI.Controls.SymButton();
-            this.m_btnAdvanced = new VPro.GaldaLia.UI.Controls.SymButton();
+            this.m_btnSetDefault = new UI.Controls.SymButton();
+            this.m_btnAdvanced = new UI.Controls.SymButton();
             this.m_cbxBase = new System.Windows.Forms.ComboBox();
             this.m_lblStartNewBase = new System.Windows.Forms.Label();
             this.m_pnlBaseSched = new System.Windows.Forms.Panel();
@@ -1082,11 +1082,11 @@ namespace VPro.GaldaLia
             this.m_uctBaseSchedMonth = new VPro.GaldaLia.UCtrlBaseSchedMonth();
             this.m_uctBaseSchedWeek = new VPro.GaldaLia.UCtrlBaseSchedWeek();
             this.m_chkScheduled = new System.Windows.Forms.CheckBox();
-            this.m_btnCustomize = new VPro.GaldaLia.UI.Controls.SymButton();
+            this.m_btnCustomize = new UI.Controls.SymButton();
             this.m_nudDistribute = new System.Windows.Forms.NumericUpDown();
             this.m_lblDistribute = new System.Windows.Forms.Label();
-            this.m_llSelectEventTriggers = new VPro.GaldaLia.UI.Controls.MnemonicLinkLabel();
-            this.m_llRunMoreThanOnce = new VPro.GaldaLia.UI.Controls.MnemonicLinkLabel();
+            this.m_llSelectEventTriggers = new UI.Controls.MnemonicLinkLabel();
+            this.m_llRunMoreThanOnce = new UI.Controls.MnemonicLinkLabel();
             this.m_uctrlWeek = new VPro.GaldaLia.UCtrlBaseSchedWeek();
             this.m_pnlBaseSched.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.m_nudDistribute)).BeginInit();

@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.Text;
 using System.Collections.Generic;
 using UI.Forms;
-using UI.Digits;
 using UI.Common;
 using VPro.Resources;
 using UI.Controls;

@@ -1,5 +1,5 @@
 using System;
-using VPro.SreAPICom;
+using SreAPICom;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Data;

@@ -5,11 +5,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SpoproWrapper;
 using UI.Controls;
 using UI.Forms;
-using UI.Utilities;
-using VPro.GaldaLiaLib;
 
 #endregion
 

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using UI.Forms;
-using UI.Framework;
 
 namespace VPro.GaldaLia
 {

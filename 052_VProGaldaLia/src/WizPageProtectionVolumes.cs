@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using UI.Binding;
 using UI.Forms;
-using UI.Main;
 using UI.Wizards;
 using VPro;
 using VPro.GaldaLia;

@@ -5,11 +5,7 @@ using System.Windows.Forms;
 
 namespace VPro.GaldaLia
 {
-using System;
-using System.Windows.Forms;
 
-using Alvovio.SymError;
-using SymError;
     /// <summary>
     /// Welcome page of the protection wizard
     /// </summary>

@@ -8,7 +8,6 @@ using System.Text;
 using VProObj;
 using VProAuto;
 
-using Resources;
 using UI.Controls;
 using UI.Common;
 using UI.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using VPro.Resources;
-using ZalviVio;
 using VProAuto;
 using VProObj;
 using UI.Controls;

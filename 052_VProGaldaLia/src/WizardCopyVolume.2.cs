@@ -8,14 +8,12 @@ using System.Security.Permissions;
 using UI.Controls;
 using UI.Forms;
 using UI.Wizards;
-using Resources;
 
 using VPro.GaldaLia.WizardCreate;
 using System.DirectoryServices;
 using System.Reflection;
 
 using System.Drawing.Design;
-using UI.Wizards.Interface;
 
 namespace VPro.GaldaLia
 {
@@ -783,7 +781,7 @@ namespace VPro.GaldaLia
 
         private System.ComponentModel.IContainer components = null;
 
-       public delegate void DoImageJobDelegate(string ImageJobID, VProAuto.eIMAGE_TYPE ImageType);
+       public delegate void DoImageJobDelegate(string ImageJobID, VProObj.eIMAGE_TYPE ImageType);
 
         private VProObj.ImageJob imgJob;
 

@@ -9,7 +9,6 @@ namespace VPro.GaldaLia
 	using UI.Controls;
 	using UI.Forms;
 	using UI.Wizards;
-	using VPro.ELS;
 
 	public class WizardInstallLicense : ClassicWizard
 	{

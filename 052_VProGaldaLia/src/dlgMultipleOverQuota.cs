@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using UI.Forms;
-using NavButtons;
 
 namespace VPro.GaldaLia 
 {

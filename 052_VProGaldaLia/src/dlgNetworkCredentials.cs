@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using UI.Forms;
-using UI.Base;
-using NavButtons;
 
 namespace VPro.GaldaLia
 {

@@ -4,12 +4,11 @@ namespace VPro.GaldaLia
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using VPro.VProCore;
 	using VPro.GaldaLia.Resources;
-	using VProAutoObj = VPro.VProAuto;
+	using VProAutoObj = VProAuto;
 	using UI.Controls;
 	using UI.Forms;
-	using Obj = VPro.VProObj;
+	using Obj = VProObj;
 
 	/// <summary>
 	/// This window is responsible of letting

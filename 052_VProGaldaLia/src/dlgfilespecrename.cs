@@ -7,7 +7,7 @@ namespace VPro.GaldaLia
 	using UI.Controls;
 	using UI.Forms;
 	using VPro.GaldaLia.Resources;
-	using Obj = VPro.VProObj;
+	using Obj = VProObj;
 
 	/// <summary>
 	/// Lets the user rename the recovery point file name of one list item.

@@ -1,4 +1,5 @@
 using System.ServiceModel;
+using ProtectionServiceHelper;
 using ZalviVio.Client.ClassLibrary;
 
 namespace ZalviVio.Client.ClassLibrary

@@ -83,7 +83,7 @@ namespace ZalviVio.Client.ClassLibrary
                 {
                     return Resources.StringTable.GetString("LICENSE_TRIALPERIOD");
                 }
-                else if (ProtectionData.LicenseInfo == LicenseStatus.Validated)
+                else if (ProtectionData.LicenseInfo == LicenseStatus.Activated)
                 {
                     return Resources.StringTable.GetString("LICENSE_ACTIVATED");
                 }

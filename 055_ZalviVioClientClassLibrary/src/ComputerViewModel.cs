@@ -209,11 +209,11 @@ namespace ZalviVio.Client.ClassLibrary
             NeedRefresh = true;
             isQualifiedSearch = true;
             _confirmPwd = new SecureString();
-            // With a global user, the confirmation password starts from the global password, so
-            // CanSave can succeed without the user typing it again.
+            // With a global user, the confirmation password starts from the decrypted global
+            // password, so CanSave can succeed without the user typing it again.
             if (isGlobalUserAvailable)
             {
-                _confirmPwd = StringOperations.ToSecureString(MainWindowViewModel.GlobalUserContext.EncryptedPwd, true);
+                _confirmPwd = StringOperations.ToSecureString(StringOperations.DpapiDecryptUsingCustomEncoding(MainWindowViewModel.GlobalUserContext.EncryptedPwd), true);
             }
 
             // A checked platform flag means Linux, and an unchecked one means Windows. Save writes

@@ -1,4 +1,6 @@
 using System.ServiceModel;
+using PublishSubscribeService;
+using ServiceModel;
 
 namespace ZalviVio.Client.ClassLibrary 
 {

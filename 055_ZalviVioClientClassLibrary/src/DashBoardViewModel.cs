@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using ZalviVio.Client.ClassLibrary.Resources;
-using ZalviVio.MVVM.Common;
 
 namespace ZalviVio.Client.ClassLibrary
 {

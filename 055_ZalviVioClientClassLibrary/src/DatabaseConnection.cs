@@ -273,7 +273,7 @@ namespace ZalviVio.Client.ClassLibrary
                             command.Parameters.AddWithValue("@RecoverpointLimit", items.RecoveryPointLimit);
                         else
                             command.Parameters.AddWithValue("@RecoverpointLimit", "");
-                        // "" stands for no splitting; the reader then sets d640 and
+                        // "" stands for no splitting; the reader then sets _640 and
                         // IsDivideFileSelected false.
                         if (items.IsDivideFileSelected)
                             command.Parameters.AddWithValue("@FileSizeLimit", items.DivideSize.ToString());
@@ -1225,16 +1225,17 @@ namespace ZalviVio.Client.ClassLibrary
         }
 
         /// <summary>
-        /// Case-insensitive match, so "LINUX" gives Linux; anything else, including "", gives
-        /// Unknown. A null argument throws NullReferenceException.
+        /// Reads the clients platform flag, as Add writes it: "True" (Linux checked) gives Linux,
+        /// "False" gives Windows, case-insensitively; anything else, including "", gives Unknown.
+        /// A null argument throws NullReferenceException.
         /// </summary>
         private OsPlatform getPlatform(string platform)
         {
-            if (platform.Equals("Windows", StringComparison.InvariantCultureIgnoreCase))
+            if (platform.Equals("False", StringComparison.InvariantCultureIgnoreCase))
             {
                 return OsPlatform.Windows;
             }
-            else if (platform.Equals("Linux", StringComparison.InvariantCultureIgnoreCase))
+            else if (platform.Equals("True", StringComparison.InvariantCultureIgnoreCase))
             {
                 return OsPlatform.Linux;
             }
@@ -1915,10 +1916,10 @@ namespace ZalviVio.Client.ClassLibrary
                                 items.IsLimitSelected = true;
                             fst = reader.GetValue(11).ToString();
                             // An empty file size means no splitting, and DivideSize then defaults
-                            // to d640.
+                            // to _640.
                             if (fst == "")
                             {
-                                items.DivideSize = DivideSizeType.d640;
+                                items.DivideSize = DivideSizeType._640;
                                 items.IsDivideFileSelected = false;
                             }
                             else

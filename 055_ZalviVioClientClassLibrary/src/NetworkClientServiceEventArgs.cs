@@ -52,4 +52,35 @@ namespace ZalviVio.Client.ClassLibrary
             Item = item;
         }
     }
+    public class ComputerModifiedEventArgs : EventArgs
+    {
+        public Computer Item { get; set; }
+
+        public ComputerModifiedEventArgs(Computer item)
+        {
+            Item = item;
+        }
+    }
+
+    /// <summary>
+    /// Progress of a status refresh: the text to show and how many computers are still pending.
+    /// </summary>
+    public class ComputerUpdateProgressChangeEventArgs : EventArgs
+    {
+        public string Message { get; private set; }
+        public int RemainingCount { get; private set; }
+        public bool IsCancelled { get; private set; }
+
+        public ComputerUpdateProgressChangeEventArgs(string message, int remainingCount)
+            : this(message, remainingCount, false)
+        {
+        }
+
+        public ComputerUpdateProgressChangeEventArgs(string message, int remainingCount, bool isCancelled)
+        {
+            Message = message;
+            RemainingCount = remainingCount;
+            IsCancelled = isCancelled;
+        }
+    }
 }

@@ -74,7 +74,7 @@ namespace ZalviVio.Client.ClassLibrary
                 throw new ArgumentNullException("context");
             }
 
-            if(string.IsNullOrEmpty("callbackMethod"))
+            if(string.IsNullOrEmpty(callbackMethod))
             {
                 throw new ArgumentException("Callback method name cannot be null or empty");
             }
@@ -141,7 +141,7 @@ namespace ZalviVio.Client.ClassLibrary
                 throw new ArgumentNullException("context");
             }
 
-            if(string.IsNullOrEmpty("callbackMethod"))
+            if(string.IsNullOrEmpty(callbackMethod))
             {
                 throw new ArgumentException("Callback method name cannot be null or empty");
             }
@@ -185,7 +185,7 @@ namespace ZalviVio.Client.ClassLibrary
                 throw new ArgumentNullException("context");
             }
 
-            if(string.IsNullOrEmpty("callbackMethod"))
+            if(string.IsNullOrEmpty(callbackMethod))
             {
                 throw new ArgumentException("Callback method name cannot be null or empty");
             }
@@ -231,13 +231,13 @@ namespace ZalviVio.Client.ClassLibrary
             {
                 if(subscriptionProxy != null)
                 {
-                    subscriptionProxy.Close();
-                    // Unsubscribe is attempted only when a name was recorded. Any failure is
-                    // ignored and the field is still cleared.
+                    // Unsubscribe is attempted only when a name was recorded, on the still open
+                    // channel. Any failure is ignored and the field is still cleared.
                     if(!string.IsNullOrEmpty(CallbackMethodName))
                     {
                         subscriptionProxy.Unsubscribe(CallbackMethodName);
                     }
+                    subscriptionProxy.Close();
                 }
             }
             catch(CommunicationException)

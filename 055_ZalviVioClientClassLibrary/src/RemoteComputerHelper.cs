@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.ServiceModel;
+using PublishSubscribeService;
 using System.Threading;
 using dotNetBase;
 using Resources;

@@ -20,17 +20,17 @@ namespace FileBackup
         waiting_input = 8
     }
 
+    public interface IFileBackup
+    {
+        object[] GetSelectors();
+        object GetExcludedFolders();
+    }
+
     public interface IFileRestore
     {
         void AddSelector(object a0);
         object[] GetSubdirectories(object a0);
         object[] Search(object a0);
-    }
-
-    public interface IFileBackup
-    {
-        object[] GetSelectors();
-        object GetExcludedFolders();
     }
 
     [ComImport, Guid("19337f74-79aa-9d56-0a9f-588b81f8f055"), CoClass(typeof(BackedUpFileInfoClass))]
@@ -134,7 +134,7 @@ namespace FileBackup
     [ClassInterface(ClassInterfaceType.None)]
     public partial class ExtensionGroupClass : ExtensionGroup
     {
-        public void AddExtension(object a0) { }
+        public void AddExtension(object a0) { extensions.Add(Convert.ToString(a0)); }
         public string Id { get; set; }
         public string Name { get; set; }
     }

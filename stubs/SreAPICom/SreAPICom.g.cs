@@ -16,9 +16,44 @@ namespace SreAPICom
         eSRE_OSARCH_x86 = 5
     }
 
-    public interface ISrdTimeZoneInfo
+    public interface ISrdStagingInfo
+    {
+        string sPathRoot { get; set; }
+        string sPathSrdImage { get; set; }
+        string sPathWimContent { get; set; }
+    }
+
+    public interface IOpenStoragePlugin
+    {
+        string sDescription { get; set; }
+        string sName { get; set; }
+        string sPluginFolderPath { get; set; }
+        string sVersion { get; set; }
+        object vPluginFileNames { get; set; }
+    }
+
+    public interface IErrInfo
+    {
+        uint dwErrCode { get; set; }
+        string sDescription { get; set; }
+    }
+
+    public interface ISrdLanguageInfo
     {
         object[] vTypes { get; set; }
+    }
+
+    public interface IIdValuePair
+    {
+        string sId { get; set; }
+        string sValue { get; set; }
+    }
+
+    public interface ISrdFileCopyProgress
+    {
+        string sFileSource { get; set; }
+        int uBytesCopied { get; set; }
+        int uBytesTotal { get; set; }
     }
 
     public interface _ISreAPIEvents_APIEventHandler
@@ -26,23 +61,7 @@ namespace SreAPICom
 
     }
 
-    public interface ISrdWriteToMediaInfo
-    {
-        uint iPercentageType { get; set; }
-        int iPercentageValue { get; set; }
-    }
-
-    public interface IDriverInfoList
-    {
-        object[] vDriverInfos { get; set; }
-    }
-
-    public interface ISrdKeyboardInfo
-    {
-        object[] vTypes { get; set; }
-    }
-
-    public interface ISrdLanguageInfo
+    public interface ISrdTimeZoneInfo
     {
         object[] vTypes { get; set; }
     }
@@ -63,27 +82,21 @@ namespace SreAPICom
         object[] vDrvFileNames { get; set; }
     }
 
-    public interface ISrdFileCopyProgress
+    public interface ISrdKeyboardInfo
     {
-        string sFileSource { get; set; }
-        int uBytesCopied { get; set; }
-        int uBytesTotal { get; set; }
+        object[] vTypes { get; set; }
     }
 
-    public interface ISrdStagingInfo
+    public interface ISrdWriteToMediaInfo
     {
-        string sPathRoot { get; set; }
-        string sPathSrdImage { get; set; }
-        string sPathWimContent { get; set; }
+        uint iPercentageType { get; set; }
+        int iPercentageValue { get; set; }
     }
 
-    public interface IOpenStoragePlugin
+    public interface ISrdWimGapiInfo
     {
-        string sDescription { get; set; }
-        string sName { get; set; }
-        string sPluginFolderPath { get; set; }
-        string sVersion { get; set; }
-        object vPluginFileNames { get; set; }
+        int lParam { get; set; }
+        object wParam { get; set; }
     }
 
     public interface ISrdWritableDevInfo3
@@ -100,22 +113,9 @@ namespace SreAPICom
         ulong uDriveFreeSpace { get; set; }
     }
 
-    public interface IIdValuePair
+    public interface IDriverInfoList
     {
-        string sId { get; set; }
-        string sValue { get; set; }
-    }
-
-    public interface ISrdWimGapiInfo
-    {
-        int lParam { get; set; }
-        object wParam { get; set; }
-    }
-
-    public interface IErrInfo
-    {
-        uint dwErrCode { get; set; }
-        string sDescription { get; set; }
+        object[] vDriverInfos { get; set; }
     }
 
     [ComImport, Guid("1fa4f48f-2675-2e84-5047-63c34e585ab2"), CoClass(typeof(DriverInfoListClass))]

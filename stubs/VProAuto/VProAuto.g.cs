@@ -7,11 +7,6 @@ using VProObj;
 
 namespace VProAuto
 {
-    public enum eIMAGE_FILTER
-    {
-        FULL_INC_BASE = 0
-    }
-
     public enum ePPI_OSTYPE
     {
         ePPI_OSTYPE_WORKSTATION = 0,
@@ -41,36 +36,16 @@ namespace VProAuto
         TRAY_OPTION_SHOW_QUESTIONS = 0
     }
 
+    public interface IProtectorAuto11 : IProtectorAuto10
+    {
+        void RemoveImageEx(object a0, object a1, object a2);
+        void RemoveImageSetEx(object a0, object a1, object a2);
+    }
+
     public interface IProtectorAuto16 : IProtectorAuto15
     {
         void CustomizedBrowser(out string path);
         void GetGuidValue(string path, out string guidPath);
-    }
-
-    public interface IProtectorAuto3 : IProtectorAuto2
-    {
-        void AddExtensionGroup(object a0);
-        object[] ExtensionGroups { get; set; }
-        void RemoveExtensionGroup(object a0);
-    }
-
-    public interface IProtectorAuto10 : IProtectorAuto7
-    {
-        bool DedupeVolumeRestoreAllowed { get; set; }
-        string GetSystemFirmwareType();
-    }
-
-    public interface IProtectorAuto6 : IProtectorAuto5
-    {
-        void AddConversionJob(object a0);
-        void DisableConversionJob(object a0);
-        void EnableConversionJob(object a0);
-        object GetConversionJob(object a0);
-    }
-
-    public interface ILicensing
-    {
-        bool IsFileAndFolderBackupEnabled { get; set; }
     }
 
     public interface IProtectorAuto15 : IProtectorAuto11
@@ -78,23 +53,9 @@ namespace VProAuto
         bool IsOneDriveDestination(object a0);
     }
 
-    public interface IProtectorAuto5 : IProtectorAuto4
-    {
-        bool CreateMachineSpecificFolder { get; set; }
-        object GetDestinationVolume(object a0);
-        string MasterID { get; set; }
-        void NameVolume(object a0, object a1);
-    }
-
     public interface IProtectorAuto17 : IProtectorAuto16
     {
         void InstallSLICLicenseEx(object a0, object a1, object a2);
-    }
-
-    public interface IProtectorAuto11 : IProtectorAuto10
-    {
-        void RemoveImageEx(object a0, object a1, object a2);
-        void RemoveImageSetEx(object a0, object a1, object a2);
     }
 
     public interface IProtectorAuto
@@ -128,12 +89,54 @@ namespace VProAuto
         object[] SupportedEventMonitors { get; set; }
         NotificationHandlerMap NotificationHandler { get; }
         object[] Volumes { get; set; }
+        void ValidateCopyDestination(object a0, object a1);
     }
 
-    public interface IProtectorAuto7 : IProtectorAuto6
+    public interface IProtectorAuto2 : IProtectorAuto
     {
-        object GetDriveTypeFromPath(object a0);
-        object GetSystemInformation();
+        bool AssociateMaxtorOneTouch();
+        void CheckAccessLevel(object a0);
+        uint FilterMessages { get; set; }
+        object[] GetJobsNotInBestBackup();
+        void ImageFileSize(object a0, object a1);
+        object[] ImageJobs { get; set; }
+        void InstallLicenseEx(object a0, object a1, object a2);
+        bool IsMaxtorDrive(object a0);
+        eMAXTOR_INSTALL_STATE IsMaxtorOneTouchInstalled();
+        bool IsSNMPTrapEnabled();
+        bool IsSolvarelDrive(object a0);
+        uint NetworkThrottle { get; set; }
+        bool PrependUniqueFileName { get; set; }
+        bool TrayVisibility { get; set; }
+        object[] get_CommandFilesEx(object a0, object a1, object a2, object a3);
+        object get_LicenseEx(object a0, object a1);
+        void ConnectEx(object a0, object a1, object a2, object a3);
+    }
+
+    public interface IProtectorAuto18 : IProtectorAuto17
+    {
+        bool CloudBasedThrottle { get; set; }
+        bool NetworkBasedThrottle { get; set; }
+    }
+
+    public interface IProtectorAuto3 : IProtectorAuto2
+    {
+        void AddExtensionGroup(object a0);
+        object[] ExtensionGroups { get; set; }
+        void RemoveExtensionGroup(object a0);
+    }
+
+    public interface IProtectorAuto6 : IProtectorAuto5
+    {
+        void AddConversionJob(object a0);
+        void DisableConversionJob(object a0);
+        void EnableConversionJob(object a0);
+        object GetConversionJob(object a0);
+    }
+
+    public interface ILicensing
+    {
+        bool IsFileAndFolderBackupEnabled { get; set; }
     }
 
     public interface IProtectorAuto4 : IProtectorAuto3
@@ -161,31 +164,24 @@ namespace VProAuto
         eALERTPOLICY_LEVEL get_ComputerPolicyLevel(bool bRefresh, out object volumes, out object policies);
     }
 
-    public interface IProtectorAuto18 : IProtectorAuto17
+    public interface IProtectorAuto10 : IProtectorAuto7
     {
-        bool CloudBasedThrottle { get; set; }
-        bool NetworkBasedThrottle { get; set; }
+        bool DedupeVolumeRestoreAllowed { get; set; }
+        string GetSystemFirmwareType();
     }
 
-    public interface IProtectorAuto2 : IProtectorAuto
+    public interface IProtectorAuto5 : IProtectorAuto4
     {
-        bool AssociateMaxtorOneTouch();
-        void CheckAccessLevel(object a0);
-        uint FilterMessages { get; set; }
-        object[] GetJobsNotInBestBackup();
-        void ImageFileSize(object a0, object a1);
-        object[] ImageJobs { get; set; }
-        void InstallLicenseEx(object a0, object a1, object a2);
-        bool IsMaxtorDrive(object a0);
-        eMAXTOR_INSTALL_STATE IsMaxtorOneTouchInstalled();
-        bool IsSNMPTrapEnabled();
-        bool IsSolvarelDrive(object a0);
-        uint NetworkThrottle { get; set; }
-        bool PrependUniqueFileName { get; set; }
-        bool TrayVisibility { get; set; }
-        object[] get_CommandFilesEx(object a0, object a1, object a2, object a3);
-        object get_LicenseEx(object a0, object a1);
-        void ConnectEx(object a0, object a1, object a2, object a3);
+        bool CreateMachineSpecificFolder { get; set; }
+        object GetDestinationVolume(object a0);
+        string MasterID { get; set; }
+        void NameVolume(object a0, object a1);
+    }
+
+    public interface IProtectorAuto7 : IProtectorAuto6
+    {
+        object GetDriveTypeFromPath(object a0);
+        object GetSystemInformation();
     }
 
     [ComImport, Guid("a10a6650-9be8-16fd-3994-17ab0d13aabd"), CoClass(typeof(ProtectorAutoClass))]
@@ -213,6 +209,7 @@ namespace VProAuto
         public void ValidateRestoreDestination(object a0, object a1) { }
         public object[] Destinations { get; set; }
         public object[] SupportedEventMonitors { get; set; }
+        public void ValidateCopyDestination(object a0, object a1) { }
         public bool AssociateMaxtorOneTouch() { return default; }
         public void CheckAccessLevel(object a0) { }
         public uint FilterMessages { get; set; }

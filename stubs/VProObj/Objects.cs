@@ -16,7 +16,8 @@ namespace VProObj
             v.MountPoint = drive.Name;
             v.Valid = drive.IsReady;
             v.Mounted = drive.IsReady;
-            v.System = drive.Name == Path.GetPathRoot(Environment.SystemDirectory) || drive.Name == "/";
+            string system = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
+            v.System = drive.Name == (string.IsNullOrEmpty(system) ? "/" : Path.GetPathRoot(system));
             if (drive.IsReady)
             {
                 v.Label = drive.VolumeLabel;

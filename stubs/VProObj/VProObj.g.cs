@@ -112,6 +112,11 @@ namespace VProObj
         eIMAGE_ENCRYPT_NONE = 17
     }
 
+    public enum eIMAGE_FILTER
+    {
+        FULL_INC_BASE = 0
+    }
+
     public enum eIMAGE_QUIESCED_STATE
     {
         eIMAGE_QUIESCED_NONQUIESCED = 0
@@ -341,95 +346,23 @@ namespace VProObj
         VSSBACKUP_TYPE_OFF = 1
     }
 
-    public interface IVolume2 : IVolume
+    public interface INetworkLocation : IFolderLocation
     {
-        string ActiveDirectoryVolumeId { get; set; }
-        bool IsDomainController { get; set; }
-        bool IsExchangeServer { get; set; }
-        void NextActiveDirectoryVolumeId();
-        string OSVersion { get; set; }
-        void ResetIterationForActiveDirectoryVolumeIds();
+        string EncryptedPassword { get; set; }
+        string NetworkPassword { get; set; }
+        string NetworkUser { get; set; }
     }
 
-    public interface IOstLsuInfo
+    public interface IP2vSystemInfo
     {
-        string Name { get; set; }
-    }
-
-    public interface IOpticalLocation : IImageLocation
-    {
-
-    }
-
-    public interface IExternalLocation2 : IExternalLocation
-    {
-
-    }
-
-    public interface IImageJob
-    {
-        eCONSOLIDATE_FREQUENCY ConsolidateFrequency { get; set; }
-        string DisplayName { get; set; }
-        object[] EventMonitors { get; set; }
+        string ComputerName { get; set; }
+        eP2V_CONVERSION_TYPES DestinationConversionType { get; set; }
+        IImageLocation DestinationLocation { get; set; }
+        object[] Disks { get; set; }
+        ESXLocation ESXImportLocation { get; set; }
+        ESXLocation ESXUploadLocation { get; set; }
         string ID { get; set; }
-        VProScheduler.Task IncrementalTask { get; set; }
-        int Quota { get; set; }
-        bool RunOnce { get; set; }
-        VProScheduler.Task Task { get; set; }
-        eIMAGE_TYPE Type { get; set; }
-        object[] Volumes { get; set; }
-        IImageLocation get_Location(object a0);
-        void set_Location(object a0, object a1);
-    }
-
-    public interface IOstLocation : INetworkLocation
-    {
-        string LSU { get; set; }
-        string OstPluginName { get; set; }
-        string ServerName { get; set; }
-        string Name { get; set; }
-    }
-
-    public interface INetworkLocation3 : INetworkLocation2
-    {
-        bool IsDedupeLocation { get; set; }
-    }
-
-    public interface IPolicyList : IEnumerable
-    {
-
-    }
-
-    public interface IFolderLocation4 : IFolderLocation2
-    {
-        bool USBMediaRotationEnabled { get; set; }
-    }
-
-    public interface IVolume5 : IVolume4
-    {
-        string GenericID { get; set; }
-        bool IsCSVType { get; set; }
-        string PlatformVolumeName { get; set; }
-        string VolumeTagExclusive { get; set; }
-        string VolumeTagInclusive { get; set; }
-    }
-
-    public interface IFtpLocation : IImageLocation
-    {
-        string DisplayPath { get; set; }
-    }
-
-    public interface ISegment
-    {
-        string DeviceId { get; set; }
-        uint DiskNumber { get; set; }
-        uint PartitionType { get; set; }
-        int SectorSize { get; set; }
-    }
-
-    public interface IProtector6
-    {
-
+        string RunJobDisplayText { get; set; }
     }
 
     public interface IVmdkDiskOptions
@@ -437,87 +370,6 @@ namespace VProObj
         bool RemoveIntermediateFiles { get; set; }
         int SpanSize { get; set; }
         eVMDK_TARGET_OPTIONS TargetProduct { get; set; }
-    }
-
-    public interface IDestinationVolume
-    {
-        object DriveType { get; set; }
-        string FileSystem { get; set; }
-    }
-
-    public interface IRestoreJob2
-    {
-        bool RestoreOriginalSig { get; set; }
-    }
-
-    public interface IP2vVolumeInfo4 : IP2vVolumeInfo3
-    {
-        uint LogicalSectorSize { get; set; }
-    }
-
-    public interface IFileFolderInfo
-    {
-        DateTime DateModified { get; set; }
-        string Name { get; set; }
-        ulong PhysicalSize { get; set; }
-    }
-
-    public interface ICommandFile2
-    {
-        string Folder { get; set; }
-        string EncryptedPassword { get; set; }
-        string NetworkPassword { get; set; }
-        string NetworkUser { get; set; }
-    }
-
-    public interface IRestoreJob3 : IRestoreJob2
-    {
-        object[] Destinations { get; set; }
-        string DisplayFilename { get; set; }
-        ulong FillVolumeSize { get; set; }
-        string ID { get; set; }
-        ulong MinVolumeSize { get; set; }
-        bool SourceValidated { get; set; }
-    }
-
-    public interface IVolume6 : IVolume5
-    {
-        string Label { get; set; }
-        bool Snapable { get; set; }
-        string UsageType { get; set; }
-        int VolumeFirmwareType { get; set; }
-    }
-
-    public interface IExternalDrive
-    {
-        string Guid { get; set; }
-        string Name { get; set; }
-    }
-
-    public interface IESXLocation : IImageLocation
-    {
-        string Server { get; set; }
-    }
-
-    public interface IRestoreJob4 : IRestoreJob3
-    {
-        string SourceFSName { get; set; }
-    }
-
-    public interface IAgentLicense5 : IAgentLicense4
-    {
-        string InstalledLicenseType { get; set; }
-    }
-
-    public interface IImageLocation
-    {
-        IImageLocation Copy();
-        string DisplayFilename { get; set; }
-        string NextFilename { get; set; }
-        void Parse(object a0);
-        bool SupportsCountQuota { get; set; }
-        bool SupportsSizeQuota { get; set; }
-        string Path { get; set; }
     }
 
     public interface IImageJob2 : IImageJob
@@ -537,41 +389,14 @@ namespace VProObj
         int SpanSizeMB { get; set; }
     }
 
-    public interface IFolderLocation : IImageLocation
+    public interface IImageJob5 : IImageJob4
     {
-        string Extension { get; set; }
-        string FileSpec { get; set; }
-        bool SupportsRemote { get; set; }
-    }
-
-    public interface IImage7 : IImage6
-    {
-        uint LogicalSectorSize { get; set; }
-    }
-
-    public interface IAgentAbilities3
-    {
-        bool VolumeCopy { get; set; }
-        string LightsOutRestorePath { get; set; }
-    }
-
-    public interface IImageJob4 : IImageJob3
-    {
-        bool CreateDirectory { get; set; }
-        bool GenerateTOC { get; set; }
-        DateTime NextExpectedBackup { get; set; }
-    }
-
-    public interface IP2vSystemInfo
-    {
-        string ComputerName { get; set; }
-        eP2V_CONVERSION_TYPES DestinationConversionType { get; set; }
-        IImageLocation DestinationLocation { get; set; }
-        object[] Disks { get; set; }
-        ESXLocation ESXImportLocation { get; set; }
-        ESXLocation ESXUploadLocation { get; set; }
-        string ID { get; set; }
-        string RunJobDisplayText { get; set; }
+        bool CreateMachineSpecificFolder { get; set; }
+        bool Managed { get; set; }
+        object[] OffsiteCopyLocations { get; set; }
+        bool PrependMachineName { get; set; }
+        bool Valid { get; set; }
+        eVSSBACKUP_TYPE VssBackupType { get; set; }
     }
 
     public interface IFileFolderHistory
@@ -580,21 +405,137 @@ namespace VProObj
         string ImageJobID { get; set; }
         eIMAGE_REASON ImageReason { get; set; }
         DateTime ModDate { get; set; }
-        int State { get; set; }
+        eIMAGE_STATE State { get; set; }
         string Destination { get; set; }
         string HistoryFile { get; set; }
     }
 
-    public interface INetworkLocation : IFolderLocation
+    public interface IImage
     {
-        string EncryptedPassword { get; set; }
-        string NetworkPassword { get; set; }
-        string NetworkUser { get; set; }
+        uint DiskSignature { get; set; }
+        string ID { get; set; }
+        IImageLocation Location { get; set; }
+        DateTime Timestamp { get; set; }
     }
 
-    public interface IImageJob3 : IImageJob2
+    public interface IVolume2 : IVolume
     {
-        IFileBackup FileBackup { get; set; }
+        string ActiveDirectoryVolumeId { get; set; }
+        bool IsDomainController { get; set; }
+        bool IsExchangeServer { get; set; }
+        void NextActiveDirectoryVolumeId();
+        string OSVersion { get; set; }
+        void ResetIterationForActiveDirectoryVolumeIds();
+    }
+
+    public interface IFolderLocation2 : IFolderLocation
+    {
+        string DisplayPath { get; set; }
+        string GUIDValue { get; set; }
+    }
+
+    public interface IAgentLicense5 : IAgentLicense4
+    {
+        string InstalledLicenseType { get; set; }
+    }
+
+    public interface IFolderLocation4 : IFolderLocation2
+    {
+        bool USBMediaRotationEnabled { get; set; }
+    }
+
+    public interface IVolume
+    {
+        string DisplayName { get; set; }
+        string FileSystem { get; set; }
+        string GeneratedFilename { get; set; }
+        string ID { get; set; }
+        object[] Images { get; set; }
+        string MountPoint { get; set; }
+        bool Mounted { get; set; }
+        object[] Segments { get; set; }
+        uint State { get; set; }
+        bool System { get; set; }
+        bool Valid { get; set; }
+    }
+
+    public interface IAgentAbilities3
+    {
+        bool VolumeCopy { get; set; }
+        string LightsOutRestorePath { get; set; }
+    }
+
+    public interface IDisk2
+    {
+        uint Signature { get; set; }
+    }
+
+    public interface IRestoreJob3 : IRestoreJob2
+    {
+        object[] Destinations { get; set; }
+        string DisplayFilename { get; set; }
+        ulong FillVolumeSize { get; set; }
+        string ID { get; set; }
+        ulong MinVolumeSize { get; set; }
+        bool SourceValidated { get; set; }
+    }
+
+    public interface INetworkLocation2 : INetworkLocation
+    {
+
+    }
+
+    public interface IP2vSystemInfo2 : IP2vSystemInfo
+    {
+        bool Enabled { get; set; }
+        DateTime LastConversion { get; set; }
+        bool OneDiskPerVolume { get; set; }
+        object Options { get; set; }
+        IImageLocation Sv2iFileLocation { get; set; }
+        bool SysPrep { get; set; }
+        VProScheduler.Task Task { get; set; }
+        object[] VolumesToConvert { get; set; }
+    }
+
+    public interface IImage7 : IImage6
+    {
+        uint LogicalSectorSize { get; set; }
+    }
+
+    public interface IRestoreJob5 : IRestoreJob4
+    {
+        bool IgnoreCorruption { get; set; }
+    }
+
+    public interface IESXLocation : IImageLocation
+    {
+        string Server { get; set; }
+    }
+
+    public interface ISegment
+    {
+        string DeviceId { get; set; }
+        uint DiskNumber { get; set; }
+        uint PartitionType { get; set; }
+        uint SectorSize { get; set; }
+    }
+
+    public interface INetworkLocation3 : INetworkLocation2
+    {
+        bool IsDedupeLocation { get; set; }
+    }
+
+    public interface IP2vVolumeInfo
+    {
+        DateTime CreationDate { get; set; }
+        string DriveLetter { get; set; }
+        bool IncludeInVirtualDisk { get; set; }
+        bool IsActive { get; set; }
+        string Label { get; set; }
+        uint SizeMB { get; set; }
+        string SourceEncryptedPassword { get; set; }
+        IImageLocation SourceLocation { get; set; }
+        string VolumeID { get; set; }
     }
 
     public interface IP2vDiskInfo
@@ -603,8 +544,177 @@ namespace VProObj
         int DeviceNumber { get; set; }
         IImageLocation Location { get; set; }
         object Options { get; set; }
-        int SizeMB { get; set; }
+        uint SizeMB { get; set; }
         object[] Volumes { get; set; }
+    }
+
+    public interface IVolume4 : IVolume3
+    {
+        bool IsID(object a0);
+        string TrackingJob { get; set; }
+    }
+
+    public interface ICommandFile2
+    {
+        string Folder { get; set; }
+        string EncryptedPassword { get; set; }
+        string NetworkPassword { get; set; }
+        string NetworkUser { get; set; }
+    }
+
+    public interface IAlertee
+    {
+
+    }
+
+    public interface IVolume5 : IVolume4
+    {
+        string GenericID { get; set; }
+        bool IsCSVType { get; set; }
+        string PlatformVolumeName { get; set; }
+        string VolumeTagExclusive { get; set; }
+        string VolumeTagInclusive { get; set; }
+    }
+
+    public interface IExternalLocation2 : IExternalLocation
+    {
+
+    }
+
+    public interface IExternalVolume
+    {
+
+    }
+
+    public interface IExternalLocation : IFolderLocation
+    {
+        string DisplayPath { get; set; }
+    }
+
+    public interface IFileFolderInfo
+    {
+        DateTime DateModified { get; set; }
+        string Name { get; set; }
+        ulong PhysicalSize { get; set; }
+    }
+
+    public interface IOstLocation : INetworkLocation
+    {
+        string LSU { get; set; }
+        string OstPluginName { get; set; }
+        string ServerName { get; set; }
+        string Name { get; set; }
+    }
+
+    public interface IEventLogRecord
+    {
+        int RecordNumber { get; set; }
+        DateTime TimeGenerated { get; set; }
+        eEVENTLOG_TYPE EventType { get; set; }
+        string Message { get; set; }
+    }
+
+    public interface IP2vDiskOptions
+    {
+
+    }
+
+    public interface IImageLocation
+    {
+        IImageLocation Copy();
+        string DisplayFilename { get; set; }
+        string NextFilename { get; set; }
+        void Parse(object a0);
+        bool SupportsCountQuota { get; set; }
+        bool SupportsSizeQuota { get; set; }
+        string Path { get; set; }
+    }
+
+    public interface IProtector6
+    {
+
+    }
+
+    public interface IAlertPolicy
+    {
+        eALERTPOLICY_LEVEL Level { get; set; }
+        eALERTPOLICY_TYPE Type { get; set; }
+        bool Violated { get; set; }
+        eALERTPOLICY_REMEDY Remedy { get; set; }
+        object Parameters { get; set; }
+    }
+
+    public interface IExternalDrive
+    {
+        string Guid { get; set; }
+        string Name { get; set; }
+    }
+
+    public interface IOstLsuInfo
+    {
+        string Name { get; set; }
+    }
+
+    public interface IAgentLicense4 : IAgentLicense
+    {
+        string LicenseType { get; set; }
+        int TrialDays { get; set; }
+    }
+
+    public interface IAgentAbilities6 : IAgentAbilities3
+    {
+        bool OffsiteCopyToCloud { get; set; }
+    }
+
+    public interface IRestoreJob4 : IRestoreJob3
+    {
+        string SourceFSName { get; set; }
+    }
+
+    public interface IAgentLicense
+    {
+        bool LicenseInstalled { get; set; }
+    }
+
+    public interface IImageJob3 : IImageJob2
+    {
+        IFileBackup FileBackup { get; set; }
+    }
+
+    public interface IDestination2
+    {
+        uint LogicalSectorSize { get; set; }
+    }
+
+    public interface IDestinationVolume
+    {
+        object DriveType { get; set; }
+        string FileSystem { get; set; }
+    }
+
+    public interface IImage6 : IImage5
+    {
+        string EncryptedPassword { get; set; }
+        bool IsDeduped { get; set; }
+        string JobInstanceId { get; set; }
+        ulong MinVolumeSize { get; set; }
+        string SourceFSName { get; set; }
+        string UsageType { get; set; }
+    }
+
+    public interface IVolume3 : IVolume2
+    {
+        int EstMaxIncCount { get; set; }
+        bool FileSystemEncrypted { get; set; }
+        object[] get_ImagesEx(object a0);
+    }
+
+    public interface IVolume6 : IVolume5
+    {
+        string Label { get; set; }
+        bool Snapable { get; set; }
+        string UsageType { get; set; }
+        int VolumeFirmwareType { get; set; }
     }
 
     public interface IImage4 : IImage
@@ -624,182 +734,14 @@ namespace VProObj
         ulong VolumeSize { get; set; }
     }
 
-    public interface IP2vSystemInfo2 : IP2vSystemInfo
-    {
-        bool Enabled { get; set; }
-        DateTime LastConversion { get; set; }
-        bool OneDiskPerVolume { get; set; }
-        object Options { get; set; }
-        IImageLocation Sv2iFileLocation { get; set; }
-        bool SysPrep { get; set; }
-        VProScheduler.Task Task { get; set; }
-        object[] VolumesToConvert { get; set; }
-    }
-
-    public interface IFolderLocation2 : IFolderLocation
-    {
-        string DisplayPath { get; set; }
-        string GUIDValue { get; set; }
-    }
-
     public interface IFileBackup
     {
 
     }
 
-    public interface IVolume
-    {
-        string DisplayName { get; set; }
-        string FileSystem { get; set; }
-        string GeneratedFilename { get; set; }
-        string ID { get; set; }
-        object[] Images { get; set; }
-        string MountPoint { get; set; }
-        bool Mounted { get; set; }
-        object[] Segments { get; set; }
-        int State { get; set; }
-        bool System { get; set; }
-        bool Valid { get; set; }
-    }
-
-    public interface IP2vVolumeInfo
-    {
-        DateTime CreationDate { get; set; }
-        string DriveLetter { get; set; }
-        bool IncludeInVirtualDisk { get; set; }
-        bool IsActive { get; set; }
-        string Label { get; set; }
-        uint SizeMB { get; set; }
-        string SourceEncryptedPassword { get; set; }
-        IImageLocation SourceLocation { get; set; }
-        string VolumeID { get; set; }
-    }
-
-    public interface IAgentInfo
-    {
-        string ProductVersion { get; set; }
-        string CompanyName { get; set; }
-        string Copyright { get; set; }
-    }
-
-    public interface IExternalLocation : IFolderLocation
+    public interface IFtpLocation : IImageLocation
     {
         string DisplayPath { get; set; }
-    }
-
-    public interface IImageJob5 : IImageJob4
-    {
-        bool CreateMachineSpecificFolder { get; set; }
-        bool Managed { get; set; }
-        object[] OffsiteCopyLocations { get; set; }
-        bool PrependMachineName { get; set; }
-        bool Valid { get; set; }
-        eVSSBACKUP_TYPE VssBackupType { get; set; }
-    }
-
-    public interface IAgentLicense4 : IAgentLicense
-    {
-        string LicenseType { get; set; }
-        int TrialDays { get; set; }
-    }
-
-    public interface IAlertPolicy
-    {
-        eALERTPOLICY_LEVEL Level { get; set; }
-        eALERTPOLICY_TYPE Type { get; set; }
-        bool Violated { get; set; }
-        eALERTPOLICY_REMEDY Remedy { get; set; }
-        object Parameters { get; set; }
-    }
-
-    public interface IDisk2
-    {
-        uint Signature { get; set; }
-    }
-
-    public interface IImage
-    {
-        uint DiskSignature { get; set; }
-        string ID { get; set; }
-        IImageLocation Location { get; set; }
-        DateTime Timestamp { get; set; }
-    }
-
-    public interface IRestoreJob5 : IRestoreJob4
-    {
-        bool IgnoreCorruption { get; set; }
-    }
-
-    public interface IAgentAbilities6 : IAgentAbilities3
-    {
-        bool OffsiteCopyToCloud { get; set; }
-    }
-
-    public interface IP2vVolumeInfo3 : IP2vVolumeInfo
-    {
-        object GenericID { get; set; }
-        string UsageType { get; set; }
-    }
-
-    public interface IAgentLicense
-    {
-        bool LicenseInstalled { get; set; }
-    }
-
-    public interface IImage6 : IImage5
-    {
-        string EncryptedPassword { get; set; }
-        bool IsDeduped { get; set; }
-        string JobInstanceId { get; set; }
-        ulong MinVolumeSize { get; set; }
-        string SourceFSName { get; set; }
-        string UsageType { get; set; }
-    }
-
-    public interface IDestination2
-    {
-        uint LogicalSectorSize { get; set; }
-    }
-
-    public interface IP2vDiskOptions
-    {
-
-    }
-
-    public interface IAlertee
-    {
-
-    }
-
-    public interface IVolume3 : IVolume2
-    {
-        int EstMaxIncCount { get; set; }
-        bool FileSystemEncrypted { get; set; }
-        object[] get_ImagesEx(object a0);
-    }
-
-    public interface IEventLogRecord
-    {
-        int RecordNumber { get; set; }
-        DateTime TimeGenerated { get; set; }
-        eEVENTLOG_TYPE EventType { get; set; }
-        string Message { get; set; }
-    }
-
-    public interface IExternalVolume
-    {
-
-    }
-
-    public interface INetworkLocation2 : INetworkLocation
-    {
-
-    }
-
-    public interface IVolume4 : IVolume3
-    {
-        bool IsID(object a0);
-        string TrackingJob { get; set; }
     }
 
     public interface IImage5 : IImage4
@@ -809,6 +751,69 @@ namespace VProObj
         bool Obsolete { get; set; }
         object[] OffsiteCopies { get; set; }
         eIMAGE_QUIESCED_STATE QuiescedState { get; set; }
+    }
+
+    public interface IOpticalLocation : IImageLocation
+    {
+
+    }
+
+    public interface IPolicyList : IEnumerable
+    {
+
+    }
+
+    public interface IFolderLocation : IImageLocation
+    {
+        string Extension { get; set; }
+        string FileSpec { get; set; }
+        bool SupportsRemote { get; set; }
+    }
+
+    public interface IAgentInfo
+    {
+        string ProductVersion { get; set; }
+        string CompanyName { get; set; }
+        string Copyright { get; set; }
+    }
+
+    public interface IP2vVolumeInfo3 : IP2vVolumeInfo
+    {
+        object GenericID { get; set; }
+        string UsageType { get; set; }
+    }
+
+    public interface IImageJob4 : IImageJob3
+    {
+        bool CreateDirectory { get; set; }
+        bool GenerateTOC { get; set; }
+        DateTime NextExpectedBackup { get; set; }
+    }
+
+    public interface IRestoreJob2
+    {
+        bool RestoreOriginalSig { get; set; }
+    }
+
+    public interface IImageJob
+    {
+        eCONSOLIDATE_FREQUENCY ConsolidateFrequency { get; set; }
+        string DisplayName { get; set; }
+        object[] EventMonitors { get; set; }
+        string ID { get; set; }
+        VProScheduler.Task IncrementalTask { get; set; }
+        int Quota { get; set; }
+        bool RunOnce { get; set; }
+        VProScheduler.Task Task { get; set; }
+        eIMAGE_TYPE Type { get; set; }
+        object[] Volumes { get; set; }
+        IImageLocation get_Location(object a0);
+        void set_Location(object a0, object a1);
+    }
+
+    public interface IP2vVolumeInfo4 : IP2vVolumeInfo3
+    {
+        uint LogicalSectorSize { get; set; }
     }
 
     [ComImport, Guid("66dc727f-be8c-f7d8-ed32-4eaa5aa77a50"), CoClass(typeof(AgentAbilitiesClass))]
@@ -940,7 +945,7 @@ namespace VProObj
     public interface FileFolderHistory : IFileFolderHistory
     {
         string Source { get; set; }
-        int Type { get; set; }
+        eIMAGE_TYPE Type { get; set; }
     }
 
     [ComImport, Guid("7f0b1219-8e04-5144-4dbe-f9489482b61b"), CoClass(typeof(FolderLocationClass))]
@@ -1260,11 +1265,11 @@ namespace VProObj
         public string ImageJobID { get; set; }
         public eIMAGE_REASON ImageReason { get; set; }
         public DateTime ModDate { get; set; }
-        public int State { get; set; }
+        public eIMAGE_STATE State { get; set; }
         public string Destination { get; set; }
         public string HistoryFile { get; set; }
         public string Source { get; set; }
-        public int Type { get; set; }
+        public eIMAGE_TYPE Type { get; set; }
     }
 
     [ClassInterface(ClassInterfaceType.None)]
@@ -1414,7 +1419,7 @@ namespace VProObj
         public int DeviceNumber { get; set; }
         public IImageLocation Location { get; set; }
         public object Options { get; set; }
-        public int SizeMB { get; set; }
+        public uint SizeMB { get; set; }
         public object[] Volumes { get; set; }
     }
 
@@ -1500,7 +1505,7 @@ namespace VProObj
         public string DeviceId { get; set; }
         public uint DiskNumber { get; set; }
         public uint PartitionType { get; set; }
-        public int SectorSize { get; set; }
+        public uint SectorSize { get; set; }
         public object ID { get; set; }
     }
 
@@ -1537,7 +1542,7 @@ namespace VProObj
         public string MountPoint { get; set; }
         public bool Mounted { get; set; }
         public object[] Segments { get; set; }
-        public int State { get; set; }
+        public uint State { get; set; }
         public bool System { get; set; }
         public bool Valid { get; set; }
         public string ActiveDirectoryVolumeId { get; set; }

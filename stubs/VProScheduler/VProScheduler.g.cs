@@ -41,6 +41,14 @@ namespace VProScheduler
         eINTERVAL_YEARLY = 19
     }
 
+    public interface IPQTask
+    {
+        void AddRepeatDay(object a0);
+        eINTERVAL RepeatInterval { get; set; }
+        short RepeatOn { get; set; }
+        DateTime StartDateTime { get; set; }
+    }
+
     public interface IPQTask2 : IPQTask
     {
         string DailyRepeatIntervalDisplayName { get; set; }
@@ -49,14 +57,6 @@ namespace VProScheduler
         uint RepeatOnDays { get; set; }
         int RepeatOnMinutes { get; set; }
         DateTime get_FutureRunTime(object a0);
-    }
-
-    public interface IPQTask
-    {
-        void AddRepeatDay(object a0);
-        eINTERVAL RepeatInterval { get; set; }
-        short RepeatOn { get; set; }
-        DateTime StartDateTime { get; set; }
     }
 
     [ComImport, Guid("161ac467-5129-6358-da7f-5e61050db975"), CoClass(typeof(TaskClass))]

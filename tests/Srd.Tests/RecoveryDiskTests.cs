@@ -92,7 +92,7 @@ namespace Srd.Tests
         [Fact]
         public void CancelStopsCreationAndCancelsRunningTasks()
         {
-            WriteConfig(0, 100);
+            WriteConfig(0, 300);
             string iso = System.IO.Path.Combine(Folder, "cancelled.iso");
             var tasks = new List<SreTaskStateChangedEventArgs>();
             RecoveryEnvironmentSettings environment = IsoTo(iso);

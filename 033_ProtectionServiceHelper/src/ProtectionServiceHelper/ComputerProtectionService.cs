@@ -455,7 +455,7 @@ namespace ProtectionServiceHelper
                     }
                 }
 
-                if (protectionInfo.AgentVersion.Contains("18.") || protectionInfo.AgentVersion.Contains("16.") || protectionInfo.AgentVersion.Contains("11.") || protectionInfo.AgentVersion.Contains("10."))
+                if (Regex.IsMatch(protectionInfo.AgentVersion, @"(?<![\d.])(18|16|11|10)\."))
                 {
                     protectionInfo.Status = BackupProtectionStatus.Unknown;
                     protectionInfo.LicenseInfo = LicenseStatus.Unknown;

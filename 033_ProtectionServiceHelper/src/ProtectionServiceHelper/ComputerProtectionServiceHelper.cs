@@ -295,7 +295,7 @@ namespace ProtectionServiceHelper
                                 else
                                 {
                                     compareDate = DateTime.Compare(lastJobRunTime,
-                                        tempItem.LastBackup.ToLocalTime());
+                                        tempItem.LastBackup);
 
                                     // Keeping the most recent backup time.
                                     if (compareDate < 0)

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Xml.Serialization;
-using Com.SSRMonitor.SSRMonitorMainApp.Model;
 using ZalviVio.Client.ClassLibrary; // directing to serviceclient
 
 #endregion
@@ -80,29 +79,29 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void LoadDialog()
         {
-            scheduleBaseTitle.Content = Resources.StringTable.GetString("LABEL_ADVANCED_OPTION");
-            labelCompression.Content = Resources.StringTable.GetString("LABEL_COMPRESSION");
-            cbiHigh.Content = Resources.StringTable.GetString("COMBOITEM_COMPRESSION_HIGH");
-            cbiStandard.Content = Resources.StringTable.GetString("COMBOITEM_COMPRESSION_STANDARD");
-            cbiMedium.Content = Resources.StringTable.GetString("COMBOITEM_COMPRESSION_MEDIUM");
-            cbiNone.Content = Resources.StringTable.GetString("COMBOITEM_COMPRESSION_NONE");
+            scheduleBaseTitle.Content = global::Resources.StringTable.GetString("LABEL_ADVANCED_OPTION");
+            labelCompression.Content = global::Resources.StringTable.GetString("LABEL_COMPRESSION");
+            cbiHigh.Content = global::Resources.StringTable.GetString("COMBOITEM_COMPRESSION_HIGH");
+            cbiStandard.Content = global::Resources.StringTable.GetString("COMBOITEM_COMPRESSION_STANDARD");
+            cbiMedium.Content = global::Resources.StringTable.GetString("COMBOITEM_COMPRESSION_MEDIUM");
+            cbiNone.Content = global::Resources.StringTable.GetString("COMBOITEM_COMPRESSION_NONE");
 
             // The retention checkbox label depends on a flag held by CreateBackupTask. Only the
             // text differs; the behaviour is the same.
             if (CreateBackupTask.retentionRPS)
             {
-                checkboxUseLimit.Content = Resources.StringTable.GetString("CHECKBOX_RETENTION_PERIOD");
+                checkboxUseLimit.Content = global::Resources.StringTable.GetString("CHECKBOX_RETENTION_PERIOD");
             }
             else
             {
-                checkboxUseLimit.Content = Resources.StringTable.GetString("CHECKBOX_RETENTION_PERIOD_IRP");
+                checkboxUseLimit.Content = global::Resources.StringTable.GetString("CHECKBOX_RETENTION_PERIOD_IRP");
             }
 
-            checkboxDivideSize.Content = Resources.StringTable.GetString("CHECKBOX_FILESIZELIMIT");
-            labelMaximum.Content = Resources.StringTable.GetString("LABEL_MAXIMUM");
-            labelDivideintosmallerfiles.Content = Resources.StringTable.GetString("LABEL_FILESIZE");
-            btApplyAdvanced.Content = Resources.StringTable.GetString("BUTTON_APPLY");
-            btClose.Content = Resources.StringTable.GetString("BUTTON_CLOSE");
+            checkboxDivideSize.Content = global::Resources.StringTable.GetString("CHECKBOX_FILESIZELIMIT");
+            labelMaximum.Content = global::Resources.StringTable.GetString("LABEL_MAXIMUM");
+            labelDivideintosmallerfiles.Content = global::Resources.StringTable.GetString("LABEL_FILESIZE");
+            btApplyAdvanced.Content = global::Resources.StringTable.GetString("BUTTON_APPLY");
+            btClose.Content = global::Resources.StringTable.GetString("BUTTON_CLOSE");
         }
 
         #region Events

@@ -1,4 +1,6 @@
 using System;
+using UI.Framework;
+using RelayCommand = ZalviVio.Client.ClassLibrary.RelayCommand;
 using System.Windows;
 using System.Windows.Controls;
 using ZalviVio.Client.ClassLibrary;
@@ -131,7 +133,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 case AlertInfoType.YesNo:
                     control.ShowYesNo();
                     break;
-                case AlertInfoType.CriticalError:
+                case AlertInfoType.Error:
                     control.ShowError();
                     break;
             }

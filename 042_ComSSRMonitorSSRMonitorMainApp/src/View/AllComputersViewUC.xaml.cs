@@ -11,9 +11,9 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Com.SSRMonitor.SSRMonitorMainApp.ViewModel;
 using Com.SSRMonitor.SSRMonitorMainApp.Properties;
 using ZalviVio.Client.ClassLibrary;
+using SymMessageBoxButtons = UI.Framework.PelvetroMessageBoxButtons;
 
 namespace Com.SSRMonitor.SSRMonitorMainApp.View
 {
@@ -24,12 +24,12 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
     {
         private GridViewColumnHeader _CurSortCol;
         private SortAdorner _CurAdorner;
-        public BackupProtectionStatus CurrentStatus
+        public BackupProtectionStatus? CurrentStatus
         {
             get { return _currentStatus; }
             set { _currentStatus = value; }
         }
-        private BackupProtectionStatus _currentStatus;
+        private BackupProtectionStatus? _currentStatus;
         private string _viewConsoleString;
         public string ViewConsoleString
         {
@@ -51,7 +51,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         public AllComputersView()
         {
             InitializeComponent();
-            _currentStatus = BackupProtectionStatus.None;
+            _currentStatus = null;
             this.Loaded += new RoutedEventHandler(AllComputersView_Loaded);
             // The third argument true registers for DragDelta events already marked handled by the
             // header thumb.
@@ -444,7 +444,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                     }
                     else if (itemchartPos.Name == global::Resources.StringTable.GetString("LICENSE_TRIALPERIOD"))
                     {
-                        PerformLicenseSearch(LicenseStatus.Trial, allcomputers);
+                        PerformLicenseSearch(LicenseStatus.TrialPeriod, allcomputers);
                     }
                     else if (itemchartPos.Name == global::Resources.StringTable.GetString("LICENSE_UNKNOWN"))
                     {
@@ -494,11 +494,11 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                     if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_SUCCESS"))
                     {
 
-                        PerformStatusSearch(BackupProtectionStatus.Healthy, allcomputers);
+                        PerformStatusSearch(BackupProtectionStatus.BackedUp, allcomputers);
                     }
                     else if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_ATTENTIONNEEDED"))
                     {
-                        PerformStatusSearch(BackupProtectionStatus.AttentionNeeded, allcomputers);
+                        PerformStatusSearch(BackupProtectionStatus.NeedAttention, allcomputers);
                     }
                     else if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_ATRISK"))
                     {
@@ -651,9 +651,9 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 case BackupProtectionStatus.AtRisk: returnString =  global::Resources.StringTable.GetString("COMPUTER_STATUS_ATRISK");
                     break;
-                case BackupProtectionStatus.AttentionNeeded: returnString =global::Resources.StringTable.GetString("COMPUTER_STATUS_NEED_ATTENTION");
+                case BackupProtectionStatus.NeedAttention: returnString =global::Resources.StringTable.GetString("COMPUTER_STATUS_NEED_ATTENTION");
                     break;
-                case BackupProtectionStatus.Healthy: returnString = global::Resources.StringTable.GetString("COMPUTER_STATUS_BACKEDUP");
+                case BackupProtectionStatus.BackedUp: returnString = global::Resources.StringTable.GetString("COMPUTER_STATUS_BACKEDUP");
                     break;
                 case BackupProtectionStatus.Unknown: returnString = global::Resources.StringTable.GetString("COMPUTER_STATUS_UNKNOWN");
                     break;
@@ -673,7 +673,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                     break;
                 case LicenseStatus.Expired: returnString = global::Resources.StringTable.GetString("LICENSE_EXPIRED");
                     break;
-                case LicenseStatus.Trial: returnString =global::Resources.StringTable.GetString("LICENSE_TRIALPERIOD");
+                case LicenseStatus.TrialPeriod: returnString =global::Resources.StringTable.GetString("LICENSE_TRIALPERIOD");
                     break;
                 case LicenseStatus.Unknown: returnString = global::Resources.StringTable.GetString("LICENSE_UNKNOWN");
                     break;

@@ -84,31 +84,31 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             // changes.
             if ( prodctTitle.ManageButton )
             {
-                this.applyJobsHeaderLabel.Content = Resources.StringTable.GetString( "MANAGE_TARGETS_TITLE" );
+                this.applyJobsHeaderLabel.Content = global::Resources.StringTable.GetString( "MANAGE_TARGETS_TITLE" );
 
                 this.applyButton.Visibility = Visibility.Hidden;
             }
             else
             {
-                this.applyJobsHeaderLabel.Content = Resources.StringTable.GetString( "TITLE_APPLY_JOB" );
+                this.applyJobsHeaderLabel.Content = global::Resources.StringTable.GetString( "TITLE_APPLY_JOB" );
 
                 this.applyButton.Visibility = Visibility.Visible;
-                this.applyButton.Content = Resources.StringTable.GetString( "BUTTON_APPLY" );
+                this.applyButton.Content = global::Resources.StringTable.GetString( "BUTTON_APPLY" );
             }
 
-            this.targetGroup.Header = Resources.StringTable.GetString("LABEL_TARGETS");
-            this.btCreateTarget.Content = Resources.StringTable.GetString("BUTTON_CREATE_BACKUP_JOB"); 
-            this.btEdit.Content = Resources.StringTable.GetString("BUTTON_TASK_EDIT"); 
-            this.btRemove.Content = Resources.StringTable.GetString("BUTTON_REMOVE_TARGET"); 
-            this.lbcompIncluded.Content = Resources.StringTable.GetString("LABEL_COMPUTERS_INCLUDED"); 
+            this.targetGroup.Header = global::Resources.StringTable.GetString("LABEL_TARGETS");
+            this.btCreateTarget.Content = global::Resources.StringTable.GetString("BUTTON_CREATE_BACKUP_JOB"); 
+            this.btEdit.Content = global::Resources.StringTable.GetString("BUTTON_TASK_EDIT"); 
+            this.btRemove.Content = global::Resources.StringTable.GetString("BUTTON_REMOVE_TARGET"); 
+            this.lbcompIncluded.Content = global::Resources.StringTable.GetString("LABEL_COMPUTERS_INCLUDED"); 
 
-            this.btClose.Content = Resources.StringTable.GetString("BUTTON_CLOSE");
-            this.applyHelp.Content = Resources.StringTable.GetString("MENU_ITEM_HELP");          
+            this.btClose.Content = global::Resources.StringTable.GetString("BUTTON_CLOSE");
+            this.applyHelp.Content = global::Resources.StringTable.GetString("MENU_ITEM_HELP");          
 
-            this.columnHeaderHostname.Content = (Resources.StringTable.GetString("COLUMN_HOST"));
-            this.columnHeaderStatus.Content = (Resources.StringTable.GetString("COLUMN_STATUS"));
-            this.columnHeaderVersion.Content = ( Resources.StringTable.GetString("COLUMN_VERSION") );
-            this.columnHeaderPlatform.Content = ( Resources.StringTable.GetString("COLUMN_HEADER_PLATFORM") );
+            this.columnHeaderHostname.Content = (global::Resources.StringTable.GetString("COLUMN_HOST"));
+            this.columnHeaderStatus.Content = (global::Resources.StringTable.GetString("COLUMN_STATUS"));
+            this.columnHeaderVersion.Content = ( global::Resources.StringTable.GetString("COLUMN_VERSION") );
+            this.columnHeaderPlatform.Content = ( global::Resources.StringTable.GetString("COLUMN_HEADER_PLATFORM") );
 
             // Edit, Remove and Apply start disabled until a target is selected in
             // target_SelectionChanged.
@@ -203,7 +203,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             }
             catch (Exception ex)
             {
-                Utility.OutputLogInfo(ex, Utility.GetFormattedException(ex), LogMessageType.SEVERE);
+                Utility.OutputLogInfo(ex, Utility.GetFormattedException(ex), LogMessageType.Error);
             }
         }
 

@@ -45,7 +45,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             this.Loaded += new RoutedEventHandler(this.ComputerCategoryContainerUC_Loaded);
 
             // Member Variable to Keep Track of Computer Status
-            this._currentStatus = BackupProtectionStatus.UNKNOWN;
+            this._currentStatus = BackupProtectionStatus.Unknown;
 
             // subscribe to handler that will perform part of autosizing grid columns based on column header text
             this.computerListView.AddHandler(Thumb.DragDeltaEvent, new DragDeltaEventHandler(this.Thumb_DragDelta), true);
@@ -251,37 +251,37 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 GradientStopCollection gradientColors = new GradientStopCollection(3);
 
                 // AtRisk
-                if (overAllComputerStatusEnum == BackupProtectionStatus.RISK)
+                if (overAllComputerStatusEnum == BackupProtectionStatus.AtRisk)
                 {
                     gradientColors.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 239, 3, 3), 0.0));
                     // Each status binds the alert dialog trigger to its own DataContext property,
                     // so a remove alert shows only in the matching category.
                     this.alertDialog.SetBinding(AlertDialogControl.TriggerProperty, "IsRemovingComputerAtRisk");
                 }
-                else if (overAllComputerStatusEnum == BackupProtectionStatus.ATTENTION)
+                else if (overAllComputerStatusEnum == BackupProtectionStatus.NeedAttention)
                 {
                     // NeedAttention
                     gradientColors.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 255, 221, 87), 0.0));
                     this.alertDialog.SetBinding(AlertDialogControl.TriggerProperty, "IsRemovingComputerNeedAttention");
                 }
-                else if (overAllComputerStatusEnum == BackupProtectionStatus.UNKNOWN)
+                else if (overAllComputerStatusEnum == BackupProtectionStatus.Unknown)
                 {
                     // Unknown
                     gradientColors.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 115, 115, 115), 0.0));
                     this.alertDialog.SetBinding(AlertDialogControl.TriggerProperty, "IsRemovingComputerUnknown");
                 }
-                else if (overAllComputerStatusEnum == BackupProtectionStatus.BACKEDUP)
+                else if (overAllComputerStatusEnum == BackupProtectionStatus.BackedUp)
                 {
                     // Backed Up
                     gradientColors.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 87, 212, 3), 0.0));
                     this.alertDialog.SetBinding(AlertDialogControl.TriggerProperty, "IsRemovingComputerBackedUp");
                 }
-                else if (overAllComputerStatusEnum == BackupProtectionStatus.GOOD)
+                else if (overAllComputerStatusEnum == BackupProtectionStatus.BackedUp)
                 {
                     // HeartBeat
                     gradientColors.Add(new GradientStop(System.Windows.Media.Color.FromArgb(255, 87, 212, 3), 0.0));
-                    // GOOD uses the same green as BACKEDUP but triggers on ShowInfo rather than a
-                    // remove alert.
+                    // The heartbeat branch repeats BackedUp, so it is never reached; it would trigger on ShowInfo
+                    // instead of a remove alert.
                     this.alertDialog.SetBinding(AlertDialogControl.TriggerProperty, "ShowInfo");
                 }
 

@@ -1,7 +1,6 @@
 using ZalviVio.Client.ClassLibrary;
 using System.Windows;
 using System.Windows.Input;
-using Com.SSRMonitor.SSRMonitorMainApp.Model;
 
 namespace Com.SSRMonitor.SSRMonitorMainApp.View
 {

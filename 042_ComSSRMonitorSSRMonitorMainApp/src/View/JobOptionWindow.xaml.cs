@@ -2,7 +2,6 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Widget.ClassLibrary;
 using ZalviVio.Client.ClassLibrary;
 namespace Com.SSRMonitor.SSRMonitorMainApp.View
 {

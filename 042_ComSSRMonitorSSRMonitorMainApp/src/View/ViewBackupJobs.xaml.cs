@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
-using Widget.ClassLibrary;
 using ZalviVio.Client.ClassLibrary;
 using System.Windows.Controls.Primitives;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-namespace MelbeTo.GaldaLia {
+namespace VPro.GaldaLia {
     internal partial class Strings {
         
         internal static string UIM_MSG_BACKUP_LOC_SPACE {

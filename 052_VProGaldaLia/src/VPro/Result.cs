@@ -1,0 +1,33 @@
+using System;
+
+namespace VPro
+{
+	/// <summary>
+	/// An error or result identified by a string key (with optional format arguments), shown by
+	/// VProUtils.ShowErrorMessage above the exception's own message.
+	/// </summary>
+	public class Result
+	{
+		private readonly string m_Key;
+		private readonly object[] m_Args;
+
+		public Result(string key) : this(key, null) { }
+
+		public Result(string key, object[] args)
+		{
+			m_Key = key;
+			m_Args = args;
+		}
+
+		public string Key { get { return m_Key; } }
+
+		public string GetString()
+		{
+			if (m_Args == null || m_Args.Length == 0)
+				return VPro.GaldaLia.Resources.StringTable.GetString(m_Key);
+			return VPro.GaldaLia.Resources.StringTable.Format(m_Key, m_Args);
+		}
+
+		public override string ToString() { return GetString(); }
+	}
+}
