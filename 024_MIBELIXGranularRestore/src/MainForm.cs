@@ -621,7 +621,7 @@ namespace MIBELIX.GranularRestore
                     return;
                 }
 
-                if (processResult == RecoveryPointFolder.ErrorCode.UserCanceledPasswordEntry)
+                if (processResult == RecoveryPointFolder.ErrorCode.Cancel)
                 {
                     this.Cursor = Cursors.Default;
                     StateChangeCallback(CurrentState.Ready);
@@ -703,7 +703,7 @@ namespace MIBELIX.GranularRestore
                     return;
                 }
 
-                if (processResult == RecoveryPointFolder.ErrorCode.UserCanceledPasswordEntry)
+                if (processResult == RecoveryPointFolder.ErrorCode.Cancel)
                 {
                     this.Cursor = Cursors.Default;
                     StateChangeCallback(CurrentState.Ready);

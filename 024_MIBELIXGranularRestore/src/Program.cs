@@ -41,7 +41,7 @@ namespace MIBELIX.GranularRestore
                 
                 //Initialize the debugging infrastructure
                 string appShortName = string.Empty;
-                ProductShortName appShortNameAttribute = (ProductShortName)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(ProductShortName));
+                MIBELIX.MessageObjectProcessor.ProductShortName appShortNameAttribute = (MIBELIX.MessageObjectProcessor.ProductShortName)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(MIBELIX.MessageObjectProcessor.ProductShortName));
                 if (appShortNameAttribute != null)
                 {
                     appShortName = appShortNameAttribute.ShortName;
@@ -65,7 +65,7 @@ namespace MIBELIX.GranularRestore
                 // break, then the message.
                 string debugMessage = string.Format("{0}: {1}({2}){1}{3}", errorMessage, Environment.NewLine, ex.GetType().Name, ex.Message);
                 DebugController.WriteAppEventLog(EventLogEntryType.Error, UIMainUtils.GetProductName(), (int)MIBELIXEventID.ProgramEnterriceCrashed, debugMessage);
-                AlertDialog.ShowError("GranularRestore Error", "Error in Main." + '\n' + ex.Message, ex, null);
+                AlertDialog.ShowError("GranularRestore Error", "Error in Main." + '\n' + ex.Message, ex, (IWin32Window)null);
             }
             finally
             {

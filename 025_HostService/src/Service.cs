@@ -44,7 +44,7 @@ namespace HostService
             httpBinding.Security.Mode = HttpBindingSecurityMode.TransportCredentialOnly;
             // Windows credentials let the client negotiate Kerberos or NTLM; anonymous requests
             // are refused.
-            httpBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Windows;
+            httpBinding.Security.Transport.ClientCredentialType = System.ServiceModel.HttpClientCredentialType.Windows;
 
             return base.OnConfigureBinding(httpBinding);
         }

@@ -56,10 +56,9 @@ namespace HostService
         protected override void OnStart(string[] args)
         {
             string portFileName = "";
-            // The file's whole text goes into the URL with no trimming, so a trailing newline or
-            // space gives an invalid address. A missing file throws here, and the service fails to
-            // start.
-            portFileName = File.ReadAllText(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Gardetec\GARDETEC SYSTEM RECOVERY\port.txt");
+            // The file's trimmed text goes into the URL. A missing file throws here, and the
+            // service fails to start.
+            portFileName = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Gardetec", "GARDETEC SYSTEM RECOVERY", "port.txt")).Trim();
 
             var config = new MyHttpsSelfHostConfiguration("https://localhost:" + portFileName + "/");
             config.MessageHandlers.Add(new HstsHandler());
@@ -88,7 +87,7 @@ namespace HostService
 
         protected override void OnStop()
         {
-            server.CloseAsync(); 
+            server.CloseAsync().Wait();
 
         }
 
@@ -103,7 +102,7 @@ namespace HostService
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.ServiceName = "Service1";
+            this.ServiceName = "Gardetec WebAPI Services";
         }
     }
 }

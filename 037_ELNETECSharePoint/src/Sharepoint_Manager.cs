@@ -123,7 +123,13 @@ namespace ELNETEC.SharePoint
         /// </summary>
         SP2003 = 0,
         SP2007 = 1,
-        SP2010 = 2
+        SP2010 = 2,
+        Unknown = SP2003,
+        SharePoint2016FE = SP2003,
+        SharePoint2007 = SP2007,
+        SharePointServer2007 = SP2007,
+        SharePoint2010 = SP2010,
+        SharePointServer2010 = SP2010
     }
 
     /// <summary>

@@ -319,7 +319,8 @@ namespace BackupExec.SSRSeqDlgs
 
                 // Only the first .slf file found in the trial folder is used; when none exists an
                 // empty name is passed to the native validator, which then decides the result.
-                string[] Licfiles = System.IO.Directory.GetFiles(@"C:\ProgramData\Gardetec\GARDETEC SYSTEM RECOVERY\Trial", "*.slf");
+                string trialFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Gardetec", "GARDETEC SYSTEM RECOVERY", "Trial");
+                string[] Licfiles = System.IO.Directory.Exists(trialFolder) ? System.IO.Directory.GetFiles(trialFolder, "*.slf") : new string[0];
                 if (Licfiles.Length != 0)
                 {
                     foreach (string file in Licfiles)

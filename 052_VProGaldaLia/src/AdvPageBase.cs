@@ -1,4 +1,5 @@
 using System;
+using UI.Forms;
 using System.ComponentModel;
 using System.Windows.Forms;
 using UI.Controls;

@@ -58,3 +58,12 @@ namespace VPro.GaldaLia
 		}
 	}
 }
+
+namespace VPro.GaldaLia
+{
+	/// <summary>The kinds of file type group the selection lists sort by: predefined groups come first.</summary>
+	public static class ExtGroupType
+	{
+		public const DisplayExtensionGroup.GroupType Predefined = DisplayExtensionGroup.GroupType.Default;
+	}
+}

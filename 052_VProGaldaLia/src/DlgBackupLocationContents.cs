@@ -1975,7 +1975,7 @@ namespace VPro.GaldaLia
             //
             this.m_baseMenu.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_baseMenu.BackgroundImage")));
             this.m_baseMenu.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.m_baseMenu.HideItemsDirection = UI.Controls.MenuStatusStrip.HideItemsDirectionStyle.Horizontal;
+            this.m_baseMenu.HideItemsDirection = UI.Controls.MenuStatusStrip.HideItemsDirectionStyle.Left;
             this.m_baseMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_FileMenu,
             this.m_ViewMenu,

@@ -1,4 +1,5 @@
 using System;
+using VPro.GaldaLia.Resources;
 using System.Windows.Forms;
 using UI.Controls;
 using VProObj;

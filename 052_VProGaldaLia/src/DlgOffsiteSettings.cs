@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+using VProAuto;
+using VPro.GaldaLia.Resources;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,5 @@
 using System;
+using UI.Forms;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;

@@ -93,7 +93,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                VPro.GaldaLia.Result res = new Result("ERR_GENERIC");
+                VPro.Result res = new Result("ERR_GENERIC");
                 VPro.GaldaLia.VProUtils.ShowErrorMessage(Handle, this.Text, res, ex.Message, VProUtils.MessageFlags.Error);
             }
         }
@@ -145,7 +145,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                VPro.GaldaLia.Result res = new Result("ERR_GENERIC");
+                VPro.Result res = new Result("ERR_GENERIC");
                 VPro.GaldaLia.VProUtils.ShowErrorMessage(Handle, this.Text, res, ex.Message, VProUtils.MessageFlags.Error);
             }
             // This is reached after a successful association and also after an error in the catch
@@ -192,7 +192,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                VPro.GaldaLia.Result res = new Result("ERR_GENERIC");
+                VPro.Result res = new Result("ERR_GENERIC");
                 VPro.GaldaLia.VProUtils.ShowErrorMessage(Handle, this.Text, res, ex.Message, VProUtils.MessageFlags.Error);
             }
 

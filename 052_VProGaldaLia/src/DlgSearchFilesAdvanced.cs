@@ -1149,7 +1149,7 @@ namespace VPro.GaldaLia
 			// m_btnOK
 			// 
 			this.m_btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			UI.Forms.BaseButtonBar.SetAutoResize508Button( this.m_btnOK, true );			this.m_btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.BaseButtonBar.SetAutoResize508Button( this.m_btnOK, true );			this.m_btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.m_btnOK.Location = new System.Drawing.Point(381, 10);
 			this.m_btnOK.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
 			this.m_btnOK.Name = "m_btnOK";
@@ -1162,7 +1162,7 @@ namespace VPro.GaldaLia
 			// m_btnCancel
 			// 
 			this.m_btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			UI.Forms.BaseButtonBar.SetAutoResize508Button( this.m_btnCancel, true );			this.m_btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.BaseButtonBar.SetAutoResize508Button( this.m_btnCancel, true );			this.m_btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.m_btnCancel.Location = new System.Drawing.Point(462, 10);
 			this.m_btnCancel.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
 			this.m_btnCancel.Name = "m_btnCancel";

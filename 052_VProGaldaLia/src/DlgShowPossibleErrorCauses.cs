@@ -136,7 +136,7 @@ namespace VPro.GaldaLia {
             this.m_OKButton.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            VPro.GaldaLia.BaseButtonBar.SetAutoResize508Button(this.m_OKButton, true);
+            this.BaseButtonBar.SetAutoResize508Button(this.m_OKButton, true);
             this.m_OKButton.Location = new System.Drawing.Point(392, 10);
             this.m_OKButton.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.m_OKButton.Name = "m_OKButton";

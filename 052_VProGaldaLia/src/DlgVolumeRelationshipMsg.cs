@@ -366,7 +366,7 @@ namespace VPro.GaldaLia
 			// btnOk
 			// 
 			this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			VPro.GaldaLia.BaseButtonBar.SetAutoResize508Button(this.btnOk, true);
+			this.BaseButtonBar.SetAutoResize508Button(this.btnOk, true);
 			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(331, 10);
 			this.btnOk.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
@@ -379,7 +379,7 @@ namespace VPro.GaldaLia
 			// btnCancel
 			// 
 			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-			VPro.GaldaLia.BaseButtonBar.SetAutoResize508Button(this.btnCancel, true);
+			this.BaseButtonBar.SetAutoResize508Button(this.btnCancel, true);
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.Location = new System.Drawing.Point(412, 10);
 			this.btnCancel.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);

@@ -158,7 +158,7 @@ namespace VPro.GaldaLia
 					IProtectorAuto4	protector = (IProtectorAuto4)m_Connection.Protector;
 					// This value is only a placeholder for the out parameter. The switch reads the
 					// call's return value instead.
-					Object level = VProAuto.eALERTPOLICY_LEVEL.epolicy_DoNotIgnore;
+					Object level = VProObj.eALERTPOLICY_LEVEL.epolicy_DoNotIgnore;
 
 					switch (protector.get_VolumePolicyLevel(m_Volume.ID, out level))
 					{

@@ -170,21 +170,25 @@ namespace VPro.GaldaLia
 	/// <summary>A row of a volume list; its Volume is what the pages read.</summary>
 	public class VolumeItem : ListViewItem
 	{
-		public VolumeItem(Volume volume, bool bChecked)
+		public enum ColumnIndex { Name = 0, Tags = 1, FileSystem = 2, Size = 3 }
+
+		private readonly VProConnection m_Connection;
+
+		public VolumeItem(VProConnection conn, Volume volume)
 		{
+			m_Connection = conn;
 			Volume = volume;
-			Checked = bChecked;
 			Text = VProUtils.GetVolumeDisplayText(volume);
 		}
 
 		public Volume Volume { get; set; }
 
 		/// <summary>Shows the columns of the volume: name, then what the tag tells (e.g. its relation to the selection).</summary>
-		public void ShowTagProperties(string tagText)
+		public void ShowTagProperties(System.Collections.Generic.List<string> tags)
 		{
 			SubItems.Clear();
 			Text = VProUtils.GetVolumeDisplayText(Volume);
-			if (!string.IsNullOrEmpty(tagText)) SubItems.Add(tagText);
+			SubItems.Add(tags == null ? "" : string.Join(", ", tags.ToArray()));
 			if (Volume != null)
 			{
 				SubItems.Add(Volume.FileSystem ?? "");
@@ -203,7 +207,7 @@ namespace VPro.GaldaLia
 	{
 		private readonly VProConnection m_Connection;
 
-		public ImageJobCheckedItem(VProConnection conn, ImageJob job)
+		public ImageJobCheckedItem(ImageJob job, VProConnection conn)
 		{
 			m_Connection = conn;
 			ImageJob = job;
@@ -279,28 +283,38 @@ namespace VPro.GaldaLia
 	/// <summary>One record of the engine's event log.</summary>
 	public class EventItem : ListViewItem
 	{
-		public EventItem(EventLogRecord record)
+		/// <summary>The record as the event page reads it (record numbers are unsigned there).</summary>
+		public class Record
 		{
-			Event = record;
+			internal Record(IEventLogRecord r) { Source = r; }
+			public IEventLogRecord Source { get; private set; }
+			public uint RecordNumber { get { return (uint)Source.RecordNumber; } }
+		}
+
+		public EventItem(IEventLogRecord record)
+		{
+			Event = new Record(record);
 			Text = TimeGenerated.ToString();
-			SubItems.Add(EntryType);
+			SubItems.Add(EntryTypeText);
 			SubItems.Add(Message);
 		}
 
-		public EventLogRecord Event { get; private set; }
-		public DateTime TimeGenerated { get { return Event.TimeGenerated.ToLocalTime(); } }
-		public string Message { get { return Event.Message; } }
+		public Record Event { get; private set; }
+		public DateTime TimeGenerated { get { return Event.Source.TimeGenerated.ToLocalTime(); } }
+		public string Message { get { return Event.Source.Message; } }
 		public string Source { get { return UIMainUtils.GetProductName(); } }
 
-		public string EntryType
+		public eEVENTLOG_TYPE EntryType { get { return Event.Source.EventType; } }
+
+		private string EntryTypeText
 		{
 			get
 			{
-				switch (Event.EventType)
+				switch (EntryType)
 				{
-					case eEVENTLOG_TYPE.EVENTLOG_TYPE_ERROR: return Resources.StringTable.GetString("LABEL_EVENT_ERROR");
-					case eEVENTLOG_TYPE.EVENTLOG_TYPE_WARNING: return Resources.StringTable.GetString("LABEL_EVENT_WARNING");
-					default: return Resources.StringTable.GetString("LABEL_EVENT_INFORMATION");
+					case eEVENTLOG_TYPE.EVENTLOG_TYPE_ERROR: return Resources.StringTable.GetString("TITLE_ERROR");
+					case eEVENTLOG_TYPE.EVENTLOG_TYPE_WARNING: return Resources.StringTable.GetString("TITLE_WARNING");
+					default: return Resources.StringTable.GetString("TITLE_INFORMATION");
 				}
 			}
 		}
@@ -363,6 +377,7 @@ namespace VPro.GaldaLia
 
 	public class MultipleInstancesException : Exception
 	{
+		public MultipleInstancesException() { }
 		public MultipleInstancesException(string message) : base(message) { }
 	}
 }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using UI.Forms;
-using VPro.Resources;
 using VPro.GaldaLia.Resources;
 using VProAuto;
 using System.Drawing;

@@ -1,4 +1,5 @@
 using System;
+using VPro.GaldaLia.Resources;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,4 +1,5 @@
 using System;
+using VPro.GaldaLia.Resources;
 using System.Text;
 using System.Windows.Forms;
 using UI.Forms;

@@ -1,4 +1,5 @@
 using System;
+using UI.Forms;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using VPro.GaldaLia.Resources;

@@ -119,6 +119,11 @@ namespace VPro.GaldaLia
 			return VProUtils.SlashAppend(path);
 		}
 
+		public static string[] NormalizePath(string[] paths)
+		{
+			return paths == null ? null : paths.Select(NormalizePath).ToArray();
+		}
+
 		public static string NormalizePath(string path)
 		{
 			if (string.IsNullOrEmpty(path)) return path;
@@ -206,7 +211,7 @@ namespace VPro.GaldaLia
 
 		public static IImageJob5 CopyImageJob(IImageJob5 job)
 		{
-			return job == null ? null : (IImageJob5)((ImageJobClass)job).Clone();
+			return job == null ? null : (IImageJob5)((ImageJobClass)job).Copy();
 		}
 
 		public static void InitFileImageJob(ImageJob job)
@@ -233,6 +238,11 @@ namespace VPro.GaldaLia
 		}
 
 		/// <summary>The drive (root) a backup path is on.</summary>
+		public static string GetBackupDrive(VProConnection conn, IImageLocation location)
+		{
+			return GetBackupDrive(conn, VProUtils.GetLocationDisplayPath(location));
+		}
+
 		public static string GetBackupDrive(VProConnection conn, string path)
 		{
 			if (string.IsNullOrEmpty(path)) return "";
@@ -258,7 +268,7 @@ namespace VPro.GaldaLia
 				foreach (object volId in job.Volumes)
 				{
 					Volume v = conn.GetVolume(volId);
-					if (v != null && v.Images != null && v.Images.Cast<IImage>().Any(i => i.JobID == job.ID))
+					if (v != null && v.Images != null && v.Images.OfType<IImage4>().Any(i => i.JobID == job.ID))
 						return true;
 				}
 			}
@@ -318,7 +328,7 @@ namespace VPro.GaldaLia
 			if (conn == null || !conn.IsConnected) return;
 			ArrayList over = new ArrayList();
 			foreach (BackupLocationItem bl in items ?? conn.BackupLocationItems)
-				if ((drive == null || string.Equals(bl.sDrive, drive, StringComparison.OrdinalIgnoreCase)) && bl.IsOverQuota)
+				if ((drive == null || string.Equals(bl.sDrive, drive, StringComparison.OrdinalIgnoreCase)) && bl.bSupportsSizeQuota && bl.uSizeQuotaMB > 0 && bl.uSizeOfBackups > bl.uSizeQuotaMB * MB_SIZE)
 					over.Add(bl);
 			if (over.Count == 0) return;
 			if (over.Count == 1)

@@ -45,7 +45,7 @@ namespace VPro.GaldaLia
 		private int m_OverallStatus = -1;
 
 		public string RemoteUserName;
-		public string RemotePassword;
+		public System.Security.SecureString RemotePassword;
 		public string RemoteDomain;
 		public Form ParentForm;
 		public int NumberOfRescanDisks;
@@ -253,13 +253,13 @@ namespace VPro.GaldaLia
 				recurse ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
 			{
 				FileInfo fi = new FileInfo(f);
-				files.Add(new FileFolderInfoClass { Name = fi.FullName, DateModified = fi.LastWriteTime, PhysicalSize = (ulong)fi.Length });
+				files.Add(new FileInfoItem { Name = fi.FullName, DateModified = fi.LastWriteTime, PhysicalSize = (ulong)fi.Length });
 			}
 			return files;
 		}
 
 		/// <summary>OpenStorage servers cannot be reached from this console: the engine answers none.</summary>
-		public List<IOstLsuInfo> GetOstLsus(string plugin, string server, string user, System.Security.SecureString password, bool refresh)
+		public List<IOstLsuInfo> GetOstLsus(string plugin, string server, string user, string encryptedPassword, System.Security.SecureString password)
 		{
 			throw new COMException(Resources.StringTable.Format("ERR_CONNECTING", server));
 		}
@@ -277,7 +277,7 @@ namespace VPro.GaldaLia
 		{
 			ArrayList items = new ArrayList();
 			foreach (IImageLocation loc in GetBackupDestinations())
-				items.Add(new BackupLocationItem(this, loc));
+				items.Add(new BackupLocationItem(this, loc, VProUtils.GetExternalLocationVolume(this, loc), false));
 			m_BackupLocationItems = items;
 		}
 
@@ -368,6 +368,13 @@ namespace VPro.GaldaLia
 			{
 				m_OverallStatus = -1;
 			}
+		}
+
+		private class FileInfoItem : IFileFolderInfo
+		{
+			public DateTime DateModified { get; set; }
+			public string Name { get; set; }
+			public ulong PhysicalSize { get; set; }
 		}
 
 		private void OnStatus(string text, int progress)

@@ -53,9 +53,18 @@ namespace VPro.GaldaLia
 			ShowErrorMessage(hwnd, title, result, message, MessageFlags.Error);
 		}
 
+		public static void ShowErrorMessage(IntPtr hwnd, string title, string error, string message, MessageFlags flags)
+		{
+			ShowText(hwnd, title, string.IsNullOrEmpty(message) ? error : error + "\n\n" + GetErrorMessage(message, false), flags);
+		}
+
 		public static void ShowErrorMessage(IntPtr hwnd, string title, Result result, string message, MessageFlags flags)
 		{
-			string text = FormatErrorMessage(result, message);
+			ShowText(hwnd, title, FormatErrorMessage(result, message), flags);
+		}
+
+		private static void ShowText(IntPtr hwnd, string title, string text, MessageFlags flags)
+		{
 			ProtectorUtils.OutputDebugInfo("ShowErrorMessage: " + text.Replace("\n", " "));
 			MessageBoxIcon icon = flags == MessageFlags.Warning ? MessageBoxIcon.Warning
 				: flags == MessageFlags.Information ? MessageBoxIcon.Information : MessageBoxIcon.Error;
@@ -333,10 +342,13 @@ namespace VPro.GaldaLia
 			conn.UpdateVolumesChange();
 		}
 
-		public static void CheckVolForIncludeTags(Volume volume, ArrayList includeVolumes, ArrayList languageVolumes)
+		/// <summary>A system volume takes the other system (boot) volumes of the computer with it.</summary>
+		public static void CheckVolForIncludeTags(Volume volume, IEnumerable<Volume> volumes, List<Volume> related)
 		{
-			if (volume != null && volume.System && includeVolumes != null && !includeVolumes.Contains(volume.ID))
-				includeVolumes.Add(volume.ID);
+			if (volume == null || !volume.System || volumes == null) return;
+			foreach (Volume v in volumes)
+				if (v != null && v.System && v.ID != volume.ID && !related.Contains(v))
+					related.Add(v);
 		}
 
 		/// <summary>The icon index of a volume's alert policy: 0 fine, 1 warning, 2 error.</summary>
@@ -503,16 +515,18 @@ namespace VPro.GaldaLia
 
 		public static bool IsOffsiteConfigured(object job)
 		{
-			IImageJob4 j = job as IImageJob4;
-			return j != null && j.OffsiteCopies != null && j.OffsiteCopies.Length > 0;
+			object[] copies = GetOffsiteCopies(job);
+			return copies != null && copies.Length > 0;
 		}
 
-		public static void AddBackUpDestination(List<IImageLocation> destinations, IImageLocation location)
+		public static IImageLocation AddBackUpDestination(List<IImageLocation> destinations, IImageLocation location)
 		{
-			if (location == null) return;
+			if (location == null) return null;
 			string key = GetLocationDisplayPath(location);
-			if (!destinations.Any(d => string.Equals(GetLocationDisplayPath(d), key, StringComparison.OrdinalIgnoreCase)))
-				destinations.Add(location);
+			IImageLocation known = destinations.FirstOrDefault(d => string.Equals(GetLocationDisplayPath(d), key, StringComparison.OrdinalIgnoreCase));
+			if (known != null) return known;
+			destinations.Add(location);
+			return location;
 		}
 
 		public static IImageLocation LookupDestination(string path, List<IImageLocation> destinations)
@@ -567,9 +581,16 @@ namespace VPro.GaldaLia
 
 		public static string GetOffsiteSummaryText(object job)
 		{
-			IImageJob4 j = job as IImageJob4;
-			if (j == null || j.OffsiteCopies == null || j.OffsiteCopies.Length == 0) return Resources.StringTable.GetString("LABEL_NONE");
-			return string.Join(", ", j.OffsiteCopies.Select(o => GetLocationDisplayPath(o as IImageLocation)).ToArray());
+			object[] copies = GetOffsiteCopies(job);
+			if (copies == null || copies.Length == 0) return Resources.StringTable.GetString("LABEL_NONE");
+			return string.Join(", ", copies.Select(o => GetLocationDisplayPath(o as IImageLocation)).ToArray());
+		}
+
+		/// <summary>The off-site copy destinations of a job (engine jobs that have them expose OffsiteCopies).</summary>
+		private static object[] GetOffsiteCopies(object job)
+		{
+			System.Reflection.PropertyInfo p = job == null ? null : job.GetType().GetProperty("OffsiteCopies");
+			return p == null ? null : p.GetValue(job, null) as object[];
 		}
 
 		/// <summary>Asks for a name of the external drive a location is on, when it has none yet.</summary>
@@ -585,10 +606,11 @@ namespace VPro.GaldaLia
 
 		public static DialogResult PromptForDriveName(IWin32Window owner, VProConnection conn, string path, ref string name, bool bRequired)
 		{
-			using (DlgExternalDriveName dlg = new DlgExternalDriveName(path, name))
+			using (DlgExternalDriveName dlg = new DlgExternalDriveName(path))
 			{
+				dlg.EnteredText = name;
 				DialogResult result = dlg.ShowDialog(owner);
-				if (result == DialogResult.OK) name = dlg.DriveName;
+				if (result == DialogResult.OK) name = dlg.EnteredText;
 				return result;
 			}
 		}
@@ -625,8 +647,9 @@ namespace VPro.GaldaLia
 			return reason == eIMAGE_REASON.IMAGE_MANUAL ? text + " (" + Resources.StringTable.GetString("LABEL_MANUAL") + ")" : text;
 		}
 
-		public static string GetBaseIntervalString(eINTERVAL interval)
+		public static string GetBaseIntervalString(object baseInterval)
 		{
+			eINTERVAL interval = baseInterval is eINTERVAL ? (eINTERVAL)baseInterval : eINTERVAL.NONE;
 			switch (interval)
 			{
 				case eINTERVAL.eINTERVAL_WEEKLY:
@@ -739,10 +762,8 @@ namespace VPro.GaldaLia
 		/// <summary>True (after telling the user) when a job is locked by, or managed from, another console.</summary>
 		public static bool IsJobLockedOrManaged(IWin32Window owner, string title, VProConnection conn, object job)
 		{
-			IImageJob2 j = job as IImageJob2;
-			if (j == null || !j.Managed) return false;
-			UI.Forms.AlertDialog.Show(Resources.StringTable.GetString("UIM_MSG_JOB_MANAGED"), title, MessageBoxButtons.OK, MessageBoxIcon.Information);
-			return true;
+			// This engine has no central management: no job is locked by another console.
+			return false;
 		}
 
 		public static void RunJob(IWin32Window owner, VProConnection conn, ImageJob job, bool bShowSaveSettings)
@@ -784,7 +805,7 @@ namespace VPro.GaldaLia
 			return SystemInformation.RightAlignedMenus ? ToolStripDropDownDirection.BelowLeft : ToolStripDropDownDirection.BelowRight;
 		}
 
-		public static void ShowMenuItem(ToolStripMenuItem menu, ToolStripItem item, ToolStripItem separator, bool bShow)
+		public static void ShowMenuItem(object menu, ToolStripItem item, ToolStripItem separator, bool bShow)
 		{
 			item.Visible = bShow;
 			if (separator != null) separator.Visible = bShow;

@@ -74,7 +74,7 @@ namespace VProScheduler
     [ClassInterface(ClassInterfaceType.None)]
     public partial class TaskClass : Task
     {
-        public void AddRepeatDay(object a0) { }
+        public void AddRepeatDay(object a0) { RepeatOnDays |= 1u << Convert.ToInt32(a0); RepeatOn = unchecked((short)RepeatOnDays); }
         public eINTERVAL RepeatInterval { get; set; }
         public short RepeatOn { get; set; }
         public DateTime StartDateTime { get; set; }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using IFrameSDK._Setup;
@@ -147,16 +149,34 @@ namespace Setup.Tests
         }
 
         [Fact]
-        public void ActivationRefusesALicenceFile()
+        public void ActivationRefusesALicenceFileAndTheTrial()
         {
             Install();
+            // Install later (the default) asks the activation DLL for the trial; it refuses.
+            m_frame.NextClick();
+            Assert.Equal("DlgProductActivation", Page);
+            Assert.Equal(1, m_boxes);
             string key = Path.Combine(m_dir, "key.slf");
             File.WriteAllText(key, "licence");
             Control<RadioButton>("m_rbInstallNow").Checked = true;
             Control<TextBox>("m_tbLocation").Text = key;
             m_frame.NextClick();
             Assert.Equal("DlgProductActivation", Page);
-            Assert.True(m_boxes >= 1);
+            Assert.True(m_boxes >= 2);
+        }
+
+        [Fact]
+        public void RemoteInstallProgressReadsTheServerLog()
+        {
+            string log = Path.Combine(m_dir, "server1.log");
+            Data.SetObject("SHARED_OBJ_CONFIGUREDSERVERS", new List<PushObject> { new PushObject("server1") { InstallLogPath = log } });
+            DlgRemoteInstallProgress page = new DlgRemoteInstallProgress();
+            m_frame.AddDialogs(new List<BaseDialog> { page });
+            m_frame.Show();
+            Pump(() => page.EnableNext);
+            Control<ListView>("serverListView").Items[0].Selected = true;
+            ((ToolStripItem)typeof(DlgRemoteInstallProgress).GetField("viewInstLogToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page)).PerformClick();
+            Pump(() => File.ReadAllText(Logger.LogFile).Contains(string.Format(IFResources2.string_PushInstLogFile, log)));
         }
     }
 }

@@ -425,6 +425,19 @@ namespace MIBELIX.ExchangeMailControl
             }
         }
 
+        private void OnExchangeMailRestoreViewLoad(object sender, EventArgs e)
+        {
+            try
+            {
+                // Nothing is selected yet, so the Recover button starts disabled.
+                SelectionChangeCallback();
+            }
+            catch (Exception ex)
+            {
+                ErrBox.Show(ex);
+            }
+        }
+
         private void OnRecoverToolStripOpening(object sender, EventArgs e)
         {
             try

@@ -88,7 +88,7 @@ namespace MIBELIX.ExchangeMailControl
 
             MessageContent msgContent = msg.Content;
             bool bAttachmentsToHide = DisplayAttachments(msg);
-            if (bAttachmentsToHide && (msgContent.ContentType == MessageContent.ContentType.HtmlTextContent))
+            if (bAttachmentsToHide && (msgContent.ContentType == MessageContentType.HtmlTextContent))
             {
                 RestoreToDiskAndDisplay(msg);
             }
@@ -121,19 +121,19 @@ namespace MIBELIX.ExchangeMailControl
         {
             switch (email.ContentType)
             {
-                case MessageContent.ContentType.HtmlTextContent:
+                case MessageContentType.HtmlTextContent:
                     richTextBox.Visible = false;
                     webBrowser.Visible = true;
                     Directory.SetCurrentDirectory(GlobalSettings.Instance.TemporaryDirectory);
                     webBrowser.DocumentStream = new MemoryStream(email.ByteArray);
                     newBrowserWindow = false;
                     break;
-                case MessageContent.ContentType.RtfTextContent:
+                case MessageContentType.RtfTextContent:
                     webBrowser.Visible = false;
                     richTextBox.Visible = true;
                     richTextBox.Rtf = new ASCIIEncoding().GetString(email.ByteArray);
                     break;
-                case MessageContent.ContentType.PlainTextContent:
+                case MessageContentType.PlainTextContent:
                     richTextBox.Visible = false;
                     webBrowser.Visible = true;
                     webBrowser.DocumentText = new ASCIIEncoding().GetString(email.ByteArray);

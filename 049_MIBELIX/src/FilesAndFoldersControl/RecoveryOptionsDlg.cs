@@ -11,7 +11,7 @@ namespace MIBELIX.FilesAndFoldersControl
     using MIBELIX.MIBELIXObjects;
     using MIBELIX.UIControl;
 
-    using Alvovio.Norlaren.UI.Controls;
+    using UI.Controls;
 
     /// <summary>
     /// Dialog that collects restore options: original or alternate location, single folder, and
@@ -304,7 +304,7 @@ namespace MIBELIX.FilesAndFoldersControl
             this.alternateLocationRadionButton = new System.Windows.Forms.RadioButton();
             this.singleFolderCheckBox = new System.Windows.Forms.CheckBox();
             this.restoreFilesToGroupBox = new System.Windows.Forms.GroupBox();
-            this.browseButton = new Alvovio.Norlaren.UI.Controls.SymButton();
+            this.browseButton = new UI.Controls.SymButton();
             this.overwriteGroupBox = new System.Windows.Forms.GroupBox();
             this.neverOverwriteRadioButton = new System.Windows.Forms.RadioButton();
             this.promptRadioButton = new System.Windows.Forms.RadioButton();

@@ -3,9 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using MIBELIX.DC.UIObjects.Common;
-using MIBELIX.DC.UIObjects.Common.WizardClasses;
-using MIBELIX.DC.UIObjects.Common.GlobalNamespaces;
 using MIBELIX.UIControl;
 
 namespace MIBELIX.SharePointControl

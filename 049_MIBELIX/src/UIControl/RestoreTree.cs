@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using MIBELIX.UIControl.Properties;
-using MessageObjectProcessor;
+using MIBELIX.MessageObjectProcessor;
 
 #endregion
 
@@ -22,7 +22,7 @@ namespace MIBELIX.UIControl
     /// having none.
     /// </summary>
     public delegate List<FileEntry> VersionsDelegate(FileEntry fileEntry, FilterEngine filterEngine, DataGridView grid);
-    public delegate bool OpenFileDelegate();
+    public delegate void OpenFileDelegate();
 
     public partial class RestoreTree : UserControl
     {

@@ -300,7 +300,7 @@ namespace VPro.DalvoVel
                 }
                 else if (className.Equals("VPro.GaldaLia.DlgBackupMyComputerNow"))
                 {
-                    form = new VPro.GaldaLia.DlgBackupMyComputerNow(m_curVProConn, VPro.GaldaLia.DlgBackupMyComputerNow.JobMode.normal);
+                    form = new VPro.GaldaLia.DlgBackupMyComputerNow(m_curVProConn, VPro.GaldaLia.DlgBackupMyComputerNow.JobMode.BACKUP_NOW);
                 }
                 else if (className.Equals("VPro.GaldaLia.DlgChangeBackupLocation"))
                 {

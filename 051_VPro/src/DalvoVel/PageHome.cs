@@ -9,7 +9,6 @@ using VPro.GaldaLia;
 using UI.Controls;
 using symStrings = VPro.Resources.StringTable;
 using VPro.Resources;
-using SymUi;
 
 namespace VPro.DalvoVel
 {

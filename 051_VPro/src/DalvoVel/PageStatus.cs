@@ -11,7 +11,7 @@ using VPro.GaldaLia;
 
 namespace VPro.DalvoVel
 {
-	public partial class PageStatus : VPro.GaldaLia.PageBase
+	public partial class PageStatus : PageBase
 	{
 		#region Constants
 		private const int NUM_WEEKS_TO_DISPLAY = 6;

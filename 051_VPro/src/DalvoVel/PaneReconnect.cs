@@ -10,7 +10,6 @@ using UI.Themes;
 
 // VPro
 using VPro.GaldaLia;
-using VPro.VProObj;
 
 namespace VPro.DalvoVel
 {
@@ -169,17 +168,17 @@ namespace VPro.DalvoVel
 			// 
 			// symDropDownButton
 			// 
-			this.symDropDownButton.ArrowAccent = true;
-			this.symDropDownButton.ArrowDirection = SymDropDownButton.Direction.Down;
-			this.symDropDownButton.Dock = System.Windows.Forms.DockStyle.Right;
-			this.symDropDownButton.Font = new System.Drawing.Font( "Arial", 9F );
-			this.symDropDownButton.Location = new System.Drawing.Point( 467, 0 );
-			this.symDropDownButton.MouseOverColor = System.Drawing.Color.FromArgb( ( ( int )( ( ( byte )( 236 ) ) ) ), ( ( int )( ( ( byte )( 234 ) ) ) ), ( ( int )( ( ( byte )( 221 ) ) ) ) );
-			this.symDropDownButton.Name = "symDropDownButton";
-			this.symDropDownButton.RightToLeft = System.Windows.Forms.RightToLeft.No;
-			this.symDropDownButton.Size = new System.Drawing.Size( 15, 26 );
-			this.symDropDownButton.TabIndex = 2;
-			this.symDropDownButton.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.pelvetroDropDownButton.ArrowAccent = true;
+			this.pelvetroDropDownButton.ArrowDirection = SymDropDownButton.Direction.South;
+			this.pelvetroDropDownButton.Dock = System.Windows.Forms.DockStyle.Right;
+			this.pelvetroDropDownButton.Font = new System.Drawing.Font( "Arial", 9F );
+			this.pelvetroDropDownButton.Location = new System.Drawing.Point( 467, 0 );
+			this.pelvetroDropDownButton.MouseOverColor = System.Drawing.Color.FromArgb( ( ( int )( ( ( byte )( 236 ) ) ) ), ( ( int )( ( ( byte )( 234 ) ) ) ), ( ( int )( ( ( byte )( 221 ) ) ) ) );
+			this.pelvetroDropDownButton.Name = "symDropDownButton";
+			this.pelvetroDropDownButton.RightToLeft = System.Windows.Forms.RightToLeft.No;
+			this.pelvetroDropDownButton.Size = new System.Drawing.Size( 15, 26 );
+			this.pelvetroDropDownButton.TabIndex = 2;
+			this.pelvetroDropDownButton.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// m_lblHeader
 			// 

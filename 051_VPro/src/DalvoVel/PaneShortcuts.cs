@@ -9,11 +9,8 @@ using UI.Controls;
 using UI.Forms;
 
 // VPro
-using VPro.VProObj;
 using VPro.GaldaLia;
-using VPro.Scheduler;
 
-using Nevron.Chart;
 
 using ComTypes		= System.Runtime.InteropServices.ComTypes;
 
@@ -119,7 +116,7 @@ namespace VPro.DalvoVel
 		public void RunBackupJobNow()
 		{
 			// BackupMyComputerNow dialog
-			DlgBackupMyComputerNow dlg = new DlgBackupMyComputerNow( m_Connection, DlgBackupMyComputerNow.JobMode.BACKUP_MODE );
+			DlgBackupMyComputerNow dlg = new DlgBackupMyComputerNow( m_Connection, DlgBackupMyComputerNow.JobMode.BACKUP_NOW );
 			dlg.ShowDialog( this );
 		}
 

@@ -12,9 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 
 using dotNetBase;
-using VPro.Credentials;
 using VPro.GaldaLia;
-using Share.Security;
 using UI.Controls;
 using UI.Forms;
 

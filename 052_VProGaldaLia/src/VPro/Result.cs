@@ -11,9 +11,9 @@ namespace VPro
 		private readonly string m_Key;
 		private readonly object[] m_Args;
 
-		public Result(string key) : this(key, null) { }
+		public Result(string key) : this(key, new object[0]) { }
 
-		public Result(string key, object[] args)
+		public Result(string key, params object[] args)
 		{
 			m_Key = key;
 			m_Args = args;

@@ -7,19 +7,17 @@ using System.Windows.Forms.Design;
 
 using Microsoft.Win32;
 
-using DotNetMagic.Controls;
-using DotNetMagic.Docking;
 
-using MelbeToObj;
+using VProObj;
 using UI.Controls;
 using UI.Forms;
 
-using MelbeTo.GaldaLia;
-using MelbeTo.GaldaLia.UserControls;
+using VPro.GaldaLia;
+using VPro.GaldaLia.UserControls;
 
-using MelbeTo.DalvoVel.Resources;
+using VPro.DalvoVel.Resources;
 
-namespace MelbeTo.DalvoVel
+namespace VPro.DalvoVel
 {
 	// ------------------------------------------------------------------
 	/// <summary>
@@ -27,7 +25,7 @@ namespace MelbeTo.DalvoVel
 	/// </summary>
 	public class PaneTasks : UI.Controls.HomePagePane
     {
-        private MelbeToConnection m_Connection;
+        private VProConnection m_Connection;
 
 		// -------------------------------------------------------------------
 		#region Constructor & Dispose
@@ -38,9 +36,9 @@ namespace MelbeTo.DalvoVel
 
             // Title fonts are set after InitializeComponent so they override designer defaults;
             // the three section titles share the same size and bold style.
-            mlblTitleRecovery.Font = UI.Themes.Enterprise.GetEnterpriseFont( GaldaLia.MelbeToConsts.FONT_SIZE_PAGE_LINK, FontStyle.Bold );
-            mlblTitleBackup.Font = UI.Themes.Enterprise.GetEnterpriseFont( GaldaLia.MelbeToConsts.FONT_SIZE_PAGE_LINK, FontStyle.Bold );
-            mlblTitleConversion.Font = UI.Themes.Enterprise.GetEnterpriseFont( GaldaLia.MelbeToConsts.FONT_SIZE_PAGE_LINK, FontStyle.Bold );
+            mlblTitleRecovery.Font = UI.Themes.Enterprise.GetEnterpriseFont( GaldaLia.VProConsts.FONT_SIZE_PAGE_LINK, FontStyle.Bold );
+            mlblTitleBackup.Font = UI.Themes.Enterprise.GetEnterpriseFont( GaldaLia.VProConsts.FONT_SIZE_PAGE_LINK, FontStyle.Bold );
+            mlblTitleConversion.Font = UI.Themes.Enterprise.GetEnterpriseFont( GaldaLia.VProConsts.FONT_SIZE_PAGE_LINK, FontStyle.Bold );
         }		// -------------------------------------------------------------------
 		/// <summary>
 		/// Clean up any resources being used.
@@ -144,7 +142,7 @@ namespace MelbeTo.DalvoVel
             this.m_featureBackupMyComputerNow.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_featureBackupMyComputerNow.FeatureDescription = "*Run, define, remove or edit an existing backup.";
-            this.m_featureBackupMyComputerNow.FeatureImage = ((System.Drawing.Image)(global::MelbeTo.DalvoVel.Properties.Resources.Run_or_Manage_32));
+            this.m_featureBackupMyComputerNow.FeatureImage = ((System.Drawing.Image)(global::VPro.DalvoVel.Properties.Resources.Run_or_Manage_32));
             this.m_featureBackupMyComputerNow.FeatureName = "*Run or Manage Backups";
             this.m_featureBackupMyComputerNow.Location = new System.Drawing.Point(34, 42);
             this.m_featureBackupMyComputerNow.Name = "m_featureBackupMyComputerNow";
@@ -157,7 +155,7 @@ namespace MelbeTo.DalvoVel
             this.m_featureOneTimeBackup.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_featureOneTimeBackup.FeatureDescription = "*Do a one time backup of my computer.";
-            this.m_featureOneTimeBackup.FeatureImage = ((System.Drawing.Image)(global::MelbeTo.DalvoVel.Properties.Resources.One_Time_Backup_32));
+            this.m_featureOneTimeBackup.FeatureImage = ((System.Drawing.Image)(global::VPro.DalvoVel.Properties.Resources.One_Time_Backup_32));
             this.m_featureOneTimeBackup.FeatureName = "*One Time Backup";
             this.m_featureOneTimeBackup.Location = new System.Drawing.Point(34, 113);
             this.m_featureOneTimeBackup.Name = "m_featureOneTimeBackup";
@@ -171,7 +169,7 @@ namespace MelbeTo.DalvoVel
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_featureRecoverMyComputer.FeatureDescription = "*Recover my computer or a single drive to a specific time and day when it was work" +
                 "ing correctly.  ";
-            this.m_featureRecoverMyComputer.FeatureImage = ((System.Drawing.Image)(global::MelbeTo.DalvoVel.Properties.Resources.Recover_Computer_32));
+            this.m_featureRecoverMyComputer.FeatureImage = ((System.Drawing.Image)(global::VPro.DalvoVel.Properties.Resources.Recover_Computer_32));
             this.m_featureRecoverMyComputer.FeatureName = "*Recover My Computer";
             this.m_featureRecoverMyComputer.Location = new System.Drawing.Point(34, 215);
             this.m_featureRecoverMyComputer.Name = "m_featureRecoverMyComputer";
@@ -185,7 +183,7 @@ namespace MelbeTo.DalvoVel
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_featureRecoverMyFiles.FeatureDescription = "*Recover specific files or folders that have been lost, damaged, changed, or dele" +
                 "ted.";
-            this.m_featureRecoverMyFiles.FeatureImage = ((System.Drawing.Image)(global::MelbeTo.DalvoVel.Properties.Resources.Recover_Files_32));
+            this.m_featureRecoverMyFiles.FeatureImage = ((System.Drawing.Image)(global::VPro.DalvoVel.Properties.Resources.Recover_Files_32));
             this.m_featureRecoverMyFiles.FeatureName = "*Recover My Files";
             this.m_featureRecoverMyFiles.Location = new System.Drawing.Point(34, 286);
             this.m_featureRecoverMyFiles.Name = "m_featureRecoverMyFiles";
@@ -198,7 +196,7 @@ namespace MelbeTo.DalvoVel
             this.m_featureRunOrManageConversion.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_featureRunOrManageConversion.FeatureDescription = "*Run, define, remove or edit an existing conversion job.";
-            this.m_featureRunOrManageConversion.FeatureImage = ((System.Drawing.Image)(global::MelbeTo.DalvoVel.Properties.Resources.Manage_P2V_32));
+            this.m_featureRunOrManageConversion.FeatureImage = ((System.Drawing.Image)(global::VPro.DalvoVel.Properties.Resources.Manage_P2V_32));
             this.m_featureRunOrManageConversion.FeatureName = "*Run or Manage Virtual Conversions";
             this.m_featureRunOrManageConversion.Location = new System.Drawing.Point(34, 396);
             this.m_featureRunOrManageConversion.Name = "m_featureRunOrManageConversion";
@@ -211,7 +209,7 @@ namespace MelbeTo.DalvoVel
             this.m_featureOneTimeConversion.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.m_featureOneTimeConversion.FeatureDescription = "*Do a one time conversion of my computer.";
-            this.m_featureOneTimeConversion.FeatureImage = ((System.Drawing.Image)(global::MelbeTo.DalvoVel.Properties.Resources.Convert_32_OneTime));
+            this.m_featureOneTimeConversion.FeatureImage = ((System.Drawing.Image)(global::VPro.DalvoVel.Properties.Resources.Convert_32_OneTime));
             this.m_featureOneTimeConversion.FeatureName = "*One Time Virtual Conversion";
             this.m_featureOneTimeConversion.Location = new System.Drawing.Point(34, 467);
             this.m_featureOneTimeConversion.Name = "m_featureOneTimeConversion";
@@ -303,13 +301,13 @@ namespace MelbeTo.DalvoVel
             // Agent version is checked only when connected and known: an empty or null version
             // leaves the conversion manager enabled, and only a known version without scheduled
             // conversion support disables it.
-            if ( bConnected && !string.IsNullOrEmpty( m_Connection.AgentVersion ) && !MelbeToUtils.AgentVersionSupportsScheduledP2V( m_Connection.AgentVersion ) )
+            if ( bConnected && !string.IsNullOrEmpty( m_Connection.AgentVersion ) && !VProUtils.AgentVersionSupportsScheduledP2V( m_Connection.AgentVersion ) )
             {
                 m_featureRunOrManageConversion.Enabled = false;
             }
         }
 
-        public MelbeToConnection Connection
+        public VProConnection Connection
         {
             set
             {
@@ -338,7 +336,7 @@ namespace MelbeTo.DalvoVel
         {
             if ( ValidateConnection() )
             {
-                DlgBackupMyComputerNow backupMyComputerNowDlg = new DlgBackupMyComputerNow( m_Connection, DlgBackupMyComputerNow.JobMode.RunScheduled );
+                DlgBackupMyComputerNow backupMyComputerNowDlg = new DlgBackupMyComputerNow( m_Connection, DlgBackupMyComputerNow.JobMode.BACKUP_NOW );
                 backupMyComputerNowDlg.ShowDialog( this );
             }
         }
@@ -414,9 +412,9 @@ namespace MelbeTo.DalvoVel
 
                 // Checked again at click time because the agent version may have changed since
                 // SetConnected ran; when unsupported the click does nothing and shows no message.
-                if ( MelbeToUtils.AgentVersionSupportsScheduledP2V( m_Connection.AgentVersion ) )
+                if ( VProUtils.AgentVersionSupportsScheduledP2V( m_Connection.AgentVersion ) )
                 {
-                    DlgP2VMyComputerNow p2vMyComputerNowDlg = new DlgP2VMyComputerNow( m_Connection, DlgP2VMyComputerNow.JobMode.RunScheduled );
+                    DlgP2VMyComputerNow p2vMyComputerNowDlg = new DlgP2VMyComputerNow( m_Connection, DlgP2VMyComputerNow.JobMode.BACKUP_NOW );
                     p2vMyComputerNowDlg.ShowDialog( this );
                 }
             }
@@ -427,7 +425,7 @@ namespace MelbeTo.DalvoVel
             if ( ValidateConnection() )
             {
                 WizardConvert.IsScheduleP2VJob = false;
-                MelbeToUtils.ShowWizardConvert( m_Connection, ParentForm, null );
+                VProUtils.ShowWizardConvert( m_Connection, ParentForm, null );
             }
         }
 		

@@ -7,7 +7,7 @@ using System.Security.Permissions;
 
 using System.Windows.Forms;
 
-namespace MelbeTo.GaldaLia
+namespace VPro.GaldaLia
 {
     /// <summary>
     /// This is a specialized Panel that uses owner drawing for rendering
