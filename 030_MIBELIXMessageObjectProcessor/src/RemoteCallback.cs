@@ -18,8 +18,9 @@ namespace MIBELIX.MessageObjectProcessor
         /// </summary>
         public static void CreateRemoteConfiguration()
         {
-            // Create a new IPC server channel.
-            ChannelServices.RegisterChannel(new IpcServerChannel("ExchangeRetrieveUI"), true);
+            // Create a new IPC server channel. Mono's IPC channel (a Unix socket) cannot be
+            // secured, so security is asked for everywhere else.
+            ChannelServices.RegisterChannel(new IpcServerChannel("ExchangeRetrieveUI"), System.Type.GetType("Mono.Runtime") == null);
             // The name becomes part of the IPC URI under which the helper process reaches the
             // activated event handler.
             RemotingConfiguration.ApplicationName = "EdbRestore";

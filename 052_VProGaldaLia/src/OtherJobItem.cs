@@ -170,7 +170,8 @@ namespace VPro.GaldaLia
 	/// <summary>A row of a volume list; its Volume is what the pages read.</summary>
 	public class VolumeItem : ListViewItem
 	{
-		public enum ColumnIndex { Name = 0, Tags = 1, FileSystem = 2, Size = 3 }
+		/// <summary>The columns of the volume page (WizPageVolume); the mount point path is a sort key only.</summary>
+		public enum ColumnIndex { NAME_COL = 0, SIZE_COL = 1, USED_SPACE_COL = 2, LAST_IMAGE_COL = 3, MOUNT_POINT_PATH_COL = 4 }
 
 		private readonly VProConnection m_Connection;
 
@@ -179,6 +180,11 @@ namespace VPro.GaldaLia
 			m_Connection = conn;
 			Volume = volume;
 			Text = VProUtils.GetVolumeDisplayText(volume);
+			if (volume == null) return;
+			SubItems.Add(UIMainUtils.GetSizeString(volume.Size));
+			SubItems.Add(UIMainUtils.GetSizeString(volume.Size - volume.FreeSpace));
+			SubItems.Add(volume.LastImage == null ? Resources.StringTable.GetString("UIM_NOT_APPLICABLE") : volume.LastImage.Timestamp.ToLocalTime().ToString("g"));
+			SubItems.Add(volume.MountPoint ?? "");
 		}
 
 		public Volume Volume { get; set; }

@@ -970,6 +970,68 @@ namespace VPro.GaldaLia
 		{
 			return GetCreateFinishInfo(conn, imageJob, bCreateJob, false);
 		}
+
+		/// <summary>
+		/// The summary of a backup job on a finish page: its drives and destinations, its schedule
+		/// (jobs only, not one-time backups), its options and its command files.
+		/// </summary>
+		public static string GetCreateFinishInfo(VProConnection conn, VProObj.ImageJob imageJob, bool bCreateJob, bool bProgress)
+		{
+			string ret = "";
+			try
+			{
+				string sNone = StringTable.GetString("LABEL_CREATEJOB_FINISH_NONE");
+				ret += StringTable.GetString("LABEL_CREATEIMAGE_OPTIONS_JOBNAME") + " " + imageJob.DisplayName + "\r\n\r\n";
+				ret += StringTable.GetString("LABEL_CREATEIMAGE_VOLUME_VOLUMESTOBACKUP") + "\r\n";
+				foreach (object volumeId in imageJob.Volumes ?? new object[0])
+				{
+					VProObj.IImageLocation location = imageJob.get_Location(volumeId);
+					ret += "\t" + VProUtils.GetVolumeDisplayText(conn, volumeId) + " " + StringTable.GetString("LABEL_CREATEIMAGE_FINISH_TO") + " "
+						+ (location == null ? sNone : VProUtils.GetLocationDisplayPath(location)) + "\r\n";
+				}
+				ret += "\r\n";
+				if (bCreateJob)
+					ret += VProUtils.GetScheduleSummaryText(imageJob.Type, imageJob.BaseInterval is VProScheduler.eINTERVAL ? (VProScheduler.eINTERVAL)imageJob.BaseInterval : VProScheduler.eINTERVAL.NONE,
+						imageJob.Task, true, imageJob.IncrementalTask, imageJob.IncrementalSupport, imageJob.EventMonitors) + "\r\n\r\n";
+
+				string sCompression;
+				switch (imageJob.Compression)
+				{
+					case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_STANDARD:
+					case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_MEDIUM: sCompression = StringTable.GetString("IMAGE_COMPRESSION_MEDIUM"); break;
+					case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_HIGH: sCompression = StringTable.GetString("IMAGE_COMPRESSION_HIGH"); break;
+					case VProObj.eIMAGE_COMPRESSION.eIMAGE_COMPRESSION_LOW: sCompression = StringTable.GetString("IMAGE_COMPRESSION_LOW"); break;
+					default: sCompression = StringTable.GetString("IMAGE_COMPRESSION_NONE"); break;
+				}
+				ret += StringTable.GetString("LABEL_CREATEIMAGE_OPTIONS_TITLE") + ":\r\n";
+				ret += "\t" + StringTable.GetString("LABEL_FINISH_COMPRESSION_LEVEL") + ": " + sCompression + "\r\n";
+				ret += "\t" + (imageJob.VerifyImage ? "[X]" : "[  ]") + " " + StringTable.GetString("LABEL_FINISH_VERIFY_BACKUP_FILES") + "\r\n";
+				ret += "\t" + StringTable.GetString("LABEL_DESCRIPTION") + ": " + (string.IsNullOrEmpty(imageJob.Description) ? sNone : imageJob.Description) + "\r\n";
+				ret += "\t" + StringTable.GetString("LABEL_FINISH_USE_PWD") + ": " + (imageJob.PasswordProtected ? "[X]" : "[  ]") + "\r\n";
+				ret += "\t" + StringTable.GetString("LABEL_FINISH_MAX_FILE_SIZE") + ": "
+					+ (imageJob.SpanSizeMB <= 0 ? sNone : StringTable.Format("SIZE_MB", imageJob.SpanSizeMB.ToString())) + "\r\n\r\n";
+
+				ret += StringTable.GetString("LABEL_CREATEJOB_FINISH_COMMANDFILES_HDR") + ":\r\n";
+				string[,] phases = { { DlgCmdFiles.COMMAND_FILE_PREIMAGE, "LABEL_CREATEJOB_FINISH_COMMANDFILES_PREIMAGE" },
+					{ DlgCmdFiles.COMMAND_FILE_POSTSNAP, "LABEL_CREATEJOB_FINISH_COMMANDFILES_POSTSNAP" },
+					{ DlgCmdFiles.COMMAND_FILE_POSTIMAGE, "LABEL_CREATEJOB_FINISH_COMMANDFILES_POSTIMAGE" } };
+				for (int i = 0; i < phases.GetLength(0); i++)
+				{
+					VProObj.CommandFile cmd = imageJob.get_CommandFile(phases[i, 0]);
+					ret += "\t" + StringTable.GetString(phases[i, 1]) + ": " + (cmd == null || string.IsNullOrEmpty(cmd.Filename) ? sNone : cmd.Filename) + "\r\n";
+				}
+			}
+			catch (Exception exc)
+			{
+				VProUtils.ShowErrorMessage(
+					IntPtr.Zero,
+					StringTable.GetString("TITLE_ERROR"),
+					StringTable.GetString("ERR_GENERIC"),
+					exc.Message,
+					VProUtils.MessageFlags.Error);
+			}
+			return FixLineFeeds(ret);
+		}
 		
 		public static string FixLineFeeds(string sIn)
 		{

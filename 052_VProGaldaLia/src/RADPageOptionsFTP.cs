@@ -115,6 +115,15 @@ namespace VPro.GaldaLia
         #region Data Display and Update for Dialog
 
         /// <summary>
+        /// The page shows the designer's FTP defaults (passive mode, port 21); from here on a
+        /// change marks the dialog dirty.
+        /// </summary>
+        private void RADPageOptionsFtp_Load(object sender, System.EventArgs e)
+        {
+            initialized = true;
+        }
+
+        /// <summary>
         /// Handle the event when a control value changes.
         /// </summary>
         /// <param name="sender">The object which raised the event.</param>

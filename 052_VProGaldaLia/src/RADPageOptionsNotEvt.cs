@@ -94,6 +94,37 @@ namespace VPro.GaldaLia
         #region Event Handlers
 
         /// <summary>
+        /// Shows the engine's event log handler: its type filter in the check boxes and its
+        /// priority filter (a cumulative mask, widest level first) in the list.
+        /// </summary>
+        private void RADPageOptionsNotEvt_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                m_cbPriority.Items.AddRange(new object[] { m_npiLow, m_npiMedium, m_npiHigh, m_npiNone });
+                m_Handler = (INotifyHandler)protector.get_NotificationHandler(CLSID_NOTIFY_HANDLER_EVENTLOG);
+                if (m_Handler != null)
+                {
+                    m_checkErrors.Checked = (m_Handler.TypeFilter & NotifyHandler.ePQ_NOTIFY_TYPE.ePNT_ERROR) != 0;
+                    m_checkWarnings.Checked = (m_Handler.TypeFilter & NotifyHandler.ePQ_NOTIFY_TYPE.ePNT_WARNING) != 0;
+                    m_checkInformation.Checked = (m_Handler.TypeFilter & NotifyHandler.ePQ_NOTIFY_TYPE.ePNT_INFO) != 0;
+                    NotifyHandler.ePQ_NOTIFY_PRIORITY p = m_Handler.PriorityFilter;
+                    m_cbPriority.SelectedItem = (p & NotifyHandler.ePQ_NOTIFY_PRIORITY.ePNP_LOW) != 0 ? m_npiLow
+                        : (p & NotifyHandler.ePQ_NOTIFY_PRIORITY.ePNP_MEDIUM) != 0 ? m_npiMedium
+                        : (p & NotifyHandler.ePQ_NOTIFY_PRIORITY.ePNP_HIGH) != 0 ? m_npiHigh : m_npiNone;
+                    if (!m_checkErrors.Checked && !m_checkWarnings.Checked && !m_checkInformation.Checked)
+                        m_cbPriority.SelectedItem = m_npiNone;
+                }
+            }
+            catch (Exception exc)
+            {
+                Result r = new Result("ERR_AGENT_PROPERTIES");
+                VProUtils.ShowErrorMessage(this.Handle, Text, r, exc.Message, VProUtils.MessageFlags.Error);
+            }
+            initialized = true;
+        }
+
+        /// <summary>
         /// Shared CheckedChanged handler. The initialized guard keeps setup changes from marking
         /// the page dirty.
         /// </summary>

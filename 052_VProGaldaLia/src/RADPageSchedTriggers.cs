@@ -202,6 +202,40 @@ namespace VPro.GaldaLia
 
 		#region Event handlers
 
+		/// <summary>
+		/// Shows the job's event monitors in the check boxes: the drive change limit and the
+		/// watched programs come from their monitors.
+		/// </summary>
+		private void RADPageSchedTriggers_Load(object sender, EventArgs e)
+		{
+			object[] aoEventMonitors = m_ImageJob == null ? null : m_ImageJob.EventMonitors as object[];
+			foreach (object o in aoEventMonitors ?? new object[0])
+			{
+				if (o is EventMonitors.UserLogonMonitor)
+					m_cbUserLogon.Checked = true;
+				else if (o is EventMonitors.UserLogoffMonitor)
+					m_cbUserLogoff.Checked = true;
+				else if (o is EventMonitors.AppInstallMonitor)
+					m_cbApplicationInstall.Checked = true;
+				else if (o is EventMonitors.DriveChangesMonitor)
+				{
+					m_cbDriveChanges.Checked = true;
+					m_udMaxChanges.Value = Math.Min(m_udMaxChanges.Maximum, Math.Max(m_udMaxChanges.Minimum, ((EventMonitors.DriveChangesMonitor)o).ChangeLimitMB));
+				}
+				else if (o is EventMonitors.AppDetectMonitor)
+				{
+					m_bAppEventMonitor = true;
+					foreach (object app in ((EventMonitors.AppDetectMonitor)o).ApplicationList ?? new object[0])
+						ApplicationsList.Add(Convert.ToString(app));
+					m_cbApplication.Checked = true;
+				}
+			}
+			m_udMaxChanges.Enabled = m_cbDriveChanges.Checked;
+			m_btnSelect.Enabled = m_cbApplication.Checked;
+			m_lblNoApplications.Visible = m_cbApplication.Checked && ApplicationsList.Count < 1;
+			m_bInitialized = true;
+		}
+
 		private void OnChanged(object sender, EventArgs e)
 		{
 			

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
-using UI.Themes;
+using static UI.Themes.Enterprise;
 
 namespace VPro.GaldaLia
 {

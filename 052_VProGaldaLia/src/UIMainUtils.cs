@@ -18,7 +18,7 @@ namespace VPro.GaldaLia
 	/// Helpers shared by the console's pages and dialogs: access checks, product names, size
 	/// texts, and the dialogs that edit schedules, run jobs and enforce destination quotas.
 	/// </summary>
-	public static class UIMainUtils
+	public static partial class UIMainUtils
 	{
 		public const ulong MB_SIZE = 1024UL * 1024UL;
 		public const ulong GB_SIZE = 1024UL * MB_SIZE;
@@ -370,8 +370,8 @@ namespace VPro.GaldaLia
 		public static void AddRemovePushButtonEventMonitor(ref ImageJob job, bool bAdd)
 		{
 			List<object> monitors = (job.EventMonitors ?? new object[0]).ToList();
-			monitors.RemoveAll(m => m is EventMonitors.IPushButtonMonitor);
-			if (bAdd) monitors.Add(new EventMonitors.PushButtonMonitorClass());
+			monitors.RemoveAll(m => m is EventMonitors.PushButtonBackupMonitor);
+			if (bAdd) monitors.Add(new EventMonitors.PushButtonBackupMonitorClass());
 			job.EventMonitors = monitors.ToArray();
 		}
 

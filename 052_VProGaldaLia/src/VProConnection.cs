@@ -14,7 +14,7 @@ namespace VPro.GaldaLia
 	/// One connection to a computer's backup engine: its state, the lists read from it, and the
 	/// events the pages and dialogs listen to when they change.
 	/// </summary>
-	public class VProConnection
+	public partial class VProConnection
 	{
 		public delegate void AgentStatusChangedDelegate(VProConnection vProConn);
 		public delegate void JobCompletedChangedDelegate(VProConnection vProConn);

@@ -19,7 +19,7 @@ namespace VPro.GaldaLia
 	/// The console's shared helpers: error messages, product settings, licence state and the
 	/// display texts of volumes, locations and schedules.
 	/// </summary>
-	public static class VProUtils
+	public static partial class VProUtils
 	{
 		public enum MessageFlags { None = 0, Error = 1, Warning = 2, Information = 4 }
 

@@ -16,6 +16,9 @@ namespace VPro.GaldaLia
     /// </summary>
     public class VProWizard : ClassicWizard
     {
+        /// <summary>What a conversion starts from; ConvertToVM converts a system description (.sv2i).</summary>
+        public enum ConversionMode { ConvertToVM = WizardConvert.CVT_SYSTEM_TO_VIRTDISK }
+
         static bool bThreadEntered = false;
 
         protected VProConnection m_Connection;

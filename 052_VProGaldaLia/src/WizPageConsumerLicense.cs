@@ -122,7 +122,7 @@ namespace VPro.GaldaLia
                             // and the outer catch then skips the rest of the page setup.
                             if (int.Parse(m_Connection.AgentVersion.Split('.')[0]) >= 9)
                             {
-                                trialDays = (int)((VProAuto.IAgentLicense4)license).TrialDays;
+                                trialDays = (int)((VProObj.IAgentLicense4)license).TrialDays;
 
                                 if (trialDays == 0)
                                 {

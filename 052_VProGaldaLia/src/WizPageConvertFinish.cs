@@ -186,7 +186,7 @@ namespace VPro.GaldaLia
             WizardConvert parent = (WizardConvert)this.wizardParent;
             // Only VHD and VMDK targets start a conversion; any other type shows a notice and
             // still returns true.
-            if ((parent.ConversionType == WizardConvert.ConvertionType.Vhd) || (parent.ConversionType == WizardConvert.ConvertionType.Vmdk))
+            if ((WizardConvert.m_selectedConvertion == WizardConvert.ConvertionType.Vhd) || (WizardConvert.m_selectedConvertion == WizardConvert.ConvertionType.Vmdk))
             {
                 return CallConvertSystem();
             }

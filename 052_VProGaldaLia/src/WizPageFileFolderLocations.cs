@@ -557,7 +557,7 @@ namespace VPro.GaldaLia
                 // The id of a new type comes from the stored group after AddExtensionGroup, so it
                 // can be selected again when the list reloads.
                 String sId = dlg.TypeName;
-                String sExts = dlg.TypeExtensions;
+                String[] sExts = dlg.TypeExtensions;
                 DisplayExtensionGroup deg = new DisplayExtensionGroup();
                 deg.Name = dlg.TypeName;
                 deg.Extensions = dlg.TypeExtensions;

@@ -548,6 +548,15 @@ namespace VPro.GaldaLia
             RefreshPage();
         }
 
+        /// <summary>
+        /// The hidden drives are shown as the user last chose (the same setting the backup
+        /// wizard's drive page reads); Activate then fills the list.
+        /// </summary>
+        private void WizPageCopySource_Load(object sender, EventArgs e)
+        {
+            m_chkShowHiddenDrives.Checked = VProUtils.GetShowHiddenFlag(ParentForm, false);
+        }
+
     }
     /// <summary>
     /// A list row bound to one volume. Setting Volume rebuilds all of the row's columns.

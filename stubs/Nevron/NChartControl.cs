@@ -314,22 +314,24 @@ namespace Nevron.NChart
                 }
             float bottom = 0;
             foreach (NLabel label in labels)
-                bottom = DrawText(g, label.Text, label.TextProps.Font ?? Font, label.HorizontalMargin, label.VerticalMargin, null);
+                bottom = DrawText(g, label.Text, label.TextProps.Font ?? Font, label.HorizontalMargin, label.VerticalMargin, null, 0);
             foreach (NLegend legend in legends)
             {
-                float y = Math.Max(bottom, Height * legend.VerticalMargin / 100);
+                float y = Math.Max(bottom, Height * legend.VerticalMargin / 100), width = 0;
                 foreach (NLegendDataItem item in legend.Data.Items)
-                    y = DrawText(g, item.Text, Font, legend.HorizontalMargin, y * 100 / Math.Max(1, Height), item.MarkFillEffect.Color);
+                    width = Math.Max(width, g.MeasureString(item.Text ?? "", Font).Width);
+                foreach (NLegendDataItem item in legend.Data.Items)
+                    y = DrawText(g, item.Text, Font, legend.HorizontalMargin, y * 100 / Math.Max(1, Height), item.MarkFillEffect.Color, width);
             }
             base.OnPaint(e);
         }
 
-        /// <summary>Draws one line at the given percent position (x is its left edge, y its middle),
-        /// with a colour mark before it when given; returns where the next line starts.</summary>
-        float DrawText(Graphics g, string text, Font font, float xPercent, float yPercent, Color? mark)
+        /// <summary>Draws one line centred at the given percent position (lines of one block share the
+        /// block's width), with a colour mark before it when given; returns where the next line starts.</summary>
+        float DrawText(Graphics g, string text, Font font, float xPercent, float yPercent, Color? mark, float blockWidth)
         {
             SizeF size = g.MeasureString(text ?? "", font);
-            float x = Width * xPercent / 100 - size.Width / 2, y = Height * yPercent / 100 - size.Height / 2;
+            float x = Width * xPercent / 100 - Math.Max(blockWidth, size.Width) / 2, y = Height * yPercent / 100 - size.Height / 2;
             if (mark.HasValue)
             {
                 using (Brush brush = new SolidBrush(mark.Value)) g.FillRectangle(brush, x - size.Height, y + 2, size.Height - 4, size.Height - 4);

@@ -163,6 +163,8 @@ namespace VProAuto
             }
             var job2 = job as IImageJob2;
             if (job2 != null) job2.LastBackup = now;
+            // Incrementals since the last full image of the set.
+            if (job2 != null) job2.IncrementalIndex = type == eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL ? job2.IncrementalIndex + 1 : 0;
         }
 
         void Log(eEVENTLOG_TYPE type, string message)
@@ -187,6 +189,9 @@ namespace VProAuto
         public void InstallSLICLicenseEx(object a0, object a1, object file) { throw new COMException("The licence file is not valid.", LicenceRefused); }
 
         public NotificationHandlerMap NotificationHandler { get { return notificationHandlers; } }
+
+        /// <summary>The file and folder backup history, as COM's indexed property ffbHistory[includeAll] reads it.</summary>
+        public FileFolderHistoryMap ffbHistory { get { return new FileFolderHistoryMap(all => get_ffbHistoryEx(null, all)); } }
 
         public object get_NotificationHandler(object clsid) { return notificationHandlers[clsid]; }
 

@@ -88,6 +88,7 @@ namespace VProAuto
         object[] Destinations { get; set; }
         object[] SupportedEventMonitors { get; set; }
         NotificationHandlerMap NotificationHandler { get; }
+        FileFolderHistoryMap ffbHistory { get; }
         object[] Volumes { get; set; }
         void ValidateCopyDestination(object a0, object a1);
     }
@@ -257,6 +258,19 @@ namespace VProAuto
         public void GetGuidValue(string path, out string guidPath) { guidPath = default; }
         public bool CloudBasedThrottle { get; set; }
         public bool NetworkBasedThrottle { get; set; }
+    }
+
+    /// <summary>The engine's file and folder backup history, read as COM's indexed property ffbHistory[arg].</summary>
+    public class FileFolderHistoryMap
+    {
+        readonly Func<object, object[]> read;
+        public FileFolderHistoryMap(Func<object, object[]> read) { this.read = read; }
+        public object[] this[object arg] { get { return read(arg); } }
+    }
+
+    /// <summary>The system information IProtectorAuto7.GetSystemInformation answers.</summary>
+    public interface SysInformation
+    {
     }
 
     /// <summary>The engine's notification handlers by class id, as COM's indexed property NotificationHandler[clsid] reads them.</summary>

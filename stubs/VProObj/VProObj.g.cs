@@ -380,6 +380,7 @@ namespace VProObj
         bool Enabled { get; set; }
         eIMAGE_ENCRYPTION Encryption { get; set; }
         bool IncrementalSupport { get; set; }
+        int IncrementalIndex { get; set; }
         DateTime LastBackup { get; set; }
         bool NotifyOverSizeQuota { get; set; }
         bool OverSizeQuotaAutoCleanup { get; set; }
@@ -1355,6 +1356,7 @@ namespace VProObj
         public bool Enabled { get; set; }
         public eIMAGE_ENCRYPTION Encryption { get; set; }
         public bool IncrementalSupport { get; set; }
+        public int IncrementalIndex { get; set; }
         public DateTime LastBackup { get; set; }
         public bool NotifyOverSizeQuota { get; set; }
         public bool OverSizeQuotaAutoCleanup { get; set; }

@@ -33,12 +33,10 @@ namespace Monitor.Tests
             service = Process.Start(start);
             var thumbprint = new System.Security.Cryptography.X509Certificates.X509Certificate2(Path.Combine(certs, Port + ".cer")).Thumbprint;
             Client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => c.Thumbprint == thumbprint });
-            for (int i = 0; i < 200 && !Answers(); i++) Thread.Sleep(100);
-        }
-
-        bool Answers()
-        {
-            try { Client.GetAsync(Url("GetJobs")).Wait(); return true; } catch (AggregateException) { return false; }
+            Client.Timeout = TimeSpan.FromSeconds(20);
+            // Mono's HttpListener stalls on a kept-alive TLS connection.
+            Client.DefaultRequestHeaders.ConnectionClose = true;
+            for (int i = 0; i < 200 && !ServiceFixture.Listening(Port); i++) Thread.Sleep(100);
         }
 
         public string Url(string action) { return "https://localhost:" + Port + "/api/v1/Jobs/" + action; }

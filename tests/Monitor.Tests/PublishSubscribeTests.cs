@@ -81,7 +81,7 @@ namespace Monitor.Tests
             return port;
         }
 
-        static bool Listening(int port)
+        public static bool Listening(int port)
         {
             try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; }
         }

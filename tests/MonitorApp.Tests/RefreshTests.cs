@@ -6,7 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Configuration;
+using dotNetBase;
 using Xunit;
 using ZalviVio.Client.ClassLibrary;
 
@@ -17,21 +17,19 @@ namespace System.Runtime.CompilerServices
 
 namespace MonitorApp.Tests
 {
-    internal static class ContractAssemblies
+    public class RefreshTests
     {
-        /// <summary>Mono finds a client endpoint's contract by scanning the loaded assemblies in load order, and the scan of
+        /// <summary>Mono finds an endpoint's contract by scanning the loaded assemblies in load order, and its scan of
         /// Widget.ClassLibrary fails without WPF: the contracts' own assemblies are loaded first.</summary>
         [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Load()
+        internal static void LoadContractsFirst()
         {
             GC.KeepAlive(typeof(ProtectionServiceHelper.IComputerProtectionService));
             GC.KeepAlive(typeof(PublishSubscribeService.IConnectionSubscriptionService));
         }
-    }
 
-    public class RefreshTests
-    {
-        /// <summary>PublishSubscribeService.exe from bin/ on free loopback ports; this test's client endpoints pointed at them.</summary>
+        /// <summary>PublishSubscribeService.exe from bin/ on free loopback ports, the monitor's model in a domain whose config points
+        /// there (Mono reads a config file once); a computer of this machine answers through the engine stand-in.</summary>
         [Fact]
         public void RefreshGetsTheStatusThroughThePublishSubscribeService()
         {
@@ -40,35 +38,41 @@ namespace MonitorApp.Tests
             int subscriptionPort = FreePort(), computerPort = FreePort();
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(root, "bin", "PublishSubscribeService.exe"), Path.Combine(dir, "PublishSubscribeService.exe"));
-            File.WriteAllText(Path.Combine(dir, "PublishSubscribeService.exe.config"), File.ReadAllText(Path.Combine(root, "bin", "PublishSubscribeService.exe.config"))
-                .Replace(":8701/", ":" + FreePort() + "/").Replace(":8702/", ":" + subscriptionPort + "/").Replace(":8703/", ":" + computerPort + "/"));
-            string clientConfig = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            File.WriteAllText(clientConfig, Regex.Replace(Regex.Replace(File.ReadAllText(clientConfig), @":\d+/Subscription", ":" + subscriptionPort + "/Subscription"), @":\d+/Computer", ":" + computerPort + "/Computer"));
-            ConfigurationManager.RefreshSection("system.serviceModel/client");
+            foreach (string config in new[] { Path.Combine(root, "bin", "PublishSubscribeService.exe.config"), AppDomain.CurrentDomain.SetupInformation.ConfigurationFile })
+                File.WriteAllText(Path.Combine(dir, Path.GetFileName(config)), Regex.Replace(File.ReadAllText(config), @":\d+/(\w+)", m => ":" + (m.Groups[1].Value == "Computer" ? computerPort : m.Groups[1].Value == "Subscription" ? subscriptionPort : FreePort()) + "/" + m.Groups[1].Value));
             var start = new ProcessStartInfo("mono", Path.Combine(dir, "PublishSubscribeService.exe")) { UseShellExecute = false, WorkingDirectory = dir };
             start.EnvironmentVariables["MONO_PATH"] = Path.Combine(root, "bin");
             start.EnvironmentVariables["PROGRAMDATA"] = dir;
-            start.EnvironmentVariables["USERPROFILE"] = dir;
             Process service = Process.Start(start);
+            AppDomain domain = AppDomain.CreateDomain("refresh", null, new AppDomainSetup { ApplicationBase = AppContext.BaseDirectory, ConfigurationFile = Path.Combine(dir, "MonitorApp.Tests.dll.config") });
             try
             {
                 for (int i = 0; i < 200 && !Listening(computerPort); i++) Thread.Sleep(100);
-                using (var model = new MainWindowViewModel())
-                {
-                    var computer = new ComputerViewModel(new Computer(Environment.MachineName));
-                    model.Computers.Add(computer);
-                    model.Refresh();
-                    for (int i = 0; i < 300 && computer.NeedRefresh; i++) Thread.Sleep(100);
+                var refresh = (Refresh)domain.CreateInstanceAndUnwrap(typeof(Refresh).Assembly.FullName, typeof(Refresh).FullName);
 
-                    Assert.Equal(ComputerStatusRefreshProgress.Updated, computer.ComputerRefreshProgress);
-                    Assert.Equal(BackupProtectionStatus.BackedUp, computer.ProtectionData.Status);
-                    Assert.Equal(OsPlatform.Windows, computer.ProtectionData.PlatformInfo);
-                }
+                Assert.Equal("Updated BackedUp Windows", refresh.Run(Environment.MachineName, Path.Combine(dir, "SSRMonitor.log")));
             }
             finally
             {
+                AppDomain.Unload(domain);
                 if (!service.HasExited) service.Kill();
                 try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
+        public class Refresh : MarshalByRefObject
+        {
+            public string Run(string host, string log)
+            {
+                TextLogger.InitInstance(new TraceSwitch("SSRMonitor", "SSR Monitor", "Info"), log, 5);
+                using (var model = new MainWindowViewModel())
+                {
+                    var computer = new ComputerViewModel(new Computer(host));
+                    model.Computers.Add(computer);
+                    model.Refresh();
+                    for (int i = 0; i < 300 && computer.NeedRefresh; i++) Thread.Sleep(100);
+                    return computer.ComputerRefreshProgress + " " + computer.ProtectionData.Status + " " + computer.ProtectionData.PlatformInfo;
+                }
             }
         }
 

@@ -165,6 +165,9 @@ namespace UI.Forms
 		protected Panel ContentArea;
 		protected UI.Controls.ButtonBar BaseButtonBar;
 
+		/// <summary>The theme's content-area colour, for controls that sit on a dialog's content area.</summary>
+		public static Color ContentAreaBackgroundColor { get { return UI.Themes.Enterprise.BaseDialog.ContentAreaBackgroundColor; } }
+
 		public BaseDialog()
 		{
 			SuspendLayout();

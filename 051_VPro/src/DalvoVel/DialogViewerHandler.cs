@@ -304,7 +304,7 @@ namespace VPro.DalvoVel
                 }
                 else if (className.Equals("VPro.GaldaLia.DlgChangeBackupLocation"))
                 {
-                    form = new VPro.GaldaLia.DlgChangeBackupLocation(m_curVProConn, "D:");
+                    form = new VPro.GaldaLia.DlgMoveBackupLocation(m_curVProConn, "D:");
                 }
                 else if (className.Equals("VPro.GaldaLia.DlgComputerGroupMgmt"))
                 {

@@ -19,13 +19,13 @@ namespace VPro.DalvoVel
         private AdvPageDrives volPage;
         private AdvPageJobs imageJobsPage;
         private AdvPageHistory imagesPage;
-        private UI.Controls.SymSidebarGroup drivesTaskGroup;
-        private UI.Controls.SymSidebarGroup jobsTaskGroup;
-        private UI.Controls.SymSidebarGroup historyTaskGroup;
-        private UI.Controls.SymSidebarGroup ViewGroup;
+        private UI.Controls.PelvetroSidebarGroup drivesTaskGroup;
+        private UI.Controls.PelvetroSidebarGroup jobsTaskGroup;
+        private UI.Controls.PelvetroSidebarGroup historyTaskGroup;
+        private UI.Controls.PelvetroSidebarGroup ViewGroup;
         private AdvPageBase m_lastSelPage;
         private System.ComponentModel.IContainer components;
-        public UI.Controls.SymSidebar sbAdvanced;
+        public UI.Controls.PelvetroSidebar sbAdvanced;
         private System.Windows.Forms.Panel pnlAdvBase;
         private System.Windows.Forms.ImageList m_imageListMain;
         private System.Windows.Forms.TabControl tabControl;
@@ -410,7 +410,7 @@ namespace VPro.DalvoVel
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.sbAdvanced = new UI.Controls.SymSidebar();
+            this.sbAdvanced = new UI.Controls.PelvetroSidebar();
             this.pnlAdvBase = new System.Windows.Forms.Panel();
             this.tabControl = new System.Windows.Forms.TabControl();
             this.m_imageListMain = new System.Windows.Forms.ImageList(this.components);

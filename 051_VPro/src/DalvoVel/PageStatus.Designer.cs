@@ -40,7 +40,7 @@ namespace VPro.DalvoVel
             this.LastRunHeader = new System.Windows.Forms.ColumnHeader();
             this.NextRunHeader = new System.Windows.Forms.ColumnHeader();
             this.OffsiteHeader = new System.Windows.Forms.ColumnHeader();
-            this.m_FutureListViewContextMenuStrip = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_FutureListViewContextMenuStrip = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_lvRunBackupsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_lvRunBackupWithOptionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
@@ -58,16 +58,16 @@ namespace VPro.DalvoVel
             this.m_pnlDriveStatusGradient = new VPro.DalvoVel.PanelDriveStatus();
             this.symPageStatusTimeLine = new VPro.GaldaLia.PageStatusTimeLine();
             this.DriveStatusImageList32 = new System.Windows.Forms.ImageList(this.components);
-            this.m_ImageHistoryContextMenuStrip = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_ImageHistoryContextMenuStrip = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_RecoverMyComputerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.m_ExploreToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.m_PropertiesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_FileFolderHistoryContextMenuStrip = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_FileFolderHistoryContextMenuStrip = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_RecoverFilesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.m_FileFolderPropertiesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_MixedHistoryAndMultipleFutureContextMenuStrip = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_MixedHistoryAndMultipleFutureContextMenuStrip = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_RunBackupsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.m_ChangeScheduleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -77,7 +77,7 @@ namespace VPro.DalvoVel
             this.m_RemoveBackupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.m_EnableDisableBackupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.m_FutureContextMenuStrip = new UI.Controls.SymContextMenuStrip(this.components);
+            this.m_FutureContextMenuStrip = new UI.Controls.PelvetroContextMenuStrip(this.components);
             this.m_RunBackupWithOptionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
             this.m_ManageBackupLocationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

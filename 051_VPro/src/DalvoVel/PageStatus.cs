@@ -50,16 +50,16 @@ namespace VPro.DalvoVel
         private Label m_lblBackups;
         private VPro.GaldaLia.PageStatusTimeLine symPageStatusTimeLine;
         private LinkLabel m_llStatusText;
-        private UI.Controls.SymContextMenuStrip m_ImageHistoryContextMenuStrip;
+        private UI.Controls.PelvetroContextMenuStrip m_ImageHistoryContextMenuStrip;
         private ToolStripMenuItem m_RecoverMyComputerToolStripMenuItem;
         private ToolStripMenuItem m_ExploreToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator4;
         private ToolStripMenuItem m_PropertiesToolStripMenuItem;
-        private UI.Controls.SymContextMenuStrip m_FileFolderHistoryContextMenuStrip;
+        private UI.Controls.PelvetroContextMenuStrip m_FileFolderHistoryContextMenuStrip;
         private ToolStripMenuItem m_RecoverFilesToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator5;
         private ToolStripMenuItem m_FileFolderPropertiesToolStripMenuItem;
-        private UI.Controls.SymContextMenuStrip m_FutureListViewContextMenuStrip;
+        private UI.Controls.PelvetroContextMenuStrip m_FutureListViewContextMenuStrip;
         private ToolStripMenuItem m_lvRunBackupsToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator6;
         private ToolStripMenuItem m_lvChangeScheduleToolStripMenuItem;
@@ -70,7 +70,7 @@ namespace VPro.DalvoVel
         private ToolStripSeparator toolStripSeparator8;
         private ToolStripMenuItem m_lvEnableDisableBackupToolStripMenuItem;
         private LinkLabel m_llEditMonitorState;
-        private UI.Controls.SymContextMenuStrip m_MixedHistoryAndMultipleFutureContextMenuStrip;
+        private UI.Controls.PelvetroContextMenuStrip m_MixedHistoryAndMultipleFutureContextMenuStrip;
         private ToolStripMenuItem m_RunBackupsToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripMenuItem m_ChangeScheduleToolStripMenuItem;
@@ -80,7 +80,7 @@ namespace VPro.DalvoVel
         private ToolStripMenuItem m_RemoveBackupToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripMenuItem m_EnableDisableBackupToolStripMenuItem;
-        private UI.Controls.SymContextMenuStrip m_FutureContextMenuStrip;
+        private UI.Controls.PelvetroContextMenuStrip m_FutureContextMenuStrip;
         private ToolStripSeparator toolStripSeparator9;
         private ToolStripSeparator toolStripSeparator10;
         private ToolStripMenuItem m_ManageBackupLocationToolStripMenuItem;
@@ -931,7 +931,7 @@ namespace VPro.DalvoVel
                         // plus " job name" makes sure each job gets only one submenu.
                         if (!m_MixedHistoryAndMultipleFutureContextMenuStrip.Items.ContainsKey(oImageJob.ID + " job name"))
                         {
-                            UI.Controls.SymContextMenuStrip menu = new UI.Controls.SymContextMenuStrip();
+                            UI.Controls.PelvetroContextMenuStrip menu = new UI.Controls.PelvetroContextMenuStrip();
                             menu.Name = oImageJob.ID;
                             ToolStripMenuItem topMenu = new ToolStripMenuItem();
                             topMenu.Text = oImageJob.DisplayName;
@@ -953,7 +953,7 @@ namespace VPro.DalvoVel
             }
             else if (tle.timeLineItem.Type == VPro.GaldaLia.Resources.StringTable.GetString("TIMELINE_SCHEDULED"))
             {
-                UI.Controls.SymContextMenuStrip menu = new UI.Controls.SymContextMenuStrip();
+                UI.Controls.PelvetroContextMenuStrip menu = new UI.Controls.PelvetroContextMenuStrip();
                 menu.Name = "future single item";
                 ScheduleItem scheduledItem = null;
 
@@ -970,7 +970,7 @@ namespace VPro.DalvoVel
             }
             else if (tle.timeLineItem.Type == VPro.GaldaLia.Resources.StringTable.GetString("TIMELINE_HISTORY"))
             {
-                UI.Controls.SymContextMenuStrip menu = new UI.Controls.SymContextMenuStrip();
+                UI.Controls.PelvetroContextMenuStrip menu = new UI.Controls.PelvetroContextMenuStrip();
                 menu.Name = "history single item";
 
                 RestorePointItem restorePointItem = null;
@@ -996,7 +996,7 @@ namespace VPro.DalvoVel
         /// the localised item text, which keeps them distinct between jobs and lets the Run Backup
         /// Now item be found again by name below.
         /// </summary>
-        private UI.Controls.SymContextMenuStrip GetJobMenu(ref UI.Controls.SymContextMenuStrip contextMenu, ScheduleItem scheduleItem)
+        private UI.Controls.PelvetroContextMenuStrip GetJobMenu(ref UI.Controls.PelvetroContextMenuStrip contextMenu, ScheduleItem scheduleItem)
         {
             VProObj.IImageJob4 oImageJob = (VProObj.IImageJob4)(((GaldaLia.OtherJobItem)scheduleItem).ImageJob);
 

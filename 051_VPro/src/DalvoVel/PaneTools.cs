@@ -374,7 +374,7 @@ namespace VPro.DalvoVel
                 // the three image file extensions.
                 string downloadFileFilter = Resources.StringTable.GetString("OST_DOWNLOAD_FILE_FILTER_DESCRIPTION") + "|*.v2i;*.iv2i;*.sv2i";
 
-                DlgDownloadOpenStorageFiles dlg = new DlgDownloadOpenStorageFiles(m_Connection, null, null, downloadFileFilter);
+                DlgOpenStorageFileBrowser dlg = new DlgOpenStorageFileBrowser(m_Connection, null, null, downloadFileFilter);
                 dlg.ShowDialog(this);
             }
         }

@@ -1136,7 +1136,7 @@ namespace VPro.GaldaLia {
                // get the list of all history file and folder items
                try
                {
-                   object[] ffHist = (object[])((VProAuto.IProtectorAuto4)vp.Protector).get_ffbHistoryEx((VProAuto.eIMAGE_FILTER)((int)eIMAGE_FILTER.FULL_INC_BASE), true);
+                   object[] ffHist = (object[])((VProAuto.IProtectorAuto4)vp.Protector).get_ffbHistoryEx((VProObj.eIMAGE_FILTER)((int)eIMAGE_FILTER.FULL_INC_BASE), true);
 
                    if (ffHist != null && ffHist.Length != 0)
                    {

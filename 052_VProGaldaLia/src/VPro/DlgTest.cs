@@ -138,7 +138,7 @@ namespace VPro
                 // All the code/dialogs/wizards need the job.
                 VProObj.ImageJob job = new VProObj.ImageJobClass();
 
-                WizardWindow wiz;
+                UI.Wizards.ClassicWizard wiz;
                 Form dlg;
                 // With nothing selected, SelectedItem is null. A switch on a null string matches
                 // no case, so nothing opens.
@@ -386,9 +386,9 @@ namespace VPro
                         volLocation.Parse(volPath);
 
                         // The location item wraps the parsed location and an empty VolumeClass.
-                        BackupLocationItem item = new BackupLocationItem(connection, volLocation, new VProObj.VolumeClass(), false);
+                        BackupLocationItem locItem = new BackupLocationItem(connection, volLocation, new VProObj.VolumeClass(), false);
 
-                        dlg = new DlgLocationManagementOptions(connection, item);
+                        dlg = new DlgLocationManagementOptions(connection, locItem);
                         dlg.ShowDialog();
                         break;
 

@@ -298,7 +298,7 @@ namespace VPro.GaldaLia.WizardCreate
 
 		private void m_llTellMeMore_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			HelpProvider.DisplayHelp("relateddrives.htm");
+			VPro.GaldaLia.HelpProvider.DisplayHelp("relateddrives.htm");
 		}
 		#endregion
 		#region Dispose & Initialization

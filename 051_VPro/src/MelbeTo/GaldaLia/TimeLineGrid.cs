@@ -36,6 +36,7 @@ namespace VPro.GaldaLia
             ResetGridLinePen();
             ResetGridWeekendBrush();
             ResetCurDateBrush();
+            ResetDisplayDateBrush();
 
             this.MouseDown += new MouseEventHandler(grid_MouseDown);
             this.components = new System.ComponentModel.Container();

@@ -1,0 +1,7 @@
+namespace VPro.GaldaLia
+{
+	/// <summary>The system information the engine answers to IProtectorAuto7.GetSystemInformation.</summary>
+	public class SysInformation
+	{
+	}
+}
