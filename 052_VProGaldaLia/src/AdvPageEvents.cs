@@ -169,7 +169,7 @@ namespace VPro.GaldaLia
             // Marks that the first delayed load has run; the Connection setter restarts the timer
             // only after this is set.
             m_bDelayedAfterLoad = true;
-            InitEventsAndGetItems();
+            GetItems();
         }
 
         private void m_listItems_VisibleChanged(object sender, System.EventArgs e)

@@ -325,7 +325,7 @@ namespace VPro.GaldaLia
 						ImageRangeItem ri = null;
                         ImageSet imgs = null;
 
-						foreach( Image img in images )
+						foreach( VProObj.Image img in images )
 						{
                             // Incomplete images that have offsite copies are left out of the list.
                             if (img.State == VProObj.eIMAGE_STATE.IMAGE_INCOMPLETE && VProUtils.HasOffsiteCopies(img))
@@ -385,7 +385,7 @@ namespace VPro.GaldaLia
 
 											if( incs!= null )
 											{
-												foreach( Image inc in incs )
+												foreach( VProObj.Image inc in incs )
 												{
 													if( (inc.Type == VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL) ||
 														(inc.Type == VProObj.eIMAGE_TYPE.IMAGE_SYS_RUNNING_INCREMENTAL) )

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Net;
 using System.Windows.Forms;
 using UI.Forms;
+using PqActiveDirectory;
 using VPro.Resources;
 using ObjectPicker;
 

@@ -473,9 +473,9 @@ namespace VPro.GaldaLia
             constraints.Context = eLOCATION_CONTEXT.eLOCATION_CONTEXT_BACKUP_DESTINATION;
 
             bool bReconnected = false;
-            // bReconnected is an out value and is ignored here; only the pass or fail result
+            // bReconnected is passed by reference and ignored here; only the pass or fail result
             // matters.
-            if (!ProtectorUtils.ValidateLocation(m_Connection, this, loc, constraints, out bReconnected, m_sDefaultFolderPath))
+            if (!ProtectorUtils.ValidateLocation(m_Connection, this, loc, constraints, ref bReconnected, m_sDefaultFolderPath))
             {
                 this.Cursor = Cursors.Default;
                 return;

@@ -544,7 +544,7 @@ namespace VPro.GaldaLia
             {
                 // After a successful move the current drive name is used to reselect the location
                 // through RefreshLists.
-                Form frm = new DlgChangeBackupLocation( m_Connection, blItem.sDrive );
+                Form frm = new DlgMoveBackupLocation( m_Connection, blItem.sDrive );
                 frm.ShowInTaskbar = false;
                 frm.ShowDialog( this );
                 if ( DialogResult.OK == frm.DialogResult )

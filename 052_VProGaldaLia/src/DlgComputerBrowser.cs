@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.DirectoryServices;
 using System.Management;
 using UI.Forms;
+using PqActiveDirectory;
 using VPro.Resources;
 
 namespace VPro.GaldaLia

@@ -116,8 +116,8 @@ namespace VPro.GaldaLia
                         itemAdd.Tag = item;
 
                         // Index 0 and 1 follow the order in which the Load handler adds the CD/DVD
-                        // and USB icons; every category other than CD_DVD shows the USB icon.
-                        itemAdd.ImageIndex = (item.Category == DriveCategory.CD_DVD) ? 0 : 1;
+                        // and USB icons; every category other than CD shows the USB icon.
+                        itemAdd.ImageIndex = (item.Category == DeviceCategory.CD) ? 0 : 1;
 
                         m_lvRemovableDevices.Items.Add(itemAdd);
                     }

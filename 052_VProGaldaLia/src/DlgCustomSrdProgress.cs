@@ -61,14 +61,14 @@ namespace VPro.GaldaLia
             Text = title;
             m_lblProgressData.Text = "";
 
-            m_btnCancel.Text = Properties.Resources.StringTable.GetString("BUTTON_CANCEL");
-            m_lblPleaseWait.Text = Properties.Resources.StringTable.GetString((string)"UIM_CREATING_Gardetec_RECOVERY_DISK");
-            grpProgress.Text = Properties.Resources.StringTable.GetString("GROUP_SRD_PROGRESS");
+            m_btnCancel.Text = Resources.StringTable.GetString("BUTTON_CANCEL");
+            m_lblPleaseWait.Text = Resources.StringTable.GetString((string)"UIM_CREATING_Gardetec_RECOVERY_DISK");
+            grpProgress.Text = Resources.StringTable.GetString("GROUP_SRD_PROGRESS");
             
             // The extra warning shows only when writing to USB.
             if(m_Settings.WritableDeviceOptions.IsWritingToUSB)
             {
-                lblNoOperationMessage.Text = Properties.Resources.StringTable.GetString("UIM_MSG_SRD_AVOID_OPERATION");
+                lblNoOperationMessage.Text = Resources.StringTable.GetString("UIM_MSG_SRD_AVOID_OPERATION");
             } else
             {
                 lblNoOperationMessage.Text = string.Empty;
@@ -140,7 +140,7 @@ namespace VPro.GaldaLia
         {
             try
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_OPENING_SESSION");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_OPENING_SESSION");
                 m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.OpeningSession;
                 // The session opens with remote recovery configured only when the settings ask for
                 // it.
@@ -149,7 +149,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -182,7 +182,7 @@ namespace VPro.GaldaLia
 
             try
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_OPEN_SESSION_DONE");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_OPEN_SESSION_DONE");
                 m_lblProgressData.Text = "";
                 // This blocks the UI thread for one second, so the label set just above stays on
                 // screen for that long before the next step changes it.
@@ -201,7 +201,7 @@ namespace VPro.GaldaLia
                 // Plugins are injected before any driver work starts.
                 if (m_Settings.PluginsList != null && m_Settings.PluginsList.Count > 0)
                 {
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_INJECTING_PLUGINS");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_INJECTING_PLUGINS");
                     m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.InjectingPlugin;
 
                     InjectPluginFromList(m_Settings.PluginsList);
@@ -209,7 +209,7 @@ namespace VPro.GaldaLia
 
                 if (m_Settings.Drivers != null && m_Settings.Drivers.Count > 0)
                 {
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_MINING_DRIVERS");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_MINING_DRIVERS");
                     m_userSelectedDriversToInject = m_UiInterface.GetDriversToInject(m_Settings.Drivers);
                     List<DriverItem> driversToBeMinedAndInjected = m_UiInterface.GetDriversToMineAndInject(m_Settings.Drivers);
 
@@ -222,7 +222,7 @@ namespace VPro.GaldaLia
                     }
                     else if (m_userSelectedDriversToInject.Count > 0)
                     {
-                        m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_INJECTING_DRIVERS");
+                        m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_INJECTING_DRIVERS");
                         m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.InjectingDriver;
                         m_bReadyToInjectUserDrivers = true;
 
@@ -238,14 +238,14 @@ namespace VPro.GaldaLia
                 {
                     // With no drivers at all, the driver steps are skipped and the session is
                     // saved straight away.
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_SAVING_SESSION");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_SAVING_SESSION");
                     m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.SavingSession;
                     m_UiInterface.SaveSession(true, m_Settings);
                 }
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -270,7 +270,7 @@ namespace VPro.GaldaLia
                 // goes straight to generating driver info.
                 if (m_userSelectedDriversToInject.Count > 0)
                 {
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_INJECTING_DRIVERS");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_INJECTING_DRIVERS");
                     DriverItem drvItem = m_userSelectedDriversToInject[0];
                     m_userSelectedDriversToInject.RemoveAt(0);
                     
@@ -279,14 +279,14 @@ namespace VPro.GaldaLia
                 }
                 else
                 {
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_GENERATING_DRIVER_DETAILS");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_GENERATING_DRIVER_DETAILS");
                     m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.GeneratingDriverInfo;
                     m_UiInterface.GenerateDriverInfoXMLFile();
                 }
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -321,7 +321,7 @@ namespace VPro.GaldaLia
                     }
                     else
                     {
-                        m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_GENERATING_DRIVER_DETAILS");
+                        m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_GENERATING_DRIVER_DETAILS");
                         m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.GeneratingDriverInfo;
                         m_UiInterface.GenerateDriverInfoXMLFile();
                     }
@@ -330,7 +330,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -348,13 +348,13 @@ namespace VPro.GaldaLia
 
             try
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_SAVING_SESSION");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_SAVING_SESSION");
                 m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.SavingSession;
                 m_UiInterface.SaveSession(true, m_Settings);
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -372,26 +372,26 @@ namespace VPro.GaldaLia
 
             try
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_SAVE_SESSION_DONE");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_SAVE_SESSION_DONE");
                 Thread.Sleep(1000);
 
                 // Remote recovery setup replaces writing to media. Its completion handler closes
                 // the session without any write.
                 if (m_Settings.IsConfiguringLightsOut)
                 {
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_SETUP_LOR");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_SETUP_LOR");
                     m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.InstallingLor;
                     m_UiInterface.InstallLor(m_UiInterface.GetStagingAreaDir(), false, m_Settings);
                 }
                 else
                 {
-                    m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_WRITING_SESSION");
+                    m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_WRITING_SESSION");
                     m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.WritingSession;
 
                     // Retry does not check the drive again. It goes on to the write below.
                     if(m_Settings.WritableDeviceOptions.IsWritingToCd && m_UiInterface.IsValidSrd(m_Settings.WritableDeviceOptions.Drive))
                     {
-                        if (AlertDialog.Show(Properties.Resources.StringTable.GetString("UIM_ERR_NON_ERASABLE_MEDIA"), this.Text, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
+                        if (AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_NON_ERASABLE_MEDIA"), this.Text, MessageBoxButtons.RetryCancel, MessageBoxIcon.Error) == DialogResult.Cancel)
                         {
                             AbandonSession();
                             return;
@@ -412,7 +412,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -430,9 +430,9 @@ namespace VPro.GaldaLia
 
             try
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_SETUP_LOR_DONE");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_SETUP_LOR_DONE");
                 Thread.Sleep(1000);
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_CLOSING_SESSION");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_CLOSING_SESSION");
                 m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.ClosingSession;
                 m_UiInterface.CloseSession();
 
@@ -444,7 +444,7 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 AbandonSession();
             }
         }
@@ -471,9 +471,9 @@ namespace VPro.GaldaLia
             }
             else
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_WRITE_SESSION_DONE");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_WRITE_SESSION_DONE");
                 Thread.Sleep(1000);
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_CLOSING_SESSION");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_CLOSING_SESSION");
                 m_UiInterface.m_currentOperationStatus = SreApiWrapper.SreApiState.ClosingSession;
                 m_UiInterface.CloseSession();
 
@@ -491,7 +491,7 @@ namespace VPro.GaldaLia
         {
             if (showSuccessDialog)
             {
-                m_lblProgressStatus.Text = Properties.Resources.StringTable.GetString("UIM_LABEL_CLOSE_SESSION_DONE");
+                m_lblProgressStatus.Text = Resources.StringTable.GetString("UIM_LABEL_CLOSE_SESSION_DONE");
                 DialogResult = DialogResult.Yes;
             }
             else
@@ -532,22 +532,22 @@ namespace VPro.GaldaLia
                     // operation, the hex code and the error text.
                     if (error.ErrorCode.ToString("X") == "ECA30BCC")
                     {
-                        AlertDialog.ShowError(Properties.Resources.StringTable.GetString("TITLE_ERROR"),
-                            Properties.Resources.StringTable.GetString("UIM_SRD_ERR_WRITING_TO_MEDIA"), 
+                        AlertDialog.ShowError(Resources.StringTable.GetString("TITLE_ERROR"),
+                            Resources.StringTable.GetString("UIM_SRD_ERR_WRITING_TO_MEDIA"), 
                             this);
                     }
                     else if (error.ErrorCode.ToString("X") == "ECA30417")
                     {
-                        AlertDialog.ShowError(Properties.Resources.StringTable.GetString("TITLE_ERROR"),
-                            Properties.Resources.StringTable.GetString("UIM_SRD_ERR_WRITING_TO_MEDIA_NO_SPACE"),
+                        AlertDialog.ShowError(Resources.StringTable.GetString("TITLE_ERROR"),
+                            Resources.StringTable.GetString("UIM_SRD_ERR_WRITING_TO_MEDIA_NO_SPACE"),
                             this);
                     }
                     else
                     {
-                        AlertDialog.Show(Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + 
+                        AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + 
                             error.Operation + "\n" +
                             error.ErrorCode.ToString("X")+ "\n" +
-                            error.ErrorText, Properties.Resources.StringTable.GetString("TITLE_ERROR"),
+                            error.ErrorText, Resources.StringTable.GetString("TITLE_ERROR"),
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
 
@@ -571,7 +571,7 @@ namespace VPro.GaldaLia
             {
                 // When error handling itself fails, the button and Close item are re-enabled
                 // before closing directly. The session is not closed on this path.
-                AlertDialog.Show(VPro.GaldaLia.Properties.Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 m_btnCancel.Enabled = true;
                 EnableCloseButton(true);
                 Close();
@@ -662,7 +662,7 @@ namespace VPro.GaldaLia
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            if (DialogResult.Yes == AlertDialog.Show(Properties.Resources.StringTable.GetString("QUES_CANCEL"), Properties.Resources.StringTable.GetString("TITLE_CANCEL"), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+            if (DialogResult.Yes == AlertDialog.Show(Resources.StringTable.GetString("QUES_CANCEL"), Resources.StringTable.GetString("TITLE_CANCEL"), MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 // Cancel is set on the wrapper before the form closes. Once the handlers are
                 // detached, the dialog no longer sees whatever the running operation reports.

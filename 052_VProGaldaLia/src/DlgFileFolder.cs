@@ -8,6 +8,7 @@ using UI.Controls;
 
 using VPro.Resources;
 using UI;
+using Themes = UI.Themes;
 namespace VPro.GaldaLia
 {
 	public class DlgFileFolder : VProDialog
@@ -988,7 +989,7 @@ namespace VPro.GaldaLia
             // 
             this.m_baseMenu.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("m_baseMenu.BackgroundImage")));
             this.m_baseMenu.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
-            this.m_baseMenu.HideItemsDirection = UI.Controls.MenuStatusStrip.HideItemsDirectionStyle.right;
+            this.m_baseMenu.HideItemsDirection = UI.Controls.MenuStatusStrip.HideItemsDirectionStyle.Right;
             this.m_baseMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.m_FileMenu,
             this.m_menuItemEdit,

@@ -237,7 +237,7 @@ namespace VPro.GaldaLia
                             {
                                 // OpenStorage and network destinations need extra details from a
                                 // sub-dialog. Cancelling it keeps this dialog open.
-                                ProtectorUI.DlgOpenStorageDestination pDenyDlg = new ProtectorUI.DlgOpenStorageDestination(this.m_Connection, pOri, m_lDest);
+                                DlgOpenStorageDestination pDenyDlg = new DlgOpenStorageDestination(this.m_Connection, pOri, m_lDest);
                                 pDenyDlg.ShowDialog(this);
 
                                 if (pDenyDlg.DialogResult == WinFormsDiag.DialogResult.OK)
@@ -326,7 +326,7 @@ namespace VPro.GaldaLia
                             // other locations use the real file name.
                             pLocConstraints.Filename = pLocNew is VProObj.IExternalLocation ? runJob.get_DisplayFilename(sVolume) : runJob.get_Filename(sVolume);
                             bool bValSkipped = false;
-                            if (!ProtectorUtils.ValidateLocation(this.m_Connection, this, pLocNew, pLocConstraints, ref bValSkipped))
+                            if (!ProtectorUtils.ValidateLocation(this.m_Connection, this, pLocNew, pLocConstraints, ref bValSkipped, null))
                             {
                                 // The dialog is kept open through the FormClosing flag rather than
                                 // DialogResult. This flag is reset on the next close attempt.
@@ -351,7 +351,7 @@ namespace VPro.GaldaLia
                 }
 
                 // runJob is the original job unless a new destination was chosen.
-                ProtectorUtils.RunJobDlg(this.Handle, m_Connection.Protector, runJob, this.SelectedType, false);
+                ProtectorUtils.RunJobDlg(this.Handle, m_Connection.Protector, runJob, this.SelectedType, false, false);
             }
             catch (UnauthorizedAccessException exPermissions)
             {

@@ -1223,5 +1223,12 @@ namespace VPro.GaldaLia
         }
 
         #endregion
-    }
+
+		/// <summary>What tells an external drive apart: the ID of the drive it is on, else its path.</summary>
+		private string GetExternalDriveName(IExternalLocation location)
+		{
+			Volume vol = VProUtils.GetExternalLocationVolume(m_Connection, location);
+			return vol != null ? vol.ID : location.DisplayPath;
+		}
+	}
 }

@@ -139,8 +139,8 @@ namespace VPro.GaldaLia
             }
             m_PropertiesMenuItem.Enabled = isSelected;
             m_PropertiesContextMenuItem.Enabled = isSelected;
-            // View all points only applies to the history view.
-            if (m_uCtrlRecPointSelection.CurrentType != VPro.GaldaLia.UCtrlRecPointSelection.SelectionType.HISTORY)
+            // View all points only applies to the by-date view of the recovery points.
+            if (m_uCtrlRecPointSelection.CurrentType != VPro.GaldaLia.UCtrlRecPointSelection.SelectionType.DATE)
             {
                 m_ShowAllMenuItem.Enabled = false;
             }

@@ -439,7 +439,7 @@ namespace VPro.GaldaLia
                     object[] dstSegments = new object[arrSegments.Length]; // segments mapping between original volume and destination
                     for (int i = 0; i < arrSegments.Length; i++)
                     {
-                        dstSegments[i] = ((VProObj.Segment)(arrSegments[0])).ID;
+                        dstSegments[i] = ((VProObj.Segment)(arrSegments[i])).ID;
                     }
                     restoreJob.Destinations = dstSegments;
                     dialog = new WizardRestoreVolume(m_Connection, restoreJob, false);

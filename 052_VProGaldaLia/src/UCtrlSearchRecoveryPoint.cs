@@ -13,6 +13,8 @@ using UI.Controls;
 using UI.Forms;
 using System.Security;
 using VProObj;
+using VPro.GaldaLia.Resources;
+using VPro.Utils;
 
 namespace VPro.GaldaLia
 {

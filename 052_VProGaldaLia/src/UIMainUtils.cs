@@ -263,7 +263,7 @@ namespace VPro.GaldaLia
 		{
 			foreach (object o in jobs)
 			{
-				ImageJob job = o as ImageJob;
+				ImageJob job = o is ImageJobCheckedItem ? ((ImageJobCheckedItem)o).ImageJob : o as ImageJob;
 				if (job == null || job.Volumes == null) continue;
 				foreach (object volId in job.Volumes)
 				{

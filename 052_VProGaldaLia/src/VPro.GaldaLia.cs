@@ -239,7 +239,7 @@ namespace VPro.GaldaLia
         public bool m_bReadyToInjectUserDrivers;
         /// <summary>
         /// Holds the callback delegate so the runtime does not collect it while the COM object can
-        /// still call it. The constructor shown never assigns it.
+        /// still call it. Initialize assigns it.
         /// </summary>
         private SreAPICom._ISreAPIEvents_APIEventHandler m_mainCallback;
         public List<WritableMedia> m_WritableDrives;
@@ -289,6 +289,17 @@ namespace VPro.GaldaLia
             m_WritableDrives = new List<WritableMedia>();
             m_SreApiClass = new SreAPICom.SreAPI();
 
+        }
+
+        /// <summary>
+        /// Keeps the support files path and hooks the engine's message callback. Both callers pass
+        /// the support files path for both arguments.
+        /// </summary>
+        public void Initialize(string pathToSupportFiles, string pathToResourceFiles)
+        {
+            PathToSupportFiles = pathToSupportFiles;
+            m_mainCallback = new SreAPICom._ISreAPIEvents_APIEventHandler(SreApiEventHandler);
+            m_SreApiClass.APIEvent += m_mainCallback;
         }
         
         #region public methods

@@ -497,9 +497,23 @@ namespace VPro.GaldaLia
 			return location is IOstLocation;
 		}
 
-		public static bool IsCloudStorageOnly(IImageLocation location)
+		/// <summary>True when every backup destination of the computer is OpenStorage (none is a disk or network folder).</summary>
+		public static bool IsCloudStorageOnly(VProConnection conn)
 		{
-			return location is IFtpLocation;
+			List<IImageLocation> destinations = conn.GetBackupDestinations();
+			return destinations.Count > 0 && destinations.All(d => d is IOstLocation);
+		}
+
+		/// <summary>Fills the combo box with the OpenStorage plug-ins of the computer's destinations and the one given, and selects that one.</summary>
+		public static void PopulatePluginCombobox(ComboBox cb, VProConnection conn, string selectedPlugin)
+		{
+			cb.Items.Clear();
+			foreach (IOstLocation loc in conn.GetBackupDestinations().OfType<IOstLocation>())
+				if (!string.IsNullOrEmpty(loc.OstPluginName) && !cb.Items.Contains(loc.OstPluginName))
+					cb.Items.Add(loc.OstPluginName);
+			if (!string.IsNullOrEmpty(selectedPlugin) && !cb.Items.Contains(selectedPlugin))
+				cb.Items.Add(selectedPlugin);
+			cb.SelectedIndex = cb.Items.IndexOf(selectedPlugin ?? "");
 		}
 
 		public static bool IsOpenStorageAvailable(VProConnection conn)

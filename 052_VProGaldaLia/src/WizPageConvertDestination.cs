@@ -706,7 +706,7 @@ namespace VPro.GaldaLia
 
                 this.m_cbFolder.Items.Clear();
 
-                IImageLocation[] locs = m_Connection.GetBackupDestinations();
+                IImageLocation[] locs = m_Connection.GetBackupDestinations().ToArray();
 
                 foreach (IImageLocation loc in locs)
                 {

@@ -22,6 +22,9 @@ namespace VPro.GaldaLia
     /// </summary>
     public class WizPageModifiableSrdCDOptions : RandomAccessOrWizardBasePage
     {
+        /// <summary>Order of the icons in m_SmallImageList (LoadStrings adds CD/DVD first).</summary>
+        private enum ImageResourceOrder { DvdCd, Usb }
+
         #region Construction
         private WizardModifiableSrd parentWizard;
         private string m_sIsoPath;

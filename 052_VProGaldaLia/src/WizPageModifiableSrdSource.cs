@@ -94,7 +94,7 @@ namespace VPro.GaldaLia
             if (string.IsNullOrEmpty(m_tbSourceFolder.Text))
             {
                 string[] cdRomDrives;
-                cdRomDrives = this.parentWizard.m_SreApiWrapper.GetCdDrives();
+                cdRomDrives = this.parentWizard.m_SreApiWrapper.GetCdDrives().ToArray();
                 // The first drive that holds a valid SRD wins; later drives are not checked.
                 foreach (string cdRomDrive in cdRomDrives)
                 {

@@ -6,6 +6,14 @@ using System.Runtime.InteropServices;
 
 namespace ObjectPicker
 {
+    /// <summary>The kinds of directory object the picker selects.</summary>
+    public enum ObjectType
+    {
+        Users = 1,
+        Groups = 2,
+        Computers = 4
+    }
+
     public interface IObjectPick
     {
         string Select(object a0, object a1);

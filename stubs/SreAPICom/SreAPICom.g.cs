@@ -56,10 +56,8 @@ namespace SreAPICom
         int uBytesTotal { get; set; }
     }
 
-    public interface _ISreAPIEvents_APIEventHandler
-    {
-
-    }
+    /// <summary>The engine's message callback: message id, its data object, and the value that steers the engine.</summary>
+    public delegate void _ISreAPIEvents_APIEventHandler(uint msgId, object oEventData, out uint uMsgRetValue);
 
     public interface ISrdTimeZoneInfo
     {
@@ -131,7 +129,7 @@ namespace SreAPICom
         void DeleteFolder(object a0);
         void Install(object a0, object a1);
         void UnInstall();
-        bool bStaticIp { get; set; }
+        int bStaticIp { get; set; }
         string sAdapterGUID { get; set; }
         string sBootFolderName { get; set; }
         string sDriveLetter { get; set; }
@@ -186,6 +184,7 @@ namespace SreAPICom
     {
         ISrdStagingInfo CurrentSrdInfo { get; set; }
         eSRE_OSARCHITECTURE OsArchitecture { get; set; }
+        event _ISreAPIEvents_APIEventHandler APIEvent;
         void SreCloseSession();
         void SreCopyFile(object a0, object a1);
         void SreCreateFolder(object a0);
@@ -226,7 +225,7 @@ namespace SreAPICom
         public void DeleteFolder(object a0) { }
         public void Install(object a0, object a1) { }
         public void UnInstall() { }
-        public bool bStaticIp { get; set; }
+        public int bStaticIp { get; set; }
         public string sAdapterGUID { get; set; }
         public string sBootFolderName { get; set; }
         public string sDriveLetter { get; set; }
@@ -285,6 +284,7 @@ namespace SreAPICom
     {
         public ISrdStagingInfo CurrentSrdInfo { get; set; }
         public eSRE_OSARCHITECTURE OsArchitecture { get; set; }
+        public event _ISreAPIEvents_APIEventHandler APIEvent;
         public void SreCloseSession() { }
         public void SreCopyFile(object a0, object a1) { }
         public void SreCreateFolder(object a0) { }

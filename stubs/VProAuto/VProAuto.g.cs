@@ -268,11 +268,6 @@ namespace VProAuto
         public object[] this[object arg] { get { return read(arg); } }
     }
 
-    /// <summary>The system information IProtectorAuto7.GetSystemInformation answers.</summary>
-    public interface SysInformation
-    {
-    }
-
     /// <summary>The engine's notification handlers by class id, as COM's indexed property NotificationHandler[clsid] reads them.</summary>
     public class NotificationHandlerMap
     {

@@ -65,12 +65,15 @@ namespace MonitorApp.Tests
             public string Run(string host, string log)
             {
                 TextLogger.InitInstance(new TraceSwitch("SSRMonitor", "SSR Monitor", "Info"), log, 5);
+                var sw = Stopwatch.StartNew();
                 using (var model = new MainWindowViewModel())
                 {
                     var computer = new ComputerViewModel(new Computer(host));
                     model.Computers.Add(computer);
+                    File.AppendAllText("/tmp/ma2_t.txt", "ctor " + sw.Elapsed + "\n");
                     model.Refresh();
                     for (int i = 0; i < 300 && computer.NeedRefresh; i++) Thread.Sleep(100);
+                    File.AppendAllText("/tmp/ma2_t.txt", "refreshed " + sw.Elapsed + "\n");
                     return computer.ComputerRefreshProgress + " " + computer.ProtectionData.Status + " " + computer.ProtectionData.PlatformInfo;
                 }
             }

@@ -650,6 +650,12 @@ namespace UI.Forms
             return DetermineDialog(owner, title, null, description, buttons, icon, MessageBoxDefaultButton.Button1);
         }
 
+        /// <summary>A question owned by a form, under the form's title.</summary>
+        public static DialogResult Show(IWin32Window owner, string description, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return DetermineDialog(owner, owner is Form ? ((Form)owner).Text : null, null, description, buttons, icon, MessageBoxDefaultButton.Button1);
+        }
+
         public static DialogResult Show(string description, string title, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
         {
             return DetermineDialog(null, title, null, description, buttons, icon, defaultButton);

@@ -4,9 +4,10 @@ namespace VPro
 {
 	/// <summary>
 	/// An error or result identified by a string key (with optional format arguments), shown by
-	/// VProUtils.ShowErrorMessage above the exception's own message.
+	/// VProUtils.ShowErrorMessage above the exception's own message; thrown where a step fails
+	/// with such an error.
 	/// </summary>
-	public class Result
+	public class Result : Exception
 	{
 		private readonly string m_Key;
 		private readonly object[] m_Args;
@@ -27,6 +28,8 @@ namespace VPro
 				return VPro.GaldaLia.Resources.StringTable.GetString(m_Key);
 			return VPro.GaldaLia.Resources.StringTable.Format(m_Key, m_Args);
 		}
+
+		public override string Message { get { return GetString(); } }
 
 		public override string ToString() { return GetString(); }
 	}
