@@ -62,6 +62,10 @@ namespace HostService
 
             var config = new MyHttpsSelfHostConfiguration("https://localhost:" + portFileName + "/");
             config.MessageHandlers.Add(new HstsHandler());
+            // The self-host keeps this many receives pending. Under Mono each pending receive
+            // blocks a thread-pool thread, so the default (100 per processor) starves the pool and
+            // every request waits seconds for a thread; keep it below the pool's minimum.
+            config.MaxConcurrentRequests = Environment.ProcessorCount / 2 + 1;
 
             // Both routes share one controller/action/id shape. Only the path prefix and the
             // version default tell v1 and v2 apart, and id may be left out.

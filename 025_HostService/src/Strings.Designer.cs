@@ -123,7 +123,7 @@ namespace HostService {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Title of an RPS backup job.
+        ///   Looks up a localized string similar to Title of an IRP backup job.
         /// </summary>
         internal static string BACKUP_JOB_TYPE_IRP {
             get {
@@ -132,7 +132,7 @@ namespace HostService {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Title of an IRP job.
+        ///   Looks up a localized string similar to Title of an RPS job.
         /// </summary>
         internal static string BACKUP_JOB_TYPE_RPS {
             get {

@@ -33,19 +33,24 @@ public class GranularAppTests : IDisposable
         return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
     }
 
-    /// <summary>Pumps messages for a while, closing (and noting) every dialog that opens.</summary>
+    /// <summary>Pumps messages for a while; a timer closes (and notes) every dialog that opens,
+    /// also inside the dialogs' own message loops.</summary>
     private void Pump(Form main, int milliseconds)
     {
-        Stopwatch watch = Stopwatch.StartNew();
-        while (watch.ElapsedMilliseconds < milliseconds)
+        Timer closer = new Timer { Interval = 100 };
+        closer.Tick += (s, e) =>
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList())
             {
-                dialogs.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().SelectMany(All).Select(c => c.Text)));
+                dialogs.Add(form.Text + ": " + string.Join(" ", All(form).Select(c => c.Text)));
                 form.Close();
             }
+        };
+        closer.Start();
+        Stopwatch watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < milliseconds)
             Application.DoEvents();
-        }
+        closer.Stop();
     }
 
     private static IEnumerable<Control> All(Control c)
@@ -84,11 +89,8 @@ public class GranularAppTests : IDisposable
         {
             dialogs.Clear();
             MIBELIX.FilesAndFoldersControl.FileRestoreView view = Field<MIBELIX.FilesAndFoldersControl.FileRestoreView>(form, "fileRestoreView");
-            Timer close = new Timer { Interval = 200 };
-            close.Tick += (s, e) => Pump(form, 0);
-            close.Start();
-            view.RestoreFiles();
-            close.Stop();
+            form.BeginInvoke((MethodInvoker)view.RestoreFiles);
+            Pump(form, 1500);
             Assert.Contains(dialogs, d => d.Contains("No license"));
         }
         finally { form.Close(); }

@@ -33,13 +33,11 @@ namespace Monitor.Tests
             service = Process.Start(start);
             var thumbprint = new System.Security.Cryptography.X509Certificates.X509Certificate2(Path.Combine(certs, Port + ".cer")).Thumbprint;
             Client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (m, c, ch, e) => c.Thumbprint == thumbprint });
-            Client.Timeout = TimeSpan.FromSeconds(20);
-            // Mono's HttpListener stalls on a kept-alive TLS connection.
-            Client.DefaultRequestHeaders.ConnectionClose = true;
+            Client.Timeout = TimeSpan.FromSeconds(10);
             for (int i = 0; i < 200 && !ServiceFixture.Listening(Port); i++) Thread.Sleep(100);
         }
 
-        public string Url(string action) { return "https://localhost:" + Port + "/api/v1/Jobs/" + action; }
+        public string Url(string action, string controller = "Jobs") { return "https://localhost:" + Port + "/api/v1/" + controller + "/" + action; }
 
         static void Run(string arguments)
         {
@@ -64,11 +62,31 @@ namespace Monitor.Tests
         public HostServiceTests(HostFixture host) { this.host = host; }
 
         [Fact]
-        public void JobsRouteListsTheEngineJobs()
+        public void AddIRPJobAddsAJobTheEngineLists()
         {
-            HttpResponseMessage response = host.Client.GetAsync(host.Url("GetJobs")).Result;
-            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-            Assert.Equal("{\"Message\":\"No backup jobs found or defined\",\"Jobs\":[]}", response.Content.ReadAsStringAsync().Result);
+            // The job data 055's WebAPIHandler posts.
+            string job = "{\"drives\":\"/\",\"destpath\":\"" + host.Dir + "\",\"imgPassword\":\"\",\"Scheduling\":\"false\",\"Compression\":\"Standard\",\"RetentionLimit\":3,\"spansizeinMB\":0}";
+            HttpResponseMessage added = host.Client.PostAsync(host.Url("AddIRPJob?keepExisting=false"), new StringContent(job, System.Text.Encoding.UTF8, "application/json")).Result;
+            Assert.Equal(HttpStatusCode.OK, added.StatusCode);
+            HttpResponseMessage again = host.Client.PostAsync(host.Url("AddIRPJob?keepExisting=true"), new StringContent(job, System.Text.Encoding.UTF8, "application/json")).Result;
+            Assert.Equal(HttpStatusCode.Conflict, again.StatusCode);
+            string jobs = host.Client.GetAsync(host.Url("GetJobs")).Result.Content.ReadAsStringAsync().Result;
+            Assert.Contains("\"JobType\":\"IRP\"", jobs);
+            Assert.Contains("These are the backup jobs defined", jobs);
+        }
+
+        [Fact]
+        public void OverallStatusIsBackedUpOnceAnRPSJobIsAdded()
+        {
+            string job = "{\"drives\":\"All\",\"destpath\":\"" + host.Dir + "\"}";
+            Assert.Equal(HttpStatusCode.OK, host.Client.PostAsync(host.Url("AddRPSJob?keepExisting=false"), new StringContent(job, System.Text.Encoding.UTF8, "application/json")).Result.StatusCode);
+            Assert.Equal("{\"Overall Status\":\"Backed Up\"}", host.Client.GetStringAsync(host.Url("GetOverallStatus", "Status")).Result);
+        }
+
+        [Fact]
+        public void DrivesListsTheRootVolume()
+        {
+            Assert.Contains("\"Volumes\":[{\"ID\":\"/\"", host.Client.GetStringAsync(host.Url("GetDrives", "Drives")).Result);
         }
 
         [Fact]

@@ -132,6 +132,7 @@ namespace Monitor.Tests
             Assert.True(windows.Connection.Status == ConnectionStatus.Connected, windows.Connection.ErrorInfo);
             Assert.Equal(BackupProtectionStatus.BackedUp, windows.Status);
             Assert.Equal(LicenseStatus.Expired, windows.LicenseInfo);
+            Assert.EndsWith(": 22.0.0.0", windows.AgentVersion);
             Assert.Equal(OsPlatform.Linux, linux.PlatformInfo);
             Assert.True(linux.Connection.Status == ConnectionStatus.Connected, linux.Connection.ErrorInfo);
             Assert.Equal(BackupProtectionStatus.BackedUp, linux.Status);

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -48,6 +47,7 @@ namespace MonitorApp.Tests
             try
             {
                 for (int i = 0; i < 200 && !Listening(computerPort); i++) Thread.Sleep(100);
+
                 var refresh = (Refresh)domain.CreateInstanceAndUnwrap(typeof(Refresh).Assembly.FullName, typeof(Refresh).FullName);
 
                 Assert.Equal("Updated BackedUp Windows", refresh.Run(Environment.MachineName, Path.Combine(dir, "SSRMonitor.log")));
@@ -65,17 +65,13 @@ namespace MonitorApp.Tests
             public string Run(string host, string log)
             {
                 TextLogger.InitInstance(new TraceSwitch("SSRMonitor", "SSR Monitor", "Info"), log, 5);
-                var sw = Stopwatch.StartNew();
-                using (var model = new MainWindowViewModel())
-                {
-                    var computer = new ComputerViewModel(new Computer(host));
-                    model.Computers.Add(computer);
-                    File.AppendAllText("/tmp/ma2_t.txt", "ctor " + sw.Elapsed + "\n");
-                    model.Refresh();
-                    for (int i = 0; i < 300 && computer.NeedRefresh; i++) Thread.Sleep(100);
-                    File.AppendAllText("/tmp/ma2_t.txt", "refreshed " + sw.Elapsed + "\n");
-                    return computer.ComputerRefreshProgress + " " + computer.ProtectionData.Status + " " + computer.ProtectionData.PlatformInfo;
-                }
+                // Not disposed: the domain's unload ends it, where closing the channels would wait on the store's SQL Server.
+                var model = new MainWindowViewModel();
+                var computer = new ComputerViewModel(new Computer(host));
+                model.Computers.Add(computer);
+                model.Refresh();
+                for (int i = 0; i < 300 && computer.NeedRefresh; i++) Thread.Sleep(100);
+                return computer.ComputerRefreshProgress + " " + computer.ProtectionData.Status + " " + computer.ProtectionData.PlatformInfo;
             }
         }
 

@@ -1,0 +1,166 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using VPro.GaldaLia;
+using VPro.Utils;
+using VProAuto;
+using VProObj;
+using VProScheduler;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GaldaLia.Tests
+{
+    public class GaldaLiaTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        readonly ProtectorAutoClass protector = new ProtectorAutoClass();
+        readonly VProConnection conn;
+
+        public GaldaLiaTests()
+        {
+            Directory.CreateDirectory(folder);
+            protector.Connect("localhost");
+            conn = new VProConnection(protector, null);
+        }
+
+        public void Dispose()
+        {
+            Mount.UnMountAllImages();
+            Directory.Delete(folder, true);
+        }
+
+        ImageJob NewJob(string name)
+        {
+            ImageJob job = new ImageJobClass();
+            Volume volume = conn.Volumes.First();
+            job.Volumes = new object[] { volume.ID };
+            job.DisplayName = name;
+            job.Description = "";
+            job.Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL;
+            job.set_Location(volume.ID, new FolderLocationClass { Path = folder });
+            return job;
+        }
+
+        /// <summary>Closes every modal dialog that opens while the action runs; returns their titles.</summary>
+        static List<string> WithDialogsClosed(Action action)
+        {
+            List<string> titles = new List<string>();
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    {
+                        titles.Add(form.Text);
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return titles;
+        }
+
+        [Fact]
+        public void BackupJobDefinedThroughTheWizardIsListedByTheEngine()
+        {
+            using (WizardAddProtection wizard = new WizardAddProtection(conn, NewJob("Nightly"), false, true))
+            {
+                WizPageProtectionFinish finish = wizard.WizardPages.OfType<WizPageProtectionFinish>().Single();
+                Assert.True(finish.Finish());
+            }
+            Assert.Contains(protector.ImageJobs.Cast<ImageJob>(), j => j.DisplayName == "Nightly");
+        }
+
+        [Fact]
+        public void BackUpNowIsRefusedWhileTheLicenceIsExpired()
+        {
+            ImageJob job = NewJob("Now");
+            protector.AddImageJob(job);
+            Assert.True(VProUtils.IsProductExpired(conn));
+
+            List<string> dialogs = WithDialogsClosed(() => VProUtils.RunJob(null, conn, job, false));
+
+            Assert.NotEmpty(dialogs);
+            Assert.Empty(Directory.GetFiles(folder));
+            Assert.All(conn.Volumes, v => Assert.Empty(v.Images));
+        }
+
+        [Fact]
+        public void FilesOfAMountedRecoveryPointAreCopiedOut()
+        {
+            string image = Path.Combine(folder, "C_Drive001.v2i");
+            using (ZipArchive zip = ZipFile.Open(image, ZipArchiveMode.Create))
+            {
+                using (StreamWriter w = new StreamWriter(zip.CreateEntry("image.ini").Open())) w.WriteLine("Machine=" + Environment.MachineName);
+                using (StreamWriter w = new StreamWriter(zip.CreateEntry("Docs/letter.txt").Open())) w.Write("dear");
+            }
+            System.Security.SecureString password = new System.Security.SecureString();
+            bool already = false, disconnected = false;
+            string mounted = Mount.MountImage(protector, null, new FolderLocationClass { Path = folder, DisplayFilename = image }, ref password, ref already, ref disconnected, null);
+            Assert.Equal(1, Mount.GetNumberOfMountPoints());
+
+            string target = Path.Combine(folder, "restored");
+            Assert.True(ShellFileOperation.CopyFiles(IntPtr.Zero, new[] { Path.Combine(mounted, "Docs") }, new[] { target }));
+            Assert.Equal("dear", File.ReadAllText(Path.Combine(target, "letter.txt")));
+
+            Mount.UnMountAllImages();
+            Assert.False(Directory.Exists(mounted));
+            Assert.Equal(0, Mount.GetNumberOfMountPoints());
+        }
+
+        [Fact]
+        public void RecoveryPointsFollowAJobToItsNewDestination()
+        {
+            ImageJob job = NewJob("Moved");
+            protector.AddImageJob(job);
+            protector.RunJob(job, eIMAGE_TYPE.eIMAGE_TYPE_FULL);
+            string newFolder = Path.Combine(folder, "new");
+            foreach (object volumeId in job.Volumes)
+                job.set_Location(volumeId, new FolderLocationClass { Path = newFolder });
+
+            DlgConfirmMoveBackup dlg = new DlgConfirmMoveBackup(conn, new ArrayList { job }, newFolder, new Hashtable(), false);
+            var moves = dlg.GetPointsToMove(false);
+            Assert.Single(moves);
+            DlgConfirmMoveBackup.MovePoint(moves[0].Key, moves[0].Value);
+
+            Assert.Single(Directory.GetFiles(newFolder));
+            Assert.Empty(Directory.GetFiles(folder));
+            Assert.Empty(dlg.GetPointsToMove(false));
+        }
+
+        [Fact]
+        public void FinishSummaryNamesDrivesDestinationAndSchedule()
+        {
+            ImageJob job = NewJob("Summary");
+            job.Task = VProUtils.GetDefaultSchedule(job.Type, null, null, null);
+            string info = ProtectorUtils.GetCreateFinishInfo(conn, job, true, false);
+            Assert.Contains("Summary", info);
+            Assert.Contains(folder, info);
+            Assert.Contains(VProUtils.GetScheduleSummaryText(job.Type, eINTERVAL.NONE, job.Task, true, null, false, null), info);
+            Assert.DoesNotContain(VProUtils.GetScheduleSummaryText(job.Type, eINTERVAL.NONE, job.Task, true, null, false, null), ProtectorUtils.GetCreateFinishInfo(conn, job, false));
+        }
+
+        [Fact]
+        public void SizesScheduleTextAndFormattedStrings()
+        {
+            Assert.Equal("512 bytes", UIMainUtils.GetSizeString(512));
+            Assert.Equal((1.5).ToString("N2") + " GB", UIMainUtils.GetSizeString(3UL << 29));
+
+            Task task = new TaskClass { StartDateTime = new DateTime(2024, 1, 1, 18, 0, 0), RepeatInterval = eINTERVAL.eINTERVAL_SELECTED_DAYS, RepeatOnDays = 0x22 };
+            string days = VProUtils.GetDaysText(0x22);
+            Assert.Equal(2, days.Split(',').Length);
+            Assert.Equal(VPro.Resources.StringTable.Format("LABEL_SCHEDULE_WEEKLY_AT", days, task.StartDateTime.ToString("t", VProUtils.GetFixedDateTimeFormatInfo())),
+                VProUtils.GetScheduleSummaryText(eIMAGE_TYPE.eIMAGE_TYPE_FULL, eINTERVAL.NONE, task, true, null, false, null));
+
+            Assert.Equal("7 MB", VPro.GaldaLia.Resources.StringTable.Format("SIZE_MB", 7));
+            Assert.Equal("Cannot mount recovery point: x.v2i", new VPro.Result("ERR_CANNOT_MOUNT_RECOVERY_POINT", "x.v2i").Message);
+        }
+    }
+}
