@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
+using System.Globalization;
 using System.IO;
+using System.Windows;
 using Security;
 using Xunit;
 using ZalviVio.Client.ClassLibrary;
@@ -34,10 +37,30 @@ namespace MonitorApp.Tests
             finally { AppDomain.Unload(domain); }
         }
 
+        /// <summary>Mono's WindowsBase PointConverter throws in ConvertTo (and Mono asks it to write settings never read, as null); this writes and reads a Point as WPF does.</summary>
+        public class PointText : TypeConverter
+        {
+            public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) { return sourceType == typeof(string); }
+
+            public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) { return destinationType == typeof(string); }
+
+            public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) 
+            {
+                string[] xy = ((string)value).Split(',');
+                return new Point(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture));
+            }
+
+            public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+            {
+                return value == null ? null : string.Format(CultureInfo.InvariantCulture, "{0},{1}", ((Point)value).X, ((Point)value).Y);
+            }
+        }
+
         public class Settings : MarshalByRefObject
         {
             public string Save()
             {
+                TypeDescriptor.AddAttributes(typeof(Point), new TypeConverterAttribute(typeof(PointText)));
                 var model = new AppSettingsViewModel { AutoRefreshInterval = 120, PortNumberTextbox = "8443", UseDomainUser = true, GlobalUserName = "admin" };
                 model.EncryptedPwd = StringOperations.DpapiEncryptUsingCustomEncoding(StringOperations.ToSecureString("pa55word", true));
                 model.SecureConfirmPwd = StringOperations.ToSecureString("pa55word", true);
