@@ -323,7 +323,7 @@ namespace VPro.GaldaLia
 		/// Checks the destinations' quotas: when any is over, lets the user remove recovery points
 		/// (one destination directly, several through the list of all of them).
 		/// </summary>
-		public static void EnforceSizeQuotas(IWin32Window owner, VProConnection conn, string drive, ArrayList items)
+		public static void EnforceSizeQuotas(IWin32Window owner, VProConnection conn, ArrayList items, string drive)
 		{
 			if (conn == null || !conn.IsConnected) return;
 			ArrayList over = new ArrayList();

@@ -360,20 +360,20 @@ namespace VPro.GaldaLia
 				? (int)ICON_INDEX.NOT_PROTECTED_INDEX : (int)ICON_INDEX.PARTIALLY_PROTECTED_INDEX;
 		}
 
-		public static int GetAlertStatusForVolume(VProConnection conn, IAlertee volume, ref object policy)
+		public static int GetAlertStatusForVolume(VProConnection conn, IAlertee volume, ref IAlertPolicy policy)
 		{
 			IProtectorAuto4Policy(conn, volume, ref policy);
 			return GetAlertStatusForVolume(policy, volume);
 		}
 
-		private static void IProtectorAuto4Policy(VProConnection conn, object volume, ref object policy)
+		private static void IProtectorAuto4Policy(VProConnection conn, object volume, ref IAlertPolicy policy)
 		{
 			VProAuto.IProtectorAuto4 p4 = conn == null ? null : conn.Protector as VProAuto.IProtectorAuto4;
 			if (p4 == null) return;
 			object policies;
 			p4.get_VolumePolicyLevel(GetVolumeID(volume), out policies);
 			object[] list = policies as object[];
-			policy = list != null && list.Length > 0 ? list[0] : policies;
+			policy = (list != null && list.Length > 0 ? list[0] : policies) as IAlertPolicy;
 		}
 
 		/// <summary>Writes the problem text of the policy into the link label, and tells what its link does.</summary>

@@ -194,7 +194,7 @@ namespace VProAuto
     [ClassInterface(ClassInterfaceType.None)]
     public partial class ProtectorAutoClass : ProtectorAuto
     {
-        public object Abilities { get; set; }
+        public object Abilities { get; set; } = new AgentAbilitiesClass();
         public object[] AvailableDriveLetters { get; set; }
         public object[] CommandFiles { get; set; }
         public string CommandFilesFolder { get; set; }
@@ -274,8 +274,30 @@ namespace VProAuto
         readonly System.Collections.Generic.Dictionary<string, object> handlers = new System.Collections.Generic.Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         public object this[object clsid]
         {
-            get { object h; return handlers.TryGetValue(Convert.ToString(clsid), out h) ? h : null; }
+            get
+            {
+                // The engine owns one handler of each installed class: made on first use from the class with that CLSID.
+                string key = Convert.ToString(clsid);
+                object h;
+                if (!handlers.TryGetValue(key, out h) && (h = CreateHandler(key)) != null) handlers[key] = h;
+                return h;
+            }
             set { handlers[Convert.ToString(clsid)] = value; }
+        }
+
+        static object CreateHandler(string clsid)
+        {
+            Guid id;
+            if (!Guid.TryParse(clsid, out id)) return null;
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = asm.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (var t in types)
+                    if (t != null && t.IsClass && !t.IsAbstract && t.IsDefined(typeof(System.Runtime.InteropServices.GuidAttribute), false) && t.GUID == id && t.GetConstructor(Type.EmptyTypes) != null)
+                        return Activator.CreateInstance(t);
+            }
+            return null;
         }
     }
 

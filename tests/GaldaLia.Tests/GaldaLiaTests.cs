@@ -70,11 +70,14 @@ namespace GaldaLia.Tests
         [Fact]
         public void BackupJobDefinedThroughTheWizardIsListedByTheEngine()
         {
-            using (WizardAddProtection wizard = new WizardAddProtection(conn, NewJob("Nightly"), false, true))
+            bool finished = false;
+            List<string> dialogs = WithDialogsClosed(() =>
             {
-                WizPageProtectionFinish finish = wizard.WizardPages.OfType<WizPageProtectionFinish>().Single();
-                Assert.True(finish.Finish());
-            }
+                using (WizardAddProtection wizard = new WizardAddProtection(conn, NewJob("Nightly"), false, true))
+                    finished = wizard.WizardPages.OfType<WizPageProtectionFinish>().Single().Finish();
+            });
+            Assert.Empty(dialogs);
+            Assert.True(finished);
             Assert.Contains(protector.ImageJobs.Cast<ImageJob>(), j => j.DisplayName == "Nightly");
         }
 

@@ -148,7 +148,10 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 command = OkAction;
             }
-            command.Execute(null);
+            if (command != null)
+            {
+                command.Execute(null);
+            }
         }
 
         void ShowError()
@@ -158,7 +161,10 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 command = OkAction;
             }
-            command.Execute(null);
+            if (command != null)
+            {
+                command.Execute(null);
+            }
         }
 
         /// <summary>
@@ -176,9 +182,10 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 command = NoAction;
             }
-            // Whichever of YesAction or NoAction was picked must be bound, or this call throws a
-            // NullReferenceException.
-            command.Execute(null);
+            if (command != null)
+            {
+                command.Execute(null);
+            }
         }
     }
 }
