@@ -43,6 +43,7 @@ namespace VPro.GaldaLia
 		private IAlertPolicy m_ComputerPolicy;
 		private string m_ProblemVolume = "";
 		private int m_OverallStatus = -1;
+		private string m_JobsStamp;
 
 		public string RemoteUserName;
 		public System.Security.SecureString RemotePassword;
@@ -185,6 +186,13 @@ namespace VPro.GaldaLia
 			{
 				if (!m_bConnected) m_OverallStatus = -1;
 				if (AgentStatusChanged != null) AgentStatusChanged(this);
+			}
+			// Dialogs and wizards save jobs straight to the engine; a changed job list is announced here.
+			string jobs = m_bConnected ? string.Join(";", Jobs.Select(j => j.ID + j.Enabled)) : null;
+			if (m_bConnected && jobs != m_JobsStamp)
+			{
+				m_JobsStamp = jobs;
+				ImageJobsRefresh();
 			}
 		}
 

@@ -663,7 +663,7 @@ namespace VPro.GaldaLia
 
 		public static string GetBaseIntervalString(object baseInterval)
 		{
-			eINTERVAL interval = baseInterval is eINTERVAL ? (eINTERVAL)baseInterval : eINTERVAL.NONE;
+			eINTERVAL interval = baseInterval == null ? eINTERVAL.NONE : (eINTERVAL)Convert.ToInt32(baseInterval);
 			switch (interval)
 			{
 				case eINTERVAL.eINTERVAL_WEEKLY:

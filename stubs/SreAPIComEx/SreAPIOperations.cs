@@ -70,7 +70,7 @@ namespace SreAPIComEx
         private string configFolder;
         private bool lorInstalled;
         private volatile bool cancelRequested;
-        private Thread worker;
+        private volatile bool creating;
 
         public event _ISreAPIOperationsEvents_AdkInstallStatusEventHandler AdkInstallStatus;
         public event _ISreAPIOperationsEvents_SrdCreationStatusEventHandler SrdCreationStatus;
@@ -348,19 +348,22 @@ namespace SreAPIComEx
         public void CreateSrds(object pSrdCreationInfo)
         {
             var info = (SrdCreationInfo)pSrdCreationInfo;
-            if (worker != null && worker.IsAlive)
+            if (creating)
                 throw new InvalidOperationException("A recovery disk is already being created.");
             cancelRequested = false;
             // Each build reads the answers afresh (failure, pace).
             LoadConfig();
-            worker = new Thread(() => Create(info)) { IsBackground = true };
-            worker.Start();
+            creating = true;
+            new Thread(() => Create(info)) { IsBackground = true }.Start();
         }
 
         public void CancelSrdsCreation()
         {
             cancelRequested = true;
         }
+
+        // A build is over once its final status is sent, so the next one may start from its handler.
+        private void Finish() { creating = false; }
 
         private void Create(SrdCreationInfo info)
         {
@@ -376,7 +379,7 @@ namespace SreAPIComEx
             {
                 if (cancelRequested)
                 {
-                    Raise(SrdCreationStatus, h => h(SRD_CREATION_CANCELLED, 0, "Recovery disk creation was cancelled."));
+                    Finish(); Raise(SrdCreationStatus, h => h(SRD_CREATION_CANCELLED, 0, "Recovery disk creation was cancelled."));
                     return;
                 }
                 string[] running = { tasks[i] };
@@ -386,7 +389,7 @@ namespace SreAPIComEx
                 if (wim == null || (failure != 0 && i == tasks.Length - 1))
                 {
                     uint code = failure != 0 ? failure : 0x80004005;
-                    Raise(SrdCreationStatus, h => h(SRD_CREATION_FAILED, code, wim == null ? "No recovery environment source was given." : "Recovery disk creation failed."));
+                    Finish(); Raise(SrdCreationStatus, h => h(SRD_CREATION_FAILED, code, wim == null ? "No recovery environment source was given." : "Recovery disk creation failed."));
                     return;
                 }
             }
@@ -397,10 +400,10 @@ namespace SreAPIComEx
             }
             catch (Exception exception)
             {
-                Raise(SrdCreationStatus, h => h(SRD_CREATION_FAILED, 0x80070003, exception.Message));
+                Finish(); Raise(SrdCreationStatus, h => h(SRD_CREATION_FAILED, 0x80070003, exception.Message));
                 return;
             }
-            Raise(SrdCreationStatus, h => h(SRD_CREATION_SUCCEEDED, 0, string.Empty));
+            Finish(); Raise(SrdCreationStatus, h => h(SRD_CREATION_SUCCEEDED, 0, string.Empty));
         }
 
         private void Write(SrdDestinationInfo destination, WimInfo wim, SrdCreationInfo info)

@@ -4,9 +4,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
 using VProObj;
 
 namespace VProAuto
@@ -65,6 +68,7 @@ namespace VProAuto
                 return DriveInfo.GetDrives().Select(d =>
                 {
                     var v = VolumeClass.FromDrive(d);
+                    v.Segments = new object[] { new SegmentClass { ID = v.ID, DiskNumber = 0, SectorSize = 512 } };
                     List<object> list;
                     if (images.TryGetValue(v.ID, out list)) v.Images = list.ToArray();
                     return (object)v;
@@ -76,6 +80,33 @@ namespace VProAuto
         public object get_Volume(object id)
         {
             return Volumes.Cast<Volume>().FirstOrDefault(v => string.Equals(v.ID, Convert.ToString(id), StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>Where a drive can be copied to: each volume of this machine, as an allocated partition of its one disk.</summary>
+        public object[] Destinations
+        {
+            get
+            {
+                return Volumes.Cast<Volume>().Select(v => (object)new DestinationClass
+                {
+                    ID = v.ID, DisplayName = v.DisplayName, MountPoint = v.MountPoint, Allocated = true, Disk = 1,
+                    Size = v.Size, SizeMB = v.SizeMB, LogicalSectorSize = 512
+                }).ToArray();
+            }
+            set { }
+        }
+
+        public object get_Destination(object id) { return Destinations.Cast<Destination>().FirstOrDefault(d => d.ID == Convert.ToString(id)); }
+
+        /// <summary>The drive letters no volume of this machine uses.</summary>
+        public object[] AvailableDriveLetters
+        {
+            get
+            {
+                var used = Volumes.Cast<Volume>().Select(v => v.MountPoint.ToUpperInvariant()).ToList();
+                return Enumerable.Range('C', 24).Select(c => (char)c + ":\\").Where(l => !used.Contains(l)).Cast<object>().ToArray();
+            }
+            set { }
         }
 
         public object[] ImageJobs { get { CheckConnected(); return imageJobs.Cast<object>().ToArray(); } set { } }
@@ -142,14 +173,7 @@ namespace VProAuto
                 Directory.CreateDirectory(loc.Path);
                 string file = Path.Combine(loc.Path, ((ImageJobClass)job).get_Filename(volumeId) + "_" + now.ToString("yyyyMMddHHmmss") + ".v2i");
                 string root = Convert.ToString(volumeId);
-                using (var w = new StreamWriter(file))
-                {
-                    w.WriteLine("volume: " + root);
-                    w.WriteLine("job: " + job.ID);
-                    w.WriteLine("time: " + now.ToString("o"));
-                    if (Directory.Exists(root))
-                        foreach (string entry in Directory.EnumerateFileSystemEntries(root)) w.WriteLine(entry);
-                }
+                WriteImage(file, root, job, now);
                 var image = new ImageClass
                 {
                     ID = Guid.NewGuid().ToString("B"), JobID = job.ID, Timestamp = now, Type = type, State = eIMAGE_STATE.STATE_OK,
@@ -165,6 +189,27 @@ namespace VProAuto
             if (job2 != null) job2.LastBackup = now;
             // Incrementals since the last full image of the set.
             if (job2 != null) job2.IncrementalIndex = type == eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL ? job2.IncrementalIndex + 1 : 0;
+        }
+
+        /// <summary>Writes the image as the mount library reads it: a zip of the header "image.ini" and the volume's
+        /// top level (its folders, empty, and its small files; a stand-in keeps images small).</summary>
+        static void WriteImage(string file, string root, ImageJob job, DateTime now)
+        {
+            string password = (job as IImageJob2)?.Password;
+            if (!string.IsNullOrEmpty(password))
+                using (var sha = SHA256.Create()) password = BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(password))).Replace("-", "");
+            using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
+            {
+                using (var w = new StreamWriter(zip.CreateEntry("image.ini").Open()))
+                    w.Write("Machine=" + Environment.MachineName + "\nTime=" + now.ToString("s") + "\nLabel=" + root
+                        + "\nJob=" + job.ID + "\nPassword=" + password + "\n");
+                if (!Directory.Exists(root)) return;
+                foreach (string dir in Directory.EnumerateDirectories(root)) zip.CreateEntry(Path.GetFileName(dir) + "/");
+                foreach (var f in new DirectoryInfo(root).EnumerateFiles().Where(f => f.Length <= 65536))
+                    try { zip.CreateEntryFromFile(f.FullName, f.Name); }
+                    catch (IOException) { }
+                    catch (UnauthorizedAccessException) { }
+            }
         }
 
         void Log(eEVENTLOG_TYPE type, string message)

@@ -195,20 +195,17 @@ namespace VProAuto
     public partial class ProtectorAutoClass : ProtectorAuto
     {
         public object Abilities { get; set; } = new AgentAbilitiesClass();
-        public object[] AvailableDriveLetters { get; set; }
         public object[] CommandFiles { get; set; }
         public string CommandFilesFolder { get; set; }
         public object DefaultImageLocation { get; set; }
         public uint DefaultThrottle { get; set; }
         public object[] Disks { get; set; }
         public void ForgetVolume(object a0) { }
-        public object[] ImageLocations { get; set; }
+        public object[] ImageLocations { get; set; } = { new FolderLocationClass(), new NetworkLocationClass() };
         public void Notify(object a0, object a1, object a2, object a3, object a4) { }
         public void ValidateLocation(object a0, object a1) { }
-        public object get_Destination(object a0) { return default; }
         public object Status { get; set; }
         public void ValidateRestoreDestination(object a0, object a1) { }
-        public object[] Destinations { get; set; }
         public object[] SupportedEventMonitors { get; set; }
         public void ValidateCopyDestination(object a0, object a1) { }
         public bool AssociateMaxtorOneTouch() { return default; }

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace VProObj
 {
-    public partial class VolumeClass
+    public partial class VolumeClass : IAlertee
     {
         /// <summary>A volume of this machine, read from its file system.</summary>
         public static VolumeClass FromDrive(DriveInfo drive)
@@ -30,6 +30,7 @@ namespace VProObj
             v.DisplayName = string.IsNullOrEmpty(v.Label) || v.Label == drive.Name ? drive.Name : drive.Name + " (" + v.Label + ")";
             v.Images = new object[0];
             v.Segments = new object[0];
+            v.VolumeTagInclusive = v.VolumeTagExclusive = "";
             return v;
         }
 
@@ -76,7 +77,7 @@ namespace VProObj
         readonly Dictionary<string, IImageLocation> locations = new Dictionary<string, IImageLocation>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, CommandFile> commandFiles = new Dictionary<string, CommandFile>();
 
-        public ImageJobClass() { Enabled = true; Volumes = new object[0]; EventMonitors = new object[0]; }
+        public ImageJobClass() { Enabled = true; Volumes = new object[0]; EventMonitors = new object[0]; OffsiteCopyLocations = new object[0]; Description = ""; }
 
         /// <summary>The location of one volume's images; the job's common location when none was set for the volume.</summary>
         public IImageLocation get_Location(object volumeId)

@@ -374,7 +374,7 @@ namespace VProObj
 
     public interface IImageJob2 : IImageJob
     {
-        object BaseInterval { get; set; }
+        uint BaseInterval { get; set; }
         eIMAGE_COMPRESSION Compression { get; set; }
         string Description { get; set; }
         bool Enabled { get; set; }
@@ -1350,7 +1350,7 @@ namespace VProObj
         public VProScheduler.Task Task { get; set; }
         public eIMAGE_TYPE Type { get; set; }
         public object[] Volumes { get; set; }
-        public object BaseInterval { get; set; }
+        public uint BaseInterval { get; set; }
         public eIMAGE_COMPRESSION Compression { get; set; }
         public string Description { get; set; }
         public bool Enabled { get; set; }

@@ -1,5 +1,5 @@
 /* Stand-in for the Windows user32/shell32 calls of the restore programs that Mono lacks
- * (SystemParametersInfo, SHGetFileInfo). Built as libuser32.so and libshell32.so; Mono
+ * (SystemParametersInfo, SHGetFileInfo, SendMessage). Built as libuser32.so and libshell32.so; Mono
  * finds them for "user32.dll"/"shell32.dll" in the program's folder. */
 #include <stdint.h>
 #include <string.h>
@@ -49,4 +49,13 @@ intptr_t SHGetFileInfo(const char *path, uint32_t attributes, SHFILEINFO *info, 
             strcpy(info->szTypeName, "File");
     }
     return 1;
+}
+
+/* Window messages (the console sets tab stops of its summary boxes) belong to Mono's own window
+ * system, which native code cannot reach: answers 0, as Windows does for a message a control
+ * does not handle. */
+intptr_t SendMessage(void *hwnd, int msg, intptr_t wParam, void *lParam)
+{
+    (void)hwnd; (void)msg; (void)wParam; (void)lParam;
+    return 0;
 }

@@ -4,12 +4,16 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Threading;
 using System.Windows.Forms;
 using MIBELIX.GranularRestore;
 using Xunit;
 
 /// <summary>
-/// The jobs of GranularRestore through MainForm, as Program starts it; restores run behind the
+/// The jobs of GranularRestore through its Program and MainForm; restores run behind the
 /// licence gate, which refuses here.
 /// </summary>
 public class GranularAppTests : IDisposable
@@ -25,32 +29,13 @@ public class GranularAppTests : IDisposable
 
     public void Dispose() { Directory.Delete(dir, true); }
 
-    /// <summary>The sample .sv2i as the UNC-style path that MainForm takes from its arguments.</summary>
-    private string Sv2i { get { return @"\\" + Path.Combine(dir, "SERVER1.sv2i").TrimStart('/').Replace('/', '\\'); } }
+    /// <summary>The sample .sv2i in the form that MainForm's argument pattern takes: two backslashes,
+    /// then the path with backslashes (MONO_IOMAP maps them).</summary>
+    private string Sv2i { get { return @"\\" + Path.Combine(dir, "SERVER1.sv2i").Replace('/', '\\'); } }
 
     private static T Field<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-    }
-
-    /// <summary>Pumps messages for a while; a timer closes (and notes) every dialog that opens,
-    /// also inside the dialogs' own message loops.</summary>
-    private void Pump(Form main, int milliseconds)
-    {
-        Timer closer = new Timer { Interval = 100 };
-        closer.Tick += (s, e) =>
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main && f.Visible).ToList())
-            {
-                dialogs.Add(form.Text + ": " + string.Join(" ", All(form).Select(c => c.Text)));
-                form.Close();
-            }
-        };
-        closer.Start();
-        Stopwatch watch = Stopwatch.StartNew();
-        while (watch.ElapsedMilliseconds < milliseconds)
-            Application.DoEvents();
-        closer.Stop();
     }
 
     private static IEnumerable<Control> All(Control c)
@@ -58,41 +43,123 @@ public class GranularAppTests : IDisposable
         return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
     }
 
-    private MainForm Start()
+    /// <summary>True while a progress dialog's worker runs.</summary>
+    private static bool Busy(Form dialog)
     {
-        MainForm form = new MainForm(new[] { Sv2i });
-        form.Show();
-        Pump(form, 3000);
-        return form;
+        FieldInfo worker = dialog.GetType().GetField("backgroundWorker", BindingFlags.Instance | BindingFlags.NonPublic);
+        return worker != null && ((System.ComponentModel.BackgroundWorker)worker.GetValue(dialog)).IsBusy;
+    }
+
+    /// <summary>Pumps messages for a while (dialogs opened meanwhile are closed by Run's timer).</summary>
+    private static void Pump(int milliseconds)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < milliseconds)
+            Application.DoEvents();
+    }
+
+    /// <summary>
+    /// Starts GranularRestore's Main with the sample recovery point (ExecuteAssembly also makes it
+    /// the entry assembly, which MainForm and GlobalSettings read) and runs job once the main
+    /// window's message loop is first idle, then closes the window. A timer closes, and notes,
+    /// every other window that opens.
+    /// </summary>
+    private void Run(Action<MainForm> job)
+    {
+        Exception failure = null;
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            MainForm form = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+            if (form == null || !form.Visible || Application.OpenForms.Cast<Form>().Any(f => f != form && f.Visible))
+                return;
+            Application.Idle -= idle;
+            try { job(form); }
+            catch (Exception ex) { failure = ex; }
+            form.Close();
+        };
+        using (System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 })
+        {
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm) && f.Visible && !Busy(f)).ToList())
+                {
+                    dialogs.Add(dialog.Text + ": " + string.Join(" ", All(dialog).Select(c => c.Text)));
+                    dialog.Close();
+                }
+            };
+            closer.Start();
+            Application.Idle += idle;
+            AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GranularRestore.exe"), new[] { Sv2i });
+            Application.Idle -= idle;
+        }
+        // What the process's end would free, as this one lives on: the single-instance mutex that
+        // Main's thread (this one) owns, and the callback channel and
+        // activated type that MainForm registers (Mono's table of those).
+        using (Mutex instance = Mutex.OpenExisting(@"Local\" + Process.GetCurrentProcess().ProcessName))
+            instance.ReleaseMutex();
+        foreach (IChannel channel in ChannelServices.RegisteredChannels.OfType<IpcServerChannel>().ToArray())
+            ChannelServices.UnregisterChannel(channel);
+        ((System.Collections.Hashtable)typeof(System.Runtime.Remoting.RemotingConfiguration).GetField("activatedServiceEntries", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        if (failure != null)
+            ExceptionDispatchInfo.Capture(failure).Throw();
     }
 
     [Fact]
     public void OpensARecoveryPointAndListsItsDrives()
     {
-        MainForm form = Start();
-        try
+        Run(form =>
         {
+            Assert.True(dialogs.Count == 0, string.Join("\n", dialogs));
             ComboBox dates = Field<ComboBox>(form, "backupDateComboBox");
             Assert.Equal(1, dates.Items.Count);
             TreeView tree = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").treeView;
             Assert.Equal("SERVER1", tree.Nodes[0].Text);
-            Assert.NotEmpty(tree.Nodes[0].Nodes);
-        }
-        finally { form.Close(); }
+            TreeNode drive = tree.Nodes[0].Nodes.Cast<TreeNode>().Single();
+            drive.Expand();
+            tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+            Pump(500);
+            Assert.True(dialogs.Count == 0, string.Join("\n", dialogs));
+            DataGridView grid = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").restoreItemDataGridView;
+            Assert.Equal(new[] { "notes.txt", "report.txt" }, ((IEnumerable<MIBELIX.UIControl.FileEntry>)grid.DataSource).Select(f => f.Name).OrderBy(n => n));
+        });
     }
 
     [Fact]
     public void RestoreStopsAtTheLicenceRefusal()
     {
-        MainForm form = Start();
-        try
+        Run(form =>
         {
             dialogs.Clear();
-            MIBELIX.FilesAndFoldersControl.FileRestoreView view = Field<MIBELIX.FilesAndFoldersControl.FileRestoreView>(form, "fileRestoreView");
-            form.BeginInvoke((MethodInvoker)view.RestoreFiles);
-            Pump(form, 1500);
+            Field<ToolStripButton>(Field<object>(form, "fileRestoreView"), "restoreToolStripButton").PerformClick();
             Assert.Contains(dialogs, d => d.Contains("No license"));
-        }
-        finally { form.Close(); }
+        });
+    }
+
+    [Fact]
+    public void RestoresCheckedFilesToAFolderBehindTheGate()
+    {
+        string target = Path.Combine(dir, "restored");
+        Run(form =>
+        {
+            object view = Field<object>(form, "fileRestoreView");
+            MIBELIX.UIControl.RestoreTree restoreTree = Field<MIBELIX.UIControl.RestoreTree>(view, "restoreTree");
+            TreeNode drive = restoreTree.treeView.Nodes[0].Nodes[0];
+            drive.Expand();
+            restoreTree.treeView.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+            // The space key checks the selected folder, as in the tree.
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(restoreTree.treeView, new object[] { new KeyEventArgs(Keys.Space) });
+            // FileRestoreView.RestoreFiles past the licence gate: the options, then the progress dialog.
+            var serverNode = (MIBELIX.FilesAndFoldersControl.RecoveryServerNode)restoreTree.treeView.Nodes[0];
+            var options = new MIBELIX.FilesAndFoldersControl.RecoveryOptionsDlg(serverNode);
+            Field<RadioButton>(options, "alternateLocationRadionButton").Checked = true;
+            Field<TextBox>(options, "alternateLocationTextBox").Text = target;
+            new MIBELIX.FilesAndFoldersControl.RecoveryProgressDlg().DisplayDialog(options.GetFileRestoreOptions(), serverNode, restoreTree.RestoreFilterEngine);
+        });
+        Assert.True(Directory.Exists(target), string.Join("\n", dialogs));
+        Assert.Equal(new[] { "notes.txt", "report.txt" }, Directory.GetFiles(target, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
+        Assert.Equal("quarterly figures", File.ReadAllText(Directory.GetFiles(target, "report.txt", SearchOption.AllDirectories).Single()));
     }
 }

@@ -125,6 +125,8 @@ namespace MIBELIX.FilesAndFoldersControl
             {
                 if (recPoint.IsSelected == true)
                 {
+                    // The original paths of the images are read in before the first listing.
+                    recPoint.UpdateDriveInfoUsingSerialNumbers();
                     foreach (V2iFile file in recPoint.V2iFileList)
                     {
                         if (file.MountPointExist == false)

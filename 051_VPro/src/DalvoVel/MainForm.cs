@@ -27,6 +27,8 @@ namespace VPro.DalvoVel
         public readonly PrimaryNavBar navBar = new PrimaryNavBar();
         public readonly MenuStrip menuStrip = new MenuStrip();
         private readonly Panel pnlPages = new Panel();
+        /// <summary>Asks the agent every two seconds whether it still answers and whether its jobs changed.</summary>
+        private readonly System.Windows.Forms.Timer tmrValidate = new System.Windows.Forms.Timer { Interval = 2000 };
         private readonly PageBase[] pages;
         private readonly Image[] tileImages, tileSelImages;
         private Computer m_cpu;
@@ -59,6 +61,7 @@ namespace VPro.DalvoVel
                 navBar.Items.Add(new Tile(Resources.StringTable.GetString(tiles[i]), tileImages[i]) { Tag = i });
 
             BuildMenus();
+            tmrValidate.Tick += delegate { m_conn.ValidateConnection(); };
         }
 
         #region Start
@@ -96,6 +99,8 @@ namespace VPro.DalvoVel
             if (m_cpu == null)
                 m_cpu = ManagedComputers.GetManagedComputers().InitialSelectedComputer;
             SetConnection(CurVProConn ?? m_cpu.Connection);
+            ShowPage(pageHome);
+            tmrValidate.Start();
         }
 
         protected override void OnShown(EventArgs e)
