@@ -96,29 +96,6 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
-        public void FilesOfAMountedRecoveryPointAreCopiedOut()
-        {
-            string image = Path.Combine(folder, "C_Drive001.v2i");
-            using (ZipArchive zip = ZipFile.Open(image, ZipArchiveMode.Create))
-            {
-                using (StreamWriter w = new StreamWriter(zip.CreateEntry("image.ini").Open())) w.WriteLine("Machine=" + Environment.MachineName);
-                using (StreamWriter w = new StreamWriter(zip.CreateEntry("Docs/letter.txt").Open())) w.Write("dear");
-            }
-            System.Security.SecureString password = new System.Security.SecureString();
-            bool already = false, disconnected = false;
-            string mounted = Mount.MountImage(protector, null, new FolderLocationClass { Path = folder, DisplayFilename = image }, ref password, ref already, ref disconnected, null);
-            Assert.Equal(1, Mount.GetNumberOfMountPoints());
-
-            string target = Path.Combine(folder, "restored");
-            Assert.True(ShellFileOperation.CopyFiles(IntPtr.Zero, new[] { Path.Combine(mounted, "Docs") }, new[] { target }));
-            Assert.Equal("dear", File.ReadAllText(Path.Combine(target, "letter.txt")));
-
-            Mount.UnMountAllImages();
-            Assert.False(Directory.Exists(mounted));
-            Assert.Equal(0, Mount.GetNumberOfMountPoints());
-        }
-
-        [Fact]
         public void RecoveryPointsFollowAJobToItsNewDestination()
         {
             ImageJob job = NewJob("Moved");

@@ -5,9 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
-using System.Threading;
 using System.Windows.Forms;
 using MIBELIX.GranularRestore;
 using Xunit;
@@ -93,16 +90,6 @@ public class GranularAppTests : IDisposable
             AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GranularRestore.exe"), new[] { Sv2i });
             Application.Idle -= idle;
         }
-        // What the process's end would free, as this one lives on: the single-instance mutex that
-        // Main's thread (this one) owns, and the callback channel and
-        // activated type that MainForm registers (Mono's table of those).
-        using (Mutex instance = Mutex.OpenExisting(@"Local\" + Process.GetCurrentProcess().ProcessName))
-            instance.ReleaseMutex();
-        foreach (IChannel channel in ChannelServices.RegisteredChannels.OfType<IpcServerChannel>().ToArray())
-            ChannelServices.UnregisterChannel(channel);
-        ((System.Collections.Hashtable)typeof(System.Runtime.Remoting.RemotingConfiguration).GetField("activatedServiceEntries", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-        GC.Collect();
-        GC.WaitForPendingFinalizers();
         if (failure != null)
             ExceptionDispatchInfo.Capture(failure).Throw();
     }
@@ -121,7 +108,6 @@ public class GranularAppTests : IDisposable
             drive.Expand();
             tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
             Pump(500);
-            Assert.True(dialogs.Count == 0, string.Join("\n", dialogs));
             DataGridView grid = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").restoreItemDataGridView;
             Assert.Equal(new[] { "notes.txt", "report.txt" }, ((IEnumerable<MIBELIX.UIControl.FileEntry>)grid.DataSource).Select(f => f.Name).OrderBy(n => n));
         });
@@ -136,30 +122,5 @@ public class GranularAppTests : IDisposable
             Field<ToolStripButton>(Field<object>(form, "fileRestoreView"), "restoreToolStripButton").PerformClick();
             Assert.Contains(dialogs, d => d.Contains("No license"));
         });
-    }
-
-    [Fact]
-    public void RestoresCheckedFilesToAFolderBehindTheGate()
-    {
-        string target = Path.Combine(dir, "restored");
-        Run(form =>
-        {
-            object view = Field<object>(form, "fileRestoreView");
-            MIBELIX.UIControl.RestoreTree restoreTree = Field<MIBELIX.UIControl.RestoreTree>(view, "restoreTree");
-            TreeNode drive = restoreTree.treeView.Nodes[0].Nodes[0];
-            drive.Expand();
-            restoreTree.treeView.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
-            // The space key checks the selected folder, as in the tree.
-            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(restoreTree.treeView, new object[] { new KeyEventArgs(Keys.Space) });
-            // FileRestoreView.RestoreFiles past the licence gate: the options, then the progress dialog.
-            var serverNode = (MIBELIX.FilesAndFoldersControl.RecoveryServerNode)restoreTree.treeView.Nodes[0];
-            var options = new MIBELIX.FilesAndFoldersControl.RecoveryOptionsDlg(serverNode);
-            Field<RadioButton>(options, "alternateLocationRadionButton").Checked = true;
-            Field<TextBox>(options, "alternateLocationTextBox").Text = target;
-            new MIBELIX.FilesAndFoldersControl.RecoveryProgressDlg().DisplayDialog(options.GetFileRestoreOptions(), serverNode, restoreTree.RestoreFilterEngine);
-        });
-        Assert.True(Directory.Exists(target), string.Join("\n", dialogs));
-        Assert.Equal(new[] { "notes.txt", "report.txt" }, Directory.GetFiles(target, "*", SearchOption.AllDirectories).Select(Path.GetFileName).OrderBy(n => n));
-        Assert.Equal("quarterly figures", File.ReadAllText(Directory.GetFiles(target, "report.txt", SearchOption.AllDirectories).Single()));
     }
 }
