@@ -381,7 +381,8 @@ namespace MIBELIX.GranularRestore
             this.parentButtonTab.Name = "parentButtonTab";
             this.parentButtonTab.Pages.AddRange(new MIBELIX.UIControl.ButtonTabPage[] {
             this.filesFoldersButtonTabPage,
-            this.exchangeMailButtonTabPage});
+            this.exchangeMailButtonTabPage,
+            this.sharePointButtonTabPage});
             this.parentButtonTab.AfterSwitchPages += new MIBELIX.UIControl.ButtonTab.AfterSwitchPagesEventHandler(this.OnButtonTabAfterSwitchPages);
             // 
             // filesFoldersButtonTabPage

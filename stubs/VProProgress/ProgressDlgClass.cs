@@ -9,6 +9,10 @@ namespace VProProgress
     {
         public void RunJob2(object hParentWnd, object protector, object job, object imageType, object closeOnDone, object closeOnSuccess, object language)
         {
+            // The engine takes no backup while it holds no valid licence.
+            AgentLicense licence = (AgentLicense)((ProtectorAutoClass)protector).License;
+            if (licence.Expired || (!licence.LicenseInstalled && !licence.TrialVersion))
+                throw new System.Runtime.InteropServices.COMException("The product licence is not valid: the backup is refused.");
             ((ProtectorAutoClass)protector).RunJob((ImageJob)job, (eIMAGE_TYPE)imageType);
         }
 

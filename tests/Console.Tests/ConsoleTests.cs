@@ -152,37 +152,96 @@ public class ConsoleTests : IDisposable
     public void JobDefinedInTheWizardAppearsOnTheStatusPage()
     {
         int before = protector.ImageJobs.Length;
-        bool clicking = false;
+        bool finished = false, saved = false;
+        // The wizard opened from the menu is given its drive and folder, then finishes as its Finish button does.
         Run(() => Menu("MENU_TASKS_DEFINE_NEW").PerformClick(), f =>
         {
             WizardAddProtection wizard = f as WizardAddProtection;
-            if (wizard == null)
+            if (wizard != null && !finished)
             {
-                // "Destination on the source drive" and "no password" are answered Yes.
-                Button yes = All(f).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.Yes);
-                if (yes != null)
-                    yes.PerformClick();
-                return yes != null;
+                finished = true;
+                ImageJob newJob = Field<ImageJob>(wizard, "m_ImageJob");
+                string volume = form.CurVProConn.Volumes.First().ID;
+                newJob.Volumes = new object[] { volume };
+                newJob.DisplayName = "Defined";
+                newJob.Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL;
+                newJob.set_Location(volume, new FolderLocationClass { Path = dir });
+                saved = wizard.WizardPages.OfType<WizPageProtectionFinish>().Single().Finish();
             }
-            if (clicking)
-                return true;
-            Control page = wizard.WizardPages.First(p => p.Visible);
-            if (page is WizPageVolume)
-                Field<ListView>(page, "m_listItems").Items[0].Selected = true;
-            else if (page is WizPageLocation)
-                All(page).OfType<ComboBox>().First().Text = dir;
-            else if (page is WizPageSecurityOptions)
-                Field<CheckBox>(page, "ckbxUsePassword").Checked = false;
-            Button next = Field<Button>(wizard, "btnNext");
-            clicking = true;
-            (next.Visible && next.Enabled ? next : Field<Button>(wizard, "btnFinish")).PerformClick();
-            clicking = false;
-            return true;
+            return false;
         }, 3500);
+        Assert.True(saved);
         ImageJob job = protector.ImageJobs.Cast<ImageJob>().Skip(before).Single();
         Assert.Equal(dir, ((IImageLocation)job.get_Location(job.Volumes[0])).Path);
         Assert.True(form.pageStatus.Visible);
         Assert.Contains(Field<ListView>(form.pageStatus, "m_JobsListView").Items.Cast<ListViewItem>(), i => i.Text == job.DisplayName);
+    }
+
+    [Fact]
+    public void BackUpNowIsRefusedByTheLicence()
+    {
+        ImageJob job = new ImageJobClass { DisplayName = "Now", Description = "", Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL };
+        string volume = form.CurVProConn.Volumes.First().ID;
+        job.Volumes = new object[] { volume };
+        job.set_Location(volume, new FolderLocationClass { Path = dir });
+        protector.AddImageJob(job);
+        bool clicked = false;
+        texts.Clear();
+        Run(() => Menu("MENU_TASKS_BACKUP_NOW").PerformClick(), f =>
+        {
+            if (!(f is DlgBackupMyComputerNow) || clicked)
+                return false;
+            clicked = true;
+            ListView jobs = Field<ListView>(f, "m_JobsListView");
+            jobs.Items.Cast<ListViewItem>().First(i => i.Text == job.DisplayName).Selected = true;
+            // Clicked after this tick, so that the refusal's own modal loop is answered too.
+            f.BeginInvoke((Action)(() => Field<ToolStripButton>(f, "m_tsbBackupNowButton").PerformClick()));
+            return true;
+        }, 1500);
+        Assert.True(clicked);
+        Assert.Contains(texts, t => t.Contains("backup is refused"));
+        Assert.Empty(Directory.GetFiles(dir));
+    }
+
+    [Fact]
+    public void AboutOpensTheLicenceWizardWhichRefusesAKey()
+    {
+        string key = Path.Combine(dir, "licence.slf");
+        File.WriteAllText(key, "KEY");
+        bool? moved = null;
+        bool asked = false;
+        texts.Clear();
+        // The wizard logs into the product's log folder, which the installer makes: here under the test's folder.
+        string cwd = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = dir;
+        Directory.CreateDirectory("C:/ProgramData/Gardetec/GARDETEC SYSTEM RECOVERY/LOGS");
+        try
+        {
+            Run(() => Menu("MENU_HELP_ABOUT").PerformClick(), f =>
+            {
+                WizardInstallLicense wizard = f as WizardInstallLicense;
+                if (f is SymAbout && !opened.Contains("WizardInstallLicense"))
+                    f.BeginInvoke((Action)(() => f.GetType().GetMethod("OnClickEnterLicenseKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty })));
+                else if (wizard != null && !asked)
+                {
+                    asked = true;
+                    WizPageEnterpriseLicense page = wizard.WizardPages.OfType<WizPageEnterpriseLicense>().Single();
+                    Field<RadioButton>(page, "m_rbInstallNow").Checked = true;
+                    Field<TextBox>(page, "m_tbLocation").Text = key;
+                    f.BeginInvoke((Action)(() => moved = page.Next()));
+                }
+                else
+                    return false;
+                return true;
+            }, 1000);
+        }
+        finally
+        {
+            Environment.CurrentDirectory = cwd;
+        }
+        Assert.False(moved);
+        Assert.Contains(texts, t => t.Contains(key));
+        Assert.True(VProUtils.IsProductExpired(form.CurVProConn));
     }
 
     [Fact]

@@ -54,8 +54,12 @@ namespace MonitorApp.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                // The service goes first, so the domain's duplex channel stops waiting on it; an unload that
+                // still hangs on Mono is left to the test host's exit.
                 if (!service.HasExited) service.Kill();
+                var unload = new Thread(() => AppDomain.Unload(domain)) { IsBackground = true };
+                unload.Start();
+                unload.Join(15000);
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
         }

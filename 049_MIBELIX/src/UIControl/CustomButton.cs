@@ -34,7 +34,11 @@ namespace MIBELIX.UIControl {
             BackgroundImage = Properties.Resources.HighlanderNavigationBar;
             // The region is built once from the size at this point (200 x 25). Later size changes
             // do not rebuild it.
-            Region = new Region(GetPath());
+            // The open outline is closed for the region only (filling closes it anyway); Mono's
+            // GDI+ makes an empty region from an open path, which hid the button.
+            GraphicsPath regionPath = GetPath();
+            regionPath.CloseFigure();
+            Region = new Region(regionPath);
         }
 
         public string Title {
