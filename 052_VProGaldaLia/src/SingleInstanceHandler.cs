@@ -40,6 +40,8 @@ namespace VPro.GaldaLia
 			{
 				while (!m_bStop)
 					if (m_Event.WaitOne(500) && !m_bStop && onSignal != null) onSignal();
+				// Once this window closes the name is free, so a later instance may open.
+				m_Event.Close();
 			});
 			t.IsBackground = true;
 			t.Start();
@@ -47,13 +49,14 @@ namespace VPro.GaldaLia
 
 		public void StopWaiting()
 		{
+			if (m_bStop) return;
 			m_bStop = true;
+			m_Event.Set();
 		}
 
 		public void Dispose()
 		{
 			StopWaiting();
-			m_Event.Close();
 		}
 	}
 }
