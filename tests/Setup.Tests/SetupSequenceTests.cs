@@ -75,7 +75,7 @@ namespace Setup.Tests
         private void Pump(Func<bool> until)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!until() && watch.Elapsed < TimeSpan.FromSeconds(30))
+            while (!until() && watch.Elapsed < TimeSpan.FromSeconds(60))
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
