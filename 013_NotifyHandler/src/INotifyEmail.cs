@@ -20,16 +20,4 @@ public interface INotifyEmail : INotifyHandler
       [MarshalAs(UnmanagedType.BStr)] string Description,
       [MarshalAs(UnmanagedType.BStr)] string Source,
       DateTime TimeStamp);
-
-  [DispId(512)]
-  string Address { [return: MarshalAs(UnmanagedType.BStr)] [DispId(512)] get; [DispId(512)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] set; }
-
-  [DispId(513)]
-  string SMTPServer { [return: MarshalAs(UnmanagedType.BStr)] [DispId(513)] get; [DispId(513)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] set; }
-
-  [DispId(514)]
-  uint ServerPort { [DispId(514)] get; [DispId(514)] [param: In] set; }
-
-  [DispId(515)]
-  string AddressFrom { [return: MarshalAs(UnmanagedType.BStr)] [DispId(515)] get; [DispId(515)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] set; }
 }

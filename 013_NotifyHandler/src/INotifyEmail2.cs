@@ -51,13 +51,4 @@ public interface INotifyEmail2 : INotifyEmail
 
   [DispId(516)]
   bool Anonymous { [DispId(516)] get; [DispId(516)] [param: In] set; }
-
-  [DispId(1536)]
-  ePQ_NOTIFY_SMTP_AUTHENTICATION Authentication { [DispId(1536)] get; [DispId(1536)] [param: In] set; }
-
-  [DispId(1537)]
-  string User { [return: MarshalAs(UnmanagedType.BStr)] [DispId(1537)] get; [DispId(1537)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] set; }
-
-  [DispId(1539)]
-  string EncryptedPassword { [return: MarshalAs(UnmanagedType.BStr)] [DispId(1539)] get; [DispId(1539)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] set; }
 }

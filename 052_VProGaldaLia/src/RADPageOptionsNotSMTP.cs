@@ -351,10 +351,10 @@ namespace VPro.GaldaLia
                         
                     }
                 }
-                INotifyEmail NE = null;
+                INotifyEmail2 NE = null;
                 if (null != m_Handler)
                 {
-                    NE = (NotifyHandler.INotifyEmail)m_Handler;
+                    NE = (NotifyHandler.INotifyEmail2)m_Handler;
                 }
                 if (null != NE)
                 {
@@ -414,7 +414,7 @@ namespace VPro.GaldaLia
                 {
                     try
                     {
-                        NotifyHandler.INotifyEmail2 HE2 = (NotifyHandler.INotifyEmail2)m_Handler;
+                        NotifyHandler.INotifyEmail3 HE2 = (NotifyHandler.INotifyEmail3)m_Handler;
 
                         NotifyHandler.ePQ_NOTIFY_SMTP_AUTHENTICATION Auth = HE2.Authentication;
 
@@ -833,7 +833,7 @@ namespace VPro.GaldaLia
                     }
                 }
 
-                INotifyEmail ne = (INotifyEmail)m_Handler;
+                INotifyEmail2 ne = (INotifyEmail2)m_Handler;
                 ne.Address = ma;
                 ne.AddressFrom = m_tbFromAddress.Text.Trim();
                 ne.SMTPServer = ms;
