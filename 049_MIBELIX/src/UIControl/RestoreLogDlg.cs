@@ -46,6 +46,17 @@ namespace MIBELIX.UIControl
 		public RestoreLogDlg()
 		{
             InitializeComponent();
+            // Mono's image cell passes an Icon value to Convert.ChangeType and throws while
+            // painting; .NET draws the icon. Under Mono the severity icon is handed on as a bitmap.
+            if (Type.GetType("Mono.Runtime") != null)
+                restoreLogDataGridView.CellFormatting += delegate(object sender, DataGridViewCellFormattingEventArgs e)
+                {
+                    if (e.Value is Icon)
+                    {
+                        e.Value = ((Icon)e.Value).ToBitmap();
+                        e.FormattingApplied = true;
+                    }
+                };
 		}
 		#endregion
 
