@@ -28,6 +28,7 @@ public class GranularAppTests
             drive.Expand();
             tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
             Pump(500);
+            Assert.Empty(app.Dialogs);
             DataGridView grid = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").restoreItemDataGridView;
             Assert.Equal(new[] { "notes.txt", "report.txt" }, ((IEnumerable<MIBELIX.UIControl.FileEntry>)grid.DataSource).Select(f => f.Name).OrderBy(n => n));
         });

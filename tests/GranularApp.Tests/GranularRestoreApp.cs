@@ -33,7 +33,7 @@ public sealed class GranularRestoreApp : IDisposable
         thread = new Thread(Main);
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
-        Assert.True(ready.WaitOne(60000), "GranularRestore's main window did not come up");
+        Assert.True(ready.WaitOne(60000), "GranularRestore's main window did not come up: " + string.Join("\n", Dialogs));
     }
 
     /// <summary>The sample .sv2i in the form that MainForm's argument pattern takes: two backslashes,
@@ -42,25 +42,25 @@ public sealed class GranularRestoreApp : IDisposable
 
     private void Main()
     {
+        System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+        closer.Tick += (t, a) =>
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm) && f.Visible && !Busy(f)).ToList())
+                if (OnDialog == null || !OnDialog(dialog))
+                {
+                    Dialogs.Add(dialog.Text + ": " + string.Join(" ", All(dialog).Select(c => c.Text)));
+                    dialog.Close();
+                }
+        };
+        closer.Start();
         EventHandler idle = null;
         idle = (s, e) =>
         {
             MainForm main = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
-            if (main == null || !main.Visible || Application.OpenForms.Cast<Form>().Any(f => f != main && f.Visible))
+            if (main == null || !main.Visible || Application.OpenForms.Count > 1)
                 return;
             Application.Idle -= idle;
             form = main;
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
-            closer.Tick += (t, a) =>
-            {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm) && f.Visible && !Busy(f)).ToList())
-                    if (OnDialog == null || !OnDialog(dialog))
-                    {
-                        Dialogs.Add(dialog.Text + ": " + string.Join(" ", All(dialog).Select(c => c.Text)));
-                        dialog.Close();
-                    }
-            };
-            closer.Start();
             ready.Set();
         };
         Application.Idle += idle;

@@ -572,7 +572,7 @@ namespace MIBELIX.FilesAndFoldersControl
             {
                 // The size column is bound to a long. The value is formatted as a size string
                 // before the tree's own formatting runs.
-                var size = (long)e.Value;
+                var size = ((FileEntry)restoreTree.restoreItemDataGridView.Rows[e.RowIndex].DataBoundItem).Size;
                 e.Value = StreamUtil.FormatSize(Convert.ToUInt64(size));
             }
 

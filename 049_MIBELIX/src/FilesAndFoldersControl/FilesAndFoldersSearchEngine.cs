@@ -43,10 +43,10 @@ namespace MIBELIX.FilesAndFoldersControl
                 // Strips the leading "\\?\" or ".\" prefix characters before finding the first
                 // separator; a path with no separator left gives IndexOf -1 and Substring throws.
                 string target = _directory.TrimStart(new char[] { '\\', '.', '?' });
-                target = target.Substring(target.IndexOf('\\'));
+                target = target.Substring(target.IndexOf(Path.DirectorySeparatorChar));
 
                 string compiling = node.ActualPath.TrimStart(new char[] { '\\', '.', '?' });
-                compiling = compiling.Substring(compiling.IndexOf('\\'));
+                compiling = compiling.Substring(compiling.IndexOf(Path.DirectorySeparatorChar));
                 return target.Equals(compiling);
             }
         }
@@ -63,10 +63,10 @@ namespace MIBELIX.FilesAndFoldersControl
             private bool IsMatch(RecoveryFileEntry node)
             {
                 string target = _directory.TrimStart(new char[] { '\\', '.', '?' });
-                target = target.Substring(target.IndexOf('\\'));
+                target = target.Substring(target.IndexOf(Path.DirectorySeparatorChar));
 
                 string compiling = node.ActualPath.TrimStart(new char[] { '\\', '.', '?' });
-                compiling = compiling.Substring(compiling.IndexOf('\\'));
+                compiling = compiling.Substring(compiling.IndexOf(Path.DirectorySeparatorChar));
                 return target.Equals(compiling);
             }
         }

@@ -758,7 +758,7 @@ namespace MIBELIX.SharePointControl
 			{
 				// The size column holds a long; a negative value would make Convert.ToUInt64
 				// throw.
-				long size = (long)e.Value;
+				long size = ((FileEntry)this.restoreTree.restoreItemDataGridView.Rows[e.RowIndex].DataBoundItem).Size;
 				e.Value = StreamUtil.FormatSize (Convert.ToUInt64 (size));
 			} // if
 

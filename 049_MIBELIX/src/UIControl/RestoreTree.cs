@@ -423,14 +423,21 @@ namespace MIBELIX.UIControl
         public void FormatGridViewCell(DataGridViewCellFormattingEventArgs e)
         {
             // Filename cells are bound to the FileEntry itself and are swapped for an image drawn
-            // to match the row's selection and check state.
+            // to match the row's selection and check state. The entry is read from the row: Mono
+            // fills the cells of a row added to the bound list by the positions of FileEntry's
+            // properties, which the derived entry's own properties shift.
+            FileEntry fileGridViewCell = this.restoreItemDataGridView.Rows[e.RowIndex].DataBoundItem as FileEntry;
             if (this.restoreItemDataGridView.Columns[e.ColumnIndex].Name.Equals("Filename"))
             {
-                FileEntry fileGridViewCell = e.Value as FileEntry;
                 if (fileGridViewCell != null)
                 {
                     e.Value = fileGridViewCell.GetFileNameWithImage(this.restoreItemDataGridView.Rows[e.RowIndex].Selected, filterEngine, restoreItemDataGridView);
                 }
+            }
+            else if (fileGridViewCell != null && this.restoreItemDataGridView.Columns[e.ColumnIndex].Name.Equals("lastModifiedDateDataGridViewTextBoxColumn"))
+            {
+                e.Value = fileGridViewCell.LastModifiedDate.ToString(e.CellStyle.Format);
+                e.FormattingApplied = true;
             }
         }
         #endregion
