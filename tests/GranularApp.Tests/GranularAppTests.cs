@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Security;
+using System.Threading;
 using System.Windows.Forms;
+using MIBELIX.FilesAndFoldersControl;
 using MIBELIX.GranularRestore;
+using MIBELIX.UIControl;
 using MIBELIX.MessageObjectProcessor;
 using Xunit;
 using static GranularRestoreApp;
@@ -122,5 +125,87 @@ public class GranularAppTests
             }
             Assert.Equal("SERVER1", ((RecoveryPoint)dates.Items[0]).RecoveryPointName);
         });
+    }
+
+    private static MIBELIX.UIControl.RestoreTree Tree(MainForm form)
+    {
+        return Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree");
+    }
+
+    private static IEnumerable<string> Listed(MainForm form)
+    {
+        return ((IEnumerable<MIBELIX.UIControl.FileEntry>)Tree(form).restoreItemDataGridView.DataSource).Select(f => f.Name).OrderBy(n => n);
+    }
+
+    [Fact]
+    public void FindsAFileByName()
+    {
+        app.Run(form =>
+        {
+            object view = Field<object>(form, "fileRestoreView");
+            TreeView tree = Tree(form).treeView;
+            tree.SelectedNode = tree.Nodes[0];
+            TextBox search = Field<TextBox>(view, "searchTextBox");
+            typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { EventArgs.Empty });
+            search.Text = "REP";
+            ManualResetEvent running = Field<ManualResetEvent>(view, "searchThreadRunning");
+            for (int i = 0; i < 100 && running.WaitOne(0); i++)
+                Pump(100);
+            Assert.Equal(new[] { "report.txt" }, Listed(form));
+            search.Text = "";
+        });
+    }
+
+    [Fact]
+    public void RestoresTheCheckedFilesToAFolderAndLogsThem()
+    {
+        string target = System.IO.Path.Combine(app.Dir, "restored");
+        List<string> logged = null;
+        app.Run(form =>
+        {
+            MIBELIX.UIControl.RestoreTree restoreTree = Tree(form);
+            TreeView tree = restoreTree.treeView;
+            TreeNode drive = tree.Nodes[0].Nodes[0];
+            drive.Expand();
+            // Docs is ticked in the tree (Space), then notes.txt unticked in its list (Unselect).
+            tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new KeyEventArgs(Keys.Space) });
+            Pump(300);
+            DataGridView grid = restoreTree.restoreItemDataGridView;
+            grid.ClearSelection();
+            grid.Rows.Cast<DataGridViewRow>().Single(r => ((MIBELIX.UIControl.FileEntry)r.DataBoundItem).Name == "notes.txt").Selected = true;
+            Field<ToolStripMenuItem>(restoreTree, "unselectToolStripMenuItem").PerformClick();
+
+            // Behind the licence gate: what FileRestoreView.RestoreFiles runs once the licence is found.
+            RecoveryServerNode server = (RecoveryServerNode)tree.Nodes[0];
+            RecoveryOptionsDlg options = new RecoveryOptionsDlg(server);
+            app.OnDialog = d =>
+            {
+                Field<RadioButton>(d, "alternateLocationRadionButton").Checked = true;
+                Field<TextBox>(d, "alternateLocationTextBox").Text = app.Dir + @"\restored";
+                Field<Button>(d, "okButton").PerformClick();
+                return true;
+            };
+            Assert.Equal(DialogResult.OK, options.ShowDialog(form));
+            bool logOpened = false;
+            app.OnDialog = d =>
+            {
+                RestoreLogDlg log = d as RestoreLogDlg;
+                if (log != null)
+                    logged = Field<DataGridView>(log, "restoreLogDataGridView").Rows.Cast<DataGridViewRow>().Select(r => ((RestoreReport)r.DataBoundItem).Filename).ToList();
+                else if (d is RecoveryProgressDlg && !logOpened)
+                {
+                    // The log link, once the restore has finished.
+                    logOpened = true;
+                    LinkLabel link = Field<LinkLabel>(d, "linkLabel1");
+                    d.BeginInvoke((MethodInvoker)(() => typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) })));
+                }
+                return d is RecoveryProgressDlg && logged == null;
+            };
+            new RecoveryProgressDlg().DisplayDialog(options.GetFileRestoreOptions(), server, restoreTree.RestoreFilterEngine);
+        });
+        Assert.Equal(new[] { "report.txt" }, logged);
+        Assert.Equal("quarterly figures", System.IO.File.ReadAllText(System.IO.Path.Combine(target, "C", "Docs", "report.txt")));
+        Assert.False(System.IO.File.Exists(System.IO.Path.Combine(target, "C", "Docs", "notes.txt")));
     }
 }
