@@ -208,4 +208,23 @@ public class GranularAppTests
         Assert.Equal("quarterly figures", System.IO.File.ReadAllText(System.IO.Path.Combine(target, "C", "Docs", "report.txt")));
         Assert.False(System.IO.File.Exists(System.IO.Path.Combine(target, "C", "Docs", "notes.txt")));
     }
+
+    [Fact]
+    public void ShowsAFilesProperties()
+    {
+        app.Run(form =>
+        {
+            TreeView tree = Tree(form).treeView;
+            tree.Nodes[0].Nodes[0].Expand();
+            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+            Pump(300);
+            DataGridView grid = Tree(form).restoreItemDataGridView;
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((FileEntry)r.DataBoundItem).Name == "report.txt").Cells[1];
+            Field<ToolStripMenuItem>(form, "propertiesToolStripMenuItem").PerformClick();
+            string shown = app.Dialogs.Single(d => d.StartsWith("File properties: report.txt"));
+            Assert.Contains(": 17 ", shown);
+            Assert.Contains(@" C:\Docs ", shown);
+            Assert.Contains(" SERVER1 ", shown);
+        });
+    }
 }
