@@ -25,6 +25,14 @@ namespace MIBELIX.ShimService
         {
             try
             {
+                // Mono's named semaphores do not reach across processes, so there the service tells
+                // the starter it is ready on its standard output (030 RemoteConnector reads it).
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    this.OnStart(args);
+                    Console.WriteLine("ShimServer ready");
+                    return;
+                }
                 Semaphore sema = Semaphore.OpenExisting("Global\\ShimServer");
                 if (sema != null)
                 {
@@ -52,8 +60,10 @@ namespace MIBELIX.ShimService
                 props["portName"] = "ExchangeRetrieve";
                 props["exclusiveAddressUse"] = false;
 
-                this.channel = new IpcServerChannel(props, null, null);
-                ChannelServices.RegisterChannel(this.channel, true);
+                // Mono's IPC channel (a Unix socket) cannot be secured, and Mono has no constructor
+                // that takes a security descriptor: the one without it passes none, as null did.
+                this.channel = new IpcServerChannel(props, null);
+                ChannelServices.RegisterChannel(this.channel, Type.GetType("Mono.Runtime") == null);
                 Trace.WriteLine("Register ExchangeRetrieve Channel ...");
 
                 ConfigureConnection();

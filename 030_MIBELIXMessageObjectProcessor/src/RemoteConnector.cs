@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 using System.Diagnostics;
 using System.Runtime.Remoting;
@@ -82,6 +83,7 @@ namespace MIBELIX.MessageObjectProcessor
 
         ManualResetEvent isConnectThreadRunning = new ManualResetEvent(false);
         string shimServicePath = string.Empty;
+        private Process shimProcess;
         string x86ShimServicePath = string.Empty;
 
         internal RemoteConnector()
@@ -110,8 +112,13 @@ namespace MIBELIX.MessageObjectProcessor
                         ChannelServices.UnregisterChannel(chan);
                         register = false;
                     }
-                    IpcClientChannel ipcClient = new IpcClientChannel();
-                    ChannelServices.RegisterChannel(ipcClient, true);
+                    // Named as the default client channel is on Windows: Mono names every IPC
+                    // channel "unix", as it does the callback's server channel, and refuses a second.
+                    Hashtable props = new Hashtable();
+                    props["name"] = "ipc client";
+                    IpcClientChannel ipcClient = new IpcClientChannel(props, null);
+                    // Mono's IPC channel (a Unix socket) cannot be secured.
+                    ChannelServices.RegisterChannel(ipcClient, Type.GetType("Mono.Runtime") == null);
                     DebugController.OutputDebugInfo("Register the channel : " + ipcClient.ChannelName);
                     if (register)
                     {
@@ -241,6 +248,12 @@ namespace MIBELIX.MessageObjectProcessor
                 foreach (System.Diagnostics.Process process in remoteProc)
                 {
                     process.Kill();
+                }
+                // Mono names a managed process after its runtime (mono-sgen), not its program, so
+                // the search above misses the helper: the one started here is stopped by its handle.
+                if (Type.GetType("Mono.Runtime") != null && shimProcess != null && !shimProcess.HasExited)
+                {
+                    shimProcess.Kill();
                 }
             }
             
@@ -451,10 +464,20 @@ namespace MIBELIX.MessageObjectProcessor
                     tsr.ProcessHandle.StartInfo.Arguments = "-RunAsExe";
                     tsr.ProcessHandle.StartInfo.FileName = rpArg.ExePath;
                     tsr.ProcessHandle.StartInfo.WorkingDirectory = Path.GetDirectoryName(rpArg.ExePath);
+                    // Mono's named semaphores do not reach across processes: there the helper
+                    // writes a line on its standard output once it is ready (none if it ends).
+                    bool mono = Type.GetType("Mono.Runtime") != null;
+                    tsr.ProcessHandle.StartInfo.UseShellExecute = !mono;
+                    tsr.ProcessHandle.StartInfo.RedirectStandardOutput = mono;
                     if (tsr.ProcessHandle.Start())
                     {
-                        semaphor.WaitOne();
-                        tsr.ProgramStarted = true;
+                        if (mono)
+                            tsr.ProgramStarted = tsr.ProcessHandle.StandardOutput.ReadLine() != null;
+                        else
+                        {
+                            semaphor.WaitOne();
+                            tsr.ProgramStarted = true;
+                        }
                     }
                 }
             }
@@ -468,12 +491,14 @@ namespace MIBELIX.MessageObjectProcessor
         /// </summary>
         private void ConnectCompleteCallback(ThreadStartResult result)
         {
+            this.shimProcess = result.ProcessHandle;
             this.is64BitEngineRunning = result.ProgramStarted;
             this.isConnectThreadRunning.Reset();
         }
 
 		private void ConnectComplete32bitExCallback(ThreadStartResult result)
 		{
+            this.shimProcess = result.ProcessHandle;
             this.is32BitEngineRunning = result.ProgramStarted;
             this.isConnectThreadRunning.Reset();
         }

@@ -128,6 +128,7 @@ namespace MIBELIX.MessageObjectProcessor
     {
         private readonly string fileName;
         private Microsoft.Win32.SafeHandles.SafeFileHandle handle;
+        private FileStream stream;
 
         public UnmanagedFileLoader(string fileName)
         {
@@ -141,7 +142,9 @@ namespace MIBELIX.MessageObjectProcessor
             {
                 try
                 {
-                    handle = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete).SafeFileHandle;
+                    // The stream is kept: once collected, its finalizer would close the handle.
+                    stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
+                    handle = stream.SafeFileHandle;
                 }
                 catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is ArgumentException)
                 {

@@ -147,7 +147,8 @@ namespace ShimLibrary
         public static bool cwg(CNativeMailMessage* p) { return Get(p->handle).Element.Elements("attachment").Any(); }
         public static int cwh(CNativeMailMessage* p) { int s; return int.TryParse(Attr(p->handle, "severity"), out s) ? s : 0; }
         public static char* cfc(CNativeMailMessage* p) { return Text(p->handle, (string)Get(p->handle).Element.Element("html") ?? string.Empty); }
-        public static string MessageTime(CNativeMailMessage* p, string which) { return Attr(p->handle, which); }
+        /// <summary>The time as stored, null when the message has none (read as DateTime.MinValue).</summary>
+        public static string MessageTime(CNativeMailMessage* p, string which) { return (string)Get(p->handle).Element.Attribute(which); }
         public static byte[] MessageBody(CNativeMailMessage* p) { return Encoding.UTF8.GetBytes((string)Get(p->handle).Element.Element("html") ?? string.Empty); }
 
         /// <summary>Writes the message to a file: into the archive when the file is a .pst,
@@ -183,7 +184,7 @@ namespace ShimLibrary
         public static char* cwp(CNativeMailbox* p) { return Text(p->handle, Attr(p->handle, "name")); }
         public static ulong cwq(CNativeMailbox* p) { return (ulong)Get(p->handle).Element.Descendants("message").Where(m => m.Parent.Name == "folder").Sum(m => (long)MessageSize(m)); }
         public static uint cwr(CNativeMailbox* p) { return (uint)Get(p->handle).Element.Descendants("message").Count(m => m.Parent.Name == "folder"); }
-        public static string MailboxTime(CNativeMailbox* p, string which) { return Attr(p->handle, which); }
+        public static string MailboxTime(CNativeMailbox* p, string which) { return (string)Get(p->handle).Element.Attribute(which); }
         public static int RestoreMailbox(CNativeMailbox* p, string pst, IntPtr progress, bool showDeleted)
         {
             Item item = Get(p->handle);

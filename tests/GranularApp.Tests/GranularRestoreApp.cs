@@ -29,6 +29,9 @@ public sealed class GranularRestoreApp : IDisposable
     public GranularRestoreApp()
     {
         Directory.CreateDirectory(Dir);
+        // The environment's Outlook (none can be had here): MainForm offers the Exchange Mail tab
+        // only where Outlook is registered.
+        Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(@"Outlook.Application\CLSID").Close();
         Process.Start(new ProcessStartInfo("python3", "make_recovery_point.py " + Dir) { UseShellExecute = false }).WaitForExit();
         thread = new Thread(Main);
         thread.SetApartmentState(ApartmentState.STA);

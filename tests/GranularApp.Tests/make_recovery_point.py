@@ -8,9 +8,32 @@ with zipfile.ZipFile(os.path.join(d, 'C_Drive001.v2i'), 'w') as z:
     z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=C:\\\nSerial=1234\nJob=job1\nPassword=\n')
     z.writestr('Docs/report.txt', 'quarterly figures')
     z.writestr('Docs/notes.txt', 'meeting notes')
+VOLUMES = []  # further volumes of SERVER1 (<SystemRecoveryPointVolumeInfo> elements), added by the blocks below
+
+# --- Exchange mail: volume F: with the mail store (an XML file, the format of stubs/ShimEngine) and
+# the Exchange information file (EIF) in its "Backup Information" folder. The EIF's volume list
+# names every volume by serial number, C: included, since images are matched to it.
+with zipfile.ZipFile(os.path.join(d, 'F_Drive001.v2i'), 'w') as z:
+    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=F:\\\nSerial=5678\nJob=job1\nPassword=\n')
+    z.writestr('Exchsrvr/mdbdata/priv1.edb',
+               "<store><mailbox user='jdoe' name='John Doe' lastLogon='2020-04-30T08:00:00'>"
+               "<folder name='Inbox'><message from='ann@example.com' to='jdoe@example.com' subject='Budget' "
+               "received='2020-04-29T09:00:00'><html>&lt;p&gt;the numbers&lt;/p&gt;</html></message></folder>"
+               "</mailbox></store>")
+    z.writestr('Backup Information/ExchangeInfo.xml',
+               '<?xml version="1.0"?>\n<ExchangeInfo><_ssrPlatform>Gardetec System Recovery</_ssrPlatform>'
+               '<_binaryPath>F:\\Exchsrvr\\bin\\</_binaryPath><_exchangeVersion>14.3.123.4</_exchangeVersion><_eifVersion>1</_eifVersion>'
+               '<_storageGroups><StorageGroup><_caption>First Storage Group</_caption><_logPath>F:\\Exchsrvr\\mdbdata</_logPath>'
+               '<_logPrefix>E00</_logPrefix><_messageStores><MessageStore><_caption>Mailbox Store</_caption>'
+               '<_filename>F:\\Exchsrvr\\mdbdata\\priv1.edb</_filename></MessageStore></_messageStores></StorageGroup></_storageGroups>'
+               '<_volumeList><VolumeInfo><_volumeName>C:\\</_volumeName><_serialNumber>1234</_serialNumber><_mountPoints><MountPoint><_path>C:\\</_path></MountPoint></_mountPoints></VolumeInfo>'
+               '<VolumeInfo><_volumeName>F:\\</_volumeName><_serialNumber>5678</_serialNumber><_mountPoints><MountPoint><_path>F:\\</_path></MountPoint></_mountPoints></VolumeInfo></_volumeList></ExchangeInfo>\n')
+VOLUMES.append('<SystemRecoveryPointVolumeInfo><DriveLetter>F:</DriveLetter><ImageFile>F_Drive001.v2i</ImageFile></SystemRecoveryPointVolumeInfo>')
+# --- end of Exchange mail
+
 with open(os.path.join(d, 'SERVER1.sv2i'), 'w') as f:
     f.write('<?xml version="1.0"?>\n<ArrayOfSystemRecoveryPointSDOInfo><SystemRecoveryPointSDOInfo>'
             '<ComputerName>SERVER1</ComputerName><VolumeList><SystemRecoveryPointVolumeInfo>'
             '<DriveLetter>C:</DriveLetter><ImageFile>C_Drive001.v2i</ImageFile>'
-            '</SystemRecoveryPointVolumeInfo></VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
+            '</SystemRecoveryPointVolumeInfo>' + ''.join(VOLUMES) + '</VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
 print(os.path.join(d, 'SERVER1.sv2i'))
