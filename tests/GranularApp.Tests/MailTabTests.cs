@@ -27,23 +27,29 @@ public class MailTabTests
         app.OnDialog = d => d is LoadingDlg;
         Field<ToolStripMenuItem>(form, "exchangeMailToolStripMenuItem").PerformClick();
         app.OnDialog = null;
-        Until(() => viewer.mailBoxList.mailboxGridView.Rows.Count == 1);
+        Assert.True(Until(() => viewer.mailBoxList.mailboxGridView.Rows.Count == 1), string.Join(" | ", app.Dialogs));
         viewer.mailBoxList.mailboxGridView.Rows[0].Selected = true;
         TreeView folders = viewer.mailboxViewer.folderList.folderTreeView;
-        Until(() => folders.Nodes.Count == 1 && folders.Nodes[0].Nodes.Count == 1);
+        Assert.True(Until(() => folders.Nodes.Count == 1 && folders.Nodes[0].Nodes.Count == 1));
         folders.SelectedNode = folders.Nodes[0].Nodes[0];
         DataGridView messages = viewer.mailboxViewer.mailViewer.messageList.dataGridView;
-        Until(() => messages.Rows.Count == 1);
+        Assert.True(Until(() => messages.Rows.Count == 1));
         messages.Rows[0].Selected = true;
         Pump(300);
         return view;
     }
 
-    private static void Until(Func<bool> done)
+    /// <summary>Back to the Files and Folders tab, which the program keeps for its next start.</summary>
+    private static void CloseMail(MainForm form)
+    {
+        Field<ToolStripMenuItem>(form, "filesAndFoldersToolStripMenuItem").PerformClick();
+    }
+
+    private static bool Until(Func<bool> done)
     {
         for (int i = 0; i < 300 && !done(); i++)
             Pump(100);
-        Assert.True(done());
+        return done();
     }
 
     private static EmailMessageItem Message(ExchangeMailRestoreView view)
@@ -64,6 +70,7 @@ public class MailTabTests
             Assert.Equal("Budget", Field<RichTextBox>(Field<object>(viewer.mailboxViewer.mailViewer, "messagePreview"), "subjectTextBox").Text);
             // Opened by the mail store service, not in the program's process.
             Assert.True(System.Runtime.Remoting.RemotingServices.IsTransparentProxy(Message(view).GetMessage()));
+            CloseMail(form);
         });
     }
 
@@ -77,6 +84,7 @@ public class MailTabTests
             task.ShowDropDown();
             Field<ToolStripMenuItem>(form, "recoverMailToolStripMenuItem").PerformClick();
             task.HideDropDown();
+            CloseMail(form);
             Assert.Contains(app.Dialogs, d => d.Contains("No license"));
         });
     }
@@ -94,6 +102,7 @@ public class MailTabTests
             args.RecoveryItemList.Add(Message(view));
             app.OnDialog = d => d is RecoveryDlg && Field<System.ComponentModel.BackgroundWorker>(d, "restoreThread").IsBusy;
             new RecoveryDlg("Recovering mail", args).ShowDialog(form);
+            CloseMail(form);
             Assert.Contains(app.Dialogs, d => d.StartsWith("Recovering mail") && d.Contains("Restore success"));
             Assert.Contains("Subject: Budget", File.ReadAllText(target));
         });

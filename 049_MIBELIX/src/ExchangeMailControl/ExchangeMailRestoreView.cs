@@ -96,6 +96,9 @@ namespace MIBELIX.ExchangeMailControl
         {
             ClearStorageGroupList();
             ClearMessageStoreList();
+            // The images' original paths, which the stores' file names are mapped through (read
+            // in once; the files view reads them too, but it may not have been shown yet).
+            recoveryPoint.UpdateDriveInfoUsingSerialNumbers();
 
             foreach (StorageGroup storageGroup in exchInfo._storageGroups)
             {
