@@ -8,9 +8,35 @@ with zipfile.ZipFile(os.path.join(d, 'C_Drive001.v2i'), 'w') as z:
     z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=C:\\\nSerial=1234\nJob=job1\nPassword=\n')
     z.writestr('Docs/report.txt', 'quarterly figures')
     z.writestr('Docs/notes.txt', 'meeting notes')
+
+# --- SharePoint volume E: Backup Information\spsinfo.xml (023 SPSInfo as XmlSerializer writes it)
+# and the content database SQL\WSS_Content.mdf, which the SharePoint reader stand-in reads as a
+# zip of the site's documents.
+import io
+mdf = io.BytesIO()
+with zipfile.ZipFile(mdf, 'w') as z:
+    z.writestr('Shared Documents/Plans/plan.txt', 'the plan')
+    z.writestr('Shared Documents/budget.txt', 'the budget')
+def any_type(t, body):
+    return '<anyType xsi:type="%s">%s</anyType>' % (t, body)
+spsinfo = ('<?xml version="1.0" encoding="utf-8"?>\n<SPSInfo xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance"'
+           ' xmlns:xsd="http://www.w3.org/2001/XMLSchema"><IsSPS2010>true</IsSPS2010><WebSvcList>'
+           + any_type('SPSWebService', '<Name>WebService</Name><WebAppList>'
+           + any_type('SPSWebApplication', '<Name>SharePoint - 80</Name><ContentDBList>'
+           + any_type('SPSContentDBInfo', '<Name>WSS_Content</Name><MDFInfo><FileName>E:\\SQL\\WSS_Content.mdf</FileName>'
+                      '</MDFInfo><MetaDataFileName>WSS_Content.xml</MetaDataFileName>')
+           + '</ContentDBList>') + '</WebAppList>') + '</WebSvcList></SPSInfo>\n')
+with zipfile.ZipFile(os.path.join(d, 'E_Drive001.v2i'), 'w') as z:
+    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=E:\\\nSerial=1235\nJob=job1\nPassword=\n')
+    z.writestr('Backup Information/spsinfo.xml', spsinfo)
+    z.writestr('SQL/WSS_Content.mdf', mdf.getvalue())
+sp_volume = ('<SystemRecoveryPointVolumeInfo><DriveLetter>E:</DriveLetter><ImageFile>E_Drive001.v2i</ImageFile>'
+             '</SystemRecoveryPointVolumeInfo>')
+# --- end of the SharePoint volume
+
 with open(os.path.join(d, 'SERVER1.sv2i'), 'w') as f:
     f.write('<?xml version="1.0"?>\n<ArrayOfSystemRecoveryPointSDOInfo><SystemRecoveryPointSDOInfo>'
             '<ComputerName>SERVER1</ComputerName><VolumeList><SystemRecoveryPointVolumeInfo>'
             '<DriveLetter>C:</DriveLetter><ImageFile>C_Drive001.v2i</ImageFile>'
-            '</SystemRecoveryPointVolumeInfo></VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
+            '</SystemRecoveryPointVolumeInfo>' + sp_volume + '</VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
 print(os.path.join(d, 'SERVER1.sv2i'))
