@@ -24,7 +24,7 @@ public class GranularAppTests
             Assert.Equal(1, dates.Items.Count);
             TreeView tree = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").treeView;
             Assert.Equal("SERVER1", tree.Nodes[0].Text);
-            TreeNode drive = tree.Nodes[0].Nodes.Cast<TreeNode>().Single();
+            TreeNode drive = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == @"C:\");
             drive.Expand();
             tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
             Pump(500);

@@ -39,9 +39,10 @@ public class SharePointTabTests
         });
     }
 
-    /// <summary>Expands web application > library, as a user does.</summary>
+    /// <summary>Expands server > web application > library, as a user does.</summary>
     private static TreeNode Library(RestoreTree tree)
     {
+        tree.treeView.Nodes[0].Expand();
         TreeNode webApp = tree.treeView.Nodes[0].Nodes.Cast<TreeNode>().Single();
         webApp.Expand();
         return webApp.Nodes.Cast<TreeNode>().Single();
@@ -63,8 +64,8 @@ public class SharePointTabTests
     {
         InTab((view, tree) =>
         {
-            Assert.Equal("SharePoint - 80", tree.treeView.Nodes[0].Nodes[0].Text);
             TreeNode library = Library(tree);
+            Assert.Equal("SharePoint - 80", library.Parent.Text);
             Assert.Equal("Shared Documents", library.Text);
             tree.treeView.SelectedNode = library;
             Assert.Equal(new[] { "budget.txt" }, Listed(tree));
