@@ -72,6 +72,9 @@ public class SharePointTabTests
             library.Expand();
             tree.treeView.SelectedNode = library.Nodes.Cast<TreeNode>().Single(n => n.Text == "Plans");
             Assert.Equal(new[] { "plan.txt" }, Listed(tree));
+            app.Dialogs.Clear();
+            Pump(300);
+            Assert.Empty(app.Dialogs);
             tree.treeView.SelectedNode = tree.treeView.Nodes[0];
         });
     }
@@ -81,8 +84,6 @@ public class SharePointTabTests
     {
         InTab((view, tree) =>
         {
-            // Hidden while results arrive: painting the bound grid fails under Mono (see report).
-            tree.restoreItemDataGridView.Visible = false;
             TextBox box = Field<TextBox>(view, "searchTextBox");
             box.ForeColor = Field<Color>(view, "enabledColor");
             box.Text = "PLAN";
@@ -92,7 +93,6 @@ public class SharePointTabTests
             Assert.Equal(new[] { "plan.txt" }, Listed(tree));
             Assert.Equal(@"SERVER1\SharePoint - 80\Shared Documents\Plans\plan.txt", ((FileEntry)tree.restoreItemDataGridView.Rows[0].DataBoundItem).FullName);
             box.Text = "";
-            tree.restoreItemDataGridView.Visible = true;
         });
     }
 
