@@ -84,6 +84,7 @@ public class GranularAppTests
     {
         app.Run(form =>
         {
+            FilesTab(form);
             ComboBox dates = Field<ComboBox>(form, "backupDateComboBox");
             try
             {
@@ -127,9 +128,25 @@ public class GranularAppTests
         });
     }
 
+    /// <summary>Shows the Files and Folders tab (other tests leave another one showing).</summary>
+    private static void FilesTab(MainForm form)
+    {
+        if (Field<ButtonTab>(form, "parentButtonTab").SelectedIndex != 0)
+            Field<ToolStripMenuItem>(form, "filesAndFoldersToolStripMenuItem").PerformClick();
+    }
+
     private static MIBELIX.UIControl.RestoreTree Tree(MainForm form)
     {
         return Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree");
+    }
+
+    /// <summary>Selects C:\Docs in the Files tab's tree.</summary>
+    private static void SelectDocs(TreeView tree)
+    {
+        TreeNode drive = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == @"C:\");
+        drive.Expand();
+        tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+        Pump(300);
     }
 
     private static IEnumerable<string> Listed(MainForm form)
@@ -142,6 +159,7 @@ public class GranularAppTests
     {
         app.Run(form =>
         {
+            FilesTab(form);
             object view = Field<object>(form, "fileRestoreView");
             TreeView tree = Tree(form).treeView;
             tree.SelectedNode = tree.Nodes[0];
@@ -163,12 +181,11 @@ public class GranularAppTests
         List<string> logged = null;
         app.Run(form =>
         {
+            FilesTab(form);
             MIBELIX.UIControl.RestoreTree restoreTree = Tree(form);
             TreeView tree = restoreTree.treeView;
-            TreeNode drive = tree.Nodes[0].Nodes[0];
-            drive.Expand();
             // Docs is ticked in the tree (Space), then notes.txt unticked in its list (Unselect).
-            tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
+            SelectDocs(tree);
             typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new KeyEventArgs(Keys.Space) });
             Pump(300);
             DataGridView grid = restoreTree.restoreItemDataGridView;
@@ -214,17 +231,15 @@ public class GranularAppTests
     {
         app.Run(form =>
         {
+            FilesTab(form);
             TreeView tree = Tree(form).treeView;
-            tree.Nodes[0].Nodes[0].Expand();
-            tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
-            Pump(300);
+            SelectDocs(tree);
             DataGridView grid = Tree(form).restoreItemDataGridView;
             grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((FileEntry)r.DataBoundItem).Name == "report.txt").Cells[1];
+            // The Task menu enables Properties as it opens.
+            Field<ToolStripMenuItem>(form, "taskToolStripMenuItem").ShowDropDown();
             Field<ToolStripMenuItem>(form, "propertiesToolStripMenuItem").PerformClick();
-            string shown = app.Dialogs.Single(d => d.StartsWith("File properties: report.txt"));
-            Assert.Contains(": 17 ", shown);
-            Assert.Contains(@" C:\Docs ", shown);
-            Assert.Contains(" SERVER1 ", shown);
+            Assert.Contains(app.Dialogs, d => d.StartsWith("File properties: report.txt") && d.Contains(": 17 ") && d.Contains(@" C:\Docs ") && d.Contains(" SERVER1 "));
         });
     }
 }

@@ -64,15 +64,16 @@ with open(os.path.join(d, 'SERVER1.sv2i'), 'w') as f:
             '</SystemRecoveryPointVolumeInfo>' + ''.join(VOLUMES) + '</VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
 print(os.path.join(d, 'SERVER1.sv2i'))
 
-# --- Files and folders: SERVER2.sv2i, one encrypted volume E_Drive001.v2i (password "secret";
+# --- Files and folders: SERVER2.sv2i, one encrypted volume G_Drive001.v2i (password "secret";
 # image.ini holds its SHA-256 as the RPAM stand-in reads it).
 import hashlib
-with zipfile.ZipFile(os.path.join(d, 'E_Drive001.v2i'), 'w') as z:
-    z.writestr('image.ini', 'Machine=SERVER2\nTime=2020-06-01T10:00:00\nLabel=E:\\\nSerial=5678\nJob=job2\nPassword='
+with zipfile.ZipFile(os.path.join(d, 'G_Drive001.v2i'), 'w') as z:
+    z.writestr('image.ini', 'Machine=SERVER2\nTime=2020-06-01T10:00:00\nLabel=G:\\\nSerial=9012\nJob=job2\nPassword='
                + hashlib.sha256(b'secret').hexdigest() + '\n')
     z.writestr('Private/plan.txt', 'five year plan')
 with open(os.path.join(d, 'SERVER2.sv2i'), 'w') as f:
     f.write('<?xml version="1.0"?>\n<ArrayOfSystemRecoveryPointSDOInfo><SystemRecoveryPointSDOInfo>'
             '<ComputerName>SERVER2</ComputerName><VolumeList><SystemRecoveryPointVolumeInfo>'
-            '<DriveLetter>E:</DriveLetter><ImageFile>E_Drive001.v2i</ImageFile>'
+            '<DriveLetter>G:</DriveLetter><ImageFile>G_Drive001.v2i</ImageFile>'
             '</SystemRecoveryPointVolumeInfo></VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
+# --- end of Files and folders
