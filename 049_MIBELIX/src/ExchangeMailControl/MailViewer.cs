@@ -129,6 +129,7 @@ namespace MIBELIX.ExchangeMailControl
             this.splitContainer.Name = "splitContainer";
             this.splitContainer.Panel1.Controls.Add(this.messageList);
             this.splitContainer.Panel2.Controls.Add(this.messagePreview);
+            this.splitContainer.SplitterDistance = 330;
             // 
             // messageList
             // 

@@ -179,6 +179,7 @@ namespace MIBELIX.ExchangeMailControl
             this.splitContainer.Name = "splitContainer";
             this.splitContainer.Panel1.Controls.Add(this.folderList);
             this.splitContainer.Panel2.Controls.Add(this.mailViewer);
+            this.splitContainer.SplitterDistance = 130;
             // 
             // folderList
             // 
