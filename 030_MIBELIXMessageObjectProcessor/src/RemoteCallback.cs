@@ -20,7 +20,7 @@ namespace MIBELIX.MessageObjectProcessor
         {
             // Create a new IPC server channel. Mono's IPC channel (a Unix socket) cannot be
             // secured, so security is asked for everywhere else.
-            ChannelServices.RegisterChannel(new IpcServerChannel("ExchangeRetrieveUI"), System.Type.GetType("Mono.Runtime") == null);
+            ChannelServices.RegisterChannel(new IpcServerChannel("ExchangeRetrieveUI"), !RemoteConnector.OnMono);
             // The name becomes part of the IPC URI under which the helper process reaches the
             // activated event handler.
             RemotingConfiguration.ApplicationName = "EdbRestore";

@@ -45,6 +45,10 @@ namespace MIBELIX.MessageObjectProcessor
         public const string VCx64RuntimePath = @"\win64\vcredist_x64.exe";
         private bool isInitialized;
         /// <summary>
+        /// Mono's IPC channels and named semaphores differ from Windows' (see their uses).
+        /// </summary>
+        internal static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
+        /// <summary>
         /// Must match the IPC endpoint the helper process listens on.
         /// </summary>
         private const string ipcKey = "ipc://ExchangeRetrieve/ShimServer";
@@ -118,7 +122,7 @@ namespace MIBELIX.MessageObjectProcessor
                     props["name"] = "ipc client";
                     IpcClientChannel ipcClient = new IpcClientChannel(props, null);
                     // Mono's IPC channel (a Unix socket) cannot be secured.
-                    ChannelServices.RegisterChannel(ipcClient, Type.GetType("Mono.Runtime") == null);
+                    ChannelServices.RegisterChannel(ipcClient, !OnMono);
                     DebugController.OutputDebugInfo("Register the channel : " + ipcClient.ChannelName);
                     if (register)
                     {
@@ -251,7 +255,7 @@ namespace MIBELIX.MessageObjectProcessor
                 }
                 // Mono names a managed process after its runtime (mono-sgen), not its program, so
                 // the search above misses the helper: the one started here is stopped by its handle.
-                if (Type.GetType("Mono.Runtime") != null && shimProcess != null && !shimProcess.HasExited)
+                if (OnMono && shimProcess != null && !shimProcess.HasExited)
                 {
                     shimProcess.Kill();
                 }
@@ -466,12 +470,11 @@ namespace MIBELIX.MessageObjectProcessor
                     tsr.ProcessHandle.StartInfo.WorkingDirectory = Path.GetDirectoryName(rpArg.ExePath);
                     // Mono's named semaphores do not reach across processes: there the helper
                     // writes a line on its standard output once it is ready (none if it ends).
-                    bool mono = Type.GetType("Mono.Runtime") != null;
-                    tsr.ProcessHandle.StartInfo.UseShellExecute = !mono;
-                    tsr.ProcessHandle.StartInfo.RedirectStandardOutput = mono;
+                    tsr.ProcessHandle.StartInfo.UseShellExecute = !OnMono;
+                    tsr.ProcessHandle.StartInfo.RedirectStandardOutput = OnMono;
                     if (tsr.ProcessHandle.Start())
                     {
-                        if (mono)
+                        if (OnMono)
                             tsr.ProgramStarted = tsr.ProcessHandle.StandardOutput.ReadLine() != null;
                         else
                         {
