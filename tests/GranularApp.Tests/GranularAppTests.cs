@@ -30,15 +30,11 @@ public class GranularAppTests
         {
             ComboBox dates = Field<ComboBox>(form, "backupDateComboBox");
             Assert.Equal(1, dates.Items.Count);
-            TreeView tree = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").treeView;
+            TreeView tree = Tree(form).treeView;
             Assert.Equal("SERVER1", tree.Nodes[0].Text);
-            TreeNode drive = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == @"C:\");
-            drive.Expand();
-            tree.SelectedNode = drive.Nodes.Cast<TreeNode>().Single(n => n.Text == "Docs");
-            Pump(500);
+            SelectDocs(tree);
             Assert.Empty(app.Dialogs);
-            DataGridView grid = Field<MIBELIX.UIControl.RestoreTree>(Field<object>(form, "fileRestoreView"), "restoreTree").restoreItemDataGridView;
-            Assert.Equal(new[] { "notes.txt", "report.txt" }, ((IEnumerable<MIBELIX.UIControl.FileEntry>)grid.DataSource).Select(f => f.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "notes.txt", "report.txt" }, Listed(form));
         });
     }
 
