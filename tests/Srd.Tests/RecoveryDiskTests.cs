@@ -72,7 +72,9 @@ namespace Srd.Tests
         [Fact]
         public void CreatesRecoveryDiskImageWithTasksReportedInOrder()
         {
-            WriteConfig(0, 5);
+            // Steps long enough for the progress page to follow the tasks, which it can do only
+            // once the creation has started.
+            WriteConfig(0, 50);
             string iso = System.IO.Path.Combine(Folder, "out", "srd64.iso");
             var tasks = new List<SreTaskStateChangedEventArgs>();
 
