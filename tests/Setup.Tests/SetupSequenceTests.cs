@@ -16,7 +16,7 @@ namespace Setup.Tests
     /// Walks the install sequence as setup.exe joins it: ProductSequence loads the product class
     /// named in the XML, and the wizard runs its pages.
     /// </summary>
-    public class SetupSequenceTests : IDisposable
+    public partial class SetupSequenceTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "setup-tests-" + Guid.NewGuid().ToString("N"));
         private readonly ProductSequence m_seq = new ProductSequence();
