@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using IFrameSDK._Setup;
 using IFrameSDK.Iframe2;
 using Xunit;
@@ -18,6 +21,33 @@ namespace Setup.Tests
             Assert.True(again.InitSharedData(sd));
             Assert.Equal("24.0.0.1", sd.GetString("SSR_PREVIOUS_INSTALLED_PRODUCTVERSION"));
             Assert.Equal(1, sd.GetInt("SSR_INSTALL_MODE"));
+        }
+
+        [Fact]
+        public void RemoteInstallPushesToTheReachableServerAndFailsTheOther()
+        {
+            // A server is a folder under the remote-command share root; pc2 has none.
+            string share = Path.Combine(m_dir, "share");
+            Directory.CreateDirectory(Path.Combine(share, "pc1"));
+            Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", share);
+            List<PushObject> servers = new[] { "pc1", "pc2" }.Select(name => new PushObject(name)).ToList();
+            foreach (PushObject server in servers)
+            {
+                server.Task.PackageSource = new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media", "SSR.msi"), null };
+                server.Task.PackageScripts = new[] { "setup.exe /s:" };
+                server.Task.DestinationDir = @"C:\Temp\SSR";
+            }
+            Data.SetObject("SHARED_OBJ_CONFIGUREDSERVERS", servers);
+            DlgRemoteInstallProgress page = new DlgRemoteInstallProgress();
+            m_frame.AddDialogs(new List<BaseDialog> { page });
+            m_frame.Show();
+            Pump(() => page.EnableNext);
+
+            Assert.Equal(new[] { 0, 1 }, servers.Select(s => s.FinalStatus));
+            Assert.Equal(new[] { 0, 1 }, servers.Select(s => s.ImageIndex));
+            Assert.Contains("EXECUTE", File.ReadAllText(Path.Combine(share, "pc1", "RemoteCommand.log")));
+            Assert.Contains("pc2", servers[1].SubItems[2].Text);
+            Assert.Contains("pc2", File.ReadAllText(servers[1].GetPushLogFile()));
         }
     }
 }
