@@ -218,6 +218,8 @@ namespace SreAPI.Helper
     {
         private SREAPIEx.AdkInfo adkInfo;
 
+        private bool isStartupInfoInitialized;
+
         public override void Initialize()
         {
             logger.WriteToLog("Initializing Advanced SRD creation...");
@@ -230,11 +232,19 @@ namespace SreAPI.Helper
             }
 
             this.WimVersion = new Version(wimInfo.Version);
+            this.isStartupInfoInitialized = false;
             logger.WriteToLog("Initialized Advanced SRD creation...");
         }
 
+        /// <summary>Fills once after Initialize, as the WinRE and SRD settings do, so Create keeps the user's choices.</summary>
         public override void FillstartupInfo()
         {
+            if (this.isStartupInfoInitialized)
+            {
+                return;
+            }
+
+            this.isStartupInfoInitialized = true;
             base.FillstartupInfo();
             if (this.languages.Count == 0)
             {

@@ -13,7 +13,7 @@ using Xunit;
 namespace Srd.Tests
 {
     /// <summary>041 driving the SRE engine stand-in, as the wizard's progress page does.</summary>
-    public class RecoveryDiskTests
+    public partial class RecoveryDiskTests
     {
         private static readonly string Folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "srd-tests-" + Guid.NewGuid().ToString("N"));
         private static readonly string Inf = System.IO.Path.Combine(Folder, "netdrv.inf");
@@ -33,7 +33,7 @@ namespace Srd.Tests
         private static string WriteConfig(uint failure, int delay)
         {
             string file = System.IO.Path.Combine(Folder, "SreAPIComEx.xml");
-            new XElement("SreEngine", new XAttribute("WinReSupported", "true"), new XAttribute("WinReAvailable", "true"), new XAttribute("LorSupported", "true"),
+            new XElement("SreEngine", new XAttribute("WinReSupported", "true"), new XAttribute("WinReAvailable", "true"), new XAttribute("LorSupported", "true"), new XAttribute("AdkInstalled", "true"),
                 new XAttribute("FailCreation", failure), new XAttribute("StepDelayMs", delay),
                 new XElement("Language", new XAttribute("SymID", "en"), new XAttribute("DisplayName", "English")),
                 new XElement("Language", new XAttribute("SymID", "fr"), new XAttribute("DisplayName", "Français")),
