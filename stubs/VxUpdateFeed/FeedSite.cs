@@ -90,10 +90,14 @@ namespace VxUpdateFeed
 
         /// <summary>
         /// Writes the installed product's VxUpdate settings (as its installer does): data folder,
-        /// feed address on this site and the installed baseline.
+        /// feed address on this site and the installed baseline, and the product's language.
         /// </summary>
         public static string RegisterProduct(string dataDir, string feedUrl, string originalProductGuid)
         {
+            using (RegistryKey product = Registry.LocalMachine.CreateSubKey(@"Software\Gardetec\Gardetec System Recovery\24.0"))
+            {
+                product.SetValue("LANGUAGE", "EN");
+            }
             string baseKey = @"Software\Gardetec\Gardetec System Recovery\Vxupdate_" + (Environment.Is64BitOperatingSystem ? "x64" : "x32");
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(baseKey + @"\Settings"))
             {

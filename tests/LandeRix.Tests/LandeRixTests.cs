@@ -11,7 +11,7 @@ using Xunit;
 
 // The installer's pages driven in-process against the example feed, signed and served on 127.0.0.1.
 [Collection("LandeRix")]
-public class LandeRixTests : IDisposable
+public partial class LandeRixTests : IDisposable
 {
     const string ServicePack = "6f1c2a8e-4b7d-4c3e-9a51-0d2e8b7c1a03", HotFix = "6f1c2a8e-4b7d-4c3e-9a51-0d2e8b7c1a02";
     static LandeRixTests()
