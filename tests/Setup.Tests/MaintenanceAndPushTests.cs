@@ -30,7 +30,7 @@ namespace Setup.Tests
             string share = Path.Combine(m_dir, "share");
             Directory.CreateDirectory(Path.Combine(share, "pc1"));
             Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", share);
-            List<PushObject> servers = new[] { "pc1", "pc2" }.Select(name => new PushObject(name)).ToList();
+            List<PushObject> servers = new[] { "pc1", "pc2" }.Select(name => new PushObject(name) { PushLogPath = Path.Combine(m_dir, name + ".log") }).ToList();
             foreach (PushObject server in servers)
             {
                 server.Task.PackageSource = new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media", "SSR.msi"), null };
@@ -45,7 +45,7 @@ namespace Setup.Tests
 
             Assert.Equal(new[] { 0, 1 }, servers.Select(s => s.FinalStatus));
             Assert.Equal(new[] { 0, 1 }, servers.Select(s => s.ImageIndex));
-            Assert.Contains("EXECUTE", File.ReadAllText(Path.Combine(share, "pc1", "RemoteCommand.log")));
+            Assert.Contains("EXECUTE in C:\\Temp\\SSR: setup.exe /s:", File.ReadAllText(Path.Combine(share, "pc1", "RemoteCommand.log")));
             Assert.Contains("pc2", servers[1].SubItems[2].Text);
             Assert.Contains("pc2", File.ReadAllText(servers[1].GetPushLogFile()));
         }
