@@ -242,11 +242,8 @@ namespace VProAuto
 
         public void set_NotificationHandler(object clsid, object handler) { notificationHandlers[clsid] = handler; }
 
-        public ePPI_OSTYPE OSType
-        {
-            get { return Environment.OSVersion.Platform == PlatformID.Win32NT ? ePPI_OSTYPE.ePPI_OSTYPE_WORKSTATION : ePPI_OSTYPE.ePPI_OSTYPE_SERVER; }
-            set { }
-        }
+        /// <summary>The engine stands for a Windows agent on this machine: a workstation, whatever the host runs.</summary>
+        public ePPI_OSTYPE OSType { get { return ePPI_OSTYPE.ePPI_OSTYPE_WORKSTATION; } set { } }
 
         public bool IsAgentSupported() { return connectedComputer != null; }
 

@@ -12,9 +12,9 @@ namespace VProAuto
         ePPI_OSTYPE_WORKSTATION = 0,
         ePPI_OSTYPE_SMALLBIZ = 1,
         ePPI_OSTYPE_SERVER = 2,
-        BS_OSTYPE_WINDOWS = 3,
-        PPI_OSTYPE_WINDOWS = 4,
-        eppiosWINDOWS = 5
+        BS_OSTYPE_WINDOWS = ePPI_OSTYPE_WORKSTATION,
+        PPI_OSTYPE_WINDOWS = ePPI_OSTYPE_WORKSTATION,
+        eppiosWINDOWS = ePPI_OSTYPE_WORKSTATION
     }
 
     public enum ePQ_NOTIFY_PRIORITY

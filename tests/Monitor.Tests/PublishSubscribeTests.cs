@@ -133,6 +133,7 @@ namespace Monitor.Tests
             Assert.Equal(BackupProtectionStatus.BackedUp, windows.Status);
             Assert.Equal(LicenseStatus.Expired, windows.LicenseInfo);
             Assert.EndsWith(": 22.0.0.0", windows.AgentVersion);
+            Assert.Equal("Windows Desktop", windows.OSVersion);
             Assert.Equal(OsPlatform.Linux, linux.PlatformInfo);
             Assert.True(linux.Connection.Status == ConnectionStatus.Connected, linux.Connection.ErrorInfo);
             Assert.Equal(BackupProtectionStatus.BackedUp, linux.Status);
