@@ -155,9 +155,36 @@ namespace VPro.GaldaLia
 					if (m_iHistory >= 0) Search(m_history[m_iHistory], false);
 					break;
 				case DlgFileFolder.UserControlActions.TASKS_RECOVER_FILES:
-					using (DlgFileFolderRestoreFile dlg = new DlgFileFolderRestoreFile(m_Connection, Selected))
-						dlg.ShowDialog(this);
+					if (FileItemSelectionCount > 0 && UIMainUtils.CheckControlAccess(m_Connection, ParentForm))
+						RecoverFiles();
 					break;
+			}
+		}
+
+		/// <summary>Asks where the selected versions go, then has the file backup engine restore them there.</summary>
+		private void RecoverFiles()
+		{
+			using (DlgFileFolderRestoreFile dlg = new DlgFileFolderRestoreFile(m_Connection, Selected))
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return;
+				FileBackup.RestoreSelector sel = new FileBackup.RestoreSelectorClass();
+				foreach (RestoreFileItem item in m_lvFiles.SelectedItems)
+					sel.AddBackedUpFileId(item.FileId);
+				FileBackup.FileRestore fr = new FileBackup.FileRestoreClass();
+				fr.AddSelector(sel);
+				fr.Destination = dlg.FolderName;
+				fr.Overwrite = dlg.Overwrite;
+				using (DlgFileFolderRestoreProgress progress = new DlgFileFolderRestoreProgress(fr))
+				{
+					progress.ShowDialog(this);
+					if (progress.Error != null)
+						VProUtils.ShowErrorMessage(Handle, Text, new Result("ERR_GENERIC"), progress.Error, VProUtils.MessageFlags.Error);
+					else if (progress.Success)
+						UI.Forms.AlertDialog.Show(this, progress.FileCount == 1 ? Resources.StringTable.GetString("UIM_MSG_FILE_SUCCESSFULLY_RECOVERED")
+							: Resources.StringTable.Format("UIM_MSG_FILES_SUCCESSFULLY_RECOVERED", progress.FileCount),
+							Resources.StringTable.GetString("TITLE_RESTORE_FILES"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				}
 			}
 		}
 

@@ -219,6 +219,10 @@ namespace VPro.GaldaLia
 			if (job == null) return;
 			job.Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL;
 			job.Volumes = new object[] { VProUtils.VOL_ID_FILE_FOLDER };
+			// The file backup holds the job's selection of folders and files.
+			IImageJob3 job3 = job as IImageJob3;
+			if (job3 != null && job3.FileBackup == null)
+				job3.FileBackup = new FileBackup.FileBackupClass();
 		}
 
 		public static void addJobToList(ImageJob job, ArrayList list)
@@ -377,12 +381,14 @@ namespace VPro.GaldaLia
 
 		public static FolderSelection[] GetPredefinedFolders()
 		{
-			return new[]
-			{
-				new FolderSelection(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)),
-				new FolderSelection(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)),
-				new FolderSelection(Environment.GetFolderPath(Environment.SpecialFolder.Favorites)),
-			};
+			// A folder the system does not have (an empty path) is not offered; each row is shown by its folder's name.
+			return new[] { Environment.SpecialFolder.MyDocuments, Environment.SpecialFolder.Desktop, Environment.SpecialFolder.Favorites }
+				.Select(f => Environment.GetFolderPath(f)).Where(p => p.Length > 0).Select(p =>
+				{
+					FolderSelection fs = new FolderSelection(Path.GetFileName(p.TrimEnd('\\', '/')), p) { IncludeSubfolders = true };
+					fs.ShowProperties();
+					return fs;
+				}).ToArray();
 		}
 	}
 }

@@ -26,10 +26,7 @@ namespace EasySetupInt
     [ClassInterface(ClassInterfaceType.None)]
     public partial class CEasySetupClass : CEasySetup
     {
-        public void CalculateBackupData(object protector, ref string results) { }
         public void CallUninstall(object a0) { }
-        public string GetBackupLocationPath(object a0) { return default; }
-        public string GetDrivesToBackup(object a0) { return default; }
         public bool IsDeleteVolumeAvailable() { return default; }
         public void SetupDeleteVolume() { }
     }

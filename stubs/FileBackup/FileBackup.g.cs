@@ -86,6 +86,7 @@ namespace FileBackup
         void Cancel();
         void DeleteBackedUpFile(object a0);
         string Destination { get; set; }
+        bool Overwrite { get; set; }
         object[] GetSelectors();
         void Restore();
         void Resume();
@@ -96,6 +97,7 @@ namespace FileBackup
     [ComImport, Guid("9300602b-4f13-a859-eecb-b13387f8effc"), CoClass(typeof(RestoreSelectorClass))]
     public interface RestoreSelector
     {
+        void AddBackedUpFileId(object a0);
         void AddPattern(object a0);
         string Folder { get; set; }
         object[] GetBackedUpFileIds();
@@ -151,33 +153,23 @@ namespace FileBackup
     [ClassInterface(ClassInterfaceType.None)]
     public partial class FileBackupClass : FileBackup
     {
-        public object[] GetSelectors() { return default; }
-        public object GetExcludedFolders() { return default; }
-        public void AddExcludedFolder(object a0) { }
-        public void AddSelector(object a0) { }
         public void Cancel() { }
-        public void ClearExcludedFolders() { }
-        public void ClearSelectors() { }
         public Array GetPreviewFiles(object a0) { return default; }
         public int GetPreviewStatus() { return default; }
         public void Preview() { }
         public void Resume() { }
         public void ResumeWithInput(object a0) { }
-        public void UpdateCatalog(object a0) { }
         public void UpdateStatus(object a0) { }
     }
 
     [ClassInterface(ClassInterfaceType.None)]
     public partial class FileRestoreClass : FileRestore
     {
-        public void AddSelector(object a0) { }
         public object[] GetSubdirectories(object a0) { return default; }
-        public object[] Search(object a0) { return default; }
         public void Cancel() { }
         public void DeleteBackedUpFile(object a0) { }
         public string Destination { get; set; }
-        public object[] GetSelectors() { return default; }
-        public void Restore() { }
+        public bool Overwrite { get; set; }
         public void Resume() { }
         public void ResumeWithInput(object a0) { }
         public void UpdateStatus(object a0) { }
@@ -188,7 +180,6 @@ namespace FileBackup
     {
         public void AddPattern(object a0) { }
         public string Folder { get; set; }
-        public object[] GetBackedUpFileIds() { return default; }
         public void GetDateRange(out DateTime from, out DateTime to) { from = default; to = default; }
         public object[] GetPatterns() { return default; }
         public void GetSizeRange(out ulong min, out ulong max) { min = default; max = default; }
@@ -200,10 +191,7 @@ namespace FileBackup
     [ClassInterface(ClassInterfaceType.None)]
     public partial class SelectorClass : Selector
     {
-        public void AddExtension(object a0) { }
-        public void ClearExtensions() { }
         public string Folder { get; set; }
-        public object[] GetExtensionGroupIds() { return default; }
         public object[] GetFiles() { return default; }
         public bool IncludeSubFolders { get; set; }
     }

@@ -1,0 +1,124 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VPro.GaldaLia;
+using VProAuto;
+using VProObj;
+using Xunit;
+
+namespace GaldaLia.Tests
+{
+    /// <summary>File and folder backup: the easy setup's documents job, and its files found and recovered in the file
+    /// and folder view.</summary>
+    public class FileFolderBackupTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        readonly ProtectorAutoClass protector = new ProtectorAutoClass();
+        readonly VProConnection conn;
+
+        public FileFolderBackupTests()
+        {
+            Directory.CreateDirectory(folder);
+            protector.Connect("localhost");
+            conn = new VProConnection(protector, null);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Shows the form; each modal window that opens over it is handed to answer, which gives its result.</summary>
+        static List<string> Answering(Form form, Func<Form, DialogResult> answer)
+        {
+            List<string> shown = new List<string>();
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != form && f.Visible).ToArray())
+                    {
+                        shown.Add(f.GetType().Name);
+                        f.DialogResult = answer(f);
+                    }
+                };
+                timer.Start();
+                form.ShowDialog();
+            }
+            return shown;
+        }
+
+        [Fact]
+        public void EasySetupSavesTheDocumentsJobWithItsFolders()
+        {
+            using (DlgAddInitialProtection dlg = new DlgAddInitialProtection(conn, new ArrayList()))
+            {
+                dlg.Shown += delegate
+                {
+                    Find<CheckBox>(dlg, "m_chkUsePassword").Checked = false;
+                    Find<TextBox>(dlg, "m_tbDestination").Text = folder;
+                    Find<Button>(dlg, "m_OKButton").PerformClick();
+                };
+                // Yes to going without a password and to a destination on the source's drive; run later.
+                Answering(dlg, f => f is DlgEasySetupComplete ? DialogResult.OK : DialogResult.Yes);
+            }
+            ImageJob documents = protector.ImageJobs.Cast<ImageJob>().Single(j => (j as IImageJob3).FileBackup != null);
+            Assert.Equal(UIMainUtils.GetPredefinedFolders().Select(f => f.FolderName),
+                ((FileBackup.FileBackup)(documents as IImageJob3).FileBackup).GetSelectors().Cast<FileBackup.Selector>().Select(s => s.Folder));
+            Assert.Equal(folder, ((IImageLocation)documents.get_Location(documents.Volumes[0])).Path);
+        }
+
+        [Fact]
+        public void LostFileBackedUpBehindTheLicenceIsFoundByNameAndRecoveredToItsFolder()
+        {
+            string name = "letter-" + Guid.NewGuid().ToString("N") + ".txt", docs = Path.Combine(folder, "Docs"), lost = Path.Combine(docs, "Sub", name);
+            Directory.CreateDirectory(Path.Combine(docs, "Sub"));
+            File.WriteAllText(lost, "dear");
+            File.WriteAllText(Path.Combine(docs, "other.txt"), "other");
+            ImageJob job = new ImageJobClass();
+            UIMainUtils.InitFileImageJob(job);
+            FileBackup.FileBackup backup = (FileBackup.FileBackup)(job as IImageJob3).FileBackup;
+            UIMainUtils.PopulateFileBackupItems(new ArrayList { new FolderSelection(docs) { IncludeSubfolders = true } }, backup);
+            // The engine's backup run, which the program's licence refuses.
+            backup.UpdateCatalog(Path.Combine(folder, "Backups"));
+            File.Delete(lost);
+
+            UCtrlSearchLocalFileFolder search = null;
+            List<string> shown;
+            using (Form form = new Form())
+            {
+                form.Shown += delegate
+                {
+                    UCtrlSearchLocalFileFolder none = new UCtrlSearchLocalFileFolder(conn, "");
+                    Assert.Equal(0, none.FileItemCount);
+                    search = new UCtrlSearchLocalFileFolder(conn, name);
+                    form.Controls.Add(search);
+                    search.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().ToList().ForEach(i => i.Selected = true);
+                    search.MenuNotification(DlgFileFolder.UserControlActions.TASKS_RECOVER_FILES);
+                    form.Close();
+                };
+                shown = Answering(form, f =>
+                {
+                    if (f is DlgFileFolderRestoreProgress)
+                        return DialogResult.None; // it closes itself once the restore is over
+                    if (!(f is DlgFileFolderRestoreFile))
+                        return DialogResult.OK; // the files recovered
+                    Find<RadioButton>(f, "m_rbOriginal").Checked = true;
+                    Find<Button>(f, "m_btnRestore").PerformClick();
+                    return f.DialogResult;
+                });
+            }
+            Assert.Equal(1, search.FileItemCount);
+            Assert.Equal("dear", File.ReadAllText(lost));
+            Assert.Equal(new[] { "DlgFileFolderRestoreFile", "AlertDialog" }, shown.Where(s => s != "DlgFileFolderRestoreProgress"));
+        }
+    }
+}
