@@ -363,7 +363,7 @@ namespace VPro.GaldaLia
 			{
 				// Only the date view checks image state; a selection from the file or system view
 				// always counts as valid.
-				if ( uctrlRPDate != null && uctrlRPDate.SelectedItem.ImageState != VProObj.eIMAGE_STATE.IS_Valid )
+				if ( uctrlRPDate != null && uctrlRPDate.SelectedItem.ImageState != VProObj.eIMAGE_STATE.STATE_OK )
 				{
 					RecoveryPointSelectionChanged( false );
 				}

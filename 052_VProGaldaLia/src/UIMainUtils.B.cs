@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Security;
 using System.Windows.Forms;
 using VProAuto;
@@ -26,19 +27,39 @@ namespace VPro.GaldaLia
 		}
 
 		/// <summary>
-		/// Finds the image the engine knows under ID (its id or file name) and checks that its file
-		/// can be read, from where the engine put it or from the folder of imageLocation. An
-		/// encrypted image needs its password: the one given, or (bPrompt) one the user types.
-		/// Returns null with error set (and, when bPrompt, the user told) when it cannot be opened.
+		/// Opens the recovery point through the engine: the image file at imageLocation (a system
+		/// index .sv2i stands for the image of its first volume) or, when that names no file, the
+		/// image the engine knows under ID (its id or file name), from where the engine put it or
+		/// from the folder of imageLocation; the engine knows a file it had not read under ID. An
+		/// encrypted image needs its password: the one given, or (bPrompt) one the user types;
+		/// encryptedPwd comes back in the engine's form. Returns null with error set (and, when
+		/// bPrompt, the user told) when it cannot be opened.
 		/// </summary>
 		public static Image GetImageForFile(IWin32Window owner, IProtectorAuto4 protector4, string ID, ref string encryptedPwd,
 			ref SecureString password, ref IImageLocation imageLocation, string titleText, ref bool bCancel, bool bPrompt, out uint error)
 		{
 			error = 0;
-			Image image = FindImage(protector4, ID);
-			string file = image == null ? null : image.Filename;
-			if (file != null && !File.Exists(file) && imageLocation != null && !string.IsNullOrEmpty(imageLocation.Path))
-				file = Path.Combine(imageLocation.Path, Path.GetFileName(file));
+			IImageLocation location = imageLocation;
+			string file = location == null ? null : location.DisplayFilename;
+			bool index = file != null && file.EndsWith(".sv2i", StringComparison.OrdinalIgnoreCase) && File.Exists(file);
+			if (index)
+			{
+				IP2vSystemInfo system = (IP2vSystemInfo)protector4.LoadSV2i(location);
+				location = ((IP2vVolumeInfo)((IP2vDiskInfo)system.Disks[0]).Volumes[0]).SourceLocation;
+				file = location.DisplayFilename;
+			}
+			else if (file == null || !File.Exists(file))
+			{
+				Image known = FindImage(protector4, ID);
+				file = known == null ? null : known.Filename;
+				if (file != null && !File.Exists(file) && imageLocation != null && !string.IsNullOrEmpty(imageLocation.Path))
+					file = Path.Combine(imageLocation.Path, Path.GetFileName(file));
+				if (file != null)
+				{
+					location = (known.Location ?? new FolderLocationClass()).Copy();
+					location.Parse(file);
+				}
+			}
 			if (file == null || !File.Exists(file))
 			{
 				error = ERROR_FILE_NOT_FOUND;
@@ -47,43 +68,45 @@ namespace VPro.GaldaLia
 						titleText, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return null;
 			}
-			if (image.Encryption == eIMAGE_ENCRYPTION.IE_AES || image.Encryption == eIMAGE_ENCRYPTION.IE_AES256 || !string.IsNullOrEmpty(image.Password))
+			string typed = password == null ? "" : Security.StringOperations.ToPlainString(password);
+			Image image;
+			for (bool bad = false; ; bad = true)
 			{
-				bool bad = false;
-				while (!PasswordOpens(image, encryptedPwd, password))
+				try
 				{
-					if (!bPrompt)
+					image = (Image)protector4.LoadV2i(location, ID, typed.Length > 0 ? typed : encryptedPwd);
+					break;
+				}
+				catch (COMException e)
+				{
+					error = (uint)e.ErrorCode;
+					if (e.ErrorCode != ProtectorAutoClass.InvalidPassword || !bPrompt)
 					{
+						if (bPrompt)
+							UI.Forms.AlertDialog.Show(e.Message, titleText, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return null;
+					}
+				}
+				using (DlgImgPassword dlg = new DlgImgPassword())
+				{
+					dlg.ImageName = Path.GetFileName(file);
+					dlg.InvalidPassword = bad;
+					if (dlg.ShowDialog(owner) != DialogResult.OK)
+					{
+						bCancel = true;
 						error = ERROR_CANCELLED;
 						return null;
 					}
-					using (DlgImgPassword dlg = new DlgImgPassword())
-					{
-						dlg.ImageName = Path.GetFileName(file);
-						dlg.InvalidPassword = bad;
-						if (dlg.ShowDialog(owner) != DialogResult.OK)
-						{
-							bCancel = true;
-							error = ERROR_CANCELLED;
-							return null;
-						}
-						password = dlg.Password;
-						encryptedPwd = string.Empty;
-					}
-					bad = true;
+					password = dlg.Password;
+					typed = Security.StringOperations.ToPlainString(password);
 				}
 			}
-			if (imageLocation == null)
+			error = 0;
+			if (!string.IsNullOrEmpty(image.EncryptedPassword))
+				encryptedPwd = image.EncryptedPassword;
+			if (imageLocation == null || index)
 				imageLocation = image.Location;
 			return image;
-		}
-
-		static bool PasswordOpens(Image image, string encryptedPwd, SecureString password)
-		{
-			if (!string.IsNullOrEmpty(image.EncryptedPassword) && image.EncryptedPassword == encryptedPwd)
-				return true;
-			string typed = password == null ? "" : Security.StringOperations.ToPlainString(password);
-			return typed.Length > 0 && (string.IsNullOrEmpty(image.Password) || image.Password == typed);
 		}
 
 		static Image FindImage(IProtectorAuto protector, string ID)

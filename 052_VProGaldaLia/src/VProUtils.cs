@@ -489,7 +489,7 @@ namespace VPro.GaldaLia
 
 		public static string[] GetValidRecoveryPtExtensions()
 		{
-			return new[] { ".v2i", ".iv2i", ".sv2i" };
+			return new[] { ".V2I", ".IV2I", ".SV2I" };
 		}
 
 		public static bool IsDedupeLocation(IImageLocation location)

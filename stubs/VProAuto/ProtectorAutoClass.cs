@@ -59,18 +59,22 @@ namespace VProAuto
             set { }
         }
 
-        // Volumes are this machine's file systems, with the images the engine made of each.
+        // Volumes are this machine's file systems, then the volumes of other recovery points in the destination folders,
+        // with the images the engine made of each and those in the destination folders, oldest first.
         public object[] Volumes
         {
             get
             {
                 CheckConnected();
-                return DriveInfo.GetDrives().Select(d =>
+                var onDisk = ImagesInDestinations();
+                var volumes = DriveInfo.GetDrives().Select(VolumeClass.FromDrive).ToList();
+                volumes.AddRange(onDisk.Select(g => g.Key).Where(id => id.Length > 0 && !volumes.Any(v => v.IsID(id))).Select(id => UnmountedVolume(id, onDisk[id])));
+                return volumes.Select(v =>
                 {
-                    var v = VolumeClass.FromDrive(d);
-                    v.Segments = new object[] { new SegmentClass { ID = v.ID, DiskNumber = 0, SectorSize = 512 } };
+                    v.Segments = new object[] { new SegmentClass { ID = v.ID, DiskNumber = 0, SectorSize = 512, DeviceId = @"\\.\PhysicalDrive0" } };
                     List<object> list;
-                    if (images.TryGetValue(v.ID, out list)) v.Images = list.ToArray();
+                    if (!images.TryGetValue(v.ID, out list)) list = new List<object>();
+                    v.Images = list.Concat(onDisk[v.ID]).OrderBy(i => ((Image)i).Timestamp).ToArray();
                     return (object)v;
                 }).ToArray();
             }
@@ -177,7 +181,7 @@ namespace VProAuto
                 var image = new ImageClass
                 {
                     ID = Guid.NewGuid().ToString("B"), JobID = job.ID, Timestamp = now, Type = type, State = eIMAGE_STATE.STATE_OK,
-                    Reason = eIMAGE_REASON.IMAGE_MANUAL, Filename = file, DisplayFilename = file, Location = loc.Copy(),
+                    Reason = eIMAGE_REASON.IMAGE_MANUAL, Filename = file, DisplayFilename = file, Location = At(loc, file),
                     Size = (ulong)new FileInfo(file).Length, OriginalDriveLetter = root, Description = job.Description
                 };
                 List<object> list;

@@ -149,6 +149,7 @@ namespace VProAuto
         uint GetVolumeSizeMBFromV2i(object a0);
         bool IsBackupLocation(object a0);
         object LoadSV2i(object a0);
+        object LoadV2i(object a0, object a1, object a2);
         object[] MissedBackupImageJobs { get; set; }
         bool MissedBackupVisibility { get; set; }
         ePPI_OSTYPE OSType { get; set; }
@@ -226,11 +227,9 @@ namespace VProAuto
         public void RemoveExtensionGroup(object a0) { }
         public bool EnableGoogleDesktop { get; set; }
         public string GetEncryptedESXServerKey(object a0) { return default; }
-        public string GetSV2iFilePath() { return default; }
         public bool GetTrayOptions(object a0) { return default; }
         public uint GetVolumeSizeMBFromV2i(object a0) { return default; }
         public bool IsBackupLocation(object a0) { return default; }
-        public object LoadSV2i(object a0) { return default; }
         public object[] MissedBackupImageJobs { get; set; }
         public bool MissedBackupVisibility { get; set; }
         public string OptionLicensingModel { get; set; }

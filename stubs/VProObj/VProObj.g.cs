@@ -1071,7 +1071,7 @@ namespace VProObj
     }
 
     [ComImport, Guid("0e584f42-3a8d-aea5-bf71-288cb3efe3c0"), CoClass(typeof(V2iDiskOptionsClass))]
-    public interface V2iDiskOptions
+    public interface V2iDiskOptions : IP2vDiskOptions
     {
         eIMAGE_COMPRESSION Compression { get; set; }
         string Description { get; set; }

@@ -5,7 +5,7 @@ import sys, os, zipfile
 d = sys.argv[1] if len(sys.argv) > 1 else '.'
 os.makedirs(d, exist_ok=True)
 with zipfile.ZipFile(os.path.join(d, 'C_Drive001.v2i'), 'w') as z:
-    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=C:\\\nSerial=1234\nJob=job1\nPassword=\n')
+    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=C:\\\nSerial=1234\nJob=job1\nFileSystem=NTFS\nPassword=\n')
     z.writestr('Docs/report.txt', 'quarterly figures')
     z.writestr('Docs/notes.txt', 'meeting notes')
 VOLUMES = []  # further volumes of SERVER1 (<SystemRecoveryPointVolumeInfo> elements), added by the blocks below
@@ -14,7 +14,7 @@ VOLUMES = []  # further volumes of SERVER1 (<SystemRecoveryPointVolumeInfo> elem
 # the Exchange information file (EIF) in its "Backup Information" folder. The EIF's volume list
 # names every volume by serial number, C: included, since images are matched to it.
 with zipfile.ZipFile(os.path.join(d, 'F_Drive001.v2i'), 'w') as z:
-    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=F:\\\nSerial=5678\nJob=job1\nPassword=\n')
+    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=F:\\\nSerial=5678\nJob=job1\nFileSystem=NTFS\nPassword=\n')
     z.writestr('Exchsrvr/mdbdata/priv1.edb',
                "<store><mailbox user='jdoe' name='John Doe' lastLogon='2020-04-30T08:00:00'>"
                "<folder name='Inbox'><message from='ann@example.com' to='jdoe@example.com' subject='Budget' "
@@ -50,7 +50,7 @@ spsinfo = ('<?xml version="1.0" encoding="utf-8"?>\n<SPSInfo xmlns:xsi="http://w
                       '</MDFInfo><MetaDataFileName>WSS_Content.xml</MetaDataFileName>')
            + '</ContentDBList>') + '</WebAppList>') + '</WebSvcList></SPSInfo>\n')
 with zipfile.ZipFile(os.path.join(d, 'E_Drive001.v2i'), 'w') as z:
-    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=E:\\\nSerial=1235\nJob=job1\nPassword=\n')
+    z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=E:\\\nSerial=1235\nJob=job1\nFileSystem=NTFS\nPassword=\n')
     z.writestr('Backup Information/spsinfo.xml', spsinfo)
     z.writestr('SQL/WSS_Content.mdf', mdf.getvalue())
 VOLUMES.append('<SystemRecoveryPointVolumeInfo><DriveLetter>E:</DriveLetter><ImageFile>E_Drive001.v2i</ImageFile>'
@@ -68,7 +68,7 @@ print(os.path.join(d, 'SERVER1.sv2i'))
 # image.ini holds its SHA-256 as the RPAM stand-in reads it).
 import hashlib
 with zipfile.ZipFile(os.path.join(d, 'G_Drive001.v2i'), 'w') as z:
-    z.writestr('image.ini', 'Machine=SERVER2\nTime=2020-06-01T10:00:00\nLabel=G:\\\nSerial=9012\nJob=job2\nPassword='
+    z.writestr('image.ini', 'Machine=SERVER2\nTime=2020-06-01T10:00:00\nLabel=G:\\\nSerial=9012\nJob=job2\nFileSystem=NTFS\nPassword='
                + hashlib.sha256(b'secret').hexdigest() + '\n')
     z.writestr('Private/plan.txt', 'five year plan')
 with open(os.path.join(d, 'SERVER2.sv2i'), 'w') as f:

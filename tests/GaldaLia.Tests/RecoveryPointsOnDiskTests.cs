@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VPro.GaldaLia;
+using VProAuto;
+using VProObj;
+using Xunit;
+
+namespace GaldaLia.Tests
+{
+    /// <summary>
+    /// Recovery points on disk (made by the granular tests' script) in Recover my computer's
+    /// selection, which Convert and Copy recovery points show too: by date and by system from a
+    /// job's destination folder, by file name from another folder.
+    /// </summary>
+    public class RecoveryPointsOnDiskTests : IDisposable
+    {
+        readonly string dest = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        readonly string picked;
+        readonly DlgRestorePointsDate dlg;
+        readonly UCtrlRecPointSelection selection;
+        // Closes and notes any message that would stop a step (none is expected).
+        readonly Timer closer = new Timer { Interval = 200 };
+        readonly List<string> messages = new List<string>();
+
+        public RecoveryPointsOnDiskTests()
+        {
+            picked = Path.Combine(dest, "picked");
+            foreach (string dir in new[] { dest, picked })
+                Process.Start(new ProcessStartInfo("python3", "make_recovery_point.py " + dir) { UseShellExecute = false }).WaitForExit();
+            ProtectorAutoClass protector = new ProtectorAutoClass();
+            protector.Connect("localhost");
+            VProConnection conn = new VProConnection(protector, null);
+            ImageJob job = new ImageJobClass { DisplayName = "Nightly" };
+            string volume = conn.Volumes.First().ID;
+            job.Volumes = new object[] { volume };
+            job.set_Location(volume, new FolderLocationClass { Path = dest });
+            protector.AddImageJob(job);
+            closer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    messages.Add(form.Text);
+                    form.Close();
+                }
+            };
+            closer.Start();
+            dlg = new DlgRestorePointsDate(conn);
+            dlg.Show();
+            selection = Find<UCtrlRecPointSelection>("m_uCtrlRecPointSelection");
+            Pump();
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            dlg.Close();
+            Directory.Delete(dest, true);
+        }
+
+        static void Pump()
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end;)
+                Application.DoEvents();
+        }
+
+        T Find<T>(string name) where T : Control
+        {
+            return (T)dlg.Controls.Find(name, true).Single();
+        }
+
+        string[] SelectedFiles()
+        {
+            return selection.SelectedRestorePointItem.alImageRestorePoints.Cast<ImageRestorePoint>().Select(p => p.Image.Filename).ToArray();
+        }
+
+        [Fact]
+        public void PointsInAJobsDestinationAreListedByDateAndBySystemAndOpen()
+        {
+            selection.ViewAllRecoveryPoint = true;
+            ListView dates = Find<ListView>("m_lvRecPoints");
+            dates.Items.Cast<RestorePointItem>().Single(i => i.alImageRestorePoints.Count == 3).Selected = true;
+            Assert.True(selection.Next());
+            Assert.Equal(new[] { "C", "E", "F" }.Select(d => Path.Combine(dest, d + "_Drive001.v2i")), SelectedFiles().OrderBy(f => f));
+
+            Find<ComboBox>("m_cmbxViewBy").SelectedIndex = 2;
+            Pump();
+            ListViewItem[] volumes = Find<ListView>("m_listView").Items.Cast<ListViewItem>().ToArray();
+            Assert.NotEmpty(volumes);
+            Assert.All(volumes, v => Assert.StartsWith(dest, v.SubItems[2].Text));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void ASystemIndexOrImagePickedByNameOpens()
+        {
+            Find<ComboBox>("m_cmbxViewBy").SelectedIndex = 1;
+            TextBox name = Find<TextBox>("m_tbFilename");
+            foreach (string file in new[] { "SERVER1.sv2i", "F_Drive001.v2i" })
+            {
+                name.Text = Path.Combine(picked, file);
+                Assert.True(selection.Next());
+                Assert.Equal(new[] { Path.Combine(picked, file.EndsWith(".sv2i") ? "C_Drive001.v2i" : file) }, SelectedFiles());
+            }
+            Assert.Empty(messages);
+        }
+    }
+}
