@@ -232,12 +232,19 @@ namespace VPro.GaldaLia
 		}
 	}
 
-	/// <summary>A restore or copy destination (disk space) row.</summary>
+	/// <summary>A restore or copy destination (disk space) row: drive, disk, file system, size, type, sector size.</summary>
 	public class DestinationItem : ListViewItem
 	{
 		public DestinationItem(Destination destination)
 		{
 			Destination = destination;
+			IDestinationVolume volume = destination as IDestinationVolume;
+			Text = destination.DisplayName;
+			SubItems.Add(destination.DiskString ?? destination.Disk.ToString());
+			SubItems.Add(volume == null ? "" : volume.FileSystem);
+			SubItems.Add(UIMainUtils.GetSizeString(destination.Size));
+			SubItems.Add(Resources.StringTable.GetString(destination.Logical ? "DESTINATION_TYPE_LOGICAL" : "DESTINATION_TYPE_PRIMARY"));
+			SubItems.Add(destination.LogicalSectorSize.ToString());
 		}
 
 		public Destination Destination { get; private set; }

@@ -793,7 +793,7 @@ namespace VPro.GaldaLia
 
 		public static void ShowWizardCopyVolume(VProConnection conn, IWin32Window owner, CopyJob job)
 		{
-			using (WizardCopyVolume wiz = new WizardCopyVolume(conn, job))
+			using (WizardCopyVolume wiz = new WizardCopyVolume(conn, job ?? new CopyJobClass()))
 				wiz.ShowDialog(owner);
 		}
 

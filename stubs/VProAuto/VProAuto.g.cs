@@ -194,7 +194,7 @@ namespace VProAuto
     [ClassInterface(ClassInterfaceType.None)]
     public partial class ProtectorAutoClass : ProtectorAuto
     {
-        public object Abilities { get; set; } = new AgentAbilitiesClass();
+        public object Abilities { get; set; } = new AgentAbilitiesClass { VolumeCopy = true };
         public object[] CommandFiles { get; set; }
         public string CommandFilesFolder { get; set; }
         public object DefaultImageLocation { get; set; }

@@ -18,6 +18,7 @@ namespace VProObj
             v.Mounted = drive.IsReady;
             string system = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
             v.System = drive.Name == (string.IsNullOrEmpty(system) ? "/" : Path.GetPathRoot(system));
+            v.UsageType = drive.Name.TrimEnd('/', '\\').EndsWith("efi", StringComparison.OrdinalIgnoreCase) ? "efi system" : "basic data";
             if (drive.IsReady)
             {
                 v.Label = drive.VolumeLabel;

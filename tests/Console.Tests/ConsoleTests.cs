@@ -18,7 +18,7 @@ using Xunit.Abstractions;
 /// The console's jobs through MainForm, as Program starts it, on this machine's engine stand-in,
 /// which answers unlicensed.
 /// </summary>
-public class ConsoleTests : IDisposable
+public partial class ConsoleTests : IDisposable
 {
     // One console for the run, as one program start makes one main window.
     private static MainForm form;
