@@ -307,9 +307,8 @@ namespace VPro.GaldaLia
 		public EventItem(IEventLogRecord record)
 		{
 			Event = new Record(record);
-			Text = TimeGenerated.ToString();
-			SubItems.Add(EntryTypeText);
-			SubItems.Add(Message);
+			Text = EntryTypeText;
+			SubItems.Add(TimeGenerated.ToString());
 		}
 
 		public Record Event { get; private set; }
@@ -348,7 +347,8 @@ namespace VPro.GaldaLia
 		{
 			EventItem a = x as EventItem, b = y as EventItem;
 			if (a == null || b == null) return 0;
-			int r = m_Column == 0 ? a.Event.RecordNumber.CompareTo(b.Event.RecordNumber)
+			// The date column (1) sorts in record order, which is the order of the times.
+			int r = m_Column == 1 ? a.Event.RecordNumber.CompareTo(b.Event.RecordNumber)
 				: string.Compare(a.SubItems[m_Column].Text, b.SubItems[m_Column].Text, StringComparison.CurrentCultureIgnoreCase);
 			return m_Ascending ? r : -r;
 		}

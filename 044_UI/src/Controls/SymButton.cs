@@ -172,6 +172,9 @@ namespace UI.Controls
 			left += padding;
 			foreach (Control value in column2)
 			{
+				// A caption may stand alone (no value): it counts for the width only.
+				if (value == null)
+					continue;
 				int right = value.Right;
 				value.Left = left;
 				if (keepRightEdge && !value.AutoSize && right > left)
