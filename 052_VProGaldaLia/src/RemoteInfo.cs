@@ -1,13 +1,14 @@
 using System;
-using System.Management;
 using System.Windows.Forms;
+using RemoteCommand;
 using UI.Forms;
 
 namespace VPro.GaldaLia
 {
 	/// <summary>
-	/// What the console learns of a computer before it deploys the agent there: its operating
-	/// system, read through WMI with the credentials given.
+	/// What the console learns of a computer before it deploys the agent there: whether it answers,
+	/// with the credentials given, on the remote-command channel that the push then uses (its admin
+	/// share).
 	/// </summary>
 	public class RemoteInfo
 	{
@@ -17,49 +18,44 @@ namespace VPro.GaldaLia
 		public string ConnectionDomain;
 		public string MachineName;
 
-		private Version m_OSVersion;
+		private bool m_bReachable;
 		private string m_sError;
 
-		/// <summary>Reads the computer's Windows version; a failure is kept for CanDeployAgentToRemoteMachine.</summary>
+		/// <summary>Connects to the computer and disconnects; a failure is kept for CanDeployAgentToRemoteMachine.</summary>
 		public void GetInfo()
 		{
-			m_OSVersion = null;
+			m_bReachable = false;
 			m_sError = null;
+			RemoteCmdClass remote = new RemoteCmdClass();
+			remote.machineName = MachineName;
+			remote.user = ConnectionUsername;
+			remote.password = ConnectionPassword;
+			remote.domain = ConnectionDomain;
+			remote.useDefaultConnectContext = string.IsNullOrEmpty(ConnectionUsername);
 			try
 			{
-				ConnectionOptions options = new ConnectionOptions();
-				if (!string.IsNullOrEmpty(ConnectionUsername))
-				{
-					options.Username = string.IsNullOrEmpty(ConnectionDomain) ? ConnectionUsername : ConnectionDomain + "\\" + ConnectionUsername;
-					options.Password = ConnectionPassword;
-				}
-				ManagementScope scope = new ManagementScope(@"\\" + MachineName + @"\root\cimv2", options);
-				scope.Connect();
-				using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, new ObjectQuery("SELECT Version FROM Win32_OperatingSystem")))
-					foreach (ManagementObject os in searcher.Get())
-						m_OSVersion = new Version(Convert.ToString(os["Version"]));
+				remote.Connect("ADMIN$");
+				m_bReachable = true;
 			}
 			catch (Exception e)
 			{
 				m_sError = e.Message;
 			}
+			finally
+			{
+				remote.Disconnect(false);
+			}
 		}
 
-		/// <summary>True when the computer answered and runs a Windows the agent supports (5.0 and later); else tells the user why not.</summary>
+		/// <summary>True when the computer answered; else tells the user why the agent cannot be deployed there.</summary>
 		public bool CanDeployAgentToRemoteMachine()
 		{
-			string title = UIMainUtils.GetProductName();
-			if (m_OSVersion == null)
+			if (!m_bReachable)
 			{
-				AlertDialog.Show(ParentWindow, new Result("ERR_AGENT_DEPLOY_FAILED_EXCEPTION", MachineName).GetString() + "\n\n" + m_sError, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return false;
+				AlertDialog.Show(ParentWindow, new Result("ERR_AGENT_DEPLOY_FAILED_EXCEPTION", MachineName).GetString() + "\n\n" + m_sError,
+					UIMainUtils.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
-			if (m_OSVersion.Major < 5)
-			{
-				AlertDialog.Show(ParentWindow, Resources.StringTable.GetString("ERR_DEPLOY_UNSUPPORTED_OS"), title, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return false;
-			}
-			return true;
+			return m_bReachable;
 		}
 	}
 }
