@@ -19,16 +19,16 @@ namespace VProAuto
 
     public enum ePQ_NOTIFY_PRIORITY
     {
-        NOTIFY_PRIORITYTEST = 0,
-        VPRONOTIFYPRI_LO = 1,
-        ePNP_HIGH = 2
+        NOTIFY_PRIORITYTEST = 8,
+        VPRONOTIFYPRI_LO = 4,
+        ePNP_HIGH = 1
     }
 
     public enum ePQ_NOTIFY_TYPE
     {
-        NOTIFY_TYPETEST = 0,
-        VPRONOTIFYTYPE_USER8 = 1,
-        ePNT_ERROR = 2
+        NOTIFY_TYPETEST = 8,
+        VPRONOTIFYTYPE_USER8 = 8,
+        ePNT_ERROR = 1
     }
 
     public enum eTRAY_OPTIONS
@@ -202,7 +202,6 @@ namespace VProAuto
         public object[] Disks { get; set; }
         public void ForgetVolume(object a0) { }
         public object[] ImageLocations { get; set; } = { new FolderLocationClass(), new NetworkLocationClass() };
-        public void Notify(object a0, object a1, object a2, object a3, object a4) { }
         public void ValidateLocation(object a0, object a1) { }
         public object Status { get; set; }
         public void ValidateRestoreDestination(object a0, object a1) { }
@@ -215,7 +214,6 @@ namespace VProAuto
         public void ImageFileSize(object a0, object a1) { }
         public bool IsMaxtorDrive(object a0) { return default; }
         public eMAXTOR_INSTALL_STATE IsMaxtorOneTouchInstalled() { return default; }
-        public bool IsSNMPTrapEnabled() { return default; }
         public bool IsSolvarelDrive(object a0) { return default; }
         public uint NetworkThrottle { get; set; }
         public bool PrependUniqueFileName { get; set; }
@@ -273,14 +271,16 @@ namespace VProAuto
         {
             get
             {
-                // The engine owns one handler of each installed class: made on first use from the class with that CLSID.
+                // The handler set for that class; until one is set, a new one with its defaults from the class with that CLSID.
                 string key = Convert.ToString(clsid);
                 object h;
-                if (!handlers.TryGetValue(key, out h) && (h = CreateHandler(key)) != null) handlers[key] = h;
-                return h;
+                return handlers.TryGetValue(key, out h) ? h : CreateHandler(key);
             }
             set { handlers[Convert.ToString(clsid)] = value; }
         }
+
+        /// <summary>The handlers set on the engine: those that receive its notices.</summary>
+        public System.Collections.Generic.IEnumerable<object> Registered { get { return handlers.Values; } }
 
         static object CreateHandler(string clsid)
         {

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VPro.GaldaLia;
+using VPro.Resources;
+using VProAuto;
+using VProObj;
+using Xunit;
+
+namespace GaldaLia.Tests
+{
+    /// <summary>What the console makes of the engine's notices, destination checks, policy levels and job passwords.</summary>
+    public class EngineChecksTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        readonly ProtectorAutoClass protector = new ProtectorAutoClass();
+        readonly VProConnection conn;
+
+        public EngineChecksTests()
+        {
+            Directory.CreateDirectory(folder);
+            protector.Connect("localhost");
+            conn = new VProConnection(protector, null);
+        }
+
+        public void Dispose() { Directory.Delete(folder, true); }
+
+        ImageJob NewJob()
+        {
+            ImageJob job = new ImageJobClass { DisplayName = "Checked", Description = "", Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL };
+            job.Volumes = new object[] { conn.Volumes.First().ID };
+            job.set_Location(job.Volumes[0], new FolderLocationClass { Path = folder });
+            return job;
+        }
+
+        static IEnumerable<Control> All(Control c) { return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All)); }
+
+        /// <summary>Runs the action, giving every other modal form that comes up the answer; returns their texts.</summary>
+        static List<string> Answering(DialogResult answer, Action action, Form except = null)
+        {
+            List<string> asked = new List<string>();
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != except).ToArray())
+                    {
+                        asked.Add(string.Join(" ", All(form).Select(c => c.Text)));
+                        form.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return asked;
+        }
+
+        /// <summary>Shows the dialog, lets the edit run and presses the button, answering Yes to every question.</summary>
+        static void Confirm(Form dialog, Action edit, Func<Button> button)
+        {
+            dialog.Shown += delegate
+            {
+                edit();
+                button().PerformClick();
+                if (dialog.Visible) dialog.Close();
+            };
+            Answering(DialogResult.Yes, () => dialog.ShowDialog(), dialog);
+        }
+
+        [Fact]
+        public void LogFileOptionsAreTestedWithANoticeInTheFile()
+        {
+            string log = Path.Combine(folder, "notices.log");
+            using (RADOptions options = new RADOptions(conn, "localhost"))
+                Confirm(options, () =>
+                {
+                    options.ShowPage("RADPageOptionsNotLog");
+                    options.Controls.Find("m_tbFile", true).Single().Text = log;
+                }, () => options.FinishButton);
+
+            Assert.Contains(StringTable.GetString("NOTIFY_TEST_SUBJECT"), File.ReadAllText(log));
+        }
+    }
+}
