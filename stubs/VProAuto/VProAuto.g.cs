@@ -202,11 +202,8 @@ namespace VProAuto
         public object[] Disks { get; set; }
         public void ForgetVolume(object a0) { }
         public object[] ImageLocations { get; set; } = { new FolderLocationClass(), new NetworkLocationClass() };
-        public void ValidateLocation(object a0, object a1) { }
         public object Status { get; set; }
-        public void ValidateRestoreDestination(object a0, object a1) { }
         public object[] SupportedEventMonitors { get; set; }
-        public void ValidateCopyDestination(object a0, object a1) { }
         public bool AssociateMaxtorOneTouch() { return default; }
         public void CheckAccessLevel(object a0) { }
         public uint FilterMessages { get; set; }
@@ -239,10 +236,8 @@ namespace VProAuto
         public eALERTPOLICY_LEVEL get_VolumePolicyLevel(string volumeId, out object policies) { policies = default; return default; }
         public object[] get_ffbHistoryEx(object a0, object a1) { return default; }
         public bool CreateMachineSpecificFolder { get; set; }
-        public object GetDestinationVolume(object a0) { return default; }
         public string MasterID { get; set; }
         public void NameVolume(object a0, object a1) { }
-        public object GetDriveTypeFromPath(object a0) { return default; }
         public object GetSystemInformation() { return default; }
         public bool DedupeVolumeRestoreAllowed { get; set; }
         public string GetSystemFirmwareType() { return default; }

@@ -133,4 +133,10 @@ namespace VProObj
 
         public System.Collections.IEnumerator GetEnumerator() { return policies.GetEnumerator(); }
     }
+
+    public partial class VolumeClass : IDestinationVolume
+    {
+        /// <summary>The System.IO.DriveType of its drive, as a number; set where the volume is a destination's.</summary>
+        public object DriveType { get; set; }
+    }
 }

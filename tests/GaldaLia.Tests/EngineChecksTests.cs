@@ -82,5 +82,33 @@ namespace GaldaLia.Tests
 
             Assert.Contains(StringTable.GetString("NOTIFY_TEST_SUBJECT"), File.ReadAllText(log));
         }
+
+        [Fact]
+        public void DestinationWithWildcardsIsRefused()
+        {
+            bool create = false, valid = true;
+            using (Form owner = new Form())
+            {
+                List<string> shown = Answering(DialogResult.OK, () => valid = ProtectorUtils.ValidateLocation(conn, owner,
+                    new FolderLocationClass { Path = "bad*dest?" }, new LocationConstraintsClass(), ref create, null));
+                Assert.False(valid);
+                Assert.Contains(shown, s => s.Contains("bad*dest?"));
+            }
+        }
+
+        [Fact]
+        public void OffsiteFolderChosenInTheWizardGoesIntoTheJob()
+        {
+            ImageJob job = NewJob();
+            string offsite = Path.Combine(folder, "offsite");
+            using (DlgOffsiteSettings dlg = new DlgOffsiteSettings(conn, job, false))
+                Confirm(dlg, () =>
+                {
+                    dlg.Controls.Find("m_chkEnableOffsite", true).Cast<CheckBox>().Single().Checked = true;
+                    dlg.Controls.Find("m_ucDestination1", true).Cast<UCtrlDestinationDetails>().Single().FolderPath = offsite;
+                }, () => dlg.Controls.Find("m_btnOk", true).Cast<Button>().Single());
+
+            Assert.Equal(offsite, ((IImageLocation)((object[])((IImageJob5)job).OffsiteCopyLocations).Single()).Path);
+        }
     }
 }
