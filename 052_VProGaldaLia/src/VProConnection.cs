@@ -350,10 +350,11 @@ namespace VPro.GaldaLia
 				object[] pols = policies as object[] ?? new object[0];
 				m_ComputerPolicy = null;
 				m_ProblemVolume = "";
+				// One policy list a volume: the first volume with the highest violated level is the problem.
 				for (int i = 0; i < pols.Length; i++)
 				{
-					IAlertPolicy pol = pols[i] as IAlertPolicy;
-					if (pol != null && (m_ComputerPolicy == null || pol.Violated && !m_ComputerPolicy.Violated))
+					IAlertPolicy pol = VProUtils.WorstViolatedPolicy(pols[i] as IEnumerable);
+					if (pol != null && (m_ComputerPolicy == null || pol.Level > m_ComputerPolicy.Level))
 					{
 						m_ComputerPolicy = pol;
 						m_ProblemVolume = i < vols.Length ? Convert.ToString(vols[i]) : "";

@@ -352,28 +352,39 @@ namespace VPro.GaldaLia
 		}
 
 		/// <summary>The icon index of a volume's alert policy: 0 fine, 1 warning, 2 error.</summary>
-		public static int GetAlertStatusForVolume(object policy, object volume)
+		public static int GetAlertStatusForVolume(VProConnection conn, object volume)
 		{
-			IAlertPolicy p = policy as IAlertPolicy;
-			if (p == null || !p.Violated) return (int)ICON_INDEX.PROTECTED_INDEX;
-			return p.Level >= eALERTPOLICY_LEVEL.ALERTPOLICY_ERROR && p.Level != eALERTPOLICY_LEVEL.ALERTPOLICY_GREEN
-				? (int)ICON_INDEX.NOT_PROTECTED_INDEX : (int)ICON_INDEX.PARTIALLY_PROTECTED_INDEX;
+			IAlertPolicy policy = null;
+			return GetAlertStatusForVolume(conn, volume as IAlertee, ref policy);
 		}
 
 		public static int GetAlertStatusForVolume(VProConnection conn, IAlertee volume, ref IAlertPolicy policy)
 		{
 			IProtectorAuto4Policy(conn, volume, ref policy);
-			return GetAlertStatusForVolume(policy, volume);
+			IAlertPolicy p = policy;
+			if (p == null || !p.Violated) return (int)ICON_INDEX.PROTECTED_INDEX;
+			return p.Level >= eALERTPOLICY_LEVEL.ALERTPOLICY_ERROR && p.Level != eALERTPOLICY_LEVEL.ALERTPOLICY_GREEN
+				? (int)ICON_INDEX.NOT_PROTECTED_INDEX : (int)ICON_INDEX.PARTIALLY_PROTECTED_INDEX;
 		}
 
+		/// <summary>The volume's violated policy of the highest level, if it has one.</summary>
 		private static void IProtectorAuto4Policy(VProConnection conn, object volume, ref IAlertPolicy policy)
 		{
 			VProAuto.IProtectorAuto4 p4 = conn == null ? null : conn.Protector as VProAuto.IProtectorAuto4;
 			if (p4 == null) return;
 			object policies;
 			p4.get_VolumePolicyLevel(GetVolumeID(volume), out policies);
-			object[] list = policies as object[];
-			policy = (list != null && list.Length > 0 ? list[0] : policies) as IAlertPolicy;
+			policy = WorstViolatedPolicy(policies as IEnumerable) ?? policy;
+		}
+
+		/// <summary>The violated policy of the highest level in a policy list, or null.</summary>
+		public static IAlertPolicy WorstViolatedPolicy(IEnumerable policies)
+		{
+			IAlertPolicy worst = null;
+			foreach (IAlertPolicy p in policies ?? new object[0])
+				if (p.Violated && (worst == null || p.Level > worst.Level))
+					worst = p;
+			return worst;
 		}
 
 		/// <summary>Writes the problem text of the policy into the link label, and tells what its link does.</summary>

@@ -250,13 +250,39 @@ namespace VProAuto
 
         public bool IsAgentSupported() { return connectedComputer != null; }
 
-        /// <summary>The computer's policy level: no volume violates a policy of this stand-in until a job of it failed.</summary>
+        /// <summary>The computer's policy level: the highest level of a policy violated on any of its volumes;
+        /// the policy lists are in the order of the volumes.</summary>
         public eALERTPOLICY_LEVEL get_ComputerPolicyLevel(bool refresh, out object volumes, out object policies)
         {
-            var ids = Volumes.Cast<Volume>().Select(v => v.ID).ToArray();
-            volumes = ids;
-            policies = ids.Select(i => (object)new PolicyListClass()).ToArray();
-            return eALERTPOLICY_LEVEL.ALERTPOLICY_NONE;
+            var all = Volumes.Cast<Volume>().ToArray();
+            volumes = all.Select(v => (object)v.ID).ToArray();
+            PolicyListClass[] lists = all.Select(VolumePolicies).ToArray();
+            policies = lists.Cast<object>().ToArray();
+            return lists.SelectMany(l => l.Cast<IAlertPolicy>()).Where(p => p.Violated).Select(p => p.Level).DefaultIfEmpty(eALERTPOLICY_LEVEL.ALERTPOLICY_NONE).Max();
+        }
+
+        /// <summary>A volume's policy level, as the drive list reads it: in error while it has no recovery point,
+        /// an alert while no enabled job backs it up, else not to be ignored (backed up).</summary>
+        public eALERTPOLICY_LEVEL get_VolumePolicyLevel(string volumeId, out object policies)
+        {
+            var volume = get_Volume(volumeId) as Volume;
+            if (volume == null) throw new COMException("No such volume: " + volumeId, RpcServerUnavailable);
+            PolicyListClass list = VolumePolicies(volume);
+            policies = list;
+            var violated = list.Cast<IAlertPolicy>().Where(p => p.Violated).ToArray();
+            return violated.Any(p => p.Level == eALERTPOLICY_LEVEL.ALERTPOLICY_ERROR) ? eALERTPOLICY_LEVEL.epolicy_Error
+                : violated.Length > 0 ? eALERTPOLICY_LEVEL.epolicy_Alert : eALERTPOLICY_LEVEL.epolicy_DoNotIgnore;
+        }
+
+        /// <summary>The policies a volume is held to: it has a recovery point (at risk without), and an enabled
+        /// backup job backs it up (attention needed without).</summary>
+        PolicyListClass VolumePolicies(Volume volume)
+        {
+            bool inJob = imageJobs.Any(j => ((IImageJob2)j).Enabled && (j.Volumes ?? new object[0]).Any(id => string.Equals(Convert.ToString(id), volume.ID, StringComparison.OrdinalIgnoreCase)));
+            var list = new PolicyListClass();
+            list.Add(new AlertPolicyClass { Type = eALERTPOLICY_TYPE.ALP_BACKUPED_VOLUMES, Remedy = eALERTPOLICY_REMEDY.ALS_BACKUP_BACKUP, Level = eALERTPOLICY_LEVEL.ALERTPOLICY_ERROR, Violated = volume.ImageCount == 0 });
+            list.Add(new AlertPolicyClass { Type = eALERTPOLICY_TYPE.ALP_TASK_ENABLED, Remedy = eALERTPOLICY_REMEDY.ALS_BACKUP_NOTIFY, Level = eALERTPOLICY_LEVEL.ALERTPOLICY_WARN, Violated = !inJob });
+            return list;
         }
     }
 }

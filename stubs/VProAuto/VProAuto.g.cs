@@ -233,7 +233,6 @@ namespace VProAuto
         public bool ServiceAutoStart { get; set; }
         public void SetTrayOptions(object a0, object a1) { }
         public eALERTPOLICY_LEVEL get_FileFolderPolicyLevel(out object policies) { policies = default; return default; }
-        public eALERTPOLICY_LEVEL get_VolumePolicyLevel(string volumeId, out object policies) { policies = default; return default; }
         public object[] get_ffbHistoryEx(object a0, object a1) { return default; }
         public bool CreateMachineSpecificFolder { get; set; }
         public string MasterID { get; set; }

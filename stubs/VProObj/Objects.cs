@@ -132,6 +132,8 @@ namespace VProObj
         readonly List<IAlertPolicy> policies = new List<IAlertPolicy>();
 
         public System.Collections.IEnumerator GetEnumerator() { return policies.GetEnumerator(); }
+
+        public void Add(IAlertPolicy policy) { policies.Add(policy); }
     }
 
     public partial class VolumeClass : IDestinationVolume

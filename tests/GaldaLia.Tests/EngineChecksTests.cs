@@ -110,5 +110,22 @@ namespace GaldaLia.Tests
 
             Assert.Equal(offsite, ((IImageLocation)((object[])((IImageJob5)job).OffsiteCopyLocations).Single()).Path);
         }
+
+        [Fact]
+        public void DriveIsNotProtectedUntilItHasARecoveryPoint()
+        {
+            ImageJob job = NewJob();
+            job.Volumes = conn.Volumes.Select(v => (object)v.ID).ToArray();
+            protector.AddImageJob(job);
+            object volume = conn.GetVolume((string)job.Volumes[0]);
+            conn.ComputerPolicyRefresh();
+            Assert.Equal(ComputerOverallStatus.RED, conn.OverallComputerStatus);
+            Assert.Equal((int)VProUtils.ICON_INDEX.NOT_PROTECTED_INDEX, VProUtils.GetAlertStatusForVolume(conn, volume));
+
+            protector.RunJob(job, eIMAGE_TYPE.eIMAGE_TYPE_FULL);
+            conn.ComputerPolicyRefresh();
+            Assert.Equal(ComputerOverallStatus.GREEN, conn.OverallComputerStatus);
+            Assert.Equal((int)VProUtils.ICON_INDEX.PROTECTED_INDEX, VProUtils.GetAlertStatusForVolume(conn, conn.GetVolume((string)job.Volumes[0])));
+        }
     }
 }

@@ -76,11 +76,11 @@ namespace Monitor.Tests
         }
 
         [Fact]
-        public void OverallStatusIsBackedUpOnceAnRPSJobIsAdded()
+        public void OverallStatusIsAtRiskWhileTheJobsDrivesHaveNoRecoveryPoint()
         {
             string job = "{\"drives\":\"All\",\"destpath\":\"" + host.Dir + "\"}";
             Assert.Equal(HttpStatusCode.OK, host.Client.PostAsync(host.Url("AddRPSJob?keepExisting=false"), new StringContent(job, System.Text.Encoding.UTF8, "application/json")).Result.StatusCode);
-            Assert.Equal("{\"Overall Status\":\"Backed Up\"}", host.Client.GetStringAsync(host.Url("GetOverallStatus", "Status")).Result);
+            Assert.Equal("{\"Overall Status\":\"At Risk\"}", host.Client.GetStringAsync(host.Url("GetOverallStatus", "Status")).Result);
         }
 
         [Fact]

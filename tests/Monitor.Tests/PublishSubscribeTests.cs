@@ -130,7 +130,7 @@ namespace Monitor.Tests
             ProtectionInfo windows = first.PlatformInfo == OsPlatform.Windows ? first : second, linux = first == windows ? second : first;
 
             Assert.True(windows.Connection.Status == ConnectionStatus.Connected, windows.Connection.ErrorInfo);
-            Assert.Equal(BackupProtectionStatus.BackedUp, windows.Status);
+            Assert.Equal(BackupProtectionStatus.AtRisk, windows.Status);
             Assert.Equal(LicenseStatus.Expired, windows.LicenseInfo);
             Assert.EndsWith(": 22.0.0.0", windows.AgentVersion);
             Assert.Equal(OsPlatform.Linux, linux.PlatformInfo);

@@ -50,7 +50,7 @@ namespace MonitorApp.Tests
 
                 var refresh = (Refresh)domain.CreateInstanceAndUnwrap(typeof(Refresh).Assembly.FullName, typeof(Refresh).FullName);
 
-                Assert.Equal("Updated BackedUp Windows", refresh.Run(Environment.MachineName, Path.Combine(dir, "SSRMonitor.log")));
+                Assert.Equal("Updated AtRisk Windows", refresh.Run(Environment.MachineName, Path.Combine(dir, "SSRMonitor.log")));
             }
             finally
             {
