@@ -53,6 +53,7 @@ namespace VProAuto
         {
             get
             {
+                CheckConnected();
                 var asm = typeof(ProtectorAutoClass).Assembly.GetName();
                 return new AgentInfoClass { ProductName = asm.Name, ProductVersion = asm.Version.ToString() };
             }

@@ -79,6 +79,22 @@ namespace VProObj
 
         public ImageJobClass() { Enabled = true; Volumes = new object[0]; EventMonitors = new object[0]; OffsiteCopyLocations = new object[0]; Description = ""; }
 
+        string password;
+
+        /// <summary>A password protects the job's images; the engine keeps it as its images' header does, hashed.</summary>
+        public string Password
+        {
+            get { return password; }
+            set
+            {
+                password = value;
+                PasswordProtected = !string.IsNullOrEmpty(value);
+                if (!PasswordProtected) EncryptedPassword = null;
+                else using (var sha = System.Security.Cryptography.SHA256.Create())
+                    EncryptedPassword = BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(value))).Replace("-", "");
+            }
+        }
+
         /// <summary>The location of one volume's images; the job's common location when none was set for the volume.</summary>
         public IImageLocation get_Location(object volumeId)
         {

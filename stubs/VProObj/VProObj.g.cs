@@ -1360,7 +1360,6 @@ namespace VProObj
         public DateTime LastBackup { get; set; }
         public bool NotifyOverSizeQuota { get; set; }
         public bool OverSizeQuotaAutoCleanup { get; set; }
-        public string Password { get; set; }
         public eIMAGE_REASON Reason { get; set; }
         public ulong SizeQuotaMB { get; set; }
         public int SpanSizeMB { get; set; }

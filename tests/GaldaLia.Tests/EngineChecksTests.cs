@@ -127,5 +127,15 @@ namespace GaldaLia.Tests
             Assert.Equal(ComputerOverallStatus.GREEN, conn.OverallComputerStatus);
             Assert.Equal((int)VProUtils.ICON_INDEX.PROTECTED_INDEX, VProUtils.GetAlertStatusForVolume(conn, conn.GetVolume((string)job.Volumes[0])));
         }
+
+        [Fact]
+        public void SummaryShowsAPasswordProtectedJob()
+        {
+            ImageJob job = NewJob();
+            string protectedLine = StringTable.GetString("LABEL_FINISH_USE_PWD") + ": [X]";
+            Assert.DoesNotContain(protectedLine, ProtectorUtils.GetCreateFinishInfo(conn, job, false));
+            job.Password = "secret";
+            Assert.Contains(protectedLine, ProtectorUtils.GetCreateFinishInfo(conn, job, false));
+        }
     }
 }
