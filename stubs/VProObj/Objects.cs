@@ -80,6 +80,22 @@ namespace VProObj
 
         public ImageJobClass() { Enabled = true; Volumes = new object[0]; EventMonitors = new object[0]; OffsiteCopyLocations = new object[0]; Description = ""; }
 
+        string password;
+
+        /// <summary>A password protects the job's images; the engine keeps it as its images' header does, hashed.</summary>
+        public string Password
+        {
+            get { return password; }
+            set
+            {
+                password = value;
+                PasswordProtected = !string.IsNullOrEmpty(value);
+                if (!PasswordProtected) EncryptedPassword = null;
+                else using (var sha = System.Security.Cryptography.SHA256.Create())
+                    EncryptedPassword = BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(value))).Replace("-", "");
+            }
+        }
+
         /// <summary>The location of one volume's images; the job's common location when none was set for the volume.</summary>
         public IImageLocation get_Location(object volumeId)
         {
@@ -133,5 +149,13 @@ namespace VProObj
         readonly List<IAlertPolicy> policies = new List<IAlertPolicy>();
 
         public System.Collections.IEnumerator GetEnumerator() { return policies.GetEnumerator(); }
+
+        public void Add(IAlertPolicy policy) { policies.Add(policy); }
+    }
+
+    public partial class VolumeClass : IDestinationVolume
+    {
+        /// <summary>The System.IO.DriveType of its drive, as a number; set where the volume is a destination's.</summary>
+        public object DriveType { get; set; }
     }
 }

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VPro.GaldaLia;
+using VPro.Resources;
+using VProAuto;
+using VProObj;
+using Xunit;
+
+namespace GaldaLia.Tests
+{
+    /// <summary>What the console makes of the engine's notices, destination checks, policy levels and job passwords.</summary>
+    public class EngineChecksTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        readonly ProtectorAutoClass protector = new ProtectorAutoClass();
+        readonly VProConnection conn;
+
+        public EngineChecksTests()
+        {
+            Directory.CreateDirectory(folder);
+            protector.Connect("localhost");
+            conn = new VProConnection(protector, null);
+        }
+
+        public void Dispose() { Directory.Delete(folder, true); }
+
+        ImageJob NewJob()
+        {
+            ImageJob job = new ImageJobClass { DisplayName = "Checked", Description = "", Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL };
+            job.Volumes = new object[] { conn.Volumes.First().ID };
+            job.set_Location(job.Volumes[0], new FolderLocationClass { Path = folder });
+            return job;
+        }
+
+        static IEnumerable<Control> All(Control c) { return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All)); }
+
+        /// <summary>Runs the action, giving every other modal form that comes up the answer; returns their texts.</summary>
+        static List<string> Answering(DialogResult answer, Action action, Form except = null)
+        {
+            List<string> asked = new List<string>();
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != except).ToArray())
+                    {
+                        asked.Add(string.Join(" ", All(form).Select(c => c.Text)));
+                        form.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return asked;
+        }
+
+        /// <summary>Shows the dialog, lets the edit run and presses the button, answering Yes to every question.</summary>
+        static void Confirm(Form dialog, Action edit, Func<Button> button)
+        {
+            dialog.Shown += delegate
+            {
+                edit();
+                button().PerformClick();
+                if (dialog.Visible) dialog.Close();
+            };
+            Answering(DialogResult.Yes, () => dialog.ShowDialog(), dialog);
+        }
+
+        [Fact]
+        public void LogFileOptionsAreTestedWithANoticeInTheFile()
+        {
+            string log = Path.Combine(folder, "notices.log");
+            using (RADOptions options = new RADOptions(conn, "localhost"))
+                Confirm(options, () =>
+                {
+                    options.ShowPage("RADPageOptionsNotLog");
+                    options.Controls.Find("m_tbFile", true).Single().Text = log;
+                }, () => options.FinishButton);
+
+            Assert.Contains(StringTable.GetString("NOTIFY_TEST_SUBJECT"), File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void DestinationWithWildcardsIsRefused()
+        {
+            bool create = false, valid = true;
+            using (Form owner = new Form())
+            {
+                List<string> shown = Answering(DialogResult.OK, () => valid = ProtectorUtils.ValidateLocation(conn, owner,
+                    new FolderLocationClass { Path = "bad*dest?" }, new LocationConstraintsClass(), ref create, null));
+                Assert.False(valid);
+                Assert.Contains(shown, s => s.Contains("bad*dest?"));
+            }
+        }
+
+        [Fact]
+        public void OffsiteFolderChosenInTheWizardGoesIntoTheJob()
+        {
+            ImageJob job = NewJob();
+            string offsite = Path.Combine(folder, "offsite");
+            using (DlgOffsiteSettings dlg = new DlgOffsiteSettings(conn, job, false))
+                Confirm(dlg, () =>
+                {
+                    dlg.Controls.Find("m_chkEnableOffsite", true).Cast<CheckBox>().Single().Checked = true;
+                    dlg.Controls.Find("m_ucDestination1", true).Cast<UCtrlDestinationDetails>().Single().FolderPath = offsite;
+                }, () => dlg.Controls.Find("m_btnOk", true).Cast<Button>().Single());
+
+            Assert.Equal(offsite, ((IImageLocation)((object[])((IImageJob5)job).OffsiteCopyLocations).Single()).Path);
+        }
+
+        [Fact]
+        public void DriveIsNotProtectedUntilItHasARecoveryPoint()
+        {
+            ImageJob job = NewJob();
+            job.Volumes = conn.Volumes.Select(v => (object)v.ID).ToArray();
+            protector.AddImageJob(job);
+            object volume = conn.GetVolume((string)job.Volumes[0]);
+            conn.ComputerPolicyRefresh();
+            Assert.Equal(ComputerOverallStatus.RED, conn.OverallComputerStatus);
+            Assert.Equal((int)VProUtils.ICON_INDEX.NOT_PROTECTED_INDEX, VProUtils.GetAlertStatusForVolume(conn, volume));
+
+            protector.RunJob(job, eIMAGE_TYPE.eIMAGE_TYPE_FULL);
+            conn.ComputerPolicyRefresh();
+            Assert.Equal(ComputerOverallStatus.GREEN, conn.OverallComputerStatus);
+            Assert.Equal((int)VProUtils.ICON_INDEX.PROTECTED_INDEX, VProUtils.GetAlertStatusForVolume(conn, conn.GetVolume((string)job.Volumes[0])));
+        }
+
+        [Fact]
+        public void SummaryShowsAPasswordProtectedJob()
+        {
+            ImageJob job = NewJob();
+            string protectedLine = StringTable.GetString("LABEL_FINISH_USE_PWD") + ": [X]";
+            Assert.DoesNotContain(protectedLine, ProtectorUtils.GetCreateFinishInfo(conn, job, false));
+            job.Password = "secret";
+            Assert.Contains(protectedLine, ProtectorUtils.GetCreateFinishInfo(conn, job, false));
+        }
+    }
+}
