@@ -6,9 +6,9 @@ using System.Windows.Input;
 namespace ZalviVio.Client.ClassLibrary
 {
     /// <summary>
-    /// The main window's model: the stored computers, their status refresh through the
-    /// publish/subscribe service (by hand or on the AutoRefreshInterval timer), the global
-    /// account, and the dialogs the view models open.
+    /// The main window's model: the stored computers, the refresh of every computer's status
+    /// through the publish/subscribe service (by hand or on the AutoRefreshInterval timer), the
+    /// global account, and the dialogs the view models open.
     /// </summary>
     public class MainWindowViewModel : AlertInfoViewModel
     {
@@ -29,10 +29,16 @@ namespace ZalviVio.Client.ClassLibrary
             dataStore.ComputerAdded += (sender, e) => Computers.Add(new ComputerViewModel(dataStore, e.Item));
             dataStore.ComputerRemoved += (sender, e) => Computers.Remove(Computers.FirstOrDefault(vm => vm.Name == e.Item.Name));
             ApplySettings(new AppSettings());
-            RefreshCommand = new RelayCommand(param => Refresh());
+            RefreshCommand = new RelayCommand(param => RefreshAll());
         }
 
         public ComputerViewModelCollection Computers { get; private set; }
+
+        public IComputerDataStore<Computer> ComputerDataStore
+        {
+            get { return dataStore; }
+        }
+
         public ICommand RefreshCommand { get; private set; }
 
         public bool IsRemovingComputerAtRisk { get; set; }
