@@ -7,6 +7,7 @@ using System.ComponentModel;
 using Com.SSRMonitor.SSRMonitorMainApp.View;
 using System.Windows.Input;
 using System.Drawing;
+using System.Linq;
 
 namespace Com.SSRMonitor.SSRMonitorMainApp
 {
@@ -267,6 +268,58 @@ namespace Com.SSRMonitor.SSRMonitorMainApp
                 this.allComputersView1.SetFocusOnComputerList();
                 this.computerMasterContainer1.Visibility = Visibility.Hidden;
             }
+        }
+
+        private void OnAddComputer(object sender, ExecutedRoutedEventArgs e)
+        {
+            new AddComputerWindow { Owner = this, DataContext = new ComputerViewModel(((MainWindowViewModel)DataContext).ComputerDataStore, new Computer()) }.ShowDialog();
+        }
+
+        /// <summary>
+        /// Saved settings take effect at once: the global account and the auto refresh timer.
+        /// </summary>
+        private void OnAppSettings(object sender, ExecutedRoutedEventArgs e)
+        {
+            AppSettingsViewModel settings = new AppSettingsViewModel();
+            AppSettingsWindow settingsWindow = new AppSettingsWindow { Owner = this, DataContext = settings };
+            settings.SettingsSaved += (s, saved) =>
+            {
+                ((MainWindowViewModel)DataContext).ApplySettings(saved.Item);
+                settingsWindow.Close();
+            };
+            settingsWindow.ShowDialog();
+        }
+
+        /// <summary>
+        /// The targets dialog in its manage view, where targets are created, edited and removed.
+        /// </summary>
+        private void OnManageTarget(object sender, ExecutedRoutedEventArgs e)
+        {
+            productTitleUC1.ManageButton = true;
+            MainWindowViewModel.ApplyBackupJobDialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// The backup jobs of the computer selected in the list, as its host service reports them.
+        /// </summary>
+        private void OnViewJobs(object sender, ExecutedRoutedEventArgs e)
+        {
+            ComputerViewModel computer = ((MainWindowViewModel)DataContext).Computers.FirstOrDefault(c => c.IsSelected);
+            if (computer != null)
+            {
+                new AllComputersViewModel { HostIP = computer.Name, JobList = new WebAPIHandler().GetJobs(computer) };
+                new ViewBackupJobs { Owner = this }.ShowDialog();
+            }
+        }
+
+        private void OnAbout(object sender, ExecutedRoutedEventArgs e)
+        {
+            ShowAboutBox();
+        }
+
+        private void OnExit(object sender, ExecutedRoutedEventArgs e)
+        {
+            Close();
         }
 
         private void Help_CommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e)

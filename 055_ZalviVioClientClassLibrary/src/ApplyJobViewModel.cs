@@ -12,6 +12,7 @@ namespace ZalviVio.Client.ClassLibrary
         private static string selectedTarget;
         private static int selectedTargetIndex;
         private static ImageJobViewModel selectedJob;
+        private static ObservableCollection<ComputerViewModel> selectedTargetComputers;
 
         public string SelectedTarget
         {
@@ -29,6 +30,15 @@ namespace ZalviVio.Client.ClassLibrary
         {
             get { return selectedJob; }
             set { selectedJob = value; }
+        }
+
+        /// <summary>
+        /// The computers of the chosen target, as the dialog lists them; the job is applied to these.
+        /// </summary>
+        public ObservableCollection<ComputerViewModel> SelectedTargetComputers
+        {
+            get { return selectedTargetComputers; }
+            set { selectedTargetComputers = value; }
         }
 
         /// <summary>

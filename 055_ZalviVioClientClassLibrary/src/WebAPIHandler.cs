@@ -1,13 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace ZalviVio.Client.ClassLibrary
 {
     /// <summary>
-    /// Applies a backup job to the computers of a target: builds the job's options and schedule
+    /// Applies a backup job to the computers of the chosen target: builds the job's options and schedule
     /// from the job store and sends them to the host service (025) on each computer,
     /// https://host:port/api/v1/Jobs/{AddIRPJob|AddRPSJob}?keepExisting=..., with the computer's
     /// credentials.
@@ -54,18 +56,16 @@ namespace ZalviVio.Client.ClassLibrary
                     ? (object)BuildRPSJobData(job.Job, options, db.AllScheduleRPSInfo(job.Jobname))
                     : BuildIRPJobData(job.Job, options, db.AllScheduleINDInfo(job.Jobname));
                 string body = JsonConvert.SerializeObject(jobData);
-                string port = new AppSettings().PortNumberTextbox;
                 List<string> applied = new List<string>();
-                foreach (ComputerViewModel computer in new ApplyJobViewModel().GetTargetSelectedComputersByCategory(targetName))
+                foreach (ComputerViewModel computer in new ApplyJobViewModel().SelectedTargetComputers ?? Enumerable.Empty<ComputerViewModel>())
                 {
                     Logger.Log.WriteLog("Applying job " + job.Jobname + " to " + computer.Name, LogMessageType.Info, LogFileLabel.ApplyJobAsync, 0);
                     try
                     {
-                        using (WebClient client = new WebClient())
+                        using (WebClient client = Client(computer))
                         {
-                            client.Credentials = new NetworkCredential(computer.UserNameWithoutDomain, Security.StringOperations.ToPlainString(Security.StringOperations.DpapiDecryptUsingCustomEncoding(computer.EncryptedPwd)), computer.Domain);
                             client.Headers[HttpRequestHeader.ContentType] = "application/json";
-                            client.UploadString(string.Format("https://{0}:{1}/api/v1/Jobs/Add{2}Job?keepExisting={3}", computer.Name, port, job.Job.JobType, keepExistingJobs), body);
+                            client.UploadString(Url(computer, string.Format("Add{0}Job?keepExisting={1}", job.Job.JobType, keepExistingJobs)), body);
                         }
                         applied.Add(computer.Name);
                     }
@@ -82,6 +82,36 @@ namespace ZalviVio.Client.ClassLibrary
             {
                 IsApplying = false;
             }
+        }
+
+        /// <summary>
+        /// The backup jobs of a computer, from its host service (api/v1/Jobs/GetJobs); none when it
+        /// cannot be reached.
+        /// </summary>
+        public ObservableCollection<JobsConfigured> GetJobs(ComputerViewModel computer)
+        {
+            try
+            {
+                using (WebClient client = Client(computer))
+                {
+                    return JObject.Parse(client.DownloadString(Url(computer, "GetJobs")))["Jobs"].ToObject<ObservableCollection<JobsConfigured>>();
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Log.WriteLog(computer.Name + ": " + ex.Message, LogMessageType.Error, LogFileLabel.WebAPI, 0);
+                return new ObservableCollection<JobsConfigured>();
+            }
+        }
+
+        private static WebClient Client(ComputerViewModel computer)
+        {
+            return new WebClient { Credentials = new NetworkCredential(computer.UserNameWithoutDomain, Security.StringOperations.ToPlainString(Security.StringOperations.DpapiDecryptUsingCustomEncoding(computer.EncryptedPwd)), computer.Domain) };
+        }
+
+        private static string Url(ComputerViewModel computer, string action)
+        {
+            return string.Format("https://{0}:{1}/api/v1/Jobs/{2}", computer.Name, new AppSettings().PortNumberTextbox, action);
         }
 
         private static int ToNumber(string text)

@@ -45,44 +45,6 @@ namespace ZalviVio.Client.ClassLibrary
     }
 
     /// <summary>
-    /// The product title bar. ManageButton tells whether the manage view was chosen; it is shared
-    /// by all instances.
-    /// </summary>
-    public class ProductTitleUC : UserControl
-    {
-        private static bool manageButton;
-
-        public ProductTitleUC()
-        {
-            Content = new TextBlock { Text = Application.Current != null && Application.Current.MainWindow != null ? Application.Current.MainWindow.Title : string.Empty, FontSize = 16, Margin = new Thickness(8, 4, 8, 4) };
-        }
-
-        public bool ManageButton
-        {
-            get { return manageButton; }
-            set { manageButton = value; }
-        }
-    }
-
-    /// <summary>
-    /// The bottom toolbar: refreshes the computers' status through the main window's model.
-    /// </summary>
-    public class MainWindowToolbarUC : UserControl
-    {
-        public MainWindowToolbarUC()
-        {
-            Button refresh = new Button { Content = "Refresh", Margin = new Thickness(4), HorizontalAlignment = HorizontalAlignment.Left };
-            refresh.SetBinding(Button.CommandProperty, "RefreshCommand");
-            TextBlock progress = new TextBlock { Margin = new Thickness(4), VerticalAlignment = VerticalAlignment.Center };
-            progress.SetBinding(TextBlock.TextProperty, "RefreshProgress");
-            StackPanel panel = new StackPanel { Orientation = Orientation.Horizontal };
-            panel.Children.Add(refresh);
-            panel.Children.Add(progress);
-            Content = panel;
-        }
-    }
-
-    /// <summary>
     /// The computers picked from a dashboard chart.
     /// </summary>
     public class FilteredComputerView : UserControl
@@ -95,14 +57,5 @@ namespace ZalviVio.Client.ClassLibrary
             columns.Columns.Add(new GridViewColumn { Header = "Version", DisplayMemberBinding = new Binding("AgentVersion") });
             Content = new ListView { ItemsSource = computers, View = columns };
         }
-    }
-
-    /// <summary>
-    /// The create-backup-job window; retentionRPS tells the advanced options that the job being
-    /// created is a recovery point set.
-    /// </summary>
-    public class CreateBackupTask : WindowBase
-    {
-        public static bool retentionRPS;
     }
 }

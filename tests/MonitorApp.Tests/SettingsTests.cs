@@ -9,6 +9,7 @@ using ZalviVio.Client.ClassLibrary;
 
 namespace MonitorApp.Tests
 {
+    [Collection("user.config")]
     public class SettingsTests
     {
         /// <summary>Saved through the settings window's command in one domain, read back from user.config (under XDG_DATA_HOME on Mono) in another.</summary>

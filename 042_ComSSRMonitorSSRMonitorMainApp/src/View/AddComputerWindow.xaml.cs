@@ -70,6 +70,8 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 addButton.Content = global::Resources.StringTable.GetString("BUTTON_SAVE");
                 addComputerHeaderLabel.Content = global::Resources.StringTable.GetString("WINDOW_TITLE_EDIT_COMPUTER");
+                // The store finds the computer by its name, so an edit keeps it.
+                hostNameTextbox.IsEnabled = false;
                 if (isCheckedLinux == true)
                 {
                     platfromCheckBox.IsChecked = true;
@@ -123,6 +125,17 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         private void closeButton_Click(object sender, RoutedEventArgs e)
         {
             this.DialogResult = false;
+        }
+
+        /// <summary>
+        /// Subscribed to the Click event. Closes this dialog; the button's SaveCommand then stores the
+        /// computer.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void addButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult = true;
         }
 
         /// <summary>

@@ -199,6 +199,14 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             }
         }
 
+        /// <summary>
+        /// Closes the dialog; the button's SaveCommand then writes the target.
+        /// </summary>
+        private void addButton_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
         private void addHelp_Click(object sender, RoutedEventArgs e)
         {
             string htmlFileName = "ch06s05.htm";

@@ -130,6 +130,14 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         }
 
         /// <summary>
+        /// The choices are already in the job's options, which the handlers below keep up to date.
+        /// </summary>
+        private void applyButton_Click(object sender, RoutedEventArgs e)
+        {
+            this.DialogResult = true;
+        }
+
+        /// <summary>
         /// event invoked for setting the desired settings
         /// </summary>
         /// <param name="sender">object</param>

@@ -42,8 +42,8 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         private BackupJobSettingsViewModel backupJob;
 
         /// <summary>
-        /// Static flags, shared across all instances, set by the header buttons and never reset
-        /// here.
+        /// Static flags, shared across all instances, set by the header buttons; the job window reads
+        /// and resets them.
         /// </summary>
         public static Boolean createClick = false;
         public static Boolean editClick = false;
@@ -360,8 +360,38 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             }
         }
 
+        /// <summary>
+        /// Opens the status details of the computer double-clicked.
+        /// </summary>
         private void ComputerListViewItem_MouseDoubleClick(object sender, RoutedEventArgs e)
         {
+            ((ComputerViewModel)((ListViewItem)sender).DataContext).ShowComputerInfoDialogCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// Removes the selected computers from the store; the main window's model drops them from the
+        /// list when the store reports each removal.
+        /// </summary>
+        private void removeButton_Click(object sender, RoutedEventArgs e)
+        {
+            foreach (ComputerViewModel computer in computerListView.SelectedItems.Cast<ComputerViewModel>().ToList())
+            {
+                computer.ComputerDataStore.Remove(computer.ComputerInstance);
+            }
+        }
+
+        /// <summary>
+        /// Opens the add computer window over the selected computer, in its edit mode.
+        /// </summary>
+        private void editButton_Click(object sender, RoutedEventArgs e)
+        {
+            ComputerViewModel computer = computerListView.SelectedItem as ComputerViewModel;
+            if (computer != null)
+            {
+                computer.IsEdit = true;
+                new AddComputerWindow { Owner = Window.GetWindow(this), DataContext = computer }.ShowDialog();
+                computer.IsEdit = false;
+            }
         }
 
         /// <summary>
@@ -802,21 +832,57 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             ManagecomputerListView.ItemsSource = BackupJob.AllBackupJobs;
         }
 
+        /// <summary>
+        /// Applies the selected job to a target: the targets dialog opens in its apply view.
+        /// </summary>
         private void onApplyButoon_click(object sender, RoutedEventArgs e)
         {
             ProductTitleUC daeh = new ProductTitleUC();
             daeh.ManageButton = false;          
-           
+            ImageJobViewModel job = ManagecomputerListView.SelectedItem as ImageJobViewModel;
+            if (job != null)
+            {
+                new ApplyJobViewModel().SelectedJob = job;
+                MainWindowViewModel.ApplyBackupJobDialog.ShowDialog();
+                ManagecomputerListView.Items.Refresh();
+            }
         }
 
         private void createJobHeaderButton_Click(object sender, RoutedEventArgs e)
         {
             createClick = true;
+            ShowBackupTask(new ImageJobViewModel(new ImageJob { NetUserName = "", NetPass = "", ImgPass = "" }));
         }
 
         private void editJobHeaderButton_Click(object sender, RoutedEventArgs e)
         {
-            editClick = true;
+            ImageJobViewModel job = ManagecomputerListView.SelectedItem as ImageJobViewModel;
+            if (job != null)
+            {
+                editClick = true;
+                ShowBackupTask(job);
+            }
+        }
+
+        /// <summary>
+        /// The job window, in the mode the header button chose; the list is read again after it closes.
+        /// </summary>
+        private void ShowBackupTask(ImageJobViewModel job)
+        {
+            new CreateBackupTask { Owner = Window.GetWindow(this), DataContext = job }.ShowDialog();
+            loadBackupJobsFromDB();
+        }
+
+        private void removeJobHeaderButton_Click(object sender, RoutedEventArgs e)
+        {
+            ImageJobViewModel job = ManagecomputerListView.SelectedItem as ImageJobViewModel;
+            if (job != null)
+            {
+                DatabaseConnection d = new DatabaseConnection();
+                d.DeleteImageDB(job.Jobname);
+                d.DeleteScheduleDB(job.Jobname);
+                loadBackupJobsFromDB();
+            }
         }
         private void manageComputersHelp_Click(object sender, RoutedEventArgs e)
         {

@@ -264,6 +264,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         {
             // Returns early before SelectedItem is read, so a selection change with nothing
             // selected does not reach the ToString call below.
+            targetModel.IsTargetSelected = listTarget.SelectedItem != null ? true : (bool?)null;
             if (targetModel.IsTargetSelected == null)
                 return;
 
@@ -320,6 +321,9 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                     targetComputersCount = queriedList.Count;
                 }
 
+                // The job is applied to the computers listed for the chosen target.
+                applyJobModel.SelectedTargetComputers = targetModel.TargetListBoxItems[targetIndex].TargetSelectedComputersList;
+
                 //If no Computers exist in the fetched Target, disable the Apply button.
                 if (targetComputersCount == 0)
                 {
@@ -335,6 +339,50 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 Console.WriteLine(excp);
             }
             
+        }
+
+        /// <summary>
+        /// Asks how to treat the jobs already on the computers; the job options window then applies the
+        /// job and closes both dialogs.
+        /// </summary>
+        private void applyButton_Click(object sender, RoutedEventArgs e)
+        {
+            MainWindowViewModel.JobOptionsDialog.ShowDialog();
+        }
+
+        private void btCreateTarget_Click(object sender, RoutedEventArgs e)
+        {
+            ShowTarget(new TargetViewModel());
+        }
+
+        private void btEdit_Click(object sender, RoutedEventArgs e)
+        {
+            string targetName = listTarget.SelectedItem.ToString();
+            ShowTarget(new TargetViewModel { IsEditTarget = true, TargetName = targetName, SelectedComputers = applyJobModel.GetTargetSelectedComputersByCategory(targetName) });
+        }
+
+        private void btRemove_Click(object sender, RoutedEventArgs e)
+        {
+            new DatabaseConnection().DeleteTargetItem(listTarget.SelectedItem.ToString());
+            ReloadTargets();
+        }
+
+        /// <summary>
+        /// The target window over a new or chosen target; the target list is read again after it closes.
+        /// </summary>
+        private void ShowTarget(TargetViewModel target)
+        {
+            new AddCustomTarget { Owner = this, DataContext = target }.ShowDialog();
+            ReloadTargets();
+        }
+
+        /// <summary>
+        /// Reads the targets again; none is chosen after.
+        /// </summary>
+        private void ReloadTargets()
+        {
+            this.DataContext = targetModel = new TargetViewModel();
+            this.btEdit.IsEnabled = this.btRemove.IsEnabled = this.applyButton.IsEnabled = false;
         }
 
         private void Apply_Help_Click(object sender, RoutedEventArgs e)

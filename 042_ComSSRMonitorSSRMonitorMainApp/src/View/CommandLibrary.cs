@@ -12,5 +12,14 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// directly.
         /// </summary>
         public static readonly RoutedUICommand ToggleViewCommand = new RoutedUICommand();
+
+        /// <summary>
+        /// The title bar's and toolbar's commands, handled by the main window.
+        /// </summary>
+        public static readonly RoutedUICommand AddComputerCommand = new RoutedUICommand();
+        public static readonly RoutedUICommand AppSettingsCommand = new RoutedUICommand();
+        public static readonly RoutedUICommand ManageTargetCommand = new RoutedUICommand();
+        public static readonly RoutedUICommand ViewJobsCommand = new RoutedUICommand();
+        public static readonly RoutedUICommand AboutCommand = new RoutedUICommand();
     }
 }
