@@ -217,7 +217,7 @@ namespace VPro.GaldaLia
 		public static void InitFileImageJob(ImageJob job)
 		{
 			if (job == null) return;
-			job.Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL;
+			job.Type = eIMAGE_TYPE.eIMAGE_TYPE_FILE_FOLDER;
 			job.Volumes = new object[] { VProUtils.VOL_ID_FILE_FOLDER };
 			// The file backup holds the job's selection of folders and files.
 			IImageJob3 job3 = job as IImageJob3;
