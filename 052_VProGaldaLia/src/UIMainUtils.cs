@@ -138,16 +138,11 @@ namespace VPro.GaldaLia
 			return text == null ? null : Environment.ExpandEnvironmentVariables(text);
 		}
 
+		/// <summary>The name of the predefined folder that is this folder, or null when none is.</summary>
 		public static string FindMatchingMacroFolder(string folder)
 		{
-			foreach (Environment.SpecialFolder sf in new[] { Environment.SpecialFolder.MyDocuments, Environment.SpecialFolder.Desktop,
-				Environment.SpecialFolder.MyPictures, Environment.SpecialFolder.MyMusic, Environment.SpecialFolder.Favorites })
-			{
-				string path = Environment.GetFolderPath(sf);
-				if (!string.IsNullOrEmpty(path) && string.Equals(path.TrimEnd('\\', '/'), (folder ?? "").TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
-					return "%" + sf + "%";
-			}
-			return folder;
+			FolderSelection match = GetPredefinedFolders().FirstOrDefault(f => string.Equals(f.FolderName.TrimEnd('\\', '/'), (folder ?? "").TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase));
+			return match == null ? null : match.FolderName;
 		}
 
 		public static string GetDriveLetter(string path)

@@ -13,7 +13,7 @@ namespace GaldaLia.Tests
 {
     /// <summary>File and folder backup: the easy setup's documents job, and its files found and recovered in the file
     /// and folder view.</summary>
-    public class FileFolderBackupTests : IDisposable
+    public partial class FileFolderBackupTests : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         readonly ProtectorAutoClass protector = new ProtectorAutoClass();
