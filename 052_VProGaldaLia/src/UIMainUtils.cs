@@ -138,16 +138,11 @@ namespace VPro.GaldaLia
 			return text == null ? null : Environment.ExpandEnvironmentVariables(text);
 		}
 
+		/// <summary>The name of the predefined folder that is this folder, or null when none is.</summary>
 		public static string FindMatchingMacroFolder(string folder)
 		{
-			foreach (Environment.SpecialFolder sf in new[] { Environment.SpecialFolder.MyDocuments, Environment.SpecialFolder.Desktop,
-				Environment.SpecialFolder.MyPictures, Environment.SpecialFolder.MyMusic, Environment.SpecialFolder.Favorites })
-			{
-				string path = Environment.GetFolderPath(sf);
-				if (!string.IsNullOrEmpty(path) && string.Equals(path.TrimEnd('\\', '/'), (folder ?? "").TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
-					return "%" + sf + "%";
-			}
-			return folder;
+			FolderSelection match = GetPredefinedFolders().FirstOrDefault(f => string.Equals(f.FolderName.TrimEnd('\\', '/'), (folder ?? "").TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase));
+			return match == null ? null : match.FolderName;
 		}
 
 		public static string GetDriveLetter(string path)
@@ -217,7 +212,7 @@ namespace VPro.GaldaLia
 		public static void InitFileImageJob(ImageJob job)
 		{
 			if (job == null) return;
-			job.Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL;
+			job.Type = eIMAGE_TYPE.eIMAGE_TYPE_FILE_FOLDER;
 			job.Volumes = new object[] { VProUtils.VOL_ID_FILE_FOLDER };
 			// The file backup holds the job's selection of folders and files.
 			IImageJob3 job3 = job as IImageJob3;
