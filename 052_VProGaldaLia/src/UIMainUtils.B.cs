@@ -97,7 +97,7 @@ namespace VPro.GaldaLia
 						error = ERROR_CANCELLED;
 						return null;
 					}
-					password = dlg.Password;
+					password = dlg.Password.Copy(); // the dialog disposes its own when it is disposed
 					typed = Security.StringOperations.ToPlainString(password);
 				}
 			}

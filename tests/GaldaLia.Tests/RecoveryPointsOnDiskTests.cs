@@ -107,5 +107,29 @@ namespace GaldaLia.Tests
             }
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void AnEncryptedPointOpensWithThePasswordTyped()
+        {
+            closer.Stop();
+            selection.ViewAllRecoveryPoint = true;
+            Find<ListView>("m_lvRecPoints").Items.Cast<RestorePointItem>().Single(i => i.alImageRestorePoints.Count == 1).Selected = true;
+            using (Timer typer = new Timer { Interval = 200 })
+            {
+                typer.Tick += delegate
+                {
+                    foreach (DlgImgPassword prompt in Application.OpenForms.OfType<DlgImgPassword>().ToArray())
+                    {
+                        System.Security.SecureString typed = new System.Security.SecureString();
+                        foreach (char c in "secret") typed.AppendChar(c);
+                        ((UI.Controls.SecureTextBox)prompt.Controls.Find("tbPassword", true).Single()).SecureText = typed;
+                        prompt.DialogResult = DialogResult.OK;
+                    }
+                };
+                typer.Start();
+                Assert.True(selection.Next());
+            }
+            Assert.Equal(new[] { Path.Combine(dest, "G_Drive001.v2i") }, SelectedFiles());
+        }
     }
 }
