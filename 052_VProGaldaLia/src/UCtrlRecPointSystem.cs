@@ -611,6 +611,8 @@ namespace VPro.GaldaLia
                 }
             }
 
+            // Rows added checked raise no ItemChecked on Mono, so the selection follows the new rows here.
+            UpdateSelectedRestorePoint();
             return true;
         }
 

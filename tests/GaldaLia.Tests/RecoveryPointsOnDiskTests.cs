@@ -109,6 +109,19 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void ASystemIndexPickedInTheSystemViewIsTheSelection()
+        {
+            File.SetLastWriteTimeUtc(Path.Combine(dest, "SERVER1.sv2i"), new DateTime(2020, 1, 1)); // the latest index is SERVER2's
+            Find<ComboBox>("m_cmbxViewBy").SelectedIndex = 2;
+            Pump();
+            Find<RadioButton>("m_rbUseAlternate").Checked = true;
+            Find<TextBox>("m_txbSystemIndex").Text = Path.Combine(picked, "SERVER1.sv2i");
+            Assert.True(selection.Next());
+            Assert.Equal(new[] { "C_Drive001.v2i", "E_Drive001.v2i", "F_Drive001.v2i" }, SelectedFiles().Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
         public void AnEncryptedPointOpensWithThePasswordTyped()
         {
             closer.Stop();
