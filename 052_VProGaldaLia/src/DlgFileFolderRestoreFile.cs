@@ -261,9 +261,9 @@ namespace VPro.GaldaLia
                         DriveInfo[] DriveInfoList = null;
 
                         // GetFullPath has already turned a non-UNC path into a rooted form such as
-                        // "c:\dir", so the first three characters give "C:\", which matches
+                        // "c:\dir" (or "/dir" on Mono), whose root "C:\" (or "/") matches
                         // DriveInfo.Name after upper-casing.
-                        sDrive = sTempPath.Substring(0, 3).ToUpper();
+                        sDrive = Path.GetPathRoot(sTempPath).ToUpper();
 
                         DriveInfoList = DriveInfo.GetDrives();
 
