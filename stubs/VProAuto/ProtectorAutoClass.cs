@@ -87,12 +87,13 @@ namespace VProAuto
             return Volumes.Cast<Volume>().FirstOrDefault(v => string.Equals(v.ID, Convert.ToString(id), StringComparison.OrdinalIgnoreCase));
         }
 
-        /// <summary>Where a drive can be copied to: each volume of this machine, as an allocated partition of its one disk.</summary>
+        /// <summary>Where a drive can be copied to: each volume of this machine (not those known only by their images),
+        /// as an allocated partition of its one disk.</summary>
         public object[] Destinations
         {
             get
             {
-                return Volumes.Cast<Volume>().Select(v => (object)new DestinationClass
+                return Volumes.Cast<Volume>().Where(v => v.Mounted).Select(v => (object)new DestinationClass
                 {
                     ID = v.ID, DisplayName = v.DisplayName, MountPoint = v.MountPoint, Allocated = true, Disk = 1,
                     Size = v.Size, SizeMB = v.SizeMB, LogicalSectorSize = 512
