@@ -345,8 +345,7 @@ namespace VPro.GaldaLia
 
 		public static void RunArchiveImageJobDlg(IntPtr hwnd, IProtectorAuto4 protector, object volumes, bool bCloseOnDone, bool bCloseOnSuccess)
 		{
-			VProProgress.IProgressDlg dlg = new VProProgress.ProgressDlgClass();
-			dlg.RunConvertImageJob((int)hwnd, protector, volumes, bCloseOnDone, bCloseOnSuccess, "");
+			ProtectorUtils.RunConvertJobDlg(hwnd, protector, volumes, bCloseOnDone, bCloseOnSuccess);
 		}
 
 		public static void RunConvertImageJobDlg(IntPtr hwnd, IProtectorAuto protector, object job, bool bCloseOnDone, bool bCloseOnSuccess)

@@ -137,5 +137,12 @@ namespace GaldaLia.Tests
             job.Password = "secret";
             Assert.Contains(protectedLine, ProtectorUtils.GetCreateFinishInfo(conn, job, false));
         }
+
+        [Fact]
+        public void CopyingRecoveryPointsStopsAtTheLicenceWithItsMessage()
+        {
+            List<string> shown = Answering(DialogResult.OK, () => UIMainUtils.RunArchiveImageJobDlg(IntPtr.Zero, protector, new object[0], false, false));
+            Assert.Contains(shown, s => s.Contains("licence is not valid"));
+        }
     }
 }
