@@ -1875,7 +1875,7 @@ namespace VPro.GaldaLia
 							VProObj.IFolderLocation2 loc1 = iLocBackup as VProObj.IFolderLocation2;
 							VProObj.IFolderLocation2 loc2 = iLoc as VProObj.IFolderLocation2;
 							
-							string path1 = System.IO.Path.GetPathRoot(loc1.Path);
+							string path1 = VProUtils.GetVolumeGUIDForFilePath(loc1.Path);
 							string path2;
 							
 							//hidden folder format
@@ -1894,7 +1894,7 @@ namespace VPro.GaldaLia
 								path1 = vol;
 							}
 							
-							path2 = System.IO.Path.GetPathRoot(loc2.Path);
+							path2 = VProUtils.GetVolumeGUIDForFilePath(loc2.Path);
 							
 							//hidden folder format
 							if (IsValidHiddenFormat(loc2.Path))

@@ -299,9 +299,14 @@ namespace VPro.GaldaLia
 			return v == null ? Convert.ToString(volumeId) : GetVolumeDisplayText(v);
 		}
 
+		/// <summary>The volume a path lies on: the drive with the longest name its full path starts with (on Mono every
+		/// path's root is "/"), else the path's root.</summary>
 		public static string GetVolumeGUIDForFilePath(string path)
 		{
-			return string.IsNullOrEmpty(path) ? "" : Path.GetPathRoot(path);
+			if (string.IsNullOrEmpty(path)) return "";
+			string full = Path.GetFullPath(path);
+			return DriveInfo.GetDrives().Select(d => d.Name).Where(n => full.StartsWith(n, StringComparison.OrdinalIgnoreCase))
+				.OrderByDescending(n => n.Length).FirstOrDefault() ?? Path.GetPathRoot(path);
 		}
 
 		/// <summary>Free and total bytes of the drive a volume or location is on.</summary>
