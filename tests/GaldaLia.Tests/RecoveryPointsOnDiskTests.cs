@@ -125,6 +125,7 @@ namespace GaldaLia.Tests
         public void AnEncryptedPointOpensWithThePasswordTyped()
         {
             closer.Stop();
+            bool okBesideCancel = false;
             selection.ViewAllRecoveryPoint = true;
             Find<ListView>("m_lvRecPoints").Items.Cast<RestorePointItem>().Single(i => i.alImageRestorePoints.Count == 1).Selected = true;
             using (Timer typer = new Timer { Interval = 200 })
@@ -136,13 +137,16 @@ namespace GaldaLia.Tests
                         System.Security.SecureString typed = new System.Security.SecureString();
                         foreach (char c in "secret") typed.AppendChar(c);
                         ((UI.Controls.SecureTextBox)prompt.Controls.Find("tbPassword", true).Single()).SecureText = typed;
-                        prompt.DialogResult = DialogResult.OK;
+                        Button ok = (Button)prompt.Controls.Find("btnOk", true).Single();
+                        okBesideCancel = !ok.Bounds.IntersectsWith(prompt.Controls.Find("btnCancel", true).Single().Bounds);
+                        ok.PerformClick();
                     }
                 };
                 typer.Start();
                 Assert.True(selection.Next());
             }
             Assert.Equal(new[] { Path.Combine(dest, "G_Drive001.v2i") }, SelectedFiles());
+            Assert.True(okBesideCancel);
         }
     }
 }
