@@ -107,5 +107,46 @@ namespace GaldaLia.Tests
             }
             Assert.Empty(messages);
         }
+
+        [Fact]
+        public void ASystemIndexPickedInTheSystemViewIsTheSelection()
+        {
+            File.SetLastWriteTimeUtc(Path.Combine(dest, "SERVER1.sv2i"), new DateTime(2020, 1, 1)); // the latest index is SERVER2's
+            Find<ComboBox>("m_cmbxViewBy").SelectedIndex = 2;
+            Pump();
+            Find<RadioButton>("m_rbUseAlternate").Checked = true;
+            Find<TextBox>("m_txbSystemIndex").Text = Path.Combine(picked, "SERVER1.sv2i");
+            Assert.True(selection.Next());
+            Assert.Equal(new[] { "C_Drive001.v2i", "E_Drive001.v2i", "F_Drive001.v2i" }, SelectedFiles().Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Empty(messages);
+        }
+
+        [Fact]
+        public void AnEncryptedPointOpensWithThePasswordTyped()
+        {
+            closer.Stop();
+            bool okBesideCancel = false;
+            selection.ViewAllRecoveryPoint = true;
+            Find<ListView>("m_lvRecPoints").Items.Cast<RestorePointItem>().Single(i => i.alImageRestorePoints.Count == 1).Selected = true;
+            using (Timer typer = new Timer { Interval = 200 })
+            {
+                typer.Tick += delegate
+                {
+                    foreach (DlgImgPassword prompt in Application.OpenForms.OfType<DlgImgPassword>().ToArray())
+                    {
+                        System.Security.SecureString typed = new System.Security.SecureString();
+                        foreach (char c in "secret") typed.AppendChar(c);
+                        ((UI.Controls.SecureTextBox)prompt.Controls.Find("tbPassword", true).Single()).SecureText = typed;
+                        Button ok = (Button)prompt.Controls.Find("btnOk", true).Single();
+                        okBesideCancel = !ok.Bounds.IntersectsWith(prompt.Controls.Find("btnCancel", true).Single().Bounds);
+                        ok.PerformClick();
+                    }
+                };
+                typer.Start();
+                Assert.True(selection.Next());
+            }
+            Assert.Equal(new[] { Path.Combine(dest, "G_Drive001.v2i") }, SelectedFiles());
+            Assert.True(okBesideCancel);
+        }
     }
 }
