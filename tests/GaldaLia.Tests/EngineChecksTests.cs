@@ -5,50 +5,29 @@ using System.Linq;
 using System.Windows.Forms;
 using VPro.GaldaLia;
 using VPro.Resources;
-using VProAuto;
 using VProObj;
 using Xunit;
 
 namespace GaldaLia.Tests
 {
     /// <summary>What the console makes of the engine's notices, destination checks, policy levels and job passwords.</summary>
-    public class EngineChecksTests : IDisposable
+    public partial class GaldaLiaTests
     {
-        readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        readonly ProtectorAutoClass protector = new ProtectorAutoClass();
-        readonly VProConnection conn;
-
-        public EngineChecksTests()
-        {
-            Directory.CreateDirectory(folder);
-            protector.Connect("localhost");
-            conn = new VProConnection(protector, null);
-        }
-
-        public void Dispose() { Directory.Delete(folder, true); }
-
-        ImageJob NewJob()
-        {
-            ImageJob job = new ImageJobClass { DisplayName = "Checked", Description = "", Type = eIMAGE_TYPE.eIMAGE_TYPE_FULL };
-            job.Volumes = new object[] { conn.Volumes.First().ID };
-            job.set_Location(job.Volumes[0], new FolderLocationClass { Path = folder });
-            return job;
-        }
-
         static IEnumerable<Control> All(Control c) { return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All)); }
 
-        /// <summary>Runs the action, giving every other modal form that comes up the answer; returns their texts.</summary>
-        static List<string> Answering(DialogResult answer, Action action, Form except = null)
+        /// <summary>Runs the action, handing every other modal form that comes up to answer, which gives its result;
+        /// returns their texts.</summary>
+        static List<string> Answering(Func<Form, DialogResult> answer, Action action, Form except = null)
         {
             List<string> asked = new List<string>();
             using (Timer timer = new Timer { Interval = 200 })
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != except).ToArray())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f != except).ToArray())
                     {
                         asked.Add(string.Join(" ", All(form).Select(c => c.Text)));
-                        form.DialogResult = answer;
+                        form.DialogResult = answer(form);
                     }
                 };
                 timer.Start();
@@ -66,7 +45,7 @@ namespace GaldaLia.Tests
                 button().PerformClick();
                 if (dialog.Visible) dialog.Close();
             };
-            Answering(DialogResult.Yes, () => dialog.ShowDialog(), dialog);
+            Answering(f => DialogResult.Yes, () => dialog.ShowDialog(), dialog);
         }
 
         [Fact]
@@ -89,7 +68,7 @@ namespace GaldaLia.Tests
             bool create = false, valid = true;
             using (Form owner = new Form())
             {
-                List<string> shown = Answering(DialogResult.OK, () => valid = ProtectorUtils.ValidateLocation(conn, owner,
+                List<string> shown = Answering(f => DialogResult.OK, () => valid = ProtectorUtils.ValidateLocation(conn, owner,
                     new FolderLocationClass { Path = "bad*dest?" }, new LocationConstraintsClass(), ref create, null));
                 Assert.False(valid);
                 Assert.Contains(shown, s => s.Contains("bad*dest?"));
@@ -99,7 +78,7 @@ namespace GaldaLia.Tests
         [Fact]
         public void OffsiteFolderChosenInTheWizardGoesIntoTheJob()
         {
-            ImageJob job = NewJob();
+            ImageJob job = NewJob("Checked");
             string offsite = Path.Combine(folder, "offsite");
             using (DlgOffsiteSettings dlg = new DlgOffsiteSettings(conn, job, false))
                 Confirm(dlg, () =>
@@ -114,7 +93,7 @@ namespace GaldaLia.Tests
         [Fact]
         public void DriveIsNotProtectedUntilItHasARecoveryPoint()
         {
-            ImageJob job = NewJob();
+            ImageJob job = NewJob("Checked");
             job.Volumes = conn.Volumes.Select(v => (object)v.ID).ToArray();
             protector.AddImageJob(job);
             object volume = conn.GetVolume((string)job.Volumes[0]);
@@ -131,7 +110,7 @@ namespace GaldaLia.Tests
         [Fact]
         public void SummaryShowsAPasswordProtectedJob()
         {
-            ImageJob job = NewJob();
+            ImageJob job = NewJob("Checked");
             string protectedLine = StringTable.GetString("LABEL_FINISH_USE_PWD") + ": [X]";
             Assert.DoesNotContain(protectedLine, ProtectorUtils.GetCreateFinishInfo(conn, job, false));
             job.Password = "secret";
@@ -141,7 +120,7 @@ namespace GaldaLia.Tests
         [Fact]
         public void CopyingRecoveryPointsStopsAtTheLicenceWithItsMessage()
         {
-            List<string> shown = Answering(DialogResult.OK, () => UIMainUtils.RunArchiveImageJobDlg(IntPtr.Zero, protector, new object[0], false, false));
+            List<string> shown = Answering(f => DialogResult.OK, () => UIMainUtils.RunArchiveImageJobDlg(IntPtr.Zero, protector, new object[0], false, false));
             Assert.Contains(shown, s => s.Contains("licence is not valid"));
         }
     }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using VPro.GaldaLia;
-using VProAuto;
 using VProObj;
 using Xunit;
 
@@ -13,47 +12,11 @@ namespace GaldaLia.Tests
 {
     /// <summary>File and folder backup: the easy setup's documents job, and its files found and recovered in the file
     /// and folder view.</summary>
-    public partial class FileFolderBackupTests : IDisposable
+    public partial class GaldaLiaTests
     {
-        readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        readonly ProtectorAutoClass protector = new ProtectorAutoClass();
-        readonly VProConnection conn;
-
-        public FileFolderBackupTests()
-        {
-            Directory.CreateDirectory(folder);
-            protector.Connect("localhost");
-            conn = new VProConnection(protector, null);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
         static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single();
-        }
-
-        /// <summary>Shows the form; each modal window that opens over it is handed to answer, which gives its result.</summary>
-        static List<string> Answering(Form form, Func<Form, DialogResult> answer)
-        {
-            List<string> shown = new List<string>();
-            using (Timer timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != form && f.Visible).ToArray())
-                    {
-                        shown.Add(f.GetType().Name);
-                        f.DialogResult = answer(f);
-                    }
-                };
-                timer.Start();
-                form.ShowDialog();
-            }
-            return shown;
         }
 
         [Fact]
@@ -68,7 +31,7 @@ namespace GaldaLia.Tests
                     Find<Button>(dlg, "m_OKButton").PerformClick();
                 };
                 // Yes to going without a password and to a destination on the source's drive; run later.
-                Answering(dlg, f => f is DlgEasySetupComplete ? DialogResult.OK : DialogResult.Yes);
+                Answering(f => f is DlgEasySetupComplete ? DialogResult.OK : DialogResult.Yes, () => dlg.ShowDialog(), dlg);
             }
             ImageJob documents = protector.ImageJobs.Cast<ImageJob>().Single(j => (j as IImageJob3).FileBackup != null);
             Assert.Equal(UIMainUtils.GetPredefinedFolders().Select(f => f.FolderName),
@@ -92,7 +55,7 @@ namespace GaldaLia.Tests
             File.Delete(lost);
 
             UCtrlSearchLocalFileFolder search = null;
-            List<string> shown;
+            List<string> shown = new List<string>();
             using (Form form = new Form())
             {
                 form.Shown += delegate
@@ -105,8 +68,9 @@ namespace GaldaLia.Tests
                     search.MenuNotification(DlgFileFolder.UserControlActions.TASKS_RECOVER_FILES);
                     form.Close();
                 };
-                shown = Answering(form, f =>
+                Answering(f =>
                 {
+                    shown.Add(f.GetType().Name);
                     if (f is DlgFileFolderRestoreProgress)
                         return DialogResult.None; // it closes itself once the restore is over
                     if (!(f is DlgFileFolderRestoreFile))
@@ -114,7 +78,7 @@ namespace GaldaLia.Tests
                     Find<RadioButton>(f, "m_rbOriginal").Checked = true;
                     Find<Button>(f, "m_btnRestore").PerformClick();
                     return f.DialogResult;
-                });
+                }, () => form.ShowDialog(), form);
             }
             Assert.Equal(1, search.FileItemCount);
             Assert.Equal("dear", File.ReadAllText(lost));

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GaldaLia.Tests
 {
-    public partial class FileFolderBackupTests
+    public partial class GaldaLiaTests
     {
         [Fact]
         public void EditSettingsOfTheDocumentsJobShowsItsFoldersChecked()

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace GaldaLia.Tests
 {
-    public class GaldaLiaTests : IDisposable
+    public partial class GaldaLiaTests : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         readonly ProtectorAutoClass protector = new ProtectorAutoClass();
