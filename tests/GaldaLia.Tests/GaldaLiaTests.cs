@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -47,15 +48,15 @@ namespace GaldaLia.Tests
             return job;
         }
 
-        /// <summary>Closes every modal dialog that opens while the action runs; returns their titles.</summary>
-        static List<string> WithDialogsClosed(Action action)
+        /// <summary>Closes every other modal dialog that opens while the action runs; returns their titles.</summary>
+        static List<string> WithDialogsClosed(Action action, Form except = null)
         {
             List<string> titles = new List<string>();
             using (Timer timer = new Timer { Interval = 200 })
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != except).ToArray())
                     {
                         titles.Add(form.Text);
                         form.Close();
@@ -65,6 +66,19 @@ namespace GaldaLia.Tests
                 action();
             }
             return titles;
+        }
+
+        /// <summary>Recovery points in the folder, as the granular tests' script makes them.</summary>
+        internal static void MakeRecoveryPoints(string folder)
+        {
+            Process.Start(new ProcessStartInfo("python3", "make_recovery_point.py " + folder) { UseShellExecute = false }).WaitForExit();
+        }
+
+        /// <summary>Lets the windows work for a second.</summary>
+        internal static void Pump()
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end;)
+                Application.DoEvents();
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -30,7 +29,7 @@ namespace GaldaLia.Tests
         {
             picked = Path.Combine(dest, "picked");
             foreach (string dir in new[] { dest, picked })
-                Process.Start(new ProcessStartInfo("python3", "make_recovery_point.py " + dir) { UseShellExecute = false }).WaitForExit();
+                GaldaLiaTests.MakeRecoveryPoints(dir);
             ProtectorAutoClass protector = new ProtectorAutoClass();
             protector.Connect("localhost");
             VProConnection conn = new VProConnection(protector, null);
@@ -51,7 +50,7 @@ namespace GaldaLia.Tests
             dlg = new DlgRestorePointsDate(conn);
             dlg.Show();
             selection = Find<UCtrlRecPointSelection>("m_uCtrlRecPointSelection");
-            Pump();
+            GaldaLiaTests.Pump();
         }
 
         public void Dispose()
@@ -59,12 +58,6 @@ namespace GaldaLia.Tests
             closer.Dispose();
             dlg.Close();
             Directory.Delete(dest, true);
-        }
-
-        static void Pump()
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end;)
-                Application.DoEvents();
         }
 
         T Find<T>(string name) where T : Control
@@ -87,7 +80,7 @@ namespace GaldaLia.Tests
             Assert.Equal(new[] { "C", "E", "F" }.Select(d => Path.Combine(dest, d + "_Drive001.v2i")), SelectedFiles().OrderBy(f => f));
 
             Find<ComboBox>("m_cmbxViewBy").SelectedIndex = 2;
-            Pump();
+            GaldaLiaTests.Pump();
             ListViewItem[] volumes = Find<ListView>("m_listView").Items.Cast<ListViewItem>().ToArray();
             Assert.NotEmpty(volumes);
             Assert.All(volumes, v => Assert.StartsWith(dest, v.SubItems[2].Text));
@@ -113,7 +106,7 @@ namespace GaldaLia.Tests
         {
             File.SetLastWriteTimeUtc(Path.Combine(dest, "SERVER1.sv2i"), new DateTime(2020, 1, 1)); // the latest index is SERVER2's
             Find<ComboBox>("m_cmbxViewBy").SelectedIndex = 2;
-            Pump();
+            GaldaLiaTests.Pump();
             Find<RadioButton>("m_rbUseAlternate").Checked = true;
             Find<TextBox>("m_txbSystemIndex").Text = Path.Combine(picked, "SERVER1.sv2i");
             Assert.True(selection.Next());
