@@ -8,8 +8,6 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Runtime.InteropServices;
-using System.Security.Cryptography;
-using System.Text;
 using VProObj;
 
 namespace VProAuto
@@ -197,18 +195,16 @@ namespace VProAuto
             if (job2 != null) job2.IncrementalIndex = type == eIMAGE_TYPE.eIMAGE_TYPE_INCREMENTAL ? job2.IncrementalIndex + 1 : 0;
         }
 
-        /// <summary>Writes the image as the mount library reads it: a zip of the header "image.ini" and the volume's
-        /// top level (its folders, empty, and its small files; a stand-in keeps images small).</summary>
+        /// <summary>Writes the image as the mount library reads it: a zip of the header "image.ini" (with the job's
+        /// password as the job keeps it, hashed) and the volume's top level (its folders, empty, and its small files;
+        /// a stand-in keeps images small).</summary>
         static void WriteImage(string file, string root, ImageJob job, DateTime now)
         {
-            string password = (job as IImageJob2)?.Password;
-            if (!string.IsNullOrEmpty(password))
-                using (var sha = SHA256.Create()) password = BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(password))).Replace("-", "");
             using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
             {
                 using (var w = new StreamWriter(zip.CreateEntry("image.ini").Open()))
                     w.Write("Machine=" + Environment.MachineName + "\nTime=" + now.ToString("s") + "\nLabel=" + root
-                        + "\nJob=" + job.ID + "\nPassword=" + password + "\n");
+                        + "\nJob=" + job.ID + "\nPassword=" + job.EncryptedPassword + "\n");
                 if (!Directory.Exists(root)) return;
                 foreach (string dir in Directory.EnumerateDirectories(root)) zip.CreateEntry(Path.GetFileName(dir) + "/");
                 foreach (var f in new DirectoryInfo(root).EnumerateFiles().Where(f => f.Length <= 65536))
