@@ -277,7 +277,7 @@ namespace VProAuto
         /// backup job backs it up (attention needed without).</summary>
         PolicyListClass VolumePolicies(Volume volume)
         {
-            bool inJob = imageJobs.Any(j => ((IImageJob2)j).Enabled && (j.Volumes ?? new object[0]).Any(id => string.Equals(Convert.ToString(id), volume.ID, StringComparison.OrdinalIgnoreCase)));
+            bool inJob = imageJobs.Any(j => ((IImageJob2)j).Enabled && (j.Volumes ?? new object[0]).Any(volume.IsID));
             var list = new PolicyListClass();
             list.Add(new AlertPolicyClass { Type = eALERTPOLICY_TYPE.ALP_BACKUPED_VOLUMES, Remedy = eALERTPOLICY_REMEDY.ALS_BACKUP_BACKUP, Level = eALERTPOLICY_LEVEL.ALERTPOLICY_ERROR, Violated = volume.ImageCount == 0 });
             list.Add(new AlertPolicyClass { Type = eALERTPOLICY_TYPE.ALP_TASK_ENABLED, Remedy = eALERTPOLICY_REMEDY.ALS_BACKUP_NOTIFY, Level = eALERTPOLICY_LEVEL.ALERTPOLICY_WARN, Violated = !inJob });
