@@ -130,6 +130,15 @@ namespace VProAuto
             return image;
         }
 
+        /// <summary>The size in MB of the volume a conversion's image is of, read from the image.</summary>
+        public uint GetVolumeSizeMBFromV2i(object volumeInfo)
+        {
+            string file = ((IP2vVolumeInfo)volumeInfo).SourceLocation.DisplayFilename;
+            ImageClass image = File.Exists(file) ? ReadImage(file, null) : null;
+            if (image == null) throw new COMException("Not a recovery point image: " + file, NotAnImage);
+            return (uint)(image.VolumeSize >> 20);
+        }
+
         /// <summary>Reads a system index: the computer's one disk, with a volume for each image it names (the volume the
         /// image is of, its drive letter and size); the virtual disks go beside the index.</summary>
         public object LoadSV2i(object location)
