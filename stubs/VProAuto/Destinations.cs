@@ -90,6 +90,12 @@ namespace VProAuto
             return volume;
         }
 
+        /// <summary>A volume is a backup location while a job's destination folder lies on its drive.</summary>
+        public bool IsBackupLocation(object volumeId)
+        {
+            return DestinationFolders().Any(f => string.Equals(DriveOf(f).Name, Convert.ToString(volumeId), StringComparison.OrdinalIgnoreCase));
+        }
+
         /// <summary>The type (System.IO.DriveType) of the drive a path lies on.</summary>
         public object GetDriveTypeFromPath(object path) { return (int)DriveOf(Convert.ToString(path)).DriveType; }
     }

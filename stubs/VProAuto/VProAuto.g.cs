@@ -223,7 +223,6 @@ namespace VProAuto
         public bool EnableGoogleDesktop { get; set; }
         public string GetEncryptedESXServerKey(object a0) { return default; }
         public bool GetTrayOptions(object a0) { return default; }
-        public bool IsBackupLocation(object a0) { return default; }
         public object[] MissedBackupImageJobs { get; set; }
         public bool MissedBackupVisibility { get; set; }
         public string OptionLicensingModel { get; set; }
