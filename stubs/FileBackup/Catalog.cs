@@ -34,10 +34,10 @@ namespace FileBackup
             var lines = new List<string>();
             foreach (string file in files)
             {
-                string copy = Path.Combine(snap, lines.Count.ToString(), Path.GetFileName(file));
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(catalog, copy)));
-                File.Copy(file, Path.Combine(catalog, copy));
-                File.SetLastWriteTimeUtc(Path.Combine(catalog, copy), File.GetLastWriteTimeUtc(file));
+                string copy = Path.Combine(snap, lines.Count.ToString(), Path.GetFileName(file)), target = Path.Combine(catalog, copy);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+                File.SetLastWriteTimeUtc(target, File.GetLastWriteTimeUtc(file));
                 lines.Add(snap + "\t" + file + "\t" + copy);
             }
             File.AppendAllLines(Path.Combine(catalog, ListName), lines);

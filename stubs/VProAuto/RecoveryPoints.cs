@@ -10,8 +10,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Security.Cryptography;
-using System.Text;
 using System.Xml.Linq;
 using VProObj;
 
@@ -121,10 +119,9 @@ namespace VProAuto
             string hash, given = Convert.ToString(password) ?? "";
             if (imagePasswords.TryGetValue(file, out hash))
             {
-                using (SHA256 sha = SHA256.Create())
-                    if (!string.Equals(given, hash, StringComparison.OrdinalIgnoreCase)
-                        && !string.Equals(BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(given))).Replace("-", ""), hash, StringComparison.OrdinalIgnoreCase))
-                        throw new COMException("The password is not correct.", InvalidPassword);
+                if (!string.Equals(given, hash, StringComparison.OrdinalIgnoreCase)
+                    && !string.Equals(ImageJobClass.HashPassword(given), hash, StringComparison.OrdinalIgnoreCase))
+                    throw new COMException("The password is not correct.", InvalidPassword);
                 image.EncryptedPassword = hash;
             }
             return image;

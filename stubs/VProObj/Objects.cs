@@ -90,10 +90,15 @@ namespace VProObj
             {
                 password = value;
                 PasswordProtected = !string.IsNullOrEmpty(value);
-                if (!PasswordProtected) EncryptedPassword = null;
-                else using (var sha = System.Security.Cryptography.SHA256.Create())
-                    EncryptedPassword = BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(value))).Replace("-", "");
+                EncryptedPassword = PasswordProtected ? HashPassword(value) : null;
             }
+        }
+
+        /// <summary>A password in the engine's encrypted form: its SHA-256, as hex.</summary>
+        public static string HashPassword(string password)
+        {
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                return BitConverter.ToString(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password))).Replace("-", "");
         }
 
         /// <summary>The location of one volume's images; the job's common location when none was set for the volume.</summary>
