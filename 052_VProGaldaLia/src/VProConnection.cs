@@ -293,7 +293,7 @@ namespace VPro.GaldaLia
 		{
 			NumberOfRescanDisks++;
 			m_BackupLocationItems = null;
-			if (VolumesChanged != null) VolumesChanged(this);
+			UpdateVolumesChange();
 			if (RescanDisksComplete != null) RescanDisksComplete(this);
 		}
 

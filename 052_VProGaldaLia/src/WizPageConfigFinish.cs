@@ -186,6 +186,8 @@ namespace VPro.GaldaLia
 
 				//set it as the default backup location 
 				ProtectorUtils.SetDefaultBackupLocation(m_Connection, m_ImageJob, null);
+				// The lists that show the job take what was saved (an edit keeps its ID and state).
+				m_Connection.ImageJobsRefresh();
 
 				if (m_cbRunJobNow.Checked)
 				{
