@@ -92,24 +92,24 @@ namespace VProObj
 
     public enum eIMAGE_ENCRYPTION
     {
-        DEFAULT = 0,
+        DEFAULT = ENCRYPTION_INHERIT,
         ENCRYPTION_INHERIT = 1,
-        ENCRYPTION_NONE = 2,
+        ENCRYPTION_NONE = IE_NONE,
         IE_AES = 3,
         IE_AES256 = 4,
         IE_AES512 = 5,
         IE_NEWPASSWORD = 6,
-        IE_NONE = 7,
-        NONE = 8,
-        eENCRYPT_NONE = 9,
-        eIMAGE_ENCRYPTION_AES_128 = 10,
-        eIMAGE_ENCRYPTION_AES_256 = 11,
-        eIMAGE_ENCRYPTION_AES_512 = 12,
-        eIMAGE_ENCRYPTION_HIGH = 13,
-        eIMAGE_ENCRYPTION_MEDIUM = 14,
-        eIMAGE_ENCRYPTION_STANDARD = 15,
+        IE_NONE = 0,
+        NONE = IE_NONE,
+        eENCRYPT_NONE = IE_NONE,
+        eIMAGE_ENCRYPTION_AES_128 = IE_AES,
+        eIMAGE_ENCRYPTION_AES_256 = IE_AES256,
+        eIMAGE_ENCRYPTION_AES_512 = IE_AES512,
+        eIMAGE_ENCRYPTION_HIGH = IE_AES512,
+        eIMAGE_ENCRYPTION_MEDIUM = IE_AES256,
+        eIMAGE_ENCRYPTION_STANDARD = IE_AES,
         eIMAGE_ENCRYPTION_UNKNOWN = 16,
-        eIMAGE_ENCRYPT_NONE = 17
+        eIMAGE_ENCRYPT_NONE = IE_NONE
     }
 
     public enum eIMAGE_FILTER
@@ -140,9 +140,9 @@ namespace VProObj
     public enum eIMAGE_STATE
     {
         ALTERNATE_LOCATION = 0,
-        IMAGESTATE_OK = 1,
-        IMAGESTATE_UNAVAILABLE = 2,
-        IMAGE_INCOMPLETE = 3,
+        IMAGESTATE_OK = STATE_OK,
+        IMAGESTATE_UNAVAILABLE = STATE_UNAVAILABLE,
+        IMAGE_INCOMPLETE = INCOMPLETE,
         IMAGE_STATE_NONE = 4,
         INCOMPLETE = 5,
         IS_Valid = 6,
@@ -153,11 +153,11 @@ namespace VProObj
         STATE_UNAVAILABLE = 11,
         UNKNOWN = 12,
         UNREADABLE = 13,
-        VCIMS_BOOTABLE = 14,
+        VCIMS_BOOTABLE = STATE_OK,
         VCIMS_DELETING = 15,
         WARNING = 16,
         eIMAGE_STATE_BROKEN = 17,
-        eIMAGE_STATE_STABLE = 18
+        eIMAGE_STATE_STABLE = STATE_OK
     }
 
     public enum eIMAGE_TYPE
