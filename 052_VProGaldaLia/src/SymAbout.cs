@@ -819,7 +819,6 @@ namespace VPro.GaldaLia
             // SymAbout
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.ClientSize = new System.Drawing.Size(694, 512);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MaximumSize = new System.Drawing.Size(0, 0);
             this.MinimumSize = new System.Drawing.Size(8, 540);
