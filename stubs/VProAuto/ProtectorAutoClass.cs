@@ -160,7 +160,8 @@ namespace VProAuto
         public void DisableConversionJob(object id) { var j = GetConversionJob(id) as IP2vSystemInfo2; if (j != null) j.Enabled = false; }
 
         /// <summary>Runs a backup job now: writes one image file per volume into the job's destination folder,
-        /// records it in the volume's history and logs an event.</summary>
+        /// records it in the volume's history and logs an event; a file and folder job backs up its files into the
+        /// catalog in its destination instead.</summary>
         public void RunJob(ImageJob job, eIMAGE_TYPE type)
         {
             CheckConnected();
@@ -175,6 +176,13 @@ namespace VProAuto
                     throw new COMException("The backup job has no destination.", LicenceRefused);
                 }
                 Directory.CreateDirectory(loc.Path);
+                if (job.Type == eIMAGE_TYPE.eIMAGE_TYPE_FILE_FOLDER)
+                {
+                    // Its volumes are those that hold its files, all backed up to the one destination: one run.
+                    ((FileBackup.FileBackup)((IImageJob3)job).FileBackup).UpdateCatalog(loc.Path);
+                    Log(eEVENTLOG_TYPE.EVENTLOG_TYPE_INFORMATION, "Files and folders of backup job \"" + job.DisplayName + "\" backed up to " + loc.Path);
+                    break;
+                }
                 string file = Path.Combine(loc.Path, ((ImageJobClass)job).get_Filename(volumeId) + "_" + now.ToString("yyyyMMddHHmmss") + ".v2i");
                 string root = Convert.ToString(volumeId);
                 WriteImage(file, root, job, now);

@@ -1,0 +1,31 @@
+using System;
+using System.Collections;
+using System.IO;
+using VPro.GaldaLia;
+using VProObj;
+using Xunit;
+
+namespace GaldaLia.Tests
+{
+    public partial class GaldaLiaTests
+    {
+        [Fact]
+        public void FileAndFolderJobRunBacksUpItsFilesIntoItsDestinationWhereSearchFindsThem()
+        {
+            string name = "report-" + Guid.NewGuid().ToString("N") + ".txt", docs = Path.Combine(folder, "Docs"), destination = Path.Combine(folder, "Backups");
+            Directory.CreateDirectory(docs);
+            File.WriteAllText(Path.Combine(docs, name), "figures");
+            ImageJob job = new ImageJobClass { DisplayName = "Documents" };
+            UIMainUtils.InitFileImageJob(job);
+            UIMainUtils.PopulateFileBackupItems(new ArrayList { new FolderSelection(docs) }, (FileBackup.FileBackup)(job as IImageJob3).FileBackup);
+            Assert.True(UIMainUtils.PopulateFileBackupVolumes(conn, null, job, destination, "", "", null, false));
+            protector.AddImageJob(job);
+            // The engine's run, behind the licence check that stops the program's.
+            protector.RunJob(job, eIMAGE_TYPE.eIMAGE_TYPE_FULL);
+
+            Assert.True(File.Exists(Path.Combine(destination, "FileBackupCatalog", "catalog.txt")));
+            Assert.Empty(Directory.GetFiles(destination, "*.v2i"));
+            Assert.Equal(1, new UCtrlSearchLocalFileFolder(conn, name).FileItemCount);
+        }
+    }
+}
