@@ -1,6 +1,7 @@
 // Stand-in for the file backup engine (FileBackup): a file backup copies the selected folders' files into a
 // catalog folder under the job's destination; the catalogs this user's engine knows are listed in one index file,
-// where searches find the backed-up files and restores copy them back.
+// where searches find the backed-up files, restores copy them back and deletes remove them; a preview lists what a
+// backup would copy, and a backup's or restore's status tells the file at hand and the percentage done.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +9,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 
 namespace FileBackup
 {
@@ -26,14 +28,16 @@ namespace FileBackup
             return File.Exists(Index) ? File.ReadAllLines(Index).Where(c => File.Exists(Path.Combine(c, ListName))).Distinct().ToArray() : new string[0];
         }
 
-        /// <summary>Copies the files into the catalog under the destination as one backup, and makes the catalog known.</summary>
-        public static void Update(string destination, IEnumerable<string> files)
+        /// <summary>Copies the files into the catalog under the destination as one backup, telling copying each file and
+        /// how many went before it, and makes the catalog known.</summary>
+        public static void Update(string destination, IEnumerable<string> files, Action<string, int> copying)
         {
             string catalog = Path.Combine(destination, FolderName), snap = DateTime.UtcNow.Ticks.ToString();
             Directory.CreateDirectory(catalog);
             var lines = new List<string>();
             foreach (string file in files)
             {
+                copying(file, lines.Count);
                 string copy = Path.Combine(snap, lines.Count.ToString(), Path.GetFileName(file)), target = Path.Combine(catalog, copy);
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
@@ -62,6 +66,25 @@ namespace FileBackup
                 }
         }
 
+        /// <summary>Removes the file version from its catalog and deletes its copy.</summary>
+        public static void Delete(ulong id)
+        {
+            foreach (string catalog in Known())
+            {
+                string list = Path.Combine(catalog, ListName);
+                string[] lines = File.ReadAllLines(list), gone = lines.Where(l => Id(Path.GetFullPath(Path.Combine(catalog, l.Split('\t')[2]))) == id).ToArray();
+                if (gone.Length == 0) continue;
+                File.WriteAllLines(list, lines.Where(l => !gone.Contains(l)));
+                foreach (string l in gone) File.Delete(Path.Combine(catalog, l.Split('\t')[2]));
+            }
+        }
+
+        /// <summary>The folder with '/' between its names and at its end, and none in front (so "/tmp" is "tmp/").</summary>
+        public static string Slashed(string folder)
+        {
+            return folder.Replace('\\', '/').Trim('/') + "/";
+        }
+
         static ulong Id(string path)
         {
             using (var md5 = MD5.Create()) return BitConverter.ToUInt64(md5.ComputeHash(Encoding.UTF8.GetBytes(path)), 0);
@@ -83,10 +106,34 @@ namespace FileBackup
         public object[] GetExtensionGroupIds() { return extensionGroupIds.ToArray(); }
     }
 
+    public partial class FBStatusClass
+    {
+        /// <summary>An operation in the running status, at the file, which follows done others of count (its percentage
+        /// counts the file).</summary>
+        internal static FBStatusClass Running(eSTATUS running, string file, int done, int count)
+        {
+            return new FBStatusClass { OperationStatus = running, FileName = file, Progress = (uint)((done + 1) * 100 / count) };
+        }
+
+        /// <summary>Copies this status into the caller's.</summary>
+        internal void CopyTo(object a0)
+        {
+            FBStatus to = (FBStatus)a0;
+            to.OperationStatus = OperationStatus;
+            to.Operation = Operation;
+            to.FileName = FileName;
+            to.Progress = Progress;
+        }
+    }
+
     public partial class FileBackupClass
     {
         readonly List<Selector> selectors = new List<Selector>();
         readonly List<string> excluded = new List<string>();
+        readonly Queue<BackedUpFileInfo> previewed = new Queue<BackedUpFileInfo>();
+        Thread previewing;
+        Exception previewFailure;
+        FBStatusClass status = new FBStatusClass();
 
         public void AddSelector(object a0) { selectors.Add((Selector)a0); }
         public object[] GetSelectors() { return selectors.ToArray(); }
@@ -95,54 +142,162 @@ namespace FileBackup
         public object GetExcludedFolders() { return excluded.ToArray(); }
         public void ClearExcludedFolders() { excluded.Clear(); }
 
-        /// <summary>Backs up the selectors' files into the catalog under the folder (a selector of "*", every drive, is
-        /// not taken; extension groups are not told apart) and makes that catalog known; with no selectors it only
-        /// makes known a catalog that is already there (an import).</summary>
+        /// <summary>The files the selectors select (a selector of "*", every drive, is not taken; extension groups are not
+        /// told apart), found as they are enumerated, from the selectors and excluded folders set now.</summary>
+        IEnumerable<string> Selected()
+        {
+            string[] skip = excluded.Select(x => x.TrimEnd('\\', '/') + Path.DirectorySeparatorChar).ToArray();
+            return selectors.ToArray().SelectMany(sel => File.Exists(sel.Folder) ? new[] { sel.Folder }
+                : sel.Folder != "*" && Directory.Exists(sel.Folder)
+                    ? Directory.EnumerateFiles(sel.Folder, "*", sel.IncludeSubFolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
+                        .Where(f => !skip.Any(x => f.StartsWith(x, StringComparison.OrdinalIgnoreCase)))
+                    : new string[0]).Distinct();
+        }
+
+        /// <summary>Backs up the selected files into the catalog under the folder and makes that catalog known; with no
+        /// selectors it only makes known a catalog that is already there (an import).</summary>
         public void UpdateCatalog(object a0)
         {
-            var files = new List<string>();
-            foreach (Selector sel in selectors)
-                if (File.Exists(sel.Folder)) files.Add(sel.Folder);
-                else if (sel.Folder != "*" && Directory.Exists(sel.Folder))
-                    files.AddRange(Directory.EnumerateFiles(sel.Folder, "*", sel.IncludeSubFolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
-                        .Where(f => !excluded.Any(x => f.StartsWith(x.TrimEnd('\\', '/') + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))));
-            Catalog.Update(Convert.ToString(a0), files.Distinct());
+            string[] files = Selected().ToArray();
+            Catalog.Update(Convert.ToString(a0), files, (file, done) => status = FBStatusClass.Running(eSTATUS.iam_running, file, done, files.Length));
+            status = new FBStatusClass();
+        }
+
+        public void UpdateStatus(object a0) { status.CopyTo(a0); }
+
+        /// <summary>Starts listing, on a thread of its own, the files a backup would copy, with their sizes and dates.</summary>
+        public void Preview()
+        {
+            IEnumerable<string> files = Selected();
+            Thread thread = null;
+            thread = new Thread(() =>
+            {
+                try
+                {
+                    foreach (FileInfo f in files.Select(file => new FileInfo(file)))
+                        lock (previewed)
+                        {
+                            if (previewing != thread) return;
+                            previewed.Enqueue(new BackedUpFileInfoClass { SrcDirPath = f.DirectoryName, SrcName = f.Name, SrcSize = (ulong)f.Length, SrcModTime = f.LastWriteTime });
+                        }
+                }
+                catch (Exception e) { lock (previewed) if (previewing == thread) previewFailure = e; }
+            }) { IsBackground = true };
+            lock (previewed)
+            {
+                previewed.Clear();
+                previewFailure = null;
+                previewing = thread;
+            }
+            thread.Start();
+        }
+
+        /// <summary>iam_running while the preview lists files, eSTATUS_OK once it is over.</summary>
+        public int GetPreviewStatus()
+        {
+            Thread thread = previewing;
+            return (int)(thread != null && thread.IsAlive ? eSTATUS.iam_running : eSTATUS.eSTATUS_OK);
+        }
+
+        /// <summary>At most max of the files listed and not yet handed out; the preview's failure, if it failed.</summary>
+        public Array GetPreviewFiles(object a0)
+        {
+            lock (previewed)
+            {
+                if (previewFailure != null) throw previewFailure;
+                var files = new List<BackedUpFileInfo>();
+                while (files.Count < Convert.ToInt32(a0) && previewed.Count > 0) files.Add(previewed.Dequeue());
+                return files.ToArray();
+            }
+        }
+
+        /// <summary>Stops the preview.</summary>
+        public void Cancel()
+        {
+            lock (previewed) previewing = null;
         }
     }
 
     public partial class RestoreSelectorClass
     {
-        readonly List<object> ids = new List<object>();
+        /// <summary>The start of file times (FILETIME's zero): no date range.</summary>
+        static readonly DateTime NoDate = new DateTime(1601, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        readonly List<object> ids = new List<object>(), patterns = new List<object>();
+        DateTime from = NoDate, to = NoDate;
+        ulong min, max;
 
         public void AddBackedUpFileId(object a0) { ids.Add(Convert.ToUInt64(a0)); }
         public object[] GetBackedUpFileIds() { return ids.ToArray(); }
+        public void AddPattern(object a0) { patterns.Add(Convert.ToString(a0)); }
+        public object[] GetPatterns() { return patterns.ToArray(); }
+        public void SetDateRange(object a0, object a1) { from = Convert.ToDateTime(a0); to = Convert.ToDateTime(a1); }
+        public void GetDateRange(out DateTime from, out DateTime to) { from = this.from; to = this.to; }
+        public void SetSizeRange(object a0, object a1) { min = Convert.ToUInt64(a0); max = Convert.ToUInt64(a1); }
+        public void GetSizeRange(out ulong min, out ulong max) { min = this.min; max = this.max; }
+
+        /// <summary>True when the version's name matches a pattern, it is in the folder (or under it, with subfolders),
+        /// and its modification time (UTC) and size lie in the ranges; what is not set does not count.</summary>
+        internal bool Selects(BackedUpFileInfo f)
+        {
+            DateTime time = f.SrcModTime.ToUniversalTime();
+            string dir = Catalog.Slashed(f.SrcDirPath);
+            return (patterns.Count == 0 || patterns.Any(p => Catalog.Matches(f.SrcName, (string)p)))
+                && (string.IsNullOrEmpty(Folder) || (IncludeSubFolders ? dir.StartsWith(Catalog.Slashed(Folder), StringComparison.OrdinalIgnoreCase)
+                    : string.Equals(dir, Catalog.Slashed(Folder), StringComparison.OrdinalIgnoreCase)))
+                && (to == NoDate || time >= from && time <= to)
+                && (max == 0 || f.SrcSize >= min && f.SrcSize <= max);
+        }
     }
 
     public partial class FileRestoreClass
     {
         readonly List<RestoreSelector> selectors = new List<RestoreSelector>();
+        FBStatusClass status = new FBStatusClass();
 
         public void AddSelector(object a0) { selectors.Add((RestoreSelector)a0); }
         public object[] GetSelectors() { return selectors.ToArray(); }
 
-        /// <summary>The backed-up files whose name matches a name with wildcards (anything else: every file).</summary>
+        /// <summary>The backed-up files whose name matches a name with wildcards (anything else: every file) and that a
+        /// selector selects, when there are selectors.</summary>
         public object[] Search(object a0)
         {
             string pattern = a0 as string ?? "*";
-            return Catalog.Files().Where(f => Catalog.Matches(f.SrcName, pattern)).ToArray();
+            return Catalog.Files().Where(f => Catalog.Matches(f.SrcName, pattern)
+                && (selectors.Count == 0 || selectors.Any(s => ((RestoreSelectorClass)s).Selects(f)))).ToArray();
         }
+
+        /// <summary>The names (each ending in '/') of the folders in the path (its names each followed by '/') that hold
+        /// backed-up files or folders; an empty path gives the roots: the drives ("C:/"), or on this machine the top
+        /// folders, since the browser shows names without their '/'.</summary>
+        public object[] GetSubdirectories(object a0)
+        {
+            string path = Convert.ToString(a0).Replace('\\', '/').TrimStart('/');
+            return Catalog.Files().Select(f => Catalog.Slashed(f.SrcDirPath))
+                .Where(d => d.Length > path.Length && d.StartsWith(path, StringComparison.OrdinalIgnoreCase))
+                .Select(d => d.Substring(path.Length, d.IndexOf('/', path.Length) + 1 - path.Length))
+                .Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
+        }
+
+        public void DeleteBackedUpFile(object a0) { Catalog.Delete(Convert.ToUInt64(a0)); }
+
+        public void UpdateStatus(object a0) { status.CopyTo(a0); }
 
         /// <summary>Copies the selectors' file versions into the destination, or back into their own folders when there
         /// is none; a file already there is replaced only with Overwrite.</summary>
         public void Restore()
         {
             var chosen = new HashSet<ulong>(selectors.SelectMany(s => s.GetBackedUpFileIds()).Select(Convert.ToUInt64));
-            foreach (BackedUpFileInfoClass f in Catalog.Files().Where(f => chosen.Contains(f.BackedUpFileID)))
+            BackedUpFileInfoClass[] files = Catalog.Files().Where(f => chosen.Contains(f.BackedUpFileID)).ToArray();
+            for (int i = 0; i < files.Length; i++)
             {
+                BackedUpFileInfoClass f = files[i];
                 string folder = string.IsNullOrEmpty(Destination) ? f.SrcDirPath : Destination, target = Path.Combine(folder, f.SrcName);
+                status = FBStatusClass.Running(eSTATUS.statusCheckForCancel, target, i, files.Length);
                 Directory.CreateDirectory(folder);
                 if (Overwrite || !File.Exists(target)) File.Copy(f.BackupMediaPath, target, true);
             }
+            status = new FBStatusClass();
         }
     }
 }

@@ -153,39 +153,25 @@ namespace FileBackup
     [ClassInterface(ClassInterfaceType.None)]
     public partial class FileBackupClass : FileBackup
     {
-        public void Cancel() { }
-        public Array GetPreviewFiles(object a0) { return default; }
-        public int GetPreviewStatus() { return default; }
-        public void Preview() { }
         public void Resume() { }
         public void ResumeWithInput(object a0) { }
-        public void UpdateStatus(object a0) { }
     }
 
     [ClassInterface(ClassInterfaceType.None)]
     public partial class FileRestoreClass : FileRestore
     {
-        public object[] GetSubdirectories(object a0) { return default; }
         public void Cancel() { }
-        public void DeleteBackedUpFile(object a0) { }
         public string Destination { get; set; }
         public bool Overwrite { get; set; }
         public void Resume() { }
         public void ResumeWithInput(object a0) { }
-        public void UpdateStatus(object a0) { }
     }
 
     [ClassInterface(ClassInterfaceType.None)]
     public partial class RestoreSelectorClass : RestoreSelector
     {
-        public void AddPattern(object a0) { }
         public string Folder { get; set; }
-        public void GetDateRange(out DateTime from, out DateTime to) { from = default; to = default; }
-        public object[] GetPatterns() { return default; }
-        public void GetSizeRange(out ulong min, out ulong max) { min = default; max = default; }
         public bool IncludeSubFolders { get; set; }
-        public void SetDateRange(object a0, object a1) { }
-        public void SetSizeRange(object a0, object a1) { }
     }
 
     [ClassInterface(ClassInterfaceType.None)]
