@@ -16,6 +16,7 @@ namespace VProObj
             v.MountPoint = drive.Name;
             v.Valid = drive.IsReady;
             v.Mounted = drive.IsReady;
+            v.Snapable = drive.IsReady;
             string system = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
             v.System = drive.Name == (string.IsNullOrEmpty(system) ? "/" : Path.GetPathRoot(system));
             v.UsageType = drive.Name.TrimEnd('/', '\\').EndsWith("efi", StringComparison.OrdinalIgnoreCase) ? "efi system" : "basic data";

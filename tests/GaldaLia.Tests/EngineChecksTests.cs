@@ -108,6 +108,30 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void EditSettingsOfARecoveryPointSetGoesPastItsDrives()
+        {
+            ImageJob job = NewJob("Set");
+            job.IncrementalSupport = true;
+            protector.AddImageJob(job);
+            bool drivesFirst = false, drivesShown = true;
+            using (WizardAddProtection wizard = new WizardAddProtection(conn, job, false, false))
+            {
+                WizPageProtectionVolumes drives = wizard.WizardPages.OfType<WizPageProtectionVolumes>().Single();
+                wizard.Shown += delegate
+                {
+                    Pump();
+                    drivesFirst = drives.Visible;
+                    wizard.Controls.Find("btnNext", true).Cast<Button>().Single().PerformClick();
+                    drivesShown = drives.Visible;
+                    wizard.Close();
+                };
+                Assert.Empty(Answering(f => DialogResult.OK, () => wizard.ShowDialog(), wizard));
+            }
+            Assert.True(drivesFirst);
+            Assert.False(drivesShown);
+        }
+
+        [Fact]
         public void SummaryShowsAPasswordProtectedJob()
         {
             ImageJob job = NewJob("Checked");
