@@ -623,8 +623,9 @@ namespace VPro.GaldaLia
 				item.ShowProperties();
 				m_listView.Items.Add(item).Checked = true;
 				// Only the first item gets selected and focused, so the details commands have a
-				// target when the dialog opens.
-				if (m_listView.SelectedItems.Count == 0)
+				// target when the dialog opens (Mono counts no row selected inside BeginUpdate, so
+				// the first row is told by the count of rows).
+				if (m_listView.Items.Count == 1)
 				{
 					item.Selected = true;
 					item.Focused = true;

@@ -651,8 +651,8 @@ namespace VPro.GaldaLia
         /// <summary>
         /// Picks the newest image for this volume from restore points dated on or before the
         /// picker's selected day (compared by date only). Alternate-location points are skipped. If
-        /// none is found and this is not a date change, it falls back to the volume's last image or
-        /// to its stored source location.
+        /// none is found and this is not a date change, it falls back to the volume's last image (but
+        /// not for an alternate system index) or to its stored source location.
         /// </summary>
         private ImageRestorePoint GetLatestRecoveryPoint(VProObj.IP2vVolumeInfo volume)
         {
@@ -665,7 +665,9 @@ namespace VPro.GaldaLia
                 DateTime Time = m_dateTimePicker.Calendar.SelectionEnd;
                 foreach (RestorePointItem restorePointItem in this.restorePointItems)
                 {
-                    if (restorePointItem.ImageState != VProObj.eIMAGE_STATE.ALTERNATE_LOCATION)
+                    // An alternate system index's volumes take the points beside it, not the other points of those volumes.
+                    if (restorePointItem.ImageState != VProObj.eIMAGE_STATE.ALTERNATE_LOCATION && (!m_rbUseAlternate.Checked
+                        || string.Equals(restorePointItem.Location, VProUtils.GetLocationDisplayPath(volume.SourceLocation), StringComparison.OrdinalIgnoreCase)))
                     {
                         if (restorePointItem.Timestamp.Date.Ticks <= Time.Date.Ticks)
                         {
@@ -704,7 +706,7 @@ namespace VPro.GaldaLia
                     {
                         VProObj.Image i;
 
-                        if ((i = v.LastImage) != null)
+                        if (!m_rbUseAlternate.Checked && (i = v.LastImage) != null)
                         {
                             location = i.Location;
                         }

@@ -352,8 +352,17 @@ namespace VPro.GaldaLia
 		public static void RunRestoreMultipleImagesJobDlg(IntPtr hwnd, IProtectorAuto protector, ArrayList restoreJobs, bool bCloseOnDone, bool bCloseOnSuccess)
 		{
 			VProProgress.IProgressDlg dlg = new VProProgress.ProgressDlgClass();
-			foreach (object job in restoreJobs)
-				dlg.RunJob2((int)hwnd, protector, job, eIMAGE_TYPE.eIMAGE_TYPE_FULL, bCloseOnDone, bCloseOnSuccess, "");
+			try
+			{
+				foreach (object job in restoreJobs)
+					dlg.RunJob2((int)hwnd, protector, job, eIMAGE_TYPE.eIMAGE_TYPE_FULL, bCloseOnDone, bCloseOnSuccess, "");
+			}
+			catch (Exception exc)
+			{
+				// As ProtectorUtils.RunJobDlg: a run the engine refuses (as its licence does) is told, not thrown at the dialog.
+				UI.Forms.AlertDialog.Show(Resources.StringTable.Format("ERR_PROGRESS_PERFORMANCE", exc.Message),
+					Resources.StringTable.GetString("TITLE_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 		}
 
 		/// <summary>Asks for credentials of a network folder until it can be read; 1 OK, 0 cancelled.</summary>
