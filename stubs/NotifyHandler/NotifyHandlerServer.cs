@@ -87,19 +87,23 @@ namespace NotifyHandler
         public ePQ_NOTIFY_TYPE INotifyHandler_TypeFilter { get { return TypeFilter; } set { TypeFilter = value; } }
 
         /// <summary>
-        /// Appends to FilePath + FileName; a file past MaxSize KB is first moved to ".bak".
+        /// Appends to FilePath + FileName; a file past MaxSize KB is first moved to ".bak". One notice at a time, so
+        /// the threads of one sender (Push's machines) do not lose each other's lines.
         /// </summary>
         protected override void Send(string application, ePQ_NOTIFY_TYPE type, ePQ_NOTIFY_PRIORITY priority, uint code, string description, string source, DateTime timeStamp)
         {
-            string file = FilePath + FileName;
-            if (FilePath.Length > 0)
-                Directory.CreateDirectory(FilePath);
-            if (File.Exists(file) && new FileInfo(file).Length > MaxSize * 1024L)
+            lock (this)
             {
-                File.Copy(file, file + ".bak", true);
-                File.Delete(file);
+                string file = FilePath + FileName;
+                if (FilePath.Length > 0)
+                    Directory.CreateDirectory(FilePath);
+                if (File.Exists(file) && new FileInfo(file).Length > MaxSize * 1024L)
+                {
+                    File.Copy(file, file + ".bak", true);
+                    File.Delete(file);
+                }
+                File.AppendAllText(file, Line(application, type, priority, code, description, source, timeStamp) + Environment.NewLine);
             }
-            File.AppendAllText(file, Line(application, type, priority, code, description, source, timeStamp) + Environment.NewLine);
         }
     }
 
