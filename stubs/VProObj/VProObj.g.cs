@@ -119,7 +119,7 @@ namespace VProObj
 
     public enum eIMAGE_QUIESCED_STATE
     {
-        eIMAGE_QUIESCED_NONQUIESCED = 0
+        eIMAGE_QUIESCED_NONQUIESCED = -1
     }
 
     public enum eIMAGE_REASON

@@ -64,6 +64,7 @@ namespace GaldaLia.Tests
             Assert.Equal(1, selected);
             Assert.True(finishShown);
             Assert.Contains(asked, t => t.Contains("is refused"));
+            Assert.DoesNotContain(asked, t => t.Contains("quiesced")); // the points are no unquiesced ones
         }
 
         [Fact]
