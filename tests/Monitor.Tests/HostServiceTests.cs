@@ -6,6 +6,9 @@ using System.Net.Http;
 using System.Threading;
 using Xunit;
 
+// The host service and the publish service fixtures each take free ports: one after the other, so that no port is taken twice.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Monitor.Tests
 {
     /// <summary>HostService.exe under mono-service, on a free port written to its port.txt, with a certificate for that port.</summary>
