@@ -42,16 +42,8 @@ namespace GaldaLia.Tests
         [Fact]
         public void LostFileBackedUpBehindTheLicenceIsFoundByNameAndRecoveredToItsFolder()
         {
-            string name = "letter-" + Guid.NewGuid().ToString("N") + ".txt", docs = Path.Combine(folder, "Docs"), lost = Path.Combine(docs, "Sub", name);
-            Directory.CreateDirectory(Path.Combine(docs, "Sub"));
-            File.WriteAllText(lost, "dear");
-            File.WriteAllText(Path.Combine(docs, "other.txt"), "other");
-            ImageJob job = new ImageJobClass();
-            UIMainUtils.InitFileImageJob(job);
-            FileBackup.FileBackup backup = (FileBackup.FileBackup)(job as IImageJob3).FileBackup;
-            UIMainUtils.PopulateFileBackupItems(new ArrayList { new FolderSelection(docs) { IncludeSubfolders = true } }, backup);
-            // The engine's backup run, which the program's licence refuses.
-            backup.UpdateCatalog(Path.Combine(folder, "Backups"));
+            string name = "letter-" + Guid.NewGuid().ToString("N") + ".txt", lost = Path.Combine(folder, "Docs", "Sub", name);
+            BackUp(DocumentsJob(Path.Combine("Sub", name), "other.txt"));
             File.Delete(lost);
 
             UCtrlSearchLocalFileFolder search = null;
@@ -81,7 +73,7 @@ namespace GaldaLia.Tests
                 }, () => form.ShowDialog(), form);
             }
             Assert.Equal(1, search.FileItemCount);
-            Assert.Equal("dear", File.ReadAllText(lost));
+            Assert.Equal(Path.Combine("Sub", name), File.ReadAllText(lost));
             Assert.Equal(new[] { "DlgFileFolderRestoreFile", "AlertDialog" }, shown.Where(s => s != "DlgFileFolderRestoreProgress"));
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using VPro.GaldaLia;
 using VProObj;
@@ -12,12 +11,8 @@ namespace GaldaLia.Tests
         [Fact]
         public void FileAndFolderJobRunBacksUpItsFilesIntoItsDestinationWhereSearchFindsThem()
         {
-            string name = "report-" + Guid.NewGuid().ToString("N") + ".txt", docs = Path.Combine(folder, "Docs"), destination = Path.Combine(folder, "Backups");
-            Directory.CreateDirectory(docs);
-            File.WriteAllText(Path.Combine(docs, name), "figures");
-            ImageJob job = new ImageJobClass { DisplayName = "Documents" };
-            UIMainUtils.InitFileImageJob(job);
-            UIMainUtils.PopulateFileBackupItems(new ArrayList { new FolderSelection(docs) }, (FileBackup.FileBackup)(job as IImageJob3).FileBackup);
+            string name = "report-" + Guid.NewGuid().ToString("N") + ".txt", destination = Path.Combine(folder, "Backups");
+            ImageJob job = DocumentsJob(name);
             Assert.True(UIMainUtils.PopulateFileBackupVolumes(conn, null, job, destination, "", "", null, false));
             protector.AddImageJob(job);
             // The engine's run, behind the licence check that stops the program's.
