@@ -41,6 +41,7 @@ namespace IFrameSDK.Iframe2
         protected InstallStatusControl m_statusController;
         protected BaseDialog m_Dlg;
         protected Thread m_installThread = null;
+        private Thread m_progressThread = null;
 
         /// <summary>
         /// public flags used to denote the return status of the installation.
@@ -202,8 +203,8 @@ namespace IFrameSDK.Iframe2
             if (!m_Dlg.Silent)
             {
                 // start the thread to update the UI with the install progress
-                Thread progress_thread = new Thread(new ThreadStart(this.Install_Progress_Thread));
-                progress_thread.Start();
+                m_progressThread = new Thread(new ThreadStart(this.Install_Progress_Thread));
+                m_progressThread.Start();
             }
             else
             {
@@ -567,9 +568,13 @@ namespace IFrameSDK.Iframe2
 
         }
 
+        /// <summary>
+        /// Done once the install is over and its progress thread has removed the status key, so the next
+        /// product's install does not write that key while it is being deleted.
+        /// </summary>
         public bool IsComplete()
         {
-            return m_bInstallDone;
+            return m_bInstallDone && (m_progressThread == null || !m_progressThread.IsAlive);
         }
 
         /// <summary>
