@@ -6,6 +6,9 @@ using netDumbster.smtp;
 using SendEMail;
 using Xunit;
 
+// One test class at a time: Mono once crashed (SIGSEGV loading metadata on a pool thread) with the classes run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class SendMailTests
 {
     [Fact]
