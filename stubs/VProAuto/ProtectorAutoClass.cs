@@ -1,5 +1,5 @@
 // Stand-in for the backup engine's automation root (VProAuto.ProtectorAuto). The engine cannot be had here:
-// this one serves this machine only, keeps its jobs, history and events in memory per instance,
+// this one serves this machine only, keeps its jobs, extension groups, history and events in memory per instance,
 // answers unlicensed and refuses every licence key.
 using System;
 using System.Collections.Generic;
@@ -18,6 +18,7 @@ namespace VProAuto
         const int LicenceRefused = -2147467259;
         readonly List<ImageJob> imageJobs = new List<ImageJob>();
         readonly List<IP2vSystemInfo> conversionJobs = new List<IP2vSystemInfo>();
+        readonly List<FileBackup.ExtensionGroupClass> extensionGroups = new List<FileBackup.ExtensionGroupClass>();
         readonly List<EventLogRecord> events = new List<EventLogRecord>();
         readonly Dictionary<string, List<object>> images = new Dictionary<string, List<object>>(StringComparer.OrdinalIgnoreCase);
         readonly NotificationHandlerMap notificationHandlers = new NotificationHandlerMap();
@@ -159,9 +160,16 @@ namespace VProAuto
 
         public void DisableConversionJob(object id) { var j = GetConversionJob(id) as IP2vSystemInfo2; if (j != null) j.Enabled = false; }
 
+        public object[] ExtensionGroups { get { return extensionGroups.Cast<object>().ToArray(); } set { } }
+
+        public void AddExtensionGroup(object group) { extensionGroups.Add((FileBackup.ExtensionGroupClass)group); }
+
+        public void RemoveExtensionGroup(object id) { extensionGroups.RemoveAll(g => g.Id == Convert.ToString(id)); }
+
         /// <summary>Runs a backup job now: writes one image file per volume into the job's destination folder,
         /// records it in the volume's history and logs an event; a file and folder job backs up its files into the
-        /// catalog in its destination instead.</summary>
+        /// catalog in its destination instead, a selector's group IDs standing for the extensions of the engine's
+        /// groups of those IDs while it runs, as the job's preview takes them.</summary>
         public void RunJob(ImageJob job, eIMAGE_TYPE type)
         {
             CheckConnected();
@@ -179,7 +187,12 @@ namespace VProAuto
                 if (job.Type == eIMAGE_TYPE.eIMAGE_TYPE_FILE_FOLDER)
                 {
                     // Its volumes are those that hold its files, all backed up to the one destination: one run.
-                    ((FileBackup.FileBackup)((IImageJob3)job).FileBackup).UpdateCatalog(loc.Path);
+                    var fb = (FileBackup.FileBackup)((IImageJob3)job).FileBackup;
+                    foreach (FileBackup.Selector sel in fb.GetSelectors())
+                        foreach (object ext in sel.GetExtensionGroupIds().SelectMany(id => extensionGroups.Where(g => g.Id == Convert.ToString(id))).SelectMany(g => g.GetExtensions()))
+                            sel.AddExtension(ext);
+                    fb.UpdateCatalog(loc.Path);
+                    foreach (FileBackup.Selector sel in fb.GetSelectors()) sel.ClearExtensions();
                     Log(eEVENTLOG_TYPE.EVENTLOG_TYPE_INFORMATION, "Files and folders of backup job \"" + job.DisplayName + "\" backed up to " + loc.Path);
                     break;
                 }

@@ -217,9 +217,6 @@ namespace VProAuto
         public bool PrependUniqueFileName { get; set; }
         public bool TrayVisibility { get; set; }
         public object[] get_CommandFilesEx(object a0, object a1, object a2, object a3) { return default; }
-        public void AddExtensionGroup(object a0) { }
-        public object[] ExtensionGroups { get; set; }
-        public void RemoveExtensionGroup(object a0) { }
         public bool EnableGoogleDesktop { get; set; }
         public string GetEncryptedESXServerKey(object a0) { return default; }
         public bool GetTrayOptions(object a0) { return default; }
