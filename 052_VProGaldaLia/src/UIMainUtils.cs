@@ -384,11 +384,12 @@ namespace VPro.GaldaLia
 
 		public static FolderSelection[] GetPredefinedFolders()
 		{
-			// A folder the system does not have (an empty path) is not offered; each row is shown by its folder's name.
+			// A folder the system does not have (an empty path) is not offered; each row is shown by its folder's name, and its
+			// folder ends in the separator, as RestoreFolderItem.ReplaceWellKnownFolders expects of the preview's keys.
 			return new[] { Environment.SpecialFolder.MyDocuments, Environment.SpecialFolder.Desktop, Environment.SpecialFolder.Favorites }
 				.Select(f => Environment.GetFolderPath(f)).Where(p => p.Length > 0).Select(p =>
 				{
-					FolderSelection fs = new FolderSelection(Path.GetFileName(p.TrimEnd('\\', '/')), p) { IncludeSubfolders = true };
+					FolderSelection fs = new FolderSelection(Path.GetFileName(p.TrimEnd('\\', '/')), SlashAppend(p)) { IncludeSubfolders = true };
 					fs.ShowProperties();
 					return fs;
 				}).ToArray();
