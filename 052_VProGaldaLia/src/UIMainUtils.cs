@@ -169,6 +169,7 @@ namespace VPro.GaldaLia
 		public static bool FindInArray(IEnumerable list, object value)
 		{
 			if (list == null) return false;
+			if (value is string[]) return NormalizePath((string[])value).All(f => FindInArray(list, f));
 			foreach (object o in list)
 				if (string.Equals(Convert.ToString(o), Convert.ToString(value), StringComparison.OrdinalIgnoreCase))
 					return true;

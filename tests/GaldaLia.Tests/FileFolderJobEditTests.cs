@@ -30,5 +30,33 @@ namespace GaldaLia.Tests
             Assert.Equal(UIMainUtils.GetPredefinedFolders().Select(f => f.FolderName), rows.Select(r => ((FolderSelection)r).FolderName));
             Assert.All(rows, r => Assert.True(r.Checked));
         }
+
+        [Fact]
+        public void ExcludedFoldersTickedInAdvancedOptionsShowTickedWhenReopened()
+        {
+            ImageJob job = DocumentsJob();
+            // Shows the dialog as the job's properties page does, returns its boxes and ticks them so before OK.
+            bool[] Reopen(bool[] ticked)
+            {
+                bool[] shown = null;
+                using (DlgFileFolderAdvOptions dlg = new DlgFileFolderAdvOptions(conn, job))
+                {
+                    dlg.Shown += delegate
+                    {
+                        CheckBox[] boxes = new[] { "m_cbxWindows", "m_cbxProgramFiles", "m_cbxTemporary", "m_cbxInternetCache" }.Select(n => Find<CheckBox>(dlg, n)).ToArray();
+                        shown = boxes.Select(b => b.Checked).ToArray();
+                        for (int i = 0; i < boxes.Length; i++) boxes[i].Checked = ticked[i];
+                        Find<Button>(dlg, "m_btnOK").PerformClick();
+                    };
+                    Assert.Empty(Answering(f => DialogResult.OK, () => dlg.ShowDialog(), dlg));
+                }
+                return shown;
+            }
+            // Here the Windows, program files and Internet cache folders are all "", so they go together.
+            bool[] some = { true, true, false, true }, others = { false, false, true, false };
+            Reopen(some);
+            Assert.Equal(some, Reopen(others));
+            Assert.Equal(others, Reopen(others));
+        }
     }
 }
