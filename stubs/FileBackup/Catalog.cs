@@ -100,10 +100,21 @@ namespace FileBackup
     public partial class SelectorClass
     {
         readonly List<object> extensionGroupIds = new List<object>();
+        readonly List<string> extensions = new List<string>();
 
-        public void AddExtension(object a0) { extensionGroupIds.Add(a0); }
-        public void ClearExtensions() { extensionGroupIds.Clear(); }
+        /// <summary>Adds an extension group's ID (EXTENSION_GROUP_... or a {GUID}), or else a name pattern ("*.jpg").</summary>
+        public void AddExtension(object a0)
+        {
+            string s = Convert.ToString(a0);
+            if (s.StartsWith("EXTENSION_GROUP_") || Guid.TryParseExact(s, "B", out _)) extensionGroupIds.Add(a0); else extensions.Add(s);
+        }
+
+        /// <summary>Removes the name patterns; the group IDs stay.</summary>
+        public void ClearExtensions() { extensions.Clear(); }
         public object[] GetExtensionGroupIds() { return extensionGroupIds.ToArray(); }
+
+        /// <summary>The name patterns, one of which the files taken match; none: every file is taken.</summary>
+        internal string[] Patterns() { return extensions.ToArray(); }
     }
 
     public partial class FBStatusClass
@@ -142,23 +153,42 @@ namespace FileBackup
         public object GetExcludedFolders() { return excluded.ToArray(); }
         public void ClearExcludedFolders() { excluded.Clear(); }
 
-        /// <summary>The files the selectors select (a selector of "*", every drive, is not taken; extension groups are not
-        /// told apart), found as they are enumerated, from the selectors and excluded folders set now.</summary>
-        IEnumerable<string> Selected()
+        /// <summary>The files the selectors select (a selector of "*" those of each ready fixed volume; a selector with
+        /// name patterns those that match one), found as they are enumerated while going, from the selectors, their
+        /// patterns and the excluded folders set now (an empty one excludes nothing).</summary>
+        IEnumerable<string> Selected(Func<bool> going)
         {
-            string[] skip = excluded.Select(x => x.TrimEnd('\\', '/') + Path.DirectorySeparatorChar).ToArray();
-            return selectors.ToArray().SelectMany(sel => File.Exists(sel.Folder) ? new[] { sel.Folder }
-                : sel.Folder != "*" && Directory.Exists(sel.Folder)
-                    ? Directory.EnumerateFiles(sel.Folder, "*", sel.IncludeSubFolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly)
-                        .Where(f => !skip.Any(x => f.StartsWith(x, StringComparison.OrdinalIgnoreCase)))
-                    : new string[0]).Distinct();
+            string[] skip = excluded.Where(x => x.Length > 0).Select(x => x.TrimEnd('\\', '/') + Path.DirectorySeparatorChar).ToArray();
+            Func<string, bool> kept = f => !skip.Any(x => f.StartsWith(x, StringComparison.OrdinalIgnoreCase));
+            // Other file systems (on Linux /proc, /sys, ...) are mounted on folders of a volume; the walk leaves them out.
+            var mounts = new HashSet<string>(File.Exists("/proc/mounts") ? File.ReadAllLines("/proc/mounts").Select(l => l.Split(' ')[1]) : new string[0]);
+            return selectors.Select(sel => new { sel.Folder, sel.IncludeSubFolders, patterns = ((SelectorClass)sel).Patterns() }).ToArray()
+                .SelectMany(sel => (File.Exists(sel.Folder) ? new[] { sel.Folder }
+                    : sel.Folder == "*" ? DriveInfo.GetDrives().Where(d => d.IsReady && d.DriveType == DriveType.Fixed)
+                        .SelectMany(d => Walk(d.Name, f => kept(f + Path.DirectorySeparatorChar) && !mounts.Contains(f), going))
+                    : Directory.Exists(sel.Folder)
+                        ? Directory.EnumerateFiles(sel.Folder, "*", sel.IncludeSubFolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).Where(kept)
+                        : new string[0]).Where(f => sel.patterns.Length == 0 || sel.patterns.Any(p => Catalog.Matches(Path.GetFileName(f), p)))).Distinct();
+        }
+
+        /// <summary>The files in the folder and in the subfolders walked, while going; not through links, and past the
+        /// folders it cannot read.</summary>
+        static IEnumerable<string> Walk(string folder, Func<string, bool> walked, Func<bool> going)
+        {
+            string[] files = new string[0];
+            DirectoryInfo[] folders = new DirectoryInfo[0];
+            try { files = Directory.GetFiles(folder); folders = new DirectoryInfo(folder).GetDirectories(); }
+            catch (Exception e) when (e is UnauthorizedAccessException || e is IOException) { }
+            foreach (string f in files) yield return f;
+            foreach (DirectoryInfo d in folders.Where(d => going() && (d.Attributes & FileAttributes.ReparsePoint) == 0 && walked(d.FullName)))
+                foreach (string f in Walk(d.FullName, walked, going)) yield return f;
         }
 
         /// <summary>Backs up the selected files into the catalog under the folder and makes that catalog known; with no
         /// selectors it only makes known a catalog that is already there (an import).</summary>
         public void UpdateCatalog(object a0)
         {
-            string[] files = Selected().ToArray();
+            string[] files = Selected(() => true).ToArray();
             Catalog.Update(Convert.ToString(a0), files, (file, done) => status = FBStatusClass.Running(eSTATUS.iam_running, file, done, files.Length));
             status = new FBStatusClass();
         }
@@ -168,8 +198,8 @@ namespace FileBackup
         /// <summary>Starts listing, on a thread of its own, the files a backup would copy, with their sizes and dates.</summary>
         public void Preview()
         {
-            IEnumerable<string> files = Selected();
             Thread thread = null;
+            IEnumerable<string> files = Selected(() => previewing == thread);
             thread = new Thread(() =>
             {
                 try

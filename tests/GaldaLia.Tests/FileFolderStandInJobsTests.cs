@@ -36,9 +36,22 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
-        public void PreviewFromEditSettingsListsTheJobsFilesAndTheirSize()
+        public void PreviewFromEditSettingsListsTheJobsFilesOfItsTypesAndTheirSize()
         {
-            ImageJob job = DocumentsJob("a.txt", Path.Combine("Sub", "bb.txt"));
+            // Docs limited to pictures, and a type of the user's ticked in the list (every drive), but not in Docs/Skip.
+            string token = Guid.NewGuid().ToString("N"), docs = Path.Combine(folder, "Docs");
+            ImageJob job = DocumentsJob("a.jpg", Path.Combine("Sub", "bb.jpg"), "c.dat", "e." + token, Path.Combine("Skip", "f." + token));
+            DisplayExtensionGroup mine = new DisplayExtensionGroup { Name = "Mine", Extensions = new[] { "*." + token } };
+            protector.ExtensionGroups = new object[] { mine.GetExtensionGroup() };
+            FolderSelection pictures = new FolderSelection(docs) { IncludeSubfolders = true };
+            pictures.AddExtensionGroup(ProtectorUtils.GetDefaultExtensionGroups().Single(g => g.Id == "EXTENSION_GROUP_PICTURE"));
+            FileBackup.FileBackup fb = (FileBackup.FileBackup)(job as IImageJob3).FileBackup;
+            UIMainUtils.PopulateFileBackupItems(new ArrayList { pictures, mine }, fb);
+            fb.AddExcludedFolder(Path.Combine(docs, "Skip"));
+            fb.AddExcludedFolder(UIMainUtils.GetSystemFolder(UIMainUtils.SystemFolder.Windows, true)[0]); // the Windows folder: "" here
+            // To be short, the walk of the drives leaves out the top folders but the temporary folder's.
+            foreach (string top in Directory.GetDirectories(Path.GetPathRoot(folder)).Where(d => !folder.StartsWith(d + Path.DirectorySeparatorChar)))
+                fb.AddExcludedFolder(top);
             string[] listed = null;
             string total = null;
             using (WizardAddProtection wizard = new WizardAddProtection(conn, job, false, false))
@@ -60,8 +73,9 @@ namespace GaldaLia.Tests
                     return DialogResult.Cancel;
                 }, () => wizard.ShowDialog(), wizard);
             }
-            Assert.Equal(new[] { "a.txt", "bb.txt" }, listed);
-            Assert.Equal(VPro.GaldaLia.Resources.StringTable.Format("UIM_MSG_SIZE_OF_DATA", "2", UIMainUtils.GetSizeString(5 + 10)), total);
+            Assert.Equal(new[] { "a.jpg", "bb.jpg", "e." + token }, listed);
+            Assert.Equal(VPro.GaldaLia.Resources.StringTable.Format("UIM_MSG_SIZE_OF_DATA", "3", UIMainUtils.GetSizeString(5 + 10 + 34)), total);
+            Assert.Equal(new object[] { "EXTENSION_GROUP_PICTURE" }, ((FileBackup.Selector)fb.GetSelectors()[0]).GetExtensionGroupIds()); // the job keeps its types
         }
 
         [Fact]
