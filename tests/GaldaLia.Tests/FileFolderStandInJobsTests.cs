@@ -42,7 +42,7 @@ namespace GaldaLia.Tests
             string token = Guid.NewGuid().ToString("N"), docs = Path.Combine(folder, "Docs");
             ImageJob job = DocumentsJob("a.jpg", Path.Combine("Sub", "bb.jpg"), "c.dat", "e." + token, Path.Combine("Skip", "f." + token));
             DisplayExtensionGroup mine = new DisplayExtensionGroup { Name = "Mine", Extensions = new[] { "*." + token } };
-            protector.ExtensionGroups = new object[] { mine.GetExtensionGroup() };
+            ProtectorUtils.SetExtensionGroups(protector, ProtectorUtils.GetExtensionGroups(protector).Concat(new[] { mine }).ToArray());
             FolderSelection pictures = new FolderSelection(docs) { IncludeSubfolders = true };
             pictures.AddExtensionGroup(ProtectorUtils.GetDefaultExtensionGroups().Single(g => g.Id == "EXTENSION_GROUP_PICTURE"));
             FileBackup.FileBackup fb = (FileBackup.FileBackup)(job as IImageJob3).FileBackup;
@@ -76,6 +76,11 @@ namespace GaldaLia.Tests
             Assert.Equal(new[] { "a.jpg", "bb.jpg", "e." + token }, listed);
             Assert.Equal(VPro.GaldaLia.Resources.StringTable.Format("UIM_MSG_SIZE_OF_DATA", "3", UIMainUtils.GetSizeString(5 + 10 + 34)), total);
             Assert.Equal(new object[] { "EXTENSION_GROUP_PICTURE" }, ((FileBackup.Selector)fb.GetSelectors()[0]).GetExtensionGroupIds()); // the job keeps its types
+            // The engine's run (behind the licence check that stops the program's) copies the same files.
+            string destination = Path.Combine(folder, "Backups");
+            Assert.True(UIMainUtils.PopulateFileBackupVolumes(conn, null, job, destination, "", "", null, false));
+            protector.RunJob(job, eIMAGE_TYPE.eIMAGE_TYPE_FULL);
+            Assert.Equal(listed, File.ReadAllLines(Path.Combine(destination, "FileBackupCatalog", "catalog.txt")).Select(l => Path.GetFileName(l.Split('\t')[1])).OrderBy(n => n));
         }
 
         [Fact]
