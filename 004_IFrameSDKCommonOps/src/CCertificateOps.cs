@@ -24,14 +24,14 @@ namespace IFrameSDK.CommonOps
                 string issuerName = cert.IssuerName.Name;
                 store.Open(OpenFlags.ReadWrite);
                 
-                // The duplicate check only matches on issuer distinguished name. Any certificate
-                // from the same issuer counts as present. With an empty issuer the check is
+                // The duplicate check matches on the certificate thumbprint, so only the same
+                // certificate counts as present. With an empty issuer the check is
                 // skipped and the certificate is always added.
                 if(checkExists && !string.IsNullOrEmpty(issuerName) )
                 {
                     // The last argument, false, makes Find return certificates without validating
                     // them, so expired or untrusted ones also count.
-                    if (store.Certificates.Find(X509FindType.FindByIssuerDistinguishedName, issuerName, false).Count > 0)
+                    if (store.Certificates.Find(X509FindType.FindByThumbprint, cert.Thumbprint, false).Count > 0)
                     {
                         added = true;
                     }
