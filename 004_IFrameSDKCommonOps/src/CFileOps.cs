@@ -182,7 +182,7 @@ namespace IFrameSDK.CommonOps
                 if (-1 == nIndex)
                     return bRC;
 
-                szDirPath = szWorkingDir.Substring(0, nIndex+1);
+                szDirPath = szWorkingDir.Substring(0, nIndex);
 				// A parent that is only a drive such as C: gets a backslash, so it names the drive
 				// root and not the current directory on that drive.
 				if(szDirPath.EndsWith(":"))
@@ -500,7 +500,7 @@ namespace IFrameSDK.CommonOps
         {
             // The third argument of File.Copy means overwrite, so true replaces an existing target
             // and false throws if the target exists.
-            System.IO.File.Copy(sSrcFile, sTargetFile, bDontOverwrite);
+            System.IO.File.Copy(sSrcFile, sTargetFile, !bDontOverwrite);
             // just in case the file exists and is read only, make sure the file is writable
             System.IO.File.SetAttributes(sTargetFile, System.IO.FileAttributes.Normal);
             return true;
@@ -858,14 +858,13 @@ namespace IFrameSDK.CommonOps
 			directories = Directory.GetDirectories(sDirName);
 
 			// A leading * is dropped so a pattern like *.log becomes a suffix match on .log. An
-			// empty sExclude matches every file name, so no file is deleted.
-			if(sExclude.StartsWith("*"))
-				sExclude = sExclude.TrimStart('*');
+			// empty sExclude excludes nothing, so every file is deleted.
+			string sSuffix = sExclude.TrimStart('*');
 
 			// remove all files in this directory
 			foreach(string fileName in files)
 			{
-				if(!fileName.EndsWith(sExclude))
+				if(sExclude.Length == 0 || !fileName.EndsWith(sSuffix))
 				{
 					// Attributes are reset to Normal first so read-only files can be deleted.
 					File.SetAttributes(fileName, FileAttributes.Normal);
@@ -882,8 +881,9 @@ namespace IFrameSDK.CommonOps
 			}
 
 			// This runs after all files and subdirectories have been handled. If any excluded file
-			// was kept, the directory is not empty and Delete throws.
-			Directory.Delete(sDirName);
+			// was kept, the directory is not empty and is left in place.
+			if(Directory.GetFileSystemEntries(sDirName).Length == 0)
+				Directory.Delete(sDirName);
 			return true;
 		}
 
@@ -1156,8 +1156,8 @@ namespace IFrameSDK.CommonOps
 				foreach (string sD in System.Environment.GetLogicalDrives())
 				{
 					// The drive counts only if it is a logical drive, compared in the C:\ form
-					// that GetLogicalDrives returns. The case must match exactly.
-					if (sD == (sDrive + "\\"))
+					// that GetLogicalDrives returns. Case is ignored.
+					if (string.Equals(sD, sDrive + "\\", StringComparison.OrdinalIgnoreCase))
 					{
 						System.IO.DriveInfo oD = new System.IO.DriveInfo(sDrive);
 						lDiskSpace = oD.AvailableFreeSpace;
