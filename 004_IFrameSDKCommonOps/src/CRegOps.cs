@@ -371,9 +371,9 @@ namespace IFrameSDK.CommonOps
                     }
                     else
                     {
-                        // A failed WMI read leaves this method returning 0 with oValue set to 0.
-                        // Callers cannot tell that apart from a stored zero.
+                        // A failed WMI read sets oValue to 0 and returns -1.
                         oValue = 0;
+                        return -1;
                     }
                 }
             }
@@ -1102,7 +1102,7 @@ namespace IFrameSDK.CommonOps
 
         /// <summary>
         /// Reads into the caller's existing array, so bRead must already be allocated. Its length
-        /// is not used for the size; the size passed is 4 bytes.
+        /// is passed as the buffer size.
         /// </summary>
         protected int ReadNativeValueReg(ref Byte[] bRead, string szValueName, string sSubKey, RegistryHive oHive, string sMachineName)
         {
@@ -1113,13 +1113,12 @@ namespace IFrameSDK.CommonOps
                 if (RegOpenKeyEx(pRegHandle, sSubKey, 0, KEY_ALL_ACCESS | WowNodeFlag, out pRegKey) == 0)
                 {
                     UInt32 valueType = 0;
-                    UInt32 bufferSize = (UInt32)(4);
+                    UInt32 bufferSize = (UInt32)(bRead.Length);
 
                     int nRet = RegQueryValueExBinary(pRegKey, szValueName, 0, ref valueType, bRead, ref bufferSize);
                     RegCloseKeyNative(pRegKey);
-                    // Success here requires the stored type to be 4, the same type check the DWORD
-                    // overload uses.
-                    if ((nRet == 0) && (valueType == 4))
+                    // Success here requires the stored type to be REG_BINARY (3).
+                    if ((nRet == 0) && (valueType == 3))
                     {
                         RegCloseKeyNative(pRegHandle);
                         return 0;
