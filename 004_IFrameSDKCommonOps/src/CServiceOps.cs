@@ -139,6 +139,8 @@ namespace IFrameSDK.CommonOps
                     // Connect!
                     ManagementScope oScopeNew = new ManagementScope(oWMIScopePath, oConnOptions);
                     oScopeNew.Connect();
+                    if (sMachName != ".")
+                        oScope = oScopeNew;
                 }
                 else if (oScope != null)
                 {
@@ -384,6 +386,8 @@ namespace IFrameSDK.CommonOps
 
                     //Connect
                     oNewScope.Connect();
+                    if (sMachName != ".")
+                        oScope = oNewScope;
                 }
                 else if (oScope != null)
                 {
