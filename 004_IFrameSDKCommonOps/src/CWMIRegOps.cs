@@ -118,7 +118,7 @@ namespace IFrameSDK.CommonOps
                 // StdRegProv reports Win32 error codes in returnValue, and 0 means success.
                 // Creating a key that already exists also gives 0, and missing parent keys are
                 // created too.
-                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("CreateKey", oManParam, null))["returnValue"];
+                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("CreateKey", oManParam, GetInvokeOptions()))["returnValue"];
                 if (nRetVal != 0)
                     return (int)nRetVal;
                 else
@@ -299,9 +299,8 @@ namespace IFrameSDK.CommonOps
                 oManParam["sSubKeyName"] = strKey;
                 oManParam["sValueName"] = strValue;
 
-                // No architecture context is passed, so this read uses the provider's default view
-                // whatever WowNodeFlag holds.
-                ManagementBaseObject oRetObj = oManClass.InvokeMethod("GetMultiStringValue", oManParam, null);
+                // The architecture context follows WowNodeFlag, as in the existence check.
+                ManagementBaseObject oRetObj = oManClass.InvokeMethod("GetMultiStringValue", oManParam, GetInvokeOptions());
                 strVal = (string[])(oRetObj)["sValue"];
                 UInt32 nRetVal = (UInt32)(oRetObj)["returnValue"];
                 if (nRetVal != 0)
@@ -342,7 +341,7 @@ namespace IFrameSDK.CommonOps
                 oManParam["sSubKeyName"] = strKey;
                 oManParam["sValueName"] = strValue;
 
-                ManagementBaseObject oRetObj = oManClass.InvokeMethod("GetBinaryValue", oManParam, null);
+                ManagementBaseObject oRetObj = oManClass.InvokeMethod("GetBinaryValue", oManParam, GetInvokeOptions());
                 // The "as" cast leaves nVal null when the provider returns no data, instead of
                 // throwing.
                 nVal = (oRetObj)["uValue"] as byte[];
@@ -431,8 +430,8 @@ namespace IFrameSDK.CommonOps
 
             try
             {
-                // No architecture context is passed, so writes go to the provider's default view
-                // even when WowNodeFlag asks for 32-bit.
+                // The architecture context follows WowNodeFlag, so writes go to the same view
+                // that reads use.
                 ManagementClass oManClass = new ManagementClass(oScope, new ManagementPath("StdRegProv"), null);
                 ManagementBaseObject oManParams = oManClass.GetMethodParameters("SetDWORDValue");
                 oManParams["hDefKey"] = nHive;
@@ -440,7 +439,7 @@ namespace IFrameSDK.CommonOps
                 oManParams["sValueName"] = strValue;
                 oManParams["uValue"] = nVal;
 
-                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("SetDWORDValue", oManParams, null))["returnValue"];
+                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("SetDWORDValue", oManParams, GetInvokeOptions()))["returnValue"];
                 if (nRetVal != 0)
                     return (int)nRetVal;
                 else
@@ -468,7 +467,7 @@ namespace IFrameSDK.CommonOps
                 oManParams["sValueName"] = strValue;
                 oManParams["sValue"] = strVal;
 
-                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("SetStringValue", oManParams, null))["returnValue"];
+                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("SetStringValue", oManParams, GetInvokeOptions()))["returnValue"];
                 if (nRetVal != 0)
                     return (int)nRetVal;
                 else
@@ -619,8 +618,7 @@ namespace IFrameSDK.CommonOps
         }
 
         /// <summary>
-        /// Only three hives are mapped. Users, CurrentConfig and every other hive fall back to
-        /// HKEY_LOCAL_MACHINE.
+        /// Five hives are mapped. Every other hive falls back to HKEY_LOCAL_MACHINE.
         /// </summary>
         public UInt32 GetRegHive(RegistryHive oHive)
         {
@@ -630,8 +628,27 @@ namespace IFrameSDK.CommonOps
                 return CWMIRegOps.HKEY_CURRENT_USER;
             else if (oHive == RegistryHive.LocalMachine)
                 return CWMIRegOps.HKEY_LOCAL_MACHINE;
+            else if (oHive == RegistryHive.Users)
+                return CWMIRegOps.HKEY_USERS;
+            else if (oHive == RegistryHive.CurrentConfig)
+                return CWMIRegOps.HKEY_CURRENT_CONFIG;
             else
                 return CWMIRegOps.HKEY_LOCAL_MACHINE;
+        }
+
+        // Builds invoke options that ask for the 32-bit view when WowNodeFlag requests it.
+        private InvokeMethodOptions GetInvokeOptions()
+        {
+            InvokeMethodOptions opts = new InvokeMethodOptions();
+            opts.Context = null;
+            if (m_WowNodeFlag == KEY_WOW64_32KEY) // 32-bit .net app
+            {
+                ManagementNamedValueCollection opContext = new ManagementNamedValueCollection();
+                opContext.Add("__ProviderArchitecture", 32);
+                opContext.Add("__RequiredArchitecture", true);
+                opts.Context = opContext;
+            }
+            return opts;
         }
         #endregion
     }
