@@ -258,6 +258,10 @@ namespace EsxSupport
                             {
                                 browserResult = browserResults[i];
                                 fileInfos = browserResult.file;
+                                if (fileInfos == null)
+                                {
+                                    continue;
+                                }
 
                                 string folderName = browserResult.folderPath;
                                 for (int j = 0; j < fileInfos.Length; j++)
