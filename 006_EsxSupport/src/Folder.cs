@@ -147,7 +147,8 @@ namespace EsxSupport
         }
 
         /// <summary>
-        /// Makes Path + "/" + newName with a fresh connection; with Path "[store1] a" and newName
+        /// Makes Path + "/" + newName (a space instead of "/" for a volume root) with a fresh
+        /// connection; with Path "[store1] a" and newName
         /// "b" that gives "[store1] a/b". The final false argument means parent folders are not
         /// created.
         /// </summary>
@@ -165,7 +166,7 @@ namespace EsxSupport
                     servConn.Connect();
 
                     ManagedObjectReference fileManager = servConn._Sic.fileManager;
-                    servConn._Service.MakeDirectory(fileManager, Path + "/" + newName, null, false);
+                    servConn._Service.MakeDirectory(fileManager, Path + (Path.IndexOf(']') == Path.Length - 1 ? " " : "/") + newName, null, false);
                 }
                 catch(Exception e)
                 {
@@ -205,8 +206,8 @@ namespace EsxSupport
                                                                   fileManager,
                                                                   Path,
                                                                   null);
-                    // The wait returns on either terminal state. The result is not checked, so a
-                    // task that ends in error does not raise anything here.
+                    // The wait returns on either terminal state. A task that does not end in
+                    // success raises an exception here.
                     object[] result = servConn.WaitForValues(
                                    task,
                                    new string[] { "info.state", "info.result" },
@@ -214,6 +215,10 @@ namespace EsxSupport
                                    new object[][] { new object[] 
                                    { TaskInfoState.success, 
                                      TaskInfoState.error } });
+                    if (!TaskInfoState.success.Equals(result[0]))
+                    {
+                        throw new Exception("Error: Could not delete the folder.");
+                    }
                 }
                 catch (Exception e)
                 {
@@ -271,8 +276,7 @@ namespace EsxSupport
                                                                                                 newPath,
                                                                                                 null,
                                                                                                 false);
-                        // As in Delete, an error state ends the wait but the outcome is not
-                        // inspected.
+                        // As in Delete, an error state ends the wait and raises an exception.
                         object[] result = servConn.WaitForValues(
                                task,
                                new string[] { "info.state", "info.result" },
@@ -280,6 +284,10 @@ namespace EsxSupport
                                new object[][] { new object[] 
                                { TaskInfoState.success, 
                                  TaskInfoState.error } });
+                        if (!TaskInfoState.success.Equals(result[0]))
+                        {
+                            throw new Exception("Error: Could not rename the folder.");
+                        }
                     }//End-If Datacenter object reference
                     else
                     {
