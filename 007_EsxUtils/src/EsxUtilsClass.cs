@@ -414,7 +414,8 @@ namespace EsxUtils
                 SvcConnection svcConn = m_ServConn;
                 ManagedObjectReference fileMgr = svcConn._Sic.fileManager;
                 ManagedObjectReference vmmor = new ManagedObjectReference();
-                // The reference is built from the Value string alone, as returned by CreateVM.
+                // The reference is built from the Value string returned by CreateVM and the VM type.
+                vmmor.type = "VirtualMachine";
                 vmmor.Value = strVmMoref;
                 ManagedObjectReference taskMOR = svcConn._Service.Destroy_Task(vmmor);
 
@@ -509,6 +510,7 @@ namespace EsxUtils
                 ID diskid = new ID();
                 diskid.id = strDiskid;
                 ManagedObjectReference vmmor = new ManagedObjectReference();
+                vmmor.type = "VirtualMachine";
                 vmmor.Value = vmMoRef;
                 // The disk is identified by the id returned from RegisterDisk, and the VM by its
                 // reference Value string.
