@@ -57,7 +57,7 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		byte[] array = null;
 		try
 		{
-			array = _mUserDataProtection.Protect(Encoding.Unicode.GetBytes(plainText));
+			array = _mUserDataProtection.Protect(Encoding.ASCII.GetBytes(plainText));
 			return new EncryptDecryptData().GetHexFromByteArray(array);
 		}
 		finally
@@ -100,7 +100,7 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		byte[] array = null;
 		try
 		{
-			array = _mUserDataProtection.Protect(Encoding.Unicode.GetBytes(plainText, 0, plainText.Length));
+			array = _mUserDataProtection.Protect(Encoding.ASCII.GetBytes(plainText, 0, plainText.Length));
 			return new EncryptDecryptData().GetHexFromByteArray(array);
 		}
 		finally
