@@ -145,6 +145,27 @@ internal sealed class _INotifyConnPtEvents_EventProvider :
   /// </summary>
   public void Dispose()
   {
+    bool lockTaken = false;
+    try
+    {
+      Monitor.Enter((object) this, ref lockTaken);
+      if (this.m_ConnectionPoint != null)
+      {
+        if (this.m_aEventSinkHelpers != null)
+        {
+          foreach (_INotifyConnPtEvents_SinkHelper aEventSinkHelper in this.m_aEventSinkHelpers)
+            this.m_ConnectionPoint.Unadvise(aEventSinkHelper.m_dwCookie);
+          this.m_aEventSinkHelpers = (ArrayList) null;
+        }
+        Marshal.ReleaseComObject((object) this.m_ConnectionPoint);
+        this.m_ConnectionPoint = (IConnectionPoint) null;
+      }
+    }
+    finally
+    {
+      if (lockTaken)
+        Monitor.Exit((object) this);
+    }
     GC.SuppressFinalize((object) this);
   }
 }
