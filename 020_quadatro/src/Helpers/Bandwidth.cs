@@ -87,9 +87,9 @@ namespace _quadatro.Helpers
          // Average() throws on an empty sequence, so numberOfPacketsToSend must be at least 1.
          symmetricLinkResults.RTT_Avg_ms = pingReplyInfo.Select(x => x.RTT_ms).Average();
          // Bits in both directions divided by the average RTT in ms. Example: 10 replies of 1000
-         // bytes each way give 160000 bits; at 20 ms that is 8000. If every attempt failed, the
+         // bytes each way give 160000 bits; at 20 ms that is 8000 bits per ms, reported as 8. If every attempt failed, the
          // average RTT is 0 and the result is Infinity or NaN.
-         symmetricLinkResults.MegabitsPerSecond = Math.Round(((symmetricLinkResults.BytesSent + symmetricLinkResults.BytesReceived) * 8) / symmetricLinkResults.RTT_Avg_ms, 2);
+         symmetricLinkResults.MegabitsPerSecond = Math.Round(((symmetricLinkResults.BytesSent + symmetricLinkResults.BytesReceived) * 8) / symmetricLinkResults.RTT_Avg_ms / 1000, 2);
 
          if (log.IsDebugEnabled)
             log.DebugFormat("ICMP requests completed to destination {0}", TargetHost);
