@@ -167,9 +167,10 @@ namespace _quadatro.Helpers
                 }
                 catch (Exception ex)
                 {
-                    log.DebugFormat("Measured Payload bytes MTU for remote device {0} is {1}. Msg: {2}", RemoteDevice, i - 1, ex.Message);
-                    // Returns i - 1 even though that size was never confirmed by a reply.
-                    return i - 1;
+                    int measured = i == 1240 ? 0 : i - 1;
+                    log.DebugFormat("Measured Payload bytes MTU for remote device {0} is {1}. Msg: {2}", RemoteDevice, measured, ex.Message);
+                    // Returns 0, meaning undetermined, when the first size fails, since no size was confirmed by a reply.
+                    return measured;
                 }
             }
 
