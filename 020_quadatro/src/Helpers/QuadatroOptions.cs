@@ -496,9 +496,8 @@ namespace _quadatro.Helpers
             {
                 log.ErrorFormat("Non compliant date time value passed of '{0}'. Using current date time for processing. Exception message: {1}", response,  ex.Message.Trim());
                 Console.WriteLine("Exception: Non compliant date time value passed of '{0}'. Using current date time for processing.", response);
-                // This fallback parses with the current culture, unlike the invariant culture used
-                // for the user's input.
-                RequestedStartExecutionDateTime = DateTime.Parse(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+                // This fallback parses with the invariant culture, like the user's input.
+                RequestedStartExecutionDateTime = DateTime.Parse(DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
             }
 
             // The default offered is always "1", not the current RequestedExecutionCycles.
