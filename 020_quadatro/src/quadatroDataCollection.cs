@@ -41,7 +41,7 @@ namespace _quadatro
                 //then we pause processing until that time arrives begin
                 //execution.
                 PauseProcessing.Sleep(
-                    quadatroOptions.RequestedStartExecutionDateTime - DateTime.Parse(DateTime.Now.ToString(CultureInfo.InvariantCulture)),
+                    quadatroOptions.RequestedStartExecutionDateTime - DateTime.Parse(DateTime.Now.ToString(CultureInfo.InvariantCulture), CultureInfo.InvariantCulture),
                     quadatroOptions.VqaExecution);
             }
             catch (Exception ex)
@@ -224,7 +224,7 @@ namespace _quadatro
                                 // invariant-culture string. With 3600 seconds left at 10:00:00, it
                                 // reads 11:00:00. The int cast throws if the lifetime exceeds int
                                 // range, and the catch then stores the placeholder.
-                                info.LeaseExpires = DateTime.Now.AddSeconds((int)item1.DhcpLeaseLifetime)
+                                info.LeaseExpires = DateTime.Now.AddSeconds(checked((int)item1.DhcpLeaseLifetime))
                                     .ToString(CultureInfo.InvariantCulture);
                             }
                             catch
@@ -869,8 +869,8 @@ namespace _quadatro
                         // window. For example, with 16,000,000 more sent and 8,000,000 more
                         // received over 2 seconds, the result is (2 + 1) / 2 = 1.50.
                         hop.LocalInterfaceUtilizedCapacityMbps = Math.Round((
-                            ((hopBasedPingStatistics.PingReplyInfos.LastOrDefault().LocalOutboundInterfaceBytesSent - hopBasedPingStatistics.PingReplyInfos.FirstOrDefault().LocalOutboundInterfaceBytesSent) / 8) / (1000 * 1000) +
-                            ((hopBasedPingStatistics.PingReplyInfos.LastOrDefault().LocalOutboundInterfaceBytesReceived - hopBasedPingStatistics.PingReplyInfos.FirstOrDefault().LocalOutboundInterfaceBytesReceived) / 8) / (1000 * 1000)) /
+                            ((hopBasedPingStatistics.PingReplyInfos.LastOrDefault().LocalOutboundInterfaceBytesSent - hopBasedPingStatistics.PingReplyInfos.FirstOrDefault().LocalOutboundInterfaceBytesSent) / 8.0) / (1000 * 1000) +
+                            ((hopBasedPingStatistics.PingReplyInfos.LastOrDefault().LocalOutboundInterfaceBytesReceived - hopBasedPingStatistics.PingReplyInfos.FirstOrDefault().LocalOutboundInterfaceBytesReceived) / 8.0) / (1000 * 1000)) /
                             timeWindow.TotalSeconds, 2);
 
                         // Available is total minus utilized, rounded to 2 places. For example, 125
