@@ -77,10 +77,12 @@ namespace _quadatro
                         try { networkInterface = getLocalEndpointUsedForTargetAddress(reply, log).Address.ToString(); }
                         catch { networkInterface = new IPEndPoint(IPAddress.Parse("0.0.0.0"), 0).Address.ToString(); }
 
+                        System.Net.NetworkInformation.NetworkInterface outboundInterface;
+                        NetworkIpAddressToInterface.TryGetValue(networkInterface, out outboundInterface);
+
                         // Speed is in bits per second, so dividing by 8 gives bytes: a 1 Gbps link
                         // gives 125,000,000. If the detected address is not a key in the map, the
-                        // indexer throws and the outer catch records that message as the status
-                        // instead.
+                        // interface speed and byte counts are recorded as 0.
                         pingReplyHostDetails.Add(new PingReplyInfo()
                         {
                             TargetHost = TargetHost,
@@ -92,9 +94,9 @@ namespace _quadatro
                             DontFragement = reply.Options.DontFragment,
                             Status = Enum.GetName(typeof(IPStatus), reply.Status),
                             LocalOutboundInterfaceIpAddress = networkInterface?.ToString(),
-                            LocalOutboundInterfaceSpeedBytes = (long)NetworkIpAddressToInterface[networkInterface].Speed / 8,
-                            LocalOutboundInterfaceBytesSent = NetworkIpAddressToInterface[networkInterface].GetIPStatistics().BytesSent,
-                            LocalOutboundInterfaceBytesReceived = NetworkIpAddressToInterface[networkInterface].GetIPStatistics().BytesReceived,
+                            LocalOutboundInterfaceSpeedBytes = outboundInterface != null ? (long)outboundInterface.Speed / 8 : 0,
+                            LocalOutboundInterfaceBytesSent = outboundInterface != null ? outboundInterface.GetIPStatistics().BytesSent : 0,
+                            LocalOutboundInterfaceBytesReceived = outboundInterface != null ? outboundInterface.GetIPStatistics().BytesReceived : 0,
                             DateTime = System.DateTime.UtcNow
                         });
 
