@@ -44,11 +44,11 @@ namespace _quadatro
 
                 // Optionally retrieve the hostname from the IP address in the reply.
                 try { hostName = System.Net.Dns.GetHostEntry(reply.Address).HostName; }
-                catch { hostName = reply.Address.ToString(); }
+                catch { hostName = (reply.Address == null) ? "n/a" : reply.Address.ToString(); }
                 
                 var ipType = "";
 
-                switch (reply.Address.AddressFamily)
+                switch (reply.Address?.AddressFamily)
                 {
                     case System.Net.Sockets.AddressFamily.InterNetwork:
                         ipType = "(IPv4)";
