@@ -114,9 +114,26 @@ namespace VxUpdate
                 // directly.
                 if (progresshandler != null)
                 {
-                    client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(progresshandler.Invoke);
+                    SynchronizationContext callerContext = SynchronizationContext.Current;
+                    client.DownloadProgressChanged += delegate(object s, DownloadProgressChangedEventArgs a)
+                    {
+                        if (callerContext != null)
+                            callerContext.Post(delegate { progresshandler(s, a); }, null);
+                        else
+                            progresshandler(s, a);
+                    };
                     client.DownloadFileCompleted += new AsyncCompletedEventHandler(DownloadFileEventCallback);
-                    client.DownloadFileAsync(downloadUri, sTempFilePath);
+                    // Start without the caller's context so the completion callback does not wait
+                    // on the thread that blocks below.
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    try
+                    {
+                        client.DownloadFileAsync(downloadUri, sTempFilePath);
+                    }
+                    finally
+                    {
+                        SynchronizationContext.SetSynchronizationContext(callerContext);
+                    }
                 }
                 else
                 {
