@@ -204,69 +204,86 @@ namespace VxUpdate
         {
             string sXMLMsg;
             bool IsValid = false;
+            string sLocalFeedFile = Path.GetTempFileName();
 
             try
             {
-                IsValid = VerifyXmlFile(_psInfo.sFeedFileURL);
-            }
-            catch(Exception e)
-            {
-                sXMLMsg = string.Format("GetUpdateFeed: VerifyXmlFile Exception - {0}, URL:{1}.",e.Message,_psInfo.sFeedFileURL);
-                Logger.Instance.LogError(sXMLMsg);
-
-                return VxUpdateErrors.GetUpdateFeedFailure;
-            }
-
-            if (IsValid == false)
-            {
                 try
                 {
-                    IsValid = VerifyXmlFile(_psInfo.sFeedFileURL);
+                    IsValid = DownloadAndVerifyFeed(sLocalFeedFile);
                 }
-                catch (Exception e)
+                catch(Exception e)
                 {
-                    sXMLMsg = string.Format("GetUpdateFeed: VerifyXmlFile Exception - {0}, URL:{1}.", e.Message, _psInfo.sFeedFileURL);
+                    sXMLMsg = string.Format("GetUpdateFeed: VerifyXmlFile Exception - {0}, URL:{1}.",e.Message,_psInfo.sFeedFileURL);
                     Logger.Instance.LogError(sXMLMsg);
 
                     return VxUpdateErrors.GetUpdateFeedFailure;
                 }
-            }
 
-            if (IsValid == false)
-            {
-                sXMLMsg = string.Format("GetUpdateFeed: {0} is corrupt.", _psInfo.sFeedFileURL);
-                Logger.Instance.LogError(sXMLMsg);
-
-                return VxUpdateErrors.GetUpdateFeedFailureCorrupt;
-            }
-            else
-            {
-                VxUpdateErrors status = updateFeedParser.LoadFile(_psInfo.sFeedFileURL);
-                if (status != VxUpdateErrors.Failure)
+                if (IsValid == false)
                 {
                     try
                     {
-                        updateFeedParser.ParseFile();
+                        IsValid = DownloadAndVerifyFeed(sLocalFeedFile);
                     }
                     catch (Exception e)
                     {
-                        string msg = string.Format("GetUpdateFeed: Parse Exception - {0}", e.Message);
-                        Logger.Instance.LogError(msg);
-
-                        string url = string.Format("GetUpdateFeed: Url:{0}", _psInfo.sFeedFileURL);
-                        Logger.Instance.LogError(url);
+                        sXMLMsg = string.Format("GetUpdateFeed: VerifyXmlFile Exception - {0}, URL:{1}.", e.Message, _psInfo.sFeedFileURL);
+                        Logger.Instance.LogError(sXMLMsg);
 
                         return VxUpdateErrors.GetUpdateFeedFailure;
                     }
                 }
+
+                if (IsValid == false)
+                {
+                    sXMLMsg = string.Format("GetUpdateFeed: {0} is corrupt.", _psInfo.sFeedFileURL);
+                    Logger.Instance.LogError(sXMLMsg);
+
+                    return VxUpdateErrors.GetUpdateFeedFailureCorrupt;
+                }
                 else
                 {
-                    string sLog = string.Format("GetUpdateFeed: failed to load update feed file from {0}.", _psInfo.sFeedFileURL);
-                    Logger.Instance.LogError(sLog);
-                    return VxUpdateErrors.GetUpdateFeedFailure;
+                    VxUpdateErrors status = updateFeedParser.LoadFile(sLocalFeedFile);
+                    if (status != VxUpdateErrors.Failure)
+                    {
+                        try
+                        {
+                            updateFeedParser.ParseFile();
+                        }
+                        catch (Exception e)
+                        {
+                            string msg = string.Format("GetUpdateFeed: Parse Exception - {0}", e.Message);
+                            Logger.Instance.LogError(msg);
+
+                            string url = string.Format("GetUpdateFeed: Url:{0}", _psInfo.sFeedFileURL);
+                            Logger.Instance.LogError(url);
+
+                            return VxUpdateErrors.GetUpdateFeedFailure;
+                        }
+                    }
+                    else
+                    {
+                        string sLog = string.Format("GetUpdateFeed: failed to load update feed file from {0}.", _psInfo.sFeedFileURL);
+                        Logger.Instance.LogError(sLog);
+                        return VxUpdateErrors.GetUpdateFeedFailure;
+                    }
                 }
+                return VxUpdateErrors.Success;
             }
-            return VxUpdateErrors.Success;
+            finally
+            {
+                File.Delete(sLocalFeedFile);
+            }
+        }
+
+        private bool DownloadAndVerifyFeed(string sLocalFeedFile)
+        {
+            using (WebClient client = new WebClient())
+            {
+                client.DownloadFile(_psInfo.sFeedFileURL, sLocalFeedFile);
+            }
+            return VerifyXmlFile(sLocalFeedFile);
         }
 
         //List of titles for available updates. 
