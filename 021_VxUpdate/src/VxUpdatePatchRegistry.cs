@@ -661,7 +661,7 @@ namespace VxUpdate
         }
         /// <summary>
         /// Collects the GUIDs with hf != 0 that come after the last entry with hf == 0. Each hf ==
-        /// 0 entry, whatever its type, resets the list. Example: FP, HF a, FP, HF b gives "b".
+        /// 0 entry that is not an alert resets the list. Example: FP, HF a, FP, HF b gives "b".
         /// </summary>
         string GenerateNewHotFixList()
         {
@@ -677,7 +677,8 @@ namespace VxUpdate
                 GetInstalledPatchInfo(i, ref guid, ref sp, ref hf, ref sInstallDate, ref sPubDate, ref type, ref sequence);
                 if (hf == 0)
                 {
-                    newhotfixlist = "";
+                    if (type != UpdateType.Alert)
+                        newhotfixlist = "";
                 }
                 else
                 {
