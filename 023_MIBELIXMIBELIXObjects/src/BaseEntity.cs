@@ -32,9 +32,8 @@ namespace MIBELIX.MIBELIXObjects
 		{
 			if (suppliedObject == null)
 			{
-				// Unlike the usual Equals contract this throws on null instead of returning false,
-				// so callers must check for null first.
-				throw new NullReferenceException("Supplied Object is null");
+				// Following the usual Equals contract, null is never equal to this entity.
+				return false;
 			}
 
 			//Compare types.
@@ -46,9 +45,8 @@ namespace MIBELIX.MIBELIXObjects
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Equals compares only types while this keeps the reference-based hash, so two equal
-			// instances usually give different hash codes in hashed collections.
-			return base.GetHashCode();
+			// Equals compares only types, so the hash is taken from the type as well.
+			return this.GetType().GetHashCode();
 		}
 	}
 }
