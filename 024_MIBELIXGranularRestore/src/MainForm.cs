@@ -643,12 +643,13 @@ namespace MIBELIX.GranularRestore
                     this.backupDateComboBox.SelectedIndex = 0;
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                ErrBox.Show(exception);
             }
 
-            // Also reached after any other failure in the block above, which is dropped without a
-            // message.
+            // Also reached after any other failure in the block above, which is shown in an error
+            // box.
             StateChangeCallback(CurrentState.LoadingRecoveryPointComplete);
             this.Cursor = Cursors.Default;
         }
