@@ -329,6 +329,7 @@ namespace MIBELIX.GranularRestore
                         return;
                     }
 
+                    computerCustomGridViewList.Rows.Clear();
                     LoadComputerList();
                 }
             }
