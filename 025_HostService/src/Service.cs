@@ -41,7 +41,9 @@ namespace HostService
         {
             // Uses Windows sign-in on the transport rather than message-level security, so each
             // caller is authenticated before reaching a controller.
-            httpBinding.Security.Mode = HttpBindingSecurityMode.TransportCredentialOnly;
+            httpBinding.Security.Mode = BaseAddress.Scheme == Uri.UriSchemeHttps
+                ? HttpBindingSecurityMode.Transport
+                : HttpBindingSecurityMode.TransportCredentialOnly;
             // Windows credentials let the client negotiate Kerberos or NTLM; anonymous requests
             // are refused.
             httpBinding.Security.Transport.ClientCredentialType = System.ServiceModel.HttpClientCredentialType.Windows;
