@@ -599,7 +599,7 @@ namespace IFrameSDK.Iframe2
                 string stzActionString = "";
                 // Obtain message type and buittons
                 uint uiMessageType = messageType & 0xFF000000;
-                uint uiButtonFlags = messageType & 0x00FFFFFF;
+                uint uiButtonFlags = messageType & 0x0000000F;
 
                 // Handle message based on message type
                 switch (uiMessageType)
