@@ -23,7 +23,7 @@ namespace MIBELIX.MessageObjectProcessor
             {
                 bool bRet = false;
                 string luPath = LiveUpdate.GetLiveUpdatePath();
-                if (luPath.Length > 0)
+                if (!string.IsNullOrEmpty(luPath))
                 {
                     bRet = System.IO.File.Exists(luPath);
                 }
