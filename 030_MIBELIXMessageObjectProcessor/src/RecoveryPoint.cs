@@ -283,6 +283,7 @@ namespace MIBELIX.MessageObjectProcessor
         public ExchangeInfo GetExchangeInfo(out MountError errCode)
         {
             errCode = new MountError();
+            int failedCount = 0;
             if (exchangeInfoFile!=null && !string.IsNullOrEmpty(this.exchangeInfoFile._binaryPath))
                 return this.exchangeInfoFile;
             
@@ -294,6 +295,7 @@ namespace MIBELIX.MessageObjectProcessor
                     break;
                 if (!v2iFile.Mount())
                 {
+                    failedCount++;
                     if (!errCode.FailedFileAndDate.ContainsKey(v2iFile.MountResultCode))
                         errCode.FailedFileAndDate.Add(v2iFile.MountResultCode, string.Format("{0} - {1}", v2iFile.Name, v2iFile.BackupTime));
                     continue;
@@ -305,7 +307,7 @@ namespace MIBELIX.MessageObjectProcessor
 
             if (errCode.FailedFileAndDate.Count > 0)
             {
-                if (errCode.FailedFileAndDate.Count == this.v2iFileList.Count)
+                if (failedCount == this.v2iFileList.Count)
                     errCode.Severity = MountErrorSeverity.Failed;
                 else
                     errCode.Severity = MountErrorSeverity.Warning;
