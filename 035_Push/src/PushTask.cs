@@ -428,9 +428,9 @@ namespace Push
         /// </summary>
         public override bool Equals(object obj)
         {
-            // The cast throws for an object that is not a PushTask, and obj null throws when its
-            // Name is read.
-            PushTask task = (PushTask)obj;
+            // An object that is not a PushTask, or null, is never equal.
+            PushTask task = obj as PushTask;
+            if ((object)task == null) return false;
             if ((Name == task.Name) && (Description == task.Description))
             {
                 return true;
@@ -440,13 +440,14 @@ namespace Push
 
         public static bool operator ==(PushTask pt1, PushTask pt2)
         {
-            // Calls Equals on pt1, so pt1 null throws rather than comparing.
+            // Two null tasks are equal; a null and a non-null task are not.
+            if ((object)pt1 == null) return (object)pt2 == null;
             return pt1.Equals(pt2);
         }
 
         public static bool operator !=(PushTask pt1, PushTask pt2)
         {
-            return !pt1.Equals(pt2);
+            return !(pt1 == pt2);
         }
 
         /// <summary>
@@ -461,8 +462,8 @@ namespace Push
               (Description == null || Description.Length == 0))
                     return "PushTask".GetHashCode();
           
-            // Throws if only one of Name and Description is null or empty.
-            return Name.GetHashCode() + Description.GetHashCode();
+            // A null Name or Description hashes as an empty string.
+            return (Name ?? "").GetHashCode() + (Description ?? "").GetHashCode();
         }
         #endregion
 
