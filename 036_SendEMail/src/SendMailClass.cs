@@ -74,8 +74,8 @@ namespace SendEMail
                     MailMessage msg = new MailMessage();
                     msg.From = new MailAddress(txtFromAddress,txtFromAddress,Encoding.UTF8);
                     // Recipients are separated by ';'. An empty entry, such as the one produced by
-                    // a trailing ';', makes the MailAddress constructor throw.
-                    string[] teststring = txtToAddress.Split(';');
+                    // a trailing ';', is skipped.
+                    string[] teststring = txtToAddress.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     foreach (string testname in teststring)
                     {
                         msg.To.Add(new MailAddress(testname));
@@ -89,7 +89,7 @@ namespace SendEMail
                     // Substring(0, 4) needs a Version value of at least four characters. When
                     // Version is missing, the default text is used, and its first four characters
                     // become the subkey name, so LANGUAGE will not match "RU" and UTF-8 is chosen.
-                    string versionReg = ((string)Microsoft.Win32.Registry.GetValue(WINREGNAME, "Version", "Return this default if Version does not exist.")).Substring(0, 4);
+                    string versionReg = ((string)Microsoft.Win32.Registry.GetValue(WINREGNAME, "Version", "Return this default if Version does not exist.") ?? "Return this default if Version does not exist.").Substring(0, 4);
                     // The comparison is ordinal and case-sensitive, so only "RU" exactly selects
                     // code page 1251.
                     if (string.Equals((string)Microsoft.Win32.Registry.GetValue(WINREGNAME + "\\" + versionReg, "LANGUAGE", "Return this default if language does not exist."), "RU"))
@@ -147,7 +147,7 @@ namespace SendEMail
                     message.From = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Default.GetBytes(txtFromAddress));
                     message.To = txtToAddress;
 
-                    string versionReg = ((string)Microsoft.Win32.Registry.GetValue(WINREGNAME, "Version", "Return this default if Version does not exist.")).Substring(0, 4);
+                    string versionReg = ((string)Microsoft.Win32.Registry.GetValue(WINREGNAME, "Version", "Return this default if Version does not exist.") ?? "Return this default if Version does not exist.").Substring(0, 4);
                     if (string.Equals((string)Microsoft.Win32.Registry.GetValue(WINREGNAME + "\\" + versionReg, "LANGUAGE", "Return this default if language does not exist."), "RU"))
                     {
                         // This encodes and then decodes with the same code page. Characters that
