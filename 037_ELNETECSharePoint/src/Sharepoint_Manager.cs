@@ -248,9 +248,9 @@ namespace ELNETEC.SharePoint
                 // Instantiate an COM interop object and set required parameters
                 try
                 {
-                    // Any failure while creating or opening the reader is caught below. It is only
-                    // logged and leaves the status Closed, so the listing methods return an empty
-                    // sequence instead of throwing.
+                    // Any failure while creating or opening the reader is caught below. It is
+                    // logged, leaves the status Closed and is then rethrown, so the listing methods
+                    // report the failure instead of returning an empty sequence.
                     this.mSharePointDatabaseReader = new SharePointDatabaseReaderClass();
                     if (this.mSharePointDatabaseReader != null)
                     {
@@ -265,6 +265,7 @@ namespace ELNETEC.SharePoint
                 {
                     DebugController.OutputDebugInfo(ex.Message);
                     this.SPDBAccessStatus = SPDataBaseAccessStatus.Closed;
+                    throw;
                 }
             }
         }
