@@ -32,7 +32,9 @@ namespace CommandLine.Utility
             {
                 // Look for new parameters (-,/ or --) and a
                 // possible enclosed value (=,:)
-                Parts = Splitter.Split(Txt, 3);
+                Parts = (Parameter != null && !Regex.IsMatch(Txt, @"^(-{1,2}|/)"))
+                    ? new string[] { Txt }
+                    : Splitter.Split(Txt, 3);
 
                 switch(Parts.Length)
                 {
