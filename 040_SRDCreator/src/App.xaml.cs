@@ -240,6 +240,9 @@ namespace SRDCreator
                 {
                     MessageBox.Show(Strings.ERR_LAUNCHING_WIZARD + "\n\n" + strException, Strings.ERROR_UNKNOWN_ERROR_CAPTION, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
+
+                // As we are showing dialog before, we need to explicitly call Shutdown
+                System.Windows.Application.Current.Shutdown();
             }
         }
 
@@ -256,7 +259,10 @@ namespace SRDCreator
 
                 LogText.Write("Stopping logging services...", MessageType.Normal);
 
-                logHandler.StopLogging();
+                if (logHandler != null)
+                {
+                    logHandler.StopLogging();
+                }
             }
 
             base.OnExit(e);
