@@ -445,7 +445,7 @@ namespace SreAPI.Helper
                 else
                 {
                     // When DriverFiles is not a string sequence, DriverSysFiles stays null, which
-                    // Equals does not guard against.
+                    // Equals treats as having no SYS files.
                     this.DriverSysFile = Strings.MSG_INFO_NOT_AVAILABLE;
                 }
             }
@@ -631,7 +631,8 @@ namespace SreAPI.Helper
                         DriverInfoObj.Platform == this.Platform)
                     {
                         // Without SYS files on either side, Name alone decides equality.
-                        if (this.DriverSysFiles.Count == 0 || DriverInfoObj.DriverSysFiles.Count == 0)
+                        if (this.DriverSysFiles == null || DriverInfoObj.DriverSysFiles == null ||
+                            this.DriverSysFiles.Count == 0 || DriverInfoObj.DriverSysFiles.Count == 0)
                         {
                             return this.Name.Equals(DriverInfoObj.Name);
                         }
