@@ -92,8 +92,7 @@ namespace SreAPI.Helper
         public RecoveryEnvironmentSettings()
         {
             // The service may not be registered yet; the exception is swallowed, so logger keeps
-            // any earlier static value, and if none exists the next line throws
-            // NullReferenceException.
+            // any earlier static value, and if none exists logging is skipped.
             try
             {
                 logger = ServiceContainer.Instance.GetService<ILogger>();
@@ -102,13 +101,15 @@ namespace SreAPI.Helper
             {
             }
 
-            logger.WriteToLog("Creating RecoveryEnvironment instance.");
+            if (logger != null)
+                logger.WriteToLog("Creating RecoveryEnvironment instance.");
             this.languages = new Dictionary<string, LanguageInfo>();
             this.keyboardLayouts = new Dictionary<string, LanguageInfo>();
             // Runs before any subclass constructor body, so Platform and the default startup,
             // network, firewall and destination objects exist for all subclass code.
             InitializeSettings();
-            logger.WriteToLog("Created RecoveryEnvironment instance.");
+            if (logger != null)
+                logger.WriteToLog("Created RecoveryEnvironment instance.");
         }
         #endregion 
         #region Public Properties
@@ -660,10 +661,10 @@ namespace SreAPI.Helper
         public static extern bool FreeLibrary(IntPtr hModule);
 
         /// <summary>
-        /// Cdecl delegate used to call RtlGetVersion through the pointer returned by
+        /// Stdcall delegate used to call RtlGetVersion through the pointer returned by
         /// GetProcAddress.
         /// </summary>
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         delegate int RtlGetVersion(ref PRTL_OSVERSIONINFOW  lpVersionInformation);
 
         /// <summary>
@@ -671,6 +672,7 @@ namespace SreAPI.Helper
         /// field order and the 128-character inline string must match the native layout, or the
         /// size sent in dwOSVersionInfoSize and the returned fields will be misread.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         struct PRTL_OSVERSIONINFOW 
         {
             public int dwOSVersionInfoSize;
