@@ -439,7 +439,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp
 
         /// <summary>
         /// The text is built before the print dialog opens. Printing happens only when the dialog
-        /// returns true; a null or false result prints nothing.
+        /// returns OK, on the printer and pages chosen there; any other result prints nothing.
         /// </summary>
         private void PrintMessage()
         {
@@ -451,11 +451,13 @@ namespace Com.SSRMonitor.SSRMonitorMainApp
             docToPrint.PrintPage += new PrintPageEventHandler(this.docToPrint_PrintPage);
             myReader = new StringReader(messageData);
 
-            PrintDialog pnd = new PrintDialog();
-            pnd.UserPageRangeEnabled = true;
-            bool? userClickedOK = pnd.ShowDialog();
+            // The dialog writes its choices into the document's PrinterSettings.
+            System.Windows.Forms.PrintDialog pnd = new System.Windows.Forms.PrintDialog();
+            pnd.AllowSomePages = true;
+            pnd.Document = docToPrint;
+            pnd.UseEXDialog = true;
 
-            if (userClickedOK.HasValue && userClickedOK.Value == true)
+            if (pnd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 docToPrint.Print();
             }
