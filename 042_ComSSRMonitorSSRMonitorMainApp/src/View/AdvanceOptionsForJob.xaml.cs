@@ -186,9 +186,8 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
 
                        
                         // An empty limit means no retention limit, so the checkbox and its text
-                        // box are turned off. A non-empty limit turns them on only when
-                        // IsLimitSelected is also set. Otherwise the state left by the constructor
-                        // is kept.
+                        // box are turned off. Any other limit turns them on or off by
+                        // IsLimitSelected, replacing the constructor's default.
                         if (tempAdvancedOptions.RecoveryPointLimit == "")
                         {
                             // Changing IsChecked raises the Checked or Unchecked handler, which
@@ -198,11 +197,11 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                             tbMaxLimit.IsEnabled = false;
                             labelMaximum.IsEnabled = false;
                         }
-                        else if (tempAdvancedOptions.IsLimitSelected)
+                        else
                         {
-                            checkboxUseLimit.IsChecked = true;
-                            tbMaxLimit.IsEnabled = true;
-                            labelMaximum.IsEnabled = true;
+                            checkboxUseLimit.IsChecked = tempAdvancedOptions.IsLimitSelected;
+                            tbMaxLimit.IsEnabled = tempAdvancedOptions.IsLimitSelected;
+                            labelMaximum.IsEnabled = tempAdvancedOptions.IsLimitSelected;
                         }
                         // The text is assigned after the enabled state is set. This raises
                         // Limitchanged, which copies the text back into the view model's options.
