@@ -75,7 +75,7 @@ namespace BackupExec.SSRSeqDlgs
 			{
                 long kilo;
 
-				m_RequiredSysDriveInstallSpace += (Int32) installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_KILO;
+				m_RequiredSysDriveInstallSpace += installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_KILO;
 				kilo = (BKUPEXEC_SSR_SIZE.ONE_KILO);
 				m_RequiredInstallSpace += sysdrvSpcReqd / kilo;
 				Logger.Log_Write(string.Format("Adding size for slipstream patch and msi operation System Drive Size: " +
