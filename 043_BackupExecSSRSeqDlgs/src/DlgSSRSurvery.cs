@@ -166,7 +166,7 @@ namespace BackupExec.SSRSeqDlgs
         {
             // The flag is stored from the checkbox in every case, but the rating and comment keys
             // below are written only when the checkbox is clear.
-            m_sharedData.SetBool("SSR_BOOL_PARTICIPATE_SURVEY", skipSurveyCheckBox.Checked);
+            m_sharedData.SetBool("SSR_BOOL_PARTICIPATE_SURVEY", !skipSurveyCheckBox.Checked);
             if(!skipSurveyCheckBox.Checked)
             {
                 if (rtbBEExperience.Text.Length > 250)
@@ -279,21 +279,20 @@ namespace BackupExec.SSRSeqDlgs
             // text from being accepted. Any box that is not one of the three is always rejected.
             if(cbSelectdItem.Name == cbAlvovioRecommend.Name || cbSelectdItem.Name == cbBERecommend.Name)
             {
-                // The literals here must match the resource strings loaded in SurveyScaleList. If
-                // the resources are localized and no longer match, every labelled choice fails
-                // this check and the box is reset to the prompt.
-                if( (cbSelectdItem.Text.CompareTo("Not applicable") == 0) ||
-                    (cbSelectdItem.Text.CompareTo("10 - Extremely Likely") == 0) ||
+                // The labelled choices are checked against the resource strings loaded in
+                // SurveyScaleList.
+                if( (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_NOTAPPLICABLE) == 0) ||
+                    (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_10EXTREMELYLIKELY) == 0) ||
                     (cbSelectdItem.Text.CompareTo("9") == 0) ||
                     (cbSelectdItem.Text.CompareTo("8") == 0) ||
                     (cbSelectdItem.Text.CompareTo("7") == 0) ||
                     (cbSelectdItem.Text.CompareTo("6") == 0) ||
-                    (cbSelectdItem.Text.CompareTo("5 - Neither Likely nor Unlikely") == 0) ||
+                    (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_5NEILIKENORUNLIKE) == 0) ||
                     (cbSelectdItem.Text.CompareTo("4") == 0) ||
                     (cbSelectdItem.Text.CompareTo("3") == 0) ||
                     (cbSelectdItem.Text.CompareTo("2") == 0) ||
                     (cbSelectdItem.Text.CompareTo("1") == 0) ||
-                    (cbSelectdItem.Text.CompareTo("0 - Not at all Likely") == 0) ||
+                    (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_0NOTATALLLIKELY) == 0) ||
                     (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_CLICKHERE) == 0) )
                 {
                     return true;
@@ -305,17 +304,17 @@ namespace BackupExec.SSRSeqDlgs
             }
             else if(cbSelectdItem.Name == cbBEInstallExperience.Name)
             {
-                if( (cbSelectdItem.Text.CompareTo("10 - Extremely Satisfied") == 0) ||
+                if( (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_10EXTREMELYSATISFIED) == 0) ||
                     (cbSelectdItem.Text.CompareTo("9") == 0) ||
                     (cbSelectdItem.Text.CompareTo("8") == 0) ||
                     (cbSelectdItem.Text.CompareTo("7") == 0) ||
                     (cbSelectdItem.Text.CompareTo("6") == 0) ||
-                    (cbSelectdItem.Text.CompareTo("5 - Neither Satisfied nor Dissatisfied") == 0) ||
+                    (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_5NEISATISNORDISSSATIS) == 0) ||
                     (cbSelectdItem.Text.CompareTo("4") == 0) ||
                     (cbSelectdItem.Text.CompareTo("3") == 0) ||
                     (cbSelectdItem.Text.CompareTo("2") == 0) ||
                     (cbSelectdItem.Text.CompareTo("1") == 0) ||
-                    (cbSelectdItem.Text.CompareTo("0 - Not at all Satisfied") == 0) ||
+                    (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_0NOTATALLSATISFIED) == 0) ||
                     (cbSelectdItem.Text.CompareTo(SSRSeqRes.string_INSTALLSURVEY_CLICKHERE) == 0) )
                 {
                     return true;
