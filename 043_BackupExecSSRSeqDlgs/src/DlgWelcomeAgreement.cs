@@ -257,8 +257,8 @@ namespace BackupExec.SSRSeqDlgs
             // This is logged in every mode, including the upgrade modes above.
             Logger.Log_Write("Normal mode");
             Logger.Log_Write("Initialize the telemetry items on the dialog");
-            // This runs after the mode 4 check, so a stored opt-in together with
-            // /DISABLETELEMETRY: can only clear the box, never set it.
+            // This runs after the mode 4 check, so /DISABLETELEMETRY: can only clear the box,
+            // never set it.
             InitTelemetryItems();
             return base.OnShow();
         }
@@ -266,11 +266,9 @@ namespace BackupExec.SSRSeqDlgs
         private void InitTelemetryItems()
         {
             //update the Telemetry setting
-            bool disableTelemetry_switch = m_sharedData.GetBool("/TELEMETRY_SELECTED:");
-
-            // Both the /DISABLETELEMETRY: switch and a true /TELEMETRY_SELECTED: value are needed
-            // before the box is cleared; the box is never checked here.
-            if (m_sharedData.stringDictionary.ContainsKey("/DISABLETELEMETRY:") && disableTelemetry_switch)
+            // The /DISABLETELEMETRY: switch alone clears the box, whatever /TELEMETRY_SELECTED:
+            // holds; the box is never checked here.
+            if (m_sharedData.stringDictionary.ContainsKey("/DISABLETELEMETRY:"))
             {
                 //disable the telemetry program if /DISABLETELEMETRY is set
                 telemetryCheckBoxWelcome.Checked = false;
