@@ -215,8 +215,8 @@ namespace BackupExec.SSRSeqDlgs
             StringBuilder sbMsPath = new StringBuilder(200);
             StringBuilder sbMsVer = new StringBuilder(200);
             StringBuilder sbCacheMsi = new StringBuilder(200);
-            // These sizes are passed by ref and are not reset between products. Whatever length a
-            // call writes back becomes the limit for the next product's call. The builders
+            // These sizes are passed by ref and are reset to the builder capacity before each
+            // product is queried. The builders
             // themselves start at a capacity of 200.
             UInt32 pcchValueBuf = 1024; 
             UInt32 pccName = 1024;
@@ -231,6 +231,10 @@ namespace BackupExec.SSRSeqDlgs
                 {
                     try
                     {
+                        pcchValueBuf = (UInt32)sbMsVer.Capacity;
+                        pccName = (UInt32)sbMsProductName.Capacity;
+                        pccPath = (UInt32)sbMsPath.Capacity;
+                        pccCacheMsi = (UInt32)sbCacheMsi.Capacity;
                         uint uret = MsiDllWrapper.MsiGetProductInfo(sbMsProductCode.ToString(), SSRUpgrade.INSTALLPROPERTY_VERSIONSTRING, sbMsVer, ref pcchValueBuf);
                         uretStatusProdName = MsiDllWrapper.MsiGetProductInfo(sbMsProductCode.ToString(), SSRUpgrade.INSTALLPROPERTY_INSTALLEDPRODUCTNAME, sbMsProductName, ref pccName);
                         uretStatusInstPath = MsiDllWrapper.MsiGetProductInfo(sbMsProductCode.ToString(), SSRUpgrade.INSTALLPROPERTY_INSTALLLOCATION, sbMsPath, ref pccPath);
