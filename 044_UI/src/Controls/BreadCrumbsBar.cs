@@ -150,6 +150,7 @@ namespace UI.Controls
                     // itemVisible stays set after a LinkLabel, so the separator in the next slot
                     // is placed or skipped together with its item.
                     itemVisible = this.preferredItemVisibility[(LinkLabel)this.internalItemsWithSeps[i]];
+                    this.internalItemsWithSeps[i].Visible = itemVisible;
                     if (this.showSeparatorIcon && this.Items.Count > 1 && i!= this.internalItemsWithSeps.Count-1)
                     {
                         // The separator at i+1 takes its item's preferred visibility. The
@@ -394,30 +395,30 @@ namespace UI.Controls
         {
             // No items - no scroll buttons required.
             // Left -- to show this, the first item's Left should be less than zero.
-            // Right -- to show this, the last item's Right should exceed ItemsPanel's Right value.
+            // Right -- to show this, the last item's Right should exceed ItemsPanel's Width value.
             this.scrollRightLabel.Enabled = (this.Items.Count > 1)
-                && (this.Items[this.Items.Count-1].Right > this.itemsPanel.Right);
+                && (this.Items[this.Items.Count-1].Right > this.itemsPanel.Width);
 
             // The left button is enabled only once the first item has moved past the panel's left
             // edge. Both buttons need at least two items.
             this.scrollLeftLabel.Enabled = (this.Items.Count > 1) && (this.Items[0].Left < 0);
 
             // If panel is not yet shown, but needed, add the panel, or remove it.
-            if (!this.Contains(this.scrollButtonsPanel) && this.showScrollButtons)
+            if (!this.pnlItemsBase.Controls.Contains(this.scrollButtonsPanel) && this.showScrollButtons)
             {
                 // The panel is added only when one of the buttons has something to scroll.
                 if (this.scrollRightLabel.Enabled || this.scrollLeftLabel.Enabled) // right visible || left visible
                 {
-                    this.Controls.Add(this.scrollButtonsPanel);
+                    this.pnlItemsBase.Controls.Add(this.scrollButtonsPanel);
                 }
             }
-            else if (this.Controls.Contains(this.scrollButtonsPanel))
+            else if (this.pnlItemsBase.Controls.Contains(this.scrollButtonsPanel))
             {
                 // Removed again when scroll buttons are switched off or neither direction has
                 // anything to scroll.
                 if (!this.showScrollButtons || (!this.scrollRightLabel.Enabled && !this.scrollLeftLabel.Enabled))
                 {
-                    this.Controls.Remove(this.scrollButtonsPanel);
+                    this.pnlItemsBase.Controls.Remove(this.scrollButtonsPanel);
                 }
             }
 
@@ -446,12 +447,12 @@ namespace UI.Controls
             }
 
             // ok, the last item is moved to right with respect to itemsPanel, but then the first item could be in the panel too.
-            if (this.itemsPanel.Right > lastItemOnPanel.Right) // space at the end of the itemsPanel.
+            if (this.itemsPanel.Width > lastItemOnPanel.Right) // space at the end of the itemsPanel.
             {
                 // Shifts the row right by the free space so the last item ends at the panel's
-                // right edge. Example: panel Right 494, last item Right 450: firstItemLeft grows
+                // right edge. Example: panel width 494, last item Right 450: firstItemLeft grows
                 // by 44.
-                this.firstItemLeft += this.itemsPanel.Right - lastItemOnPanel.Right;
+                this.firstItemLeft += this.itemsPanel.Width - lastItemOnPanel.Right;
             }
         } // ResetFirstItemPosition
 
@@ -533,7 +534,7 @@ namespace UI.Controls
                 else if (direction == ScrollDirection.Right)
                 {
                     // Remaining width on the right
-                    int remain = this.Items[this.Items.Count - 1].Right - this.itemsPanel.Right;
+                    int remain = this.Items[this.Items.Count - 1].Right - this.itemsPanel.Width;
                     // by Interval (25) or by remain pixels, whichever is lesser.
                     this.firstItemLeft -= (remain < scrollInterval) ? remain : scrollInterval;
                 }
@@ -907,7 +908,7 @@ namespace UI.Controls
                 // image. Removal must come first since AddAllSeparatorIcons expects none present.
                 this.RemoveAllSeparatorIcons();
                 this.separatorIcon = value;
-                this.AddAllSeparatorIcons();
+                if (this.showSeparatorIcon) { this.AddAllSeparatorIcons(); }
                 this.LayoutItems();
             }
         }
