@@ -159,22 +159,22 @@ namespace UI.Controls {
 		[DefaultValue (false)]
 		public bool GetAutoResize508Button (Button button) {
 			// A removed or reordered control would misalign the flags; the Parent check only
-			// guards against controls that are not inside a ButtonBar.
-			return (button.Parent is ButtonBar && (bool) autoResize508[this.Controls.IndexOf (button)]);
+			// guards against controls that are not inside this ButtonBar.
+			return (button.Parent == this && (bool) autoResize508[this.Controls.IndexOf (button)]);
 		}
 
 		[DefaultValue (false)]
 		public bool GetAutoResize508Label (Label label) {
-			return (label.Parent is ButtonBar && (bool) autoResize508[this.Controls.IndexOf (label)]);
+			return (label.Parent == this && (bool) autoResize508[this.Controls.IndexOf (label)]);
 		}
 
 		public void SetAutoResize508Button (Button button, bool value) {
-			if (button.Parent is ButtonBar)
+			if (button.Parent == this)
 				autoResize508[this.Controls.IndexOf (button)] = value;
 		}
 
 		public void SetAutoResize508Label (Label label, bool value) {
-			if (label.Parent is ButtonBar)
+			if (label.Parent == this)
 				autoResize508[this.Controls.IndexOf (label)] = value;
 		}
 
