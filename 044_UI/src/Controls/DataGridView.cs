@@ -41,9 +41,9 @@ namespace UI.Controls
                 if (!Enterprise.UseSystemColors)
                 {
                     dataGridViewCellStyle.BackColor = Enterprise.DataGridView.AlternatingBackColor;
-                    // Fixed en-US formatting for alternating rows, so those rows may format
-                    // numbers and dates differently from rows using the default style.
-                    dataGridViewCellStyle.FormatProvider = new CultureInfo("en-US");
+                    // Alternating rows use the current culture, so they format
+                    // numbers and dates the same way as rows using the default style.
+                    dataGridViewCellStyle.FormatProvider = CultureInfo.CurrentCulture;
                     this.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle;
                 }
             }
