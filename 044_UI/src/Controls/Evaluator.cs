@@ -140,6 +140,7 @@ namespace UI.Controls
 				mDragging = false;
 				mManualChange = true;
 				SetValueFromPoint(e.Location);
+				mManualChange = false;
 				Invalidate();
 			}
 		}
