@@ -319,7 +319,10 @@ namespace UI.Controls {
             
             // Draw the tab text
             graphics.DrawString(this.tabText, textFont,
-                new System.Drawing.SolidBrush(System.Drawing.Color.Black), textRect, stringFormat);
+                System.Drawing.Brushes.Black, textRect, stringFormat);
+
+            textFont.Dispose();
+            stringFormat.Dispose();
         }
         #endregion
 
