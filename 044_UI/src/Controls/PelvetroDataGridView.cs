@@ -183,8 +183,8 @@ namespace UI.Controls {
                 return d1.CompareTo(d2);
             }
             catch {
-                // Reached on any parse failure; a null cell value throws here and is not caught.
-                return String.Compare(e.CellValue1.ToString(), e.CellValue2.ToString());
+                // Reached on any parse failure; a null cell value compares as empty text.
+                return String.Compare(Convert.ToString(e.CellValue1), Convert.ToString(e.CellValue2));
             }
         }
 
@@ -288,7 +288,10 @@ namespace UI.Controls {
                 else if (type == typeof(DateTime)) {
                     e.SortResult = CompareDateTime(e);
                 }
-                else if (type == typeof(PhysicalAddress) || type == typeof(IPAddress)) {
+                else if (type == typeof(PhysicalAddress)) {
+                    e.SortResult = CompareString(e);
+                }
+                else if (type == typeof(IPAddress)) {
                     e.SortResult = CompareIPAddress(e);
                 }                
                 else if (type == typeof(string)) {
