@@ -234,7 +234,7 @@ namespace UI.Controls
 				if(userSettings.SidebarCollapsed)
 				{
 					theSplitter.LastWidth = userSettings.SidebarWidth;
-					theSplitter.CollapseButton_Click(null, null);
+					CloseSidebar();
 				}
 			}
 		}
