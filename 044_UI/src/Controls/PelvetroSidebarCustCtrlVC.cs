@@ -29,6 +29,8 @@ namespace UI.Controls
 			if(n is PelvetroSidebarCustCtrl)
 			{
 				Control c = ((PelvetroSidebarCustCtrl)n).CustomControl;
+				if(c == null)
+					return base.MeasureSize(tc, n, g);
 
 				// HACK!  Without this, the proper size is not returned the first time and the control spills
 				// outside the bounds of the associated Node... and now it works as it should + or - a few pixels
