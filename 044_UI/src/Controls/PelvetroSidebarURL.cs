@@ -51,12 +51,29 @@ namespace UI.Controls {
 
         public override void DrawText(TreeControl tc, Node n, Graphics g, Rectangle rect, int hotLeft) {
             // Draw the rest of the text.
-            base.DrawText(tc, n, g, rect, hotLeft);
+            if (!(n is PelvetroSidebarURL)) {
+                base.DrawText(tc, n, g, rect, hotLeft);
+            }
 
-            // This first draws the item's normal background and text, then draws the text again
-            // over it in URL font and blue. Because the base text stays underneath, both layers
-            // are visible.
+            // Link items get the item background and focus rectangle as in the base, but their
+            // text is drawn only once, in URL font and blue.
             if (n is PelvetroSidebarURL) {
+                PelvetroSidebarTreeControl stc = (PelvetroSidebarTreeControl)tc;
+                Color backColor = UI.Themes.Enterprise.PelvetroSidebar.ItemBackColor;
+                if (n.IsSelected) {
+                    backColor = UI.Themes.Enterprise.PelvetroSidebar.SelectedBackColor;
+                }
+                else if (stc.IsHotNode(n) && n.Selectable) {
+                    backColor = UI.Themes.Enterprise.PelvetroSidebar.HotBackColor;
+                }
+                stc.Cursor = Cursors.Default;
+                using (SolidBrush backBrush = new SolidBrush(backColor)) {
+                    g.FillRectangle(backBrush, rect);
+                }
+                if (stc.IsActiveNode(n) && n.Selectable) {
+                    ControlPaint.DrawFocusRectangle(g, rect);
+                }
+
                 // Hover, selection and disabled states do not affect this colour, so link text is
                 // always blue.
                 Brush textBrush = new SolidBrush(Color.Blue);
