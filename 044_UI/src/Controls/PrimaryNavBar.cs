@@ -489,6 +489,8 @@ namespace UI.Controls
 			//Force selection of the first tile
 			if (checkedTileDeleted && this.Items.Count > 0)
 				this.Items[0].Checked = true;
+			else if (checkedTileDeleted)
+				this.mCheckedTile = null;
 		}
 
 		/// <summary>
@@ -500,17 +502,18 @@ namespace UI.Controls
 				return;
 
 			int top = this.firstTileTop;
+			Tile prevTile = null;
 
 			// Position each tile in the tilesPanel's space
 			for (int i = 0; i < this.Items.Count; i++)
 			{
 				if (this.Items[i].Visible) 
 				{
-					if (i > 0)
+					if (prevTile != null)
 					{
-						Tile prevTile = this.Items[i-1];
 						top = prevTile.Top + prevTile.Height;
 					}
+					prevTile = this.Items[i];
 
 					// Tiles already in place are skipped to avoid needless moves and repaints.
 					if (this.Items[i].Location.X == 0 &&
@@ -922,7 +925,7 @@ namespace UI.Controls
 		/// </summary>
 		[Browsable(true)]
 		[Category("Appearance")]
-		[DefaultValue(false)]
+		[DefaultValue(true)]
 		[Description("If true then whenever necessary scroll buttons are shown to scroll the navbar items.")]
 		public bool ShowScrollButtons
 		{
