@@ -75,10 +75,11 @@ namespace UI.Controls
                     }
                     else
                     {
+                        SecureText.Clear();
                         ResetDisplayCharacters(0);
                     }
                 }
-                else
+                else if (!char.IsControl(e.KeyChar))
                 {
                     if(this.isTextModified)
                     {
@@ -86,8 +87,9 @@ namespace UI.Controls
                     }
                     else
                     {
-                        // The first keystroke inserts at 0 without clearing anything already
-                        // there, so an existing value stays after the new character.
+                        // The first keystroke clears anything already there and inserts at 0,
+                        // so the new character replaces an existing value.
+                        SecureText.Clear();
                         SecureText.InsertAt(0, e.KeyChar);
                         ResetDisplayCharacters(1);
                     }
@@ -102,9 +104,12 @@ namespace UI.Controls
             }
             base.OnKeyPress (e);
             // Handled is set after the base call so the real character never reaches the native
-            // box. Every keypress counts as an edit.
+            // box. Every keypress other than an ignored control character counts as an edit.
             e.Handled = true;
-            this.isTextModified = true;
+            if (!char.IsControl(e.KeyChar) || e.KeyChar == (char)Keys.Back)
+            {
+                this.isTextModified = true;
+            }
         }
 
 
