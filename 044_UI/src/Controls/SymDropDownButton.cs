@@ -45,6 +45,7 @@ namespace UI.Controls
         /// Used both as MinimumSize and as the starting size when the control has no text.
         /// </summary>
         private Size        defSize         = new Size(14, 22);
+        private bool        highContrastScaled = false;
 
         #endregion
 
@@ -119,7 +120,7 @@ namespace UI.Controls
 
             // Handle any scaling it needs for high contrast mode 
             if (SystemInformation.HighContrast)
-            { Size = new Size((int)(Width * Enterprise.AccessibleScale), (int)(Height * Enterprise.AccessibleScale)); }
+            { Size = new Size((int)(Width * Enterprise.AccessibleScale), (int)(Height * Enterprise.AccessibleScale)); highContrastScaled = true; }
         }
 
         /// <summary>
@@ -744,8 +745,8 @@ namespace UI.Controls
             ToggleVisibility();
 
             // Handle any scaling it needs for high contrast mode 
-            if (SystemInformation.HighContrast)
-            { Size = new Size((int)(Width * Enterprise.AccessibleScale), (int)(Height * Enterprise.AccessibleScale)); }
+            if (SystemInformation.HighContrast && !highContrastScaled)
+            { Size = new Size((int)(Width * Enterprise.AccessibleScale), (int)(Height * Enterprise.AccessibleScale)); highContrastScaled = true; }
         }
 
         /// <summary>
@@ -820,9 +821,10 @@ namespace UI.Controls
         /// <param name="kevent">KeyEventArgs</param>
         protected override void OnKeyUp(KeyEventArgs kevent)
         {
-            // Space and Return open the menu on key release. The base handler is not called.
+            // Space and Return open the menu on key release. The base handler runs as well.
             if (kevent.KeyCode == Keys.Space || kevent.KeyCode == Keys.Return)
             { HandleMouseClickEvent(); }
+            base.OnKeyUp(kevent);
         }
 
         /// <summary>
