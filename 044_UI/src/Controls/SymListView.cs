@@ -320,8 +320,11 @@ namespace UI.Controls
 						comparer = new Comparison<string>(DateTimeComparer);
 					}
 
-					else if (value == typeof(PhysicalAddress) ||
-						value == typeof(IPAddress))
+					else if (value == typeof(PhysicalAddress))
+					{
+						comparer = new Comparison<string>(StringComparer);
+					}
+					else if (value == typeof(IPAddress))
 					{
 						comparer = new Comparison<string>(IPAddressComparer);
 					}
@@ -779,8 +782,14 @@ namespace UI.Controls
 		/// <returns>True if the item is visible, false if it is not.</returns>
 		private bool IsItemVisible(ListViewItem item)
 		{
+			ListViewItem topItem = (this.View == View.Details || this.View == View.List) ? this.TopItem : null;
+			if (topItem == null)
+			{
+				return false;
+			}
+
 			// if the item's is out of the range, it is not visible
-			if (item.Index < this.TopItem.Index || item.Index > this.TopItem.Index + this.itemsPerPage)
+			if (item.Index < topItem.Index || item.Index > topItem.Index + this.itemsPerPage)
 			{
 				return false;
 			}
