@@ -66,6 +66,10 @@ namespace UI.Controls
 		{
 			// Counts live tiles so the last Dispose can free the shared static bitmaps.
 			++gInstanceCount;
+			if (gCheckedTileBackground == null)
+			{
+				ResetTileBackground();
+			}
 			// Font is set here and again after InitializeComponent, because InitializeComponent
 			// assigns its own font; the later assignment wins.
 			Font = Enterprise.Tile.Font;
