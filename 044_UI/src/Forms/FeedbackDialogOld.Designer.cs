@@ -249,7 +249,7 @@ namespace UI.Forms {
                 if (this.sendFeaturesCheckbox.Checked) {
                     UI.UsageAnalysis.Analyzer.Instance.Save();
 
-                    string strMaterialPath = "http://feedback-server.example/";
+                    string strMaterialPath = "https://feedback-server.example/";
 
                     if (strMaterialPath != null && strMaterialPath.Length > 0) {
 
@@ -258,6 +258,7 @@ namespace UI.Forms {
                         if (f.Exists) {
                             s.Append("&hidden_sequencefile=" + HttpUtility.UrlEncode(f.Name));
                             if (!SendFile(strMaterialPath, UsageAnalysis.ActionSequence.FilePath, TEST_SEQUENCE_FILE)) {
+                                this.DialogResult = DialogResult.None;
                                 return;
                             }
 
@@ -267,6 +268,7 @@ namespace UI.Forms {
                         if (f2.Exists) {
                             s.Append("&hidden_talliesfile=" + HttpUtility.UrlEncode(f2.Name));
                             if (!SendFile(strMaterialPath, UsageAnalysis.Tallies.FilePath, TEST_TALLIES_FILE)) {
+                                this.DialogResult = DialogResult.None;
                                 return;
                             }
                         }
@@ -292,6 +294,7 @@ namespace UI.Forms {
                     Stream stream = Response.GetRequestStream();
                     stream.Write(bytes, 0, bytes.Length);
                     stream.Close();
+                    Response.GetResponse().Close();
 
                     this.Cursor = Cursors.Default;
                 }
