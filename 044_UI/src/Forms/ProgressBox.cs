@@ -158,7 +158,7 @@ namespace UI.Forms
 			// An indeterminate operation animates whichever bar is tracking the whole operation.
 			if ( operationProgressStyle == ProgressDialog.ProgressControlStyle.Indeterminate )
 			{
-				if ( this.progressBarTop.Visible )
+				if ( this.showTaskProgress )
 					this.progressBarTop.Style	= ProgressBarStyle.Marquee;
 				else 
 					this.progressBarBottom.Style	= ProgressBarStyle.Marquee;				
