@@ -860,8 +860,8 @@ namespace UI.Forms
         /// </summary>
         private void LoadPages()
         {
-            // Two counters are kept: i counts pages only and becomes PageIndex (the slot in
-            // dlgPages), while listViewIndex also counts the heading rows and becomes
+            // Two counters are kept: i counts listed pages only, PageIndex is the page's slot in
+            // dlgPages, while listViewIndex also counts the heading rows and becomes
             // ListViewIndex. With groups A (two pages) and B (one page) the list is 0=A, 1=p0,
             // 2=p1, 3=B, 4=p2, so p2 has PageIndex 2 and ListViewIndex 4.
             int i = 0;
@@ -900,7 +900,7 @@ namespace UI.Forms
                             page.Visible = false;
                             page.Dock = DockStyle.Fill;
                             panelPage.Controls.Add(page);
-                            page.PageIndex = i;
+                            page.PageIndex = Array.IndexOf(dlgPages, page);
                             page.ListViewIndex = listViewIndex;
                             ListViewItem item = new ListViewItem(page.PageTitle);
                             item.Tag = page;
@@ -936,10 +936,10 @@ namespace UI.Forms
                 if(listBoxPages.Items.Count > 0)
                 {
                     // The first item index is a group title
+                    currentPageIndex = ((RandomAccessOrWizardBasePage)((ListViewItem)listBoxPages.Items[1]).Tag).PageIndex;
                     listBoxPages.SelectedIndex = 1;
                     selectedItemIndex = 1;
-                    currentPageIndex = 0;
-                    ShowPage(0);
+                    ShowPage(currentPageIndex);
                 }
             }
             finally
