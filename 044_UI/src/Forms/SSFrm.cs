@@ -188,6 +188,7 @@ namespace UI.Forms
                 this.lblProductName.Text    = ssUIAppName;
                 this.lblDetailString.Text   = ssUIDetailLine;
                 this.lblCopyrightInfo.Text  = ssUICopyrightInfo;
+                this.pbLogo.BackgroundImage = ssUILogoImage;
 
                 // A pending location is applied once and then reset to (0,0), and it is ignored if
                 // X or Y is zero. A label reaching within TEXT_PADDING of the right edge is
