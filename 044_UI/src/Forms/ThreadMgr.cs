@@ -13,12 +13,17 @@ namespace UI.Forms
         /// </summary>
         private static Hashtable threadTable;
 
+        private static readonly object tableLock = new object();
+
         public static void AddThreadNode(ThreadNode node)
         {
-            Hashtable table = GetTable();
+            lock (tableLock)
+            {
+                Hashtable table = GetTable();
 
-            // Each launch creates a new form, so each key is added only once.
-            table.Add(node.Form, node);
+                // Each launch creates a new form, so each key is added only once.
+                table.Add(node.Form, node);
+            }
         }
 
         /// <summary>
@@ -29,8 +34,12 @@ namespace UI.Forms
         {
             try
             {
-                ThreadNode tn = (ThreadNode)GetTable()[form];
-                GetTable().Remove(form);
+                ThreadNode tn;
+                lock (tableLock)
+                {
+                    tn = (ThreadNode)GetTable()[form];
+                    GetTable().Remove(form);
+                }
                 if (tn != null && tn.FormThread != null)
                 {
                     // Only drops the reference; the thread ends by itself when Application.Run
