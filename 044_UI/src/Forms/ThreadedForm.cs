@@ -60,9 +60,9 @@ namespace UI.Forms
                 formThread.Priority = ThreadPriority.BelowNormal;
                 formThread.Start();
 
-                // tfForm is set before Application.Run, so this can return before the form is
-                // shown.
-                while (tfForm == null)
+                // tfForm is set before Application.Run, so this also waits for the window handle
+                // that UpdateUI needs to marshal calls onto the form's thread.
+                while (tfForm == null || !tfForm.IsHandleCreated)
                 {
                     Thread.Sleep(BLOCKING_TIME);
                 }
@@ -102,9 +102,9 @@ namespace UI.Forms
         /// <param name="userData">data</param>
         public void UpdateUI(object userData)
         {
-            // Runs ProcessUpdateUI on a thread-pool thread and returns at once. Overrides
-            // therefore run off the form's thread, and no exception from them reaches the caller.
-            delProcessUIData.BeginInvoke(userData, null, null);
+            // Queues ProcessUpdateUI onto the form's thread and returns at once. Exceptions from
+            // overrides are raised on the form's thread.
+            this.BeginInvoke(delProcessUIData, new object[] { userData });
         }
 
         /// <summary>
