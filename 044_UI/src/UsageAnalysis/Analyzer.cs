@@ -104,6 +104,7 @@ namespace UI.UsageAnalysis
 			public HookingFormEventArgs(Form f)
 			{
 				Form = f;
+				DoHook = true;
 			}
 		}
 
@@ -115,6 +116,7 @@ namespace UI.UsageAnalysis
 			public HookingComponentEventArgs(IComponent comp)
 			{
 				Component = comp;
+				DoHook = true;
 			}
 		}
 		
