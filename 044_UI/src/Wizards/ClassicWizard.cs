@@ -310,9 +310,17 @@ namespace UI.Wizards
                     HidePage(currentPageIndex);
                     currentPageIndex++;
                     // Consecutive skipped pages are passed by recursion until a shown page is
-                    // reached. The length check in the guard stops the chain at the last page.
+                    // reached. A skipped last page ends the chain at the nearest shown page before it.
                     if (wizPages[currentPageIndex].ShowPage)
                     {
+                        ShowPage(currentPageIndex);
+                    }
+                    else if (currentPageIndex == wizPages.Length - 1)
+                    {
+                        while ((currentPageIndex > 0) && !wizPages[currentPageIndex].ShowPage)
+                        {
+                            currentPageIndex--;
+                        }
                         ShowPage(currentPageIndex);
                     }
                     else
