@@ -70,8 +70,7 @@ namespace UI.Common
 
             _RTConfig = new ComConfig.InstanceClass();
 
-            // AllowDedupe has an entry here but LoadRTC never assigns its property, so it stays
-            // false whatever the file says.
+            // AllowDedupe has an entry here and LoadRTC assigns its property from it.
             m_aItems = new RuntimeConfigItem[] {
 			new RuntimeConfigItem(keyAllowRemote, defConfigVal, ComConfig.ComValidatorType.EnumType_String),
 			new RuntimeConfigItem(keyAdvancedView, defConfigVal, ComConfig.ComValidatorType.EnumType_String),
@@ -162,6 +161,7 @@ namespace UI.Common
             AllowDriveCopy = _RTConfig.GetValueBoolean(keyAllowDriveCopy);
             ShowChangeLicenseMenu = _RTConfig.GetValueBoolean(keyShowChangeLicenseMenu);
             UseConsumerURLs = _RTConfig.GetValueBoolean(keyUseConsumerURLs);
+            AllowDedupe = _RTConfig.GetValueBoolean(keyAllowDedupe);
         }
     }
 }
