@@ -67,10 +67,10 @@ namespace UI.Common
             {
                 try
                 {
-                    // ReleaseMutex throws ApplicationException when the mutex is not owned, for
-                    // example when this was not the only instance; that exception is not caught
-                    // here.
-                    mutex.ReleaseMutex();
+                    // ReleaseMutex throws ApplicationException when the mutex is not owned, so it
+                    // is released only when this was the only instance.
+                    if (_onlyInstance)
+                        mutex.ReleaseMutex();
                 }
                 catch (AbandonedMutexException)
                 {
