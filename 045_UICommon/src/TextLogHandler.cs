@@ -181,9 +181,11 @@ namespace UI.Common
             }
             catch (Exception exception)
             {
-                // This call can throw again, for example when TextLogger.Log is null, and that
-                // exception is not caught.
-                TextLogger.Log.LogError(GetFormattedException(exception));
+                // Nothing is written when logging was never initialised and TextLogger.Log is null.
+                if (TextLogger.Log != null)
+                {
+                    TextLogger.Log.LogError(GetFormattedException(exception));
+                }
             }
         }
 		
