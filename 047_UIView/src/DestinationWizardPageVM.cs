@@ -1258,7 +1258,16 @@ namespace UI.View
                     }
 
                     //Create directory
-                    System.IO.Directory.CreateDirectory(isoDirectoryPath);
+                    try
+                    {
+                        System.IO.Directory.CreateDirectory(isoDirectoryPath);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogText.Write(ex, MessageType.Error);
+                        this.ShowPageStatus(string.Format(StringsApi.ERR_ISO_DESTINATION_NOT_ACCESSIBLE, isoDirectoryPath), string.Empty, State.Error);
+                        return false;
+                    }
                 }
             }
 
@@ -1533,6 +1542,13 @@ namespace UI.View
                 this._recoveryDiskPlatform = Platform.X86 | Platform.X64;
             }
 
+            if (this.IsCreateISO)
+            {
+                SrdFeature.ISO_MEDIA.TotalISOImages = this.IsMultiPlatform ? 2 : 1;
+            }
+
+            this.UpdateProperties(() => this.IsMultiPlatform, () => this.IsSinglePlatform, () => this.IsX86PlatformSelected, () => this.IsX64PlatformSelected);
+
             // Firmware is recomputed only when the platform changed on a return visit. On the
             // first visit the device load applies it.
             if (oldPlatform != this._recoveryDiskPlatform && this.IsInitialized)
@@ -1553,12 +1569,18 @@ namespace UI.View
 
             try
             {
-                // Device enumeration is queued on the dispatcher and then moved to a worker task,
-                // so InitializePage returns without waiting for it. PageState stays Busy until
-                // LoadExternalDevices finishes.
+                // Device enumeration is queued on the dispatcher, so InitializePage returns
+                // without waiting for it. PageState stays Busy until LoadExternalDevices finishes.
                 System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    Task.Factory.StartNew(() => LoadExternalDevices());
+                    try
+                    {
+                        LoadExternalDevices();
+                    }
+                    catch (Exception ex)
+                    {
+                        LogText.Write(ex, MessageType.Error);
+                    }
                 }));
             }
             catch (Exception ex)
