@@ -435,14 +435,20 @@ namespace UI.View
             {
                 System.Windows.Application.Current.Dispatcher.BeginInvoke((System.Action)(() =>
                 {
+                    // Next stays disabled while mining runs, so Validate never sees a half-built list.
+                    PageState = State.Busy;
                     System.Threading.Tasks.Task<IList<DriverInfo>> resultTask = System.Threading.Tasks.Task<IList<DriverInfo>>.Factory.StartNew(() =>
                      {
                          return GetNetworkAndStorageDriverSynchronously();
                      });
-                    // The dispatcher callback waits for the worker task, so PopulateDriverList and
+                    // The continuation is scheduled on the dispatcher thread, so PopulateDriverList and
                     // ApplyCategories run on the dispatcher thread only after mining has finished.
-                    PopulateDriverList(resultTask.Result);
-                    ApplyCategories();
+                    resultTask.ContinueWith(t =>
+                    {
+                        PageState = State.Idle;
+                        PopulateDriverList(t.Result);
+                        ApplyCategories();
+                    }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }));
             }
             catch (Exception ex)
