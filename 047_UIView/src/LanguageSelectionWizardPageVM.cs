@@ -353,6 +353,7 @@ namespace UI.View
                     }
 
                     this.UpdateProperty(() => this.AsianLanguageOptions);
+                    this.UpdateProperty(() => this.LanguageOptions);
                 }
                 else
                 {
