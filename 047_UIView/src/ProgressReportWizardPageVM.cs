@@ -152,7 +152,8 @@ namespace UI.View
                 case SRDCreation.FAILED:
                     // Tasks that never started are shown as cancelled rather than left pending
                     // once the operation fails.
-                    Tasks.Where(item => item.IsPending).ForEach(x => x.IsCancelled = true);
+                    if (Tasks != null)
+                        Tasks.Where(item => item.IsPending).ForEach(x => x.IsCancelled = true);
                     PageState = State.Failed;
                     statusMessage.Append("Creation operation failed...");
                     // Assumes e.Error is set whenever the state is FAILED.
@@ -165,12 +166,14 @@ namespace UI.View
                     // Set before marking tasks, so any task that reports RUNNING after this point
                     // is shown as cancelling instead of processing.
                     _isCancelledRequested = true;
-                    Tasks.Where(item => item.IsProcessing).ForEach(x => x.IsCancelling = true);
+                    if (Tasks != null)
+                        Tasks.Where(item => item.IsProcessing).ForEach(x => x.IsCancelling = true);
                     break;
                 case SRDCreation.CANCELLED:
                     PageState = State.Failed;
                     // When the cancel ends, a task that was still processing is shown as
                     // completed, while pending or cancelling tasks are shown as cancelled.
+                    if (Tasks != null)
                     foreach (var task in Tasks)
                     {
                         if (task.IsProcessing)
