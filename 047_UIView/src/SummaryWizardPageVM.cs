@@ -102,20 +102,20 @@ namespace UI.View
                                     return;
                                 }
 
-                                // The writer is created outside the try. Only errors raised while
-                                // writing reach the message box.
-                                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName))
+                                // The writer is created inside the try. Errors raised while
+                                // opening or writing reach the message box.
+                                try
                                 {
-                                    try
+                                    using (System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName))
                                     {
                                         sw.Write(SummaryTextBox);
                                     }
-                                    catch (Exception ex)
-                                    {
-                                        //Show message box for error dialog
-                                        LogText.Write(ex, global::Framework.Types.MessageType.Error);
-                                        SymMessageBox.Show(Strings.ERROR_UNKNOWN_ERROR_CAPTION, ex.Message, string.Empty, SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button2, SymMessageBoxIcon.Error);
-                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    //Show message box for error dialog
+                                    LogText.Write(ex, global::Framework.Types.MessageType.Error);
+                                    SymMessageBox.Show(Strings.ERROR_UNKNOWN_ERROR_CAPTION, ex.Message, string.Empty, SymMessageBoxButtons.OK, SymMessageBoxDefaultButton.Button2, SymMessageBoxIcon.Error);
                                 }
                             });
                         break;
@@ -178,7 +178,10 @@ namespace UI.View
                         // A single paragraph holds every item, with zero margin so that lines are
                         // not spaced apart.
                         par.Margin = new Thickness(0);
-                        _summaryDocument.Blocks.Add(par);
+                        if (!_summaryDocument.Blocks.Contains(par))
+                        {
+                            _summaryDocument.Blocks.Add(par);
+                        }
                         par.Inlines.Add(new LineBreak());
                         //Create optional items for the summary item.
                         if (sItem.SummaryDetails != null && sItem.SummaryDetails.Length > 0)
@@ -193,7 +196,10 @@ namespace UI.View
                             par.Inlines.Add(new LineBreak());
                         }
 
-                        _summaryDocument.Blocks.Add(par);
+                        if (!_summaryDocument.Blocks.Contains(par))
+                        {
+                            _summaryDocument.Blocks.Add(par);
+                        }
                     }
                 }
 
