@@ -54,6 +54,7 @@ namespace UI.WpfResources
 
         private Bitmap _bitmap;
         private BitmapSource _bitmapSource;
+        private Bitmap _animatedBitmap;
         private delegate void FrameUpdatedEventHandler();
 
         [DllImport("gdi32.dll", EntryPoint = "DeleteObject", CharSet = CharSet.Auto, SetLastError = true)]
@@ -140,7 +141,7 @@ namespace UI.WpfResources
         /// </summary>
         protected void AnimatedGIFControl_Unloaded(Object sender, RoutedEventArgs e)        
         {
-            StopAnimate(_bitmap);
+            StopAnimate(_animatedBitmap);
         }
         #endregion Override Methodss
 
@@ -152,6 +153,7 @@ namespace UI.WpfResources
         public void StartAnimate(Bitmap bitmap)
         {
             LoadProcessingBitmap(bitmap);
+            _animatedBitmap = _bitmap;
             ImageAnimator.Animate((System.Drawing.Image)_bitmap, new EventHandler(OnFrameChanged));
         }
 
@@ -239,7 +241,7 @@ namespace UI.WpfResources
         }
 
         /// <summary>
-        /// Turning a status icon on first stops the plain busy animation so its frame callbacks do
+        /// Turning a status icon on first stops the running busy animation so its frame callbacks do
         /// not overwrite the new image; turning most icons off does nothing and leaves the last
         /// image showing.
         /// </summary>
@@ -257,14 +259,14 @@ namespace UI.WpfResources
                     }
                     else
                     {
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                     }
                 }
                 else if (e.Property.Name.Equals("ShowTaskCompleteIcon"))
                 {
                     if ((bool)(e.NewValue) == true)
                     {
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                         AnimatedGIFControl.LoadCompleteBitmap();
                     }
                 }
@@ -272,7 +274,7 @@ namespace UI.WpfResources
                 {
                     if ((bool)(e.NewValue) == true)
                     {
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                         // The pending state shows the busy image without starting animation, so it
                         // appears as a still frame.
                         AnimatedGIFControl.LoadProcessingBitmap(UI.WpfResources.Properties.Resources.busy16);
@@ -282,7 +284,7 @@ namespace UI.WpfResources
                 {
                     if ((bool)(e.NewValue) == true)
                     {
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                         AnimatedGIFControl.LoadErrorBitmap();
                     }
                 }
@@ -290,7 +292,7 @@ namespace UI.WpfResources
                 {
                     if ((bool)(e.NewValue) == true)
                     {
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                         AnimatedGIFControl.LoadCancelledBitmap();
                     }
                 }
@@ -300,13 +302,13 @@ namespace UI.WpfResources
                     {
                         // The cancelling state swaps to the red busy image and animates it in
                         // place of the plain busy image.
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                         AnimatedGIFControl.LoadCancellingBitmap();
                         AnimatedGIFControl.StartAnimate(UI.WpfResources.Properties.Resources.busy16Red);
                     }
                     else
                     {
-                        AnimatedGIFControl.StopAnimate(UI.WpfResources.Properties.Resources.busy16Red);
+                        AnimatedGIFControl.StopAnimate(AnimatedGIFControl._animatedBitmap);
                     }
                 }
             }
