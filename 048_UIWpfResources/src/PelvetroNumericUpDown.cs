@@ -167,6 +167,7 @@ namespace UI.WpfResources
             : base()
         {
             Child = new NumericUpDown();
+            InnerNumericUpDown.Maximum = Maximum;
             // Name is read in the constructor, before markup has set it, so the inner name is
             // built from the Name at construction time.
             InnerNumericUpDown.Name = string.Format("{0}_InnerNumericUpDown",this.Name);
