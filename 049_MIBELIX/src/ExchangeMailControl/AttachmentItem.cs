@@ -114,7 +114,10 @@ namespace MIBELIX.ExchangeMailControl
                 {
                     ShimError errorCode = new ShimError();
                     ManagedMailMessage mmm = attachment.GetAttachedMessage(ref errorCode);
-                    subject = mmm.Subject;
+                    if (errorCode.m_errorCode == 0)
+                    {
+                        subject = mmm.Subject;
+                    }
                     // The message is disposed right away; only the subject string is kept.
                     mmm.Dispose();
                 }
