@@ -362,7 +362,7 @@ namespace MIBELIX.ExchangeMailControl
         {
             try
             {
-                if (mailboxGridView.Columns[e.ColumnIndex].Name.Equals("MailboxSize"))
+                if (mailboxGridView.Columns[e.ColumnIndex].Name.Equals(dataGridViewTextBoxColumn1.Name))
                 {
                     ulong size = (ulong)e.Value;
                     e.Value = StreamUtil.FormatSize(size);
