@@ -102,6 +102,7 @@ namespace MIBELIX.ExchangeMailControl
         [PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
         private void RestoreToDiskAndDisplay(ManagedMailMessage msg)
         {
+            newBrowserWindow = false;
             webBrowser.Navigate("about:blank"); // Allows the freeing of the previous file - Note this triggers the Navigating event handler
             FileStream temp = File.Open(tmpFileName, FileMode.Create, FileAccess.Write);
             if (temp != null)
@@ -111,8 +112,8 @@ namespace MIBELIX.ExchangeMailControl
                 temp.Close();
                 richTextBox.Visible = false;
                 webBrowser.Visible = true;
-                webBrowser.Navigate(tmpFileName); // Load it in the browser when the file is closed and flushed
                 newBrowserWindow = false;
+                webBrowser.Navigate(tmpFileName); // Load it in the browser when the file is closed and flushed
             }
         }
 
@@ -136,7 +137,7 @@ namespace MIBELIX.ExchangeMailControl
                 case MessageContentType.PlainTextContent:
                     richTextBox.Visible = false;
                     webBrowser.Visible = true;
-                    webBrowser.DocumentText = new ASCIIEncoding().GetString(email.ByteArray);
+                    webBrowser.DocumentText = PlainTextToHtml(new StreamReader(new MemoryStream(email.ByteArray), Encoding.Default, true).ReadToEnd());
                     newBrowserWindow = false;
                     break;
             }
@@ -471,6 +472,14 @@ namespace MIBELIX.ExchangeMailControl
             {
                 ErrBox.Show(ex);
             }
+        }
+
+        private static string PlainTextToHtml(string text)
+        {
+            StringBuilder sb = new StringBuilder(text);
+            sb.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
+            sb.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "<br>");
+            return sb.ToString();
         }
 
         private static bool IsShellLink(string target)
