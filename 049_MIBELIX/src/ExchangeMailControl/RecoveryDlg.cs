@@ -124,6 +124,7 @@ namespace MIBELIX.ExchangeMailControl
             {
                 Application.DoEvents();
             }
+            int failedResult = 0;
             foreach (object recoveryItem in args.RecoveryItemList)
             {
                 if (recoveryItem is MailboxItem)
@@ -135,8 +136,8 @@ namespace MIBELIX.ExchangeMailControl
                     if (ExchangeEngine.ExchangeMailTypeVersion != MIBELIX.MIBELIXObjects.ExchangeMailType.Exchange2010 &&
                         ExchangeEngine.ExchangeMailTypeVersion != MIBELIX.MIBELIXObjects.ExchangeMailType.Exchange2013)
                     {
-                        // Only the result of the last item in the list survives, so an earlier
-                        // failure is hidden if a later item succeeds.
+                        // An earlier failure is kept after the loop even if a later item
+                        // succeeds.
                         restoreResult =
                             mailboxItem.GetMailbox().RestoreMailbox(
                             args.RestorePstFileName, ip,
@@ -181,7 +182,9 @@ namespace MIBELIX.ExchangeMailControl
                         args.RestorePstFileName);
 
                 }
+                if (restoreResult != 0 && failedResult == 0) failedResult = restoreResult;
             }
+            if (failedResult != 0) restoreResult = failedResult;
         }
         //Recovery method used if we are restoring messages to
         //the user's mailbox
@@ -242,9 +245,20 @@ namespace MIBELIX.ExchangeMailControl
                     return;
                 }
                 // Send Status to the Main UI Thread
-                this.Invoke(new UpdateStatusLabel(
-                    OnUpdateStatusLabel),
-                    new object[]{ExchangeEngine.Instance.Subject});
+                try
+                {
+                    this.Invoke(new UpdateStatusLabel(
+                        OnUpdateStatusLabel),
+                        new object[]{ExchangeEngine.Instance.Subject});
+                }
+                catch (ObjectDisposedException)
+                {
+                    return;
+                }
+                catch (InvalidOperationException)
+                {
+                    return;
+                }
             }
         }
         #endregion
