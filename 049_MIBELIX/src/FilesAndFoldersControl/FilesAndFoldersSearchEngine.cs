@@ -412,7 +412,7 @@ namespace MIBELIX.FilesAndFoldersControl
 
         static public void SearchFiles(CheckForCancelDelegate cancelCheck, RecoveryDirectoryNode rdn, string searchTerm, ref List<RecoveryFileEntry> searchResult)
         {
-            foreach (RecoveryFileEntry rfe in GetFiles(rdn))
+            foreach (RecoveryFileEntry rfe in (rdn is RecoveryMountPointNode ? GetFiles((RecoveryMountPointNode)rdn) : GetFiles(rdn)))
             {
                 if (rfe.Name.ToLower().Contains(searchTerm))
                 {
