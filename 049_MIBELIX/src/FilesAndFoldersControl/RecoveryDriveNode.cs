@@ -48,6 +48,7 @@ namespace MIBELIX.FilesAndFoldersControl
         public MountError Mount()
         {
             MountError mountErr = new MountError();
+            int failedCount = 0;
 
             // All mounts are started before any is awaited so they can run together.
             foreach (V2iFile v2i in v2iList)
@@ -64,6 +65,11 @@ namespace MIBELIX.FilesAndFoldersControl
                     Application.DoEvents();
                 }
 
+                if (v2i.Mounted == false)
+                {
+                    failedCount++;
+                }
+
                 // Failures are keyed by result code, so two images failing with the same code are
                 // reported once.
                 if (v2i.Mounted == false && mountErr.FailedFileAndDate.ContainsKey(v2i.MountResultCode) == false)
@@ -74,9 +80,8 @@ namespace MIBELIX.FilesAndFoldersControl
 
             if (mountErr.FailedFileAndDate.Count > 0)
             {
-                // Fatal only when the count of distinct failure codes equals the image count; with
-                // repeated codes several failures still read as non-fatal.
-                if (mountErr.FailedFileAndDate.Count == v2iList.Count)
+                // Fatal only when every image in the drive failed to mount.
+                if (failedCount == v2iList.Count)
                 {
                     mountErr.Severity = MountErrorSeverity.Fatal;
                 }
