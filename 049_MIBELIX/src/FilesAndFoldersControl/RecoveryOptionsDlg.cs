@@ -28,9 +28,11 @@ namespace MIBELIX.FilesAndFoldersControl
             // Required for Windows Form Designer support
             //
             this.InitializeComponent();
-            // Original location is checked by default in the designer, so browsing starts disabled
-            // to match it.
+            // Original location is checked by default in the designer, so the alternate location
+            // controls start disabled to match it.
             this.browseButton.Enabled = false;
+            this.alternateLocationTextBox.Enabled = false;
+            this.singleFolderCheckBox.Enabled = false;
 
             this.recoveryServerNode = recoveryServerNode;
         }
@@ -51,16 +53,18 @@ namespace MIBELIX.FilesAndFoldersControl
         {
             RestoreOptions destination = new RestoreOptions();
             destination.RestoreToOriginalLocation = this.originalLocationRadioButton.Checked;
-            // The alternate path is resolved even when original location is chosen, so an invalid
-            // or empty textbox can throw here. A trailing backslash is stripped, so "D:\Restore\"
-            // becomes "D:\Restore".
-            string fullPath = Path.GetFullPath(this.alternateLocationTextBox.Text.Trim());
-            if (fullPath.EndsWith(@"\"))
+            // The alternate path is resolved only when alternate location is chosen. A trailing
+            // backslash is stripped, so "D:\Restore\" becomes "D:\Restore".
+            if (!destination.RestoreToOriginalLocation)
             {
-                fullPath = fullPath.Substring(0, fullPath.Length - 1);
-            }
+                string fullPath = Path.GetFullPath(this.alternateLocationTextBox.Text.Trim());
+                if (fullPath.EndsWith(@"\"))
+                {
+                    fullPath = fullPath.Substring(0, fullPath.Length - 1);
+                }
 
-            destination.Location = fullPath;
+                destination.Location = fullPath;
+            }
             destination.SingleFolder = this.singleFolderCheckBox.Checked;
             // Overwrite wins, then Prompt. Any other state, including the never-overwrite button,
             // maps to Skip.
@@ -156,7 +160,10 @@ namespace MIBELIX.FilesAndFoldersControl
         {
             try
             {
-                this.okButton.Enabled = ((0 < this.alternateLocationTextBox.Text.Length) && this.IsValidDirectory(this.alternateLocationTextBox.Text.Trim()));
+                if (this.alternateLocationRadionButton.Checked)
+                {
+                    this.okButton.Enabled = ((0 < this.alternateLocationTextBox.Text.Length) && this.IsValidDirectory(this.alternateLocationTextBox.Text.Trim()));
+                }
             }
             catch (Exception ex)
             {
