@@ -117,7 +117,7 @@ namespace MIBELIX.FilesAndFoldersControl {
             this.backgroundWorker.ReportProgress(0, dstPath);
 
             if (restoreOptions.RestoreToOriginalLocation) {
-                dstPath = AdjustPath(file.FullName).Replace(@":\", ":");
+                dstPath = AdjustPath(file.FullName);
             }
             else if (restoreOptions.SingleFolder) {
                 // Only the file name is kept, so files with the same name from different folders
