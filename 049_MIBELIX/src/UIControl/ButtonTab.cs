@@ -105,6 +105,7 @@ namespace MIBELIX.UIControl {
             set {
                 if (tabBarBackgroundImage != value) {
                     tabBarBackgroundImage = value;
+                    flowLayoutPanel.BackgroundImage = tabBarBackgroundImage ?? Properties.Resources.HighlanderNavigationBar;
                     this.Invalidate();
                 }
             }
@@ -247,7 +248,7 @@ namespace MIBELIX.UIControl {
 
         protected override void OnLoad(EventArgs e) {
             base.OnLoad(e);
-            flowLayoutPanel.BackgroundImage = Properties.Resources.HighlanderNavigationBar;
+            flowLayoutPanel.BackgroundImage = tabBarBackgroundImage ?? Properties.Resources.HighlanderNavigationBar;
             
             // Selects the first page when the control loads. Refresh then rebuilds the buttons and
             // checks button 0.
@@ -317,9 +318,11 @@ namespace MIBELIX.UIControl {
                 flowLayoutPanel.Controls.Add(bButton);
             }
 
-            //Display page 0 by default
-            if (flowLayoutPanel.Controls.Count > 0) {
-                (flowLayoutPanel.Controls[0] as CustomButton).Checked = true;
+            //Check the button of the displayed page
+            foreach (Control c in flowLayoutPanel.Controls) {
+                CustomButton button = c as CustomButton;
+                if (button != null)
+                    button.Checked = (selectedPage != null && button.Title == selectedPage.Title);
             }
         }
 
