@@ -242,15 +242,16 @@ namespace MIBELIX.UIControl
         /// <param name="e">Event arguments.</param>
         protected override void OnTextChanged(EventArgs e)
         {
-            // Relies on imgLeft and imgRight being loaded already; they are only assigned in
-            // LoadImages, which runs from OnCreateControl.
+            // Needs imgLeft and imgRight; they are loaded here if the control is not created yet.
+            if (imgLeft == null)
+                LoadImages();
             Graphics gTextLength = this.CreateGraphics();
             SizeF sizeText = gTextLength.MeasureString(Text, this.Font);
             // The minimum width is the two end images plus the measured text. For example, a 10 px
             // left image, 50 px of text and a 20 px right image give 80.
             int iArea = imgLeft.Width + (int)sizeText.Width + imgRight.Width;
             // The control only ever grows here. Shorter text never shrinks a wider button.
-            if (iArea > Width)
+            if (sizeToLabel && iArea > Width)
                 Width = iArea;
             gTextLength.Dispose();
             this.Invalidate();
@@ -512,10 +513,11 @@ namespace MIBELIX.UIControl
                 TextureBrush tb;
                 if (isClicked)
                 {
-                    // RotateFlip changes the stored bitmap itself, not a copy, so its orientation
-                    // persists into later paints.
+                    // RotateFlip changes the stored bitmap itself, not a copy, so each flip is
+                    // undone after drawing.
                     defaultLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(defaultLeft, rcLeft, 0, 0, defaultLeft.Width, defaultLeft.Height, GraphicsUnit.Pixel, ia);
+                    defaultLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(pressedRight, rcRight, 0, 0, defaultRight.Width, pressedRight.Height, GraphicsUnit.Pixel, ia);
                     defaultFill.RotateFlip(RotateFlipType.Rotate180FlipX);
                     tb = new TextureBrush(defaultFill, new Rectangle(0, 0, defaultFill.Width, defaultFill.Height), ia);
@@ -532,6 +534,8 @@ namespace MIBELIX.UIControl
                 // right, it covers 50 px starting at X = 10.
                 g.FillRectangle(tb, imgLeft.Width, 0, Width - (imgLeft.Width + imgRight.Width), imgFill.Height);
                 tb.Dispose();
+                if (isClicked)
+                    defaultFill.RotateFlip(RotateFlipType.Rotate180FlipX);
             }
             else
             {
@@ -540,13 +544,16 @@ namespace MIBELIX.UIControl
                     // The pressed look flips the stored images in place before drawing them.
                     imgLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(imgLeft, rcLeft, 0, 0, imgLeft.Width, imgLeft.Height, GraphicsUnit.Pixel, ia);
+                    imgLeft.RotateFlip(RotateFlipType.Rotate180FlipX);
                     imgRight.RotateFlip(RotateFlipType.Rotate180FlipX);
                     g.DrawImage(imgRight, rcRight, 0, 0, imgRight.Width, imgRight.Height, GraphicsUnit.Pixel, ia);
+                    imgRight.RotateFlip(RotateFlipType.Rotate180FlipX);
                     imgFill.RotateFlip(RotateFlipType.Rotate180FlipX);
                     TextureBrush tb = new TextureBrush(imgFill, new Rectangle(0, 0, imgFill.Width, imgFill.Height), ia);
                     tb.WrapMode = WrapMode.Tile;
                     g.FillRectangle(tb, imgLeft.Width, 0, Width - (imgLeft.Width + imgRight.Width), imgFill.Height);
                     tb.Dispose();
+                    imgFill.RotateFlip(RotateFlipType.Rotate180FlipX);
                 }
                 else
                 {
