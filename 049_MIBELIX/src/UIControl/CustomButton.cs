@@ -32,8 +32,8 @@ namespace MIBELIX.UIControl {
             Width = 200; //arbitrary number - will dock and then resize
 
             BackgroundImage = Properties.Resources.HighlanderNavigationBar;
-            // The region is built once from the size at this point (200 x 25). Later size changes
-            // do not rebuild it.
+            // The region is built from the size at this point (200 x 25) and rebuilt whenever
+            // the size changes.
             // The open outline is closed for the region only (filling closes it anyway); Mono's
             // GDI+ makes an empty region from an open path, which hid the button.
             GraphicsPath regionPath = GetPath();
@@ -79,6 +79,13 @@ namespace MIBELIX.UIControl {
                 e.Graphics.DrawString(Title, Font, new SolidBrush(Color.Black), point);
             else
                 e.Graphics.DrawString(Title, Font, new SolidBrush(Color.Gray), point);
+        }
+
+        protected override void OnSizeChanged(EventArgs e) {
+            base.OnSizeChanged(e);
+            GraphicsPath regionPath = GetPath();
+            regionPath.CloseFigure();
+            Region = new Region(regionPath);
         }
 
         //Reset the mouse over flag
