@@ -128,14 +128,16 @@ namespace MIBELIX.UIControl
                     {
                         // Indices are pushed in ascending order and popped in descending order, so
                         // each RemoveAt leaves the remaining stored indices valid. Every filter
-                        // whose path starts with this one is removed, including the item's own.
+                        // on this path or below it, split at a backslash, is removed.
                         // The item then takes the state inherited from the remaining filters,
                         // which can no longer be PartialCheck, so the recursion runs only one
                         // level.
                         Stack<int> depTable = new Stack<int>();
                         for (int i = 0; i < filterList.Count; i++)
                         {
-                            if (filterList[i].Path.StartsWith(path))
+                            if (filterList[i].Path.StartsWith(path)
+                                && (filterList[i].Path.Length == path.Length
+                                    || filterList[i].Path[path.Length] == '\\'))
                             {
                                 depTable.Push(i);
                             }
