@@ -525,6 +525,7 @@ namespace MIBELIX.UIControl
                     else if (e.X >= 20 && e.X < 40 && !fileEntry.IsVersion)
                     {
                         filterEngine.ApplyFilterForCurrentState(fileEntry.StateImageIndex, fileEntry.FullName);
+                        fileEntry.StateImageIndex = filterEngine.GetItemState(fileEntry.FullName);
 
                         int i = hitTestInfo.RowIndex + 1;
                         while (i < fileList.Count)
@@ -785,7 +786,7 @@ namespace MIBELIX.UIControl
                 {
                     // A right click moves the current cell to the clicked row, so the context menu
                     // and Properties act on that row.
-                    restoreItemDataGridView.CurrentCell = restoreItemDataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                    restoreItemDataGridView.CurrentCell = restoreItemDataGridView.Rows[e.RowIndex].Cells[Math.Max(e.ColumnIndex, 0)];
                 }
             }
             catch (Exception ex)
