@@ -784,7 +784,7 @@ namespace VPro.DalvoVel
         /// <param name="tle"></param>
         public void ActivateTimeLineContextMenu(VPro.GaldaLia.VProConnection connection, VPro.GaldaLia.TimeLineElement tle)
         {
-            VPro.GaldaLia.OtherJobItem otherJobItem = (VPro.GaldaLia.OtherJobItem)(m_JobsListView.SelectedItems[0]);
+            VPro.GaldaLia.OtherJobItem otherJobItem = ListViewOtherJobItem;
 
             // No element was clicked, or the element does not allow a menu. Only job-independent
             // actions stay enabled in that case.
@@ -806,7 +806,7 @@ namespace VPro.DalvoVel
             }
 
             // This image type can only run Backup Now.  All other stuff is special.
-            if (otherJobItem.ImageJob.Type == VProObj.eIMAGE_TYPE.eIMG_ALVOVIO_IMAGE)
+            if (otherJobItem != null && otherJobItem.ImageJob.Type == VProObj.eIMAGE_TYPE.eIMG_ALVOVIO_IMAGE)
             {
                 // On a remote connection this job type may only be enabled or disabled. The method
                 // returns before the per-type menu is built, so the last menu given to the
@@ -1531,6 +1531,7 @@ namespace VPro.DalvoVel
 
         private void RunBackupWithOptions(VPro.GaldaLia.OtherJobItem otherJobItem)
         {
+            m_Form = this.ParentForm as Form;
             if (!VPro.GaldaLia.UIMainUtils.CheckControlAccess(m_Connection, m_Form, true))
                 return;
 
