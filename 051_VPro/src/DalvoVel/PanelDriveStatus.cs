@@ -43,17 +43,17 @@ namespace VPro.DalvoVel
             // With Height 300 the band runs from y=113 for 200 pixels; the part past the bottom
             // edge is clipped. The brush starts one pixel higher, at 112.
             Rectangle rect = new Rectangle(0, 113, Width, Height - 100);
-            // The first paint needs a grandparent, because its back colour is read to build the
-            // brush.
+            // The brush is built from the grandparent's back colour when there is a grandparent,
+            // otherwise from the last colour used.
+            Color target = (Parent != null && Parent.Parent != null) ? Parent.Parent.BackColor : lastColor;
             if (gradBrush == null ||
-                (Parent != null && Parent.Parent != null &&
-                (lastColor.ToArgb() != Parent.Parent.BackColor.ToArgb())))
+                (lastColor.ToArgb() != target.ToArgb()))
             {
                 if (gradBrush != null) gradBrush.Dispose();
                 gradBrush = new LinearGradientBrush(new Rectangle(0, 112, Width, Height - 100),
-                                                    Color.White, Parent.Parent.BackColor,
+                                                    Color.White, target,
                                                     LinearGradientMode.Vertical);
-                lastColor = Parent.Parent.BackColor;
+                lastColor = target;
             }
             e.Graphics.FillRectangle(gradBrush, rect);
         }
