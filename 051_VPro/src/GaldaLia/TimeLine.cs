@@ -2149,6 +2149,9 @@ namespace VPro.GaldaLia
             // clear components
             this.grid.Clear();
 
+            // The scroll size follows the current date range before items are placed against it.
+            this.grid.AutoScrollMinSize = new Size(this.AutoScrollMinWidth, this.alOrderedVisibleCategories.Count * this.CellHeight);
+
             // Clearing the selection refreshes the old row while it is still drawn as selected.
             this.SelectedIndex = -1;
 
@@ -2193,6 +2196,10 @@ namespace VPro.GaldaLia
             }
 
             int newWidth = CalcRowHeaderWidth();
+            if (!this.m_RowHeaderVisible)
+            {
+                newWidth = 0;
+            }
             rowHeader.Height = CalcRowHeaderHeight();
 
             // Resize the sub-header pieces and the rowheader widths
