@@ -179,7 +179,7 @@ namespace VPro.Storage
             {
                 // Copying keeps whatever the root file holds, so later settings changes do not
                 // reach an existing template.
-                File.Copy(xmlFilePath, yyyymmFilePath);  
+                File.Copy(xmlFilePath, yyyymmFilePath, true);  
             }
             else
             {
