@@ -98,7 +98,7 @@ namespace VPro.GaldaLia
 			// The page builds the jobs list view itself and hands it to DriveList, which fills it;
 			// selection handling later reads it after PopulateJobs.
 			_mDriveList = new DriveList(_mForm, vProConn, m_listItems, _mJobsListView, true, calledFromManager);
-			bool showAll = VProUtils.GetShowHiddenFlag(_mForm.ParentForm, false);
+			bool showAll = VProUtils.GetShowHiddenFlag(_mForm != null ? _mForm.ParentForm : null, false);
 			_mDriveList.ShowAll  = showAll;
 			_mDriveList.selectedIndexChanged += new System.EventHandler(this.m_listItems_SelectedIndexChanged);
 
