@@ -111,7 +111,7 @@ namespace VPro.GaldaLia
 			set 
 			{
                 VProConnection currentConnection = base.Connection;
-                if (currentConnection != null && !object.ReferenceEquals(currentConnection, value))
+                if (!object.ReferenceEquals(currentConnection, value))
                 {
                     base.Connection = value;
                 }
@@ -253,13 +253,21 @@ namespace VPro.GaldaLia
 				asyncInvoker.BeginInvoke(new AsyncCallback(OnEventLogChanged),null);
 			
 				// get new events
-				foreach(IEventLogRecord entry in (object[])((IProtectorAuto4)m_Connection.Protector).get_EventLogRecords(m_LastRecordNumber))
+				this.Invoke((MethodInvoker)delegate
 				{
-					AddItem(entry);
-				}
+					foreach(IEventLogRecord entry in (object[])((IProtectorAuto4)m_Connection.Protector).get_EventLogRecords(m_LastRecordNumber))
+					{
+						AddItem(entry);
+					}
 
-				// remember last record
-				m_LastRecordNumber = ((EventItem)m_listItems.Items[0]).Event.RecordNumber;
+					// remember last record
+					foreach (ListViewItem item in m_listItems.Items)
+					{
+						EventItem eventItem = item as EventItem;
+						if (eventItem != null && eventItem.Event.RecordNumber > m_LastRecordNumber)
+							m_LastRecordNumber = eventItem.Event.RecordNumber;
+					}
+				});
 			}
 			catch(Exception)
 			{
