@@ -455,7 +455,7 @@ namespace VPro.GaldaLia
 
                 if ( sDrive == null || sDrive.Length == 0 )      
                     return false;   
-                if ( sDrive.StartsWith( m_sDrive, StringComparison.CurrentCultureIgnoreCase ) )
+                if ( !string.IsNullOrEmpty( m_sDrive ) && sDrive.StartsWith( m_sDrive, StringComparison.CurrentCultureIgnoreCase ) )
                     return true;   
             }
             
