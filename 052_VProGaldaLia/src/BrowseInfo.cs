@@ -24,5 +24,7 @@ namespace VPro.GaldaLia
 		public BrowseCallBackProc callback;
 
 		public IntPtr lparam;
+
+		public int image;
 	}
 }
