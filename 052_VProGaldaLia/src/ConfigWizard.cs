@@ -142,7 +142,7 @@ namespace VPro.GaldaLia
 
             // Defaults to OK so closing the wizard without cancelling reports success; ConfirmExit
             // switches WizardResult to Cancel.
-            DialogResult = DialogResult.OK;
+            WizardResult = DialogResult.OK;
         }
         #endregion
 
