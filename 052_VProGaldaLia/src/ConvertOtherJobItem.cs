@@ -456,6 +456,10 @@ namespace VPro.GaldaLia
 				string strLocation = Resources.StringTable.GetString("UIM_NOT_APPLICABLE");
                 try
                 {
+                    if (m_P2vJob == null)
+                    {
+                        return strLocation;
+                    }
                     if (m_P2vJob.ESXImportLocation == null)
                     {
                         strLocation = m_P2vJob.DestinationLocation.DisplayFilename;
