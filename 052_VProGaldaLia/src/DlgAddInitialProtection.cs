@@ -375,7 +375,10 @@ namespace VPro.GaldaLia
             // down.
             FolderLocation loc = (FolderLocation)((IFolderLocation)templ).Copy();
             ((IFolderLocation)loc).Path = sDestination;
-            ((IFolderLocation)loc).FileSpec = ((IVolume)(m_alDrives[0] as Volume)).GeneratedFilename;
+            if (m_alDrives != null && m_alDrives.Count > 0)
+            {
+                ((IFolderLocation)loc).FileSpec = ((IVolume)(m_alDrives[0] as Volume)).GeneratedFilename;
+            }
 
             // Do naming of drive as needed.
             if (VProUtils.PromptForDriveNameAsNeeded(this, m_Connection, loc) == false)
@@ -397,7 +400,10 @@ namespace VPro.GaldaLia
                 }
 
                 // ostLoc is set only by the Open Storage browse button.
-                loc = (FolderLocation)ostLoc;
+                if (ostLoc != null)
+                {
+                    loc = (FolderLocation)ostLoc;
+                }
                 VProUtils.ParseOpenStoragePath(sDestination, loc as IOstLocation);
             }
             else if (loc is INetworkLocation)
