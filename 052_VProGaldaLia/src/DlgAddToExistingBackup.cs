@@ -110,6 +110,8 @@ namespace VPro.GaldaLia
 		#region UI event handlers
         private void m_OKButton_Click(object sender, System.EventArgs e)
         {
+            VProObj.ImageJob jobToRestore = null;
+            object[] originalVolumes = null;
             try
             {
                 if (m_rbAddToExisting.Checked)
@@ -192,6 +194,9 @@ namespace VPro.GaldaLia
 
                     VProAuto.IProtectorAuto2 protector = (VProAuto.IProtectorAuto2)m_Connection.Protector;
 
+                    jobToRestore = job;
+                    originalVolumes = existingVolumeArray;
+
                     // Add the new volumes to the image job
                     for (int i = 0; i < m_alVolumes.Count; i++)
                     {
@@ -251,6 +256,7 @@ namespace VPro.GaldaLia
                     // The job is saved only after every check passes; SyncLocations runs after the
                     // save.
                     m_Connection.Protector.AddImageJob(job);
+                    jobToRestore = null;
 
                     VProUtils.SyncLocations(m_Connection, job);
                 }
@@ -300,6 +306,10 @@ namespace VPro.GaldaLia
             }
             finally
             {
+                if (jobToRestore != null)
+                {
+                    jobToRestore.Volumes = originalVolumes;
+                }
                 this.Cursor = Cursors.Default;
             }
 
