@@ -364,7 +364,7 @@ namespace VPro.GaldaLia
             // disk is divided.
             if (disks != null && disks.Length > 0)
             {
-                VProObj.IVmdkDiskOptions vmdkOptions = (VProObj.IVmdkDiskOptions)((VProObj.IP2vDiskInfo)disks.GetValue(0)).Options;
+                VProObj.IVmdkDiskOptions vmdkOptions = ((VProObj.IP2vDiskInfo)disks.GetValue(0)).Options as VProObj.IVmdkDiskOptions;
                 if (vmdkOptions != null && vmdkOptions.SpanSize != 0)
                 {
                     dividedStatus = "[X]";
