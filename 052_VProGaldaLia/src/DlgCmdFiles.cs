@@ -187,7 +187,7 @@ namespace VPro.GaldaLia
 			catch (Exception ex)
 			{
 				Result r = new Result("ERR_COMMANDFILE_PROPERTIES");
-				VProUtils.ShowErrorMessage(this.Handle, this.ParentForm.Text, r, ex.Message, VProUtils.MessageFlags.Error);
+				VProUtils.ShowErrorMessage(this.Handle, this.Text, r, ex.Message, VProUtils.MessageFlags.Error);
 			}
         }
 
@@ -247,6 +247,7 @@ namespace VPro.GaldaLia
 						// Path and FileSpec are set on the result of Copy(), not on the object
 						// GetLocationType returned, which may be the shared s_FolderLocTemplate.
 						cmdFileToLoc				= (VProObj.FolderLocation)cmdFileToLoc.Copy();
+						networkFLoc					= cmdFileToLoc as VProObj.NetworkLocation;
 						cmdFileToLoc.Path			= tmpPath;
 						// A fresh GUID is used as the file spec for each validation, so no real
 						// file name is implied.
