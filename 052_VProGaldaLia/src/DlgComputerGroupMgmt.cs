@@ -34,6 +34,11 @@ namespace VPro.GaldaLia
         /// afterwards to decide whether the Upgrade button is shown.
         /// </summary>
         private bool m_bShowUpgradeButton = false;
+        /// <summary>
+        /// Set when loading the list failed part way, so the partial list is not saved over the
+        /// stored group.
+        /// </summary>
+        private bool m_bLoadFailed = false;
 
         /// <summary>
         /// Required designer variable.
@@ -195,12 +200,13 @@ namespace VPro.GaldaLia
                     m_chkLocalComputer.Checked = bLocal;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                m_bLoadFailed = true;
+                ProtectorUtils.OutputDebugInfo("DlgComputerGroupMgmt.LoadComputerGroupListViewControl Exception: " + ex.Message);
             }
             // EndUpdate is outside the try, so the list redraws even when loading failed part way;
-            // that failure itself is silently dropped.
+            // that failure is logged and stops the partial list from being saved.
             m_lvComputers.EndUpdate();
 
             if (m_lvComputers.Items.Count > 0)
@@ -225,7 +231,7 @@ namespace VPro.GaldaLia
         {
             try
             {
-                if (m_managedComputers != null && m_managedComputers.ComputerGroups != null && 
+                if (!m_bLoadFailed && m_managedComputers != null && m_managedComputers.ComputerGroups != null && 
                     m_managedComputers.ComputerGroups.Length > 0)
                 {
                     // Rows from every group were loaded into one list, but they are all written
