@@ -280,12 +280,12 @@ namespace VPro.GaldaLia
 			else
 			{
 				m_timer.Stop();
-				// A remote computer still unconnected at timeout returns OK anyway; a local one
+				// A remote computer still unconnected at timeout returns Cancel; a local one
 				// leaves the dialog open.
 				if (!(m_cpu.Connection.IsConnected) && !(m_cpu.Connection.IsLocalComputer))
 				{
 					m_progress.Value = m_progress.Maximum;
-					this.DialogResult = DialogResult.OK;
+					this.DialogResult = DialogResult.Cancel;
 				}
 				
 			}
