@@ -463,11 +463,19 @@ namespace VPro.GaldaLia
             // check if isowriting is done and bootable USB needs to be written, then begin async write
             if (m_Settings.WritableDeviceOptions.IsWritingToUSB && m_Settings.WritableDeviceOptions.IsWritingToIso && !isWriteSessionOver)
             {
+                try
+                {
                     // Set before the call so the next WriteSessionDone for this dialog goes to the
                     // else branch.
                     isWriteSessionOver = true;
                     Thread.Sleep(1000);
                     m_UiInterface.WriteSession(string.Empty, m_Settings.WritableDeviceOptions.IsoName, m_Settings.WritableDeviceOptions.Label);
+                }
+                catch (Exception ex)
+                {
+                    AlertDialog.Show(Resources.StringTable.GetString("UIM_ERR_CREATING_CUSTOM_SRD") + "\n\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    AbandonSession();
+                }
             }
             else
             {
