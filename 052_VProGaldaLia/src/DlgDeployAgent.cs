@@ -324,8 +324,14 @@ namespace VPro.GaldaLia
 
 				// EndInvoke rethrows any exception raised by Apply, and the catch below reports
 				// it.
-				waitingDelegate.EndInvoke(ar);
-				m_waitDlg.Close();
+				try
+				{
+					waitingDelegate.EndInvoke(ar);
+				}
+				finally
+				{
+					m_waitDlg.Close();
+				}
 			}
 			catch (Exception exc)
 			{
