@@ -141,7 +141,20 @@ namespace VPro.GaldaLia
             if (e.Node.FirstNode.Name == "::")
             {
                 e.Node.Nodes.Clear();
-                QueryChildren(e.Node, e.Node.FullPath);
+                try
+                {
+                    QueryChildren(e.Node, e.Node.FullPath);
+                }
+                catch (System.Exception e1)
+                {
+                    // Restore the placeholder so the folder can be expanded again later.
+                    Cursor = Cursors.Default;
+                    e.Node.Nodes.Clear();
+                    e.Node.Nodes.Add("::", "Place holder");
+                    e.Cancel = true;
+                    Result res = new Result("ERR_SEARCHING_DATABASE");
+                    VProUtils.ShowErrorMessage(this.Handle, this.Text, res, e1.Message, VProUtils.MessageFlags.Error);
+                }
             }
         }
 
