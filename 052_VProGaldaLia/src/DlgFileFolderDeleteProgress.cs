@@ -323,9 +323,12 @@ namespace VPro.GaldaLia
 			m_alSelected = new ArrayList();
 			// The selection is copied here on the UI thread because the delete thread must not
 			// read the ListView.
-			foreach (ListViewItem lvItem in m_list.SelectedItems)
+			if (m_list != null)
 			{
-				m_alSelected.Add(lvItem);
+				foreach (ListViewItem lvItem in m_list.SelectedItems)
+				{
+					m_alSelected.Add(lvItem);
+				}
 			}
 			ThreadStart ts = new ThreadStart(DoDelete);
 			td = new Thread(ts);
