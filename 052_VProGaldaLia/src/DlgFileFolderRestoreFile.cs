@@ -179,6 +179,8 @@ namespace VPro.GaldaLia
                     return;
                 }
 
+                sTempPath = m_tbFolder.Text;
+
                 try
                 {
                     // GetFullPath throws on malformed input, which is how an unusable path is
