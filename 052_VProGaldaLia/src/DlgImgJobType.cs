@@ -185,9 +185,9 @@ namespace VPro.GaldaLia
                 {
                     String sFolder = this.m_ucDestination.FolderPath.Trim();
                     // A blank path or the original folder keeps the existing job. Only a
-                    // different, non-empty path builds a new job. m_sOriginalFolder is assumed
-                    // non-null here.
-                    if (sFolder.Length > 0 && m_sOriginalFolder.CompareTo(sFolder) != 0)
+                    // different, non-empty path builds a new job. m_sOriginalFolder may be
+                    // null here.
+                    if (sFolder.Length > 0 && String.Compare(m_sOriginalFolder, sFolder) != 0)
                     {
                         // The job is copied so that validation and location edits never touch the
                         // user's saved job if the run is abandoned.
@@ -343,7 +343,7 @@ namespace VPro.GaldaLia
 
                     // This repeats the condition above, so only the copied job with its new
                     // destination is registered and synced before it runs.
-                    if (sFolder.Length > 0 && m_sOriginalFolder.CompareTo(sFolder) != 0)
+                    if (sFolder.Length > 0 && String.Compare(m_sOriginalFolder, sFolder) != 0)
                     {
                         m_Connection.Protector.AddImageJob(runJob);
                         VProUtils.SyncLocations(m_Connection, runJob);
