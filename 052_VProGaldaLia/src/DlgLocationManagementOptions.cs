@@ -338,9 +338,15 @@ namespace VPro.GaldaLia
         {
             decimal decGB = m_udQuotaAmount.Value;
 
+            // Without a volume total from ReadSettings there is no percentage to show.
+            if (m_lVolumeTotalSpace == 0)
+            {
+                EnableApply();
+                return;
+            }
+
             // This is the reverse conversion, truncated to a whole percent. For example, 123.4 GB
-            // of 500 GB gives 24.68, which becomes 24. It relies on ReadSettings having set a
-            // nonzero total.
+            // of 500 GB gives 24.68, which becomes 24. It runs only with a nonzero total.
             int newTrackerValue = (int)(100 * (decGB * UIMainUtils.GB_SIZE) / (decimal)m_lVolumeTotalSpace);
 
             // TrackBar.Value must stay within 0 to 100. A threshold larger than the volume would
