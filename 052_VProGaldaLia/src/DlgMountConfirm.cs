@@ -400,8 +400,8 @@ namespace VPro.GaldaLia
 				// the first time through - ask the user to unmount items
 				if (tries == 1)
 				{
-					// Uses irp.Volume, which is null for items without a volume.
-					if (DialogResult.Yes != AlertDialog.Show(this, Resources.StringTable.Format("UIM_QUES_CANNOT_MOUNT_UNMOUNT", irp.Volume.DisplayName), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+					// Items without a volume are named by their contents instead.
+					if (DialogResult.Yes != AlertDialog.Show(this, Resources.StringTable.Format("UIM_QUES_CANNOT_MOUNT_UNMOUNT", irp.Volume != null ? irp.Volume.DisplayName : irp.Contents), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 						break;
 					else
 					{
