@@ -141,7 +141,7 @@ namespace VPro.GaldaLia
                 bool bValue = false;
                 // Auto-trigger is treated as on if any OffsiteVolumeMonitor exists on the job.
                 // Other monitor types are ignored.
-                foreach (object obj in (object[])m_ij5.EventMonitors)
+                foreach (object obj in ((object[])m_ij5.EventMonitors ?? new object[0]))
                 {
                     if (obj is OffsiteVolumeMonitor)
                     {
