@@ -158,9 +158,9 @@ namespace VPro.GaldaLia
                 if (loc != null)
                 {
                     VProUtils.PopulatePluginCombobox(m_cbxPlugin, m_Connection, loc.OstPluginName);
-                    m_cbxServer.Text = loc.ServerName;
                     Username = loc.NetworkUser;
                     m_networkCredentialsUserControl.SetPassword(loc.EncryptedPassword);
+                    m_cbxServer.Text = loc.ServerName;
 
                     // The unit list is read before the saved unit is applied, because the Lsu
                     // setter only selects a name already present in the list.
@@ -359,6 +359,8 @@ namespace VPro.GaldaLia
             // Changing the user name or password invalidates the unit list, which was read with
             // the previous credentials.
             m_cbxLsu.Items.Clear();
+            m_sAuthKey.Dispose();
+            m_sAuthKey = new System.Security.SecureString();
             m_cbxLsu.Text = "";
             UpdateOKButton();
         }
@@ -366,6 +368,8 @@ namespace VPro.GaldaLia
         private void m_networkCredentialsUserControl_OnPasswordChanged(object sender, EventArgs e)
         {
             m_cbxLsu.Items.Clear();
+            m_sAuthKey.Dispose();
+            m_sAuthKey = new System.Security.SecureString();
             m_cbxLsu.Text = "";
             UpdateOKButton();
         }
