@@ -751,7 +751,7 @@ namespace VPro.GaldaLia
 						CompareResult = itemX.Info.Name.CompareTo(itemY.FileName);
 						break;
 					case FileFolderInfoItem.COL_SIZE:
-						CompareResult = itemX.Info.PhysicalSize.CompareTo(itemY.FileSize);
+						CompareResult = itemX.FileSize.CompareTo(itemY.FileSize);
 						break;
 					case FileFolderInfoItem.COL_DATE:
 						CompareResult = DateTime.Compare(itemX.FileDate, itemY.FileDate);
