@@ -29,6 +29,12 @@ namespace VPro.GaldaLia
             InitializeComponent();
             LoadGraphics();
             LoadStrings();
+
+            SortAscending = new bool[m_listView.Columns.Count];
+            for(int i = 0;i < m_listView.Columns.Count; i++)
+            {
+                SortAscending[i] = true;
+            }
         }
 
         public DlgOverQuotaRemovePoints( VProConnection vProConn, BackupLocationItem blItem, bool bCleanup)
