@@ -902,8 +902,18 @@ namespace VPro.GaldaLia
             m_HelpMenu.DropDownDirection = ddd;
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Application.Idle -= OnApplicationIdle;
+            base.OnFormClosed(e);
+        }
+
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Application.Idle -= OnApplicationIdle;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
