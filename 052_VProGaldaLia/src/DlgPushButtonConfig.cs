@@ -164,10 +164,12 @@ namespace VPro.GaldaLia
                 IProtectorAuto2 protector = (IProtectorAuto2)m_Connection.Protector;
 
                 //remove the push button from all jobs that it was configured on.
+                List<VProObj.ImageJob> changedJobs = new List<VProObj.ImageJob>();
+                List<object[]> changedMonitors = new List<object[]>();
                 foreach (VProObj.ImageJob job in jobs)
                 {
-                    // Every job is rewritten with only its non-push-button monitors. A job without
-                    // one is still saved unchanged.
+                    // Every job with a push-button monitor is rewritten with only its
+                    // non-push-button monitors. A job without one is left as it is.
                     object[] monitors = (object[])job.EventMonitors;
                     ArrayList newMonitors = new ArrayList();
                     foreach (IEventMonitor monitor in monitors)
@@ -175,16 +177,21 @@ namespace VPro.GaldaLia
                         if (!(monitor is PushButtonBackupMonitor))
                             newMonitors.Add(monitor);
                     }
-                    job.EventMonitors = newMonitors.ToArray();
-                    // The job's monitors were already stripped in memory above. Returning here
-                    // leaves the dialog open, and jobs handled earlier in the loop have already
-                    // been saved with AddImageJob.
+                    if (newMonitors.Count == monitors.Length)
+                        continue;
+                    // No job has been changed or saved yet. Returning here leaves the dialog open.
                     if (VProUtils.IsJobLockedOrManaged(this, this.Text, m_Connection, job))
                     {
                         return;
                     }
+                    changedJobs.Add(job);
+                    changedMonitors.Add(newMonitors.ToArray());
+                }
+                for (int i = 0; i < changedJobs.Count; i++)
+                {
+                    changedJobs[i].EventMonitors = changedMonitors[i];
                     // Adding the edited job is how the changed monitor list gets stored.
-                    m_Connection.Protector.AddImageJob(job);
+                    m_Connection.Protector.AddImageJob(changedJobs[i]);
                 }
                 this.DialogResult = DialogResult.No;
                 Close();
