@@ -177,6 +177,14 @@ namespace VPro.GaldaLia
             Close();
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // Any close other than OK, including the title-bar close box, leaves the list empty.
+            if (DialogResult != DialogResult.OK)
+                this.m_alJobs.Clear();
+            base.OnFormClosed(e);
+        }
+
         #endregion
 
         /// <summary>
