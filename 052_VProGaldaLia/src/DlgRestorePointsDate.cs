@@ -297,8 +297,7 @@ namespace VPro.GaldaLia
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                // A point picked from a file is not from history; the flag is kept for
-                // ExploreFiles as well.
+                // A point picked from a file is not from history.
                 if (m_uCtrlRecPointSelection.CurrentControl is UCtrlRecPointFile)
                 {
                     isFromHistory = false;
@@ -346,8 +345,8 @@ namespace VPro.GaldaLia
                 {
                     arrImages.Add(imageRP);
                 }
-                // Uses isFromHistory as last set by RestoreComputer; it starts true, so an explore
-                // with no prior recover is treated as from history.
+                // A point picked from a file is not from history.
+                isFromHistory = !(m_uCtrlRecPointSelection.CurrentControl is UCtrlRecPointFile);
                 DlgMountConfirm dlgMountConfirm = new DlgMountConfirm(arrImages, m_Connection, isFromHistory, ref m_sNetUsername,
                                                    ref m_sNetPassword);
                 dlgMountConfirm.ShowDialog(this);
