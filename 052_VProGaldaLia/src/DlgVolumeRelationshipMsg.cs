@@ -182,10 +182,11 @@ namespace VPro.GaldaLia
 			catch (Exception ex)
 			{
 				// Any failure, including one raised during ShowDialog, is reported and the method
-				// returns false. The report reads ParentForm.Text.
+				// returns false. The report reads ParentForm.Text, or the dialog's own title when
+				// there is no parent form.
 				Result res = new Result("ERR_VOLUME_PROPERTIES");
 				VProUtils.ShowErrorMessage(this.Handle,
-					this.ParentForm.Text, res, ex.Message,
+					(this.ParentForm != null) ? this.ParentForm.Text : this.Text, res, ex.Message,
 					VProUtils.MessageFlags.Error);
 			}
 
