@@ -645,7 +645,7 @@ namespace VPro.GaldaLia
 						// Picks the earliest future time across all enabled jobs. Once
 						// NextBackupDate is set, every job that has a Task reports that same
 						// value.
-						foreach (IImageJob4 imgjob4 in m_alFullJobs)
+						foreach (IImageJob4 imgjob4 in (m_alFullJobs != null ? m_alFullJobs : new ArrayList()))
 						{
 							hasJobs = true;
 							if (imgjob4.Enabled)
