@@ -137,6 +137,10 @@ namespace VPro.GaldaLia.ESX
         private void _backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             _connected = ResetEsxFolderList();
+            if (((BackgroundWorker)sender).CancellationPending)
+            {
+                e.Cancel = true;
+            }
         }
 
         private void _backgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -597,6 +601,7 @@ namespace VPro.GaldaLia.ESX
 
                         folder.Rename(newName, this._esxSupport);
                         toolBtnRefresh_Click(node, System.EventArgs.Empty);
+                        return;
                     }
 
                     this.toolStrip.Enabled = true;
