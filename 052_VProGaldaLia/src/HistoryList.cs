@@ -255,6 +255,10 @@ namespace VPro.GaldaLia
 				{
 					UpdateFFBItems();
 				}
+				else
+				{
+					m_alShowFFB = null;
+				}
 			}
 			catch(Exception exc)
 			{
@@ -361,9 +365,10 @@ namespace VPro.GaldaLia
 
 				string imgPath = ((VProObj.IFolderLocation)iLoc).Path.ToUpper();
 
-				// This throws when img is not IImage6; the catch below then turns it into a null
-				// result, and no match is made.
-				string jobInstanceId = (img as VProObj.IImage6).JobInstanceId;
+				// Images that are not IImage6 have no job instance id and are matched by time and
+				// location.
+				VProObj.IImage6 img6 = img as VProObj.IImage6;
+				string jobInstanceId = (img6 != null) ? img6.JobInstanceId : null;
 
 				foreach(RestorePointItem r in alRestorePoints)
 				{
