@@ -245,9 +245,9 @@ namespace VPro.GaldaLia
 						}
 						else
 						{
-							// Counting stops at the first set with no incrementals, so sets after
-							// it add nothing even when they have incrementals.
-							break;
+							// A set with no incrementals adds only its base point; counting goes
+							// on with the sets after it.
+							continue;
 						}
 					}
 				}
