@@ -118,7 +118,8 @@ namespace VPro.GaldaLia
                     {
                         if (img4.Size == 0)
                         {
-                            ((VProAuto.IProtectorAuto2)m_Connection.Protector).ImageFileSize(m_Volume.ID, img4.ID);
+                            m_Size += Convert.ToUInt64(((VProAuto.IProtectorAuto2)m_Connection.Protector).ImageFileSize(m_Volume.ID, img4.ID));
+                            continue;
                         }
                         // Example: base 10 GB plus incrementals of 1 GB and 2 GB gives 13 GB.
                         m_Size += img4.Size;
