@@ -168,6 +168,12 @@ namespace VPro.GaldaLia
 
 			// add the computer name to the grouop
 			ComputerGroups[0].AddComputer(comp);
+			foreach (Computer c in ComputerGroups[0].Computers) {
+				if (string.Compare(c.Name, comp.Name, true) == 0) {
+					comp = c;
+					break;
+				}
+			}
 			comp.Selected = true;
 			comp.Connected = true;
 			comp.Local = ManagedComputers.IsLocalComputer(comp.Name);
