@@ -2923,7 +2923,7 @@ namespace VPro.GaldaLia
                 {
 					string num1 = temp.Substring(0,index1);
 					string num2 = null;
-					index3 = temp.IndexOf(@"\");
+					index3 = temp.IndexOf(@"\", index1);
 					index2 = temp.Length;
 					if (index3==-1)
 					{
