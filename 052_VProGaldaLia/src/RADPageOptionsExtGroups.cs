@@ -162,6 +162,7 @@ namespace VPro.GaldaLia
 					dialogParent.ShowPage("RADPageOptionsGeneral");
 					dialogParent.DisablePage("RADPageOptionsExtGroups");
 				}
+				return;
 			}
 
             // Flag that this page has been initialized
