@@ -224,6 +224,9 @@ namespace VPro.GaldaLia
                     prot5.ForgetVolume(vol.ID);
                 }
 
+                m_alVolsRenamed.Clear();
+                m_alVolsDeleted.Clear();
+
                 isDirty=false;
 
                 return true;
@@ -603,6 +606,11 @@ namespace VPro.GaldaLia
 		{
 			if( disposing )
 			{
+				if (m_Connection != null && VolumesChangedDel != null)
+				{
+					m_Connection.VolumesChanged -= VolumesChangedDel;
+					VolumesChangedDel = null;
+				}
 				if(components != null)
 				{
 					components.Dispose();
