@@ -290,10 +290,9 @@ namespace VPro.GaldaLia
             // notify if destination is OneDrive
             try
             {
-                // When folder is null, folder.Path throws a NullReferenceException, which this
-                // catch does not handle.
+                // The check is skipped when folder is null.
                 VProAuto.IProtectorAuto15 protector = (VProAuto.IProtectorAuto15)m_Connection.Protector;
-                if (protector.IsOneDriveDestination(folder.Path))
+                if (folder != null && protector.IsOneDriveDestination(folder.Path))
                 {
                     AlertDialog.Show(this, StringTable.GetString("MSG_ONE_DRIVE_SPLIT_IMAGE"), this.Text,
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -357,9 +356,8 @@ namespace VPro.GaldaLia
             try
             {
                 VProAuto.IProtectorAuto2 protector = (VProAuto.IProtectorAuto2)m_Protector;
-                // The value is written before the warning is shown. Answering No re-checks the box
-                // but does not write the property again.
-                protector.PrependUniqueFileName = m_chkbxComputerName.Checked;
+                // The value is written after the warning is shown. Answering No re-checks the box,
+                // so the setting stays on.
                 if (!m_chkbxComputerName.Checked)
                 {
                     if (DialogResult.No == AlertDialog.Show(
@@ -373,6 +371,7 @@ namespace VPro.GaldaLia
                         m_chkbxComputerName.Enabled = true;
                     }
                 }
+                protector.PrependUniqueFileName = m_chkbxComputerName.Checked;
             }
             catch (Exception)
             {
