@@ -175,9 +175,9 @@ namespace VPro.GaldaLia
                 }
                 if (iLogFile != null)
                 {
-                    // The text box shows directory and file name joined together. Apply later
+                    // The text box shows the directory only. Apply later
                     // stores the whole normalized text back into FilePath.
-                    m_tbFile.Text = iLogFile.FilePath + iLogFile.FileName;
+                    m_tbFile.Text = iLogFile.FilePath;
                     // The stored size is converted to int for the NumericUpDown. A stored value
                     // outside 100..1048576 throws here and is reported by the catch below.
                     m_nudMaxSize.Value = Convert.ToInt32(iLogFile.MaxSize);
@@ -353,8 +353,7 @@ namespace VPro.GaldaLia
                     }
                     
                     
-                    // FilePath receives the whole normalized path from the text box, not just the
-                    // directory part.
+                    // FilePath receives the whole normalized folder path from the text box.
                     iLogFile.FilePath = m_tbFile.Text;
                 }
             }
