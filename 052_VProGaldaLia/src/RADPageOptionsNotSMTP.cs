@@ -460,8 +460,7 @@ namespace VPro.GaldaLia
                 VPro.GaldaLia.VProUtils.ShowErrorMessage(this.Handle, this.Text, rv, exc.Message, VProUtils.MessageFlags.Error);
             }
 
-            // This is set even after a load error, so later edits still mark the page dirty and
-            // Apply still runs its checks.
+            // This is set even after a load error, so later edits still mark the page dirty.
             initialized = true;
         }
 
@@ -731,11 +730,11 @@ namespace VPro.GaldaLia
         }
         /// <summary>
         /// Returns false to keep the dialog open after a validation or save error. If Load never
-        /// completed, it returns true without touching the handler.
+        /// completed or no handler was loaded, it returns true without touching the handler.
         /// </summary>
         public override bool Apply()
         {
-            if (!initialized)
+            if (!initialized || null == m_Handler)
             {
                 return true;
             }
