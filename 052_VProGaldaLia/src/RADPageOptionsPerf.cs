@@ -17,6 +17,7 @@ namespace VPro.GaldaLia
         VProConnection m_VProConn;
 
         bool initialized;		//  all set to initialized yet
+        bool throttleHidden;	//  throttle controls hidden at load
         private System.Windows.Forms.GroupBox m_gbxPerformance;
         private System.Windows.Forms.Label m_lblSlow;
         private System.Windows.Forms.Label m_lblFast;
@@ -143,6 +144,8 @@ namespace VPro.GaldaLia
                 }
                 catch
                 {
+                    throttleHidden = true;
+                    m_chkNetworkThrottle.Checked = false;
                     m_chkNetworkThrottle.Visible = false;
                     m_lblMaxNetwork.Visible = false;
                     m_tbxMaxNetwork.Visible = false;
@@ -258,6 +261,10 @@ namespace VPro.GaldaLia
                 // page still closes as saved.
                 try
                 {
+                    if ( throttleHidden )
+                    {
+                        throw new Exception();
+                    }
                     ((IProtectorAuto2)m_Protector).NetworkThrottle = networkPerf;
                     IProtectorAuto18 protector = (IProtectorAuto18)m_Protector;
                     // Exactly one radio button is checked at this point, so each branch writes one
