@@ -492,7 +492,7 @@ namespace VPro.GaldaLia
 			m_ImageJob.Type = m_Type;
 			m_ImageJob.Task = m_BaseTask;
 
-			if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL)
+			if (m_ImageJob.Type == VProObj.eIMAGE_TYPE.IMAGE_INCREMENTAL && m_BaseTask != null)
 			{
 				(m_ImageJob as VProObj.IImageJob2).BaseInterval = (UInt32)m_BaseTask.RepeatInterval;
 				m_BaseTask.Enabled = false; // int. jobs dont' use this...
