@@ -59,9 +59,9 @@ namespace VPro.GaldaLia
 		{
 			m_cbMaxtorOneTouch.Enabled=false;
 
-			// The cast assumes EventMonitors is never null here; SetDetails guards against null
-			// but this loop does not.
-			foreach (object em in (object[])m_ImageJob.EventMonitors)
+			// EventMonitors may be null when the job has no monitors; an empty list is used then,
+			// as SetDetails also allows for.
+			foreach (object em in (object[])m_ImageJob.EventMonitors ?? new object[0])
 			{
 				if (em is EventMonitors.PushButtonBackupMonitor) 
 				{
