@@ -737,13 +737,11 @@ namespace VPro.GaldaLia
                                 if (location is VProObj.IFtpLocation)  // Do not allow scan on FTP, assume its ok
                                     m_OffsiteState = (VProObj.eIMAGE_STATE)(-1);
 
-                                else if (location is VProObj.IOstLocation)  // Do not allow scan on OST, assume its ok
+                                else if (location is VProObj.IOstLocation &&
+                                    ((location as VProObj.IOstLocation).OstPluginName == "S3" ||
+                                     (location as VProObj.IOstLocation).OstPluginName == "Azure"))  // Do not allow scan on S3 or Azure OST, assume its ok
                                 {
-                                    string pluginName = (location as VProObj.IOstLocation).OstPluginName;
-                                    if (pluginName == "S3" || pluginName == "Azure")
-                                    {
-                                        m_OffsiteState = (VProObj.eIMAGE_STATE)(-1);
-                                    }
+                                    m_OffsiteState = (VProObj.eIMAGE_STATE)(-1);
                                 }
                                 else
                                 {
