@@ -253,16 +253,20 @@ namespace VPro.GaldaLia
                 lvi_product.SubItems.Add(productVersion);
                 lvi_product.Tag = miProduct;
                 // check if the console version supports the agent version
-                string s = (this.m_info as IAgentInfo).ProductVersion;
-                // Removes everything except digits and dots, then reads the major part; for
-                // example "v22.5.1" gives 22. If no digit is left, int.Parse throws.
-                string s2 = System.Text.RegularExpressions.Regex.Replace(s, @"[^0-9.]", "");
-                string[] parts = s2.Split('.');
-                int agent_version = int.Parse(parts[0]);
+                int agent_version = 0;
+                if (this.m_info != null)
+                {
+                    string s = (this.m_info as IAgentInfo).ProductVersion;
+                    // Removes everything except digits and dots, then reads the major part; for
+                    // example "v22.5.1" gives 22. If no digit is left, int.Parse throws.
+                    string s2 = System.Text.RegularExpressions.Regex.Replace(s, @"[^0-9.]", "");
+                    string[] parts = s2.Split('.');
+                    agent_version = int.Parse(parts[0]);
+                }
                 // When the local connection worked and the agent major version is below 23, the
                 // console row is left out and the support button is disabled; otherwise the
                 // console row is added.
-                if (bRetVal == true && agent_version < 23)
+                if (bRetVal == true && this.m_info != null && agent_version < 23)
                 {
                     this.AboutBoxSupportButton.Enabled = false;
                 }
@@ -282,8 +286,8 @@ namespace VPro.GaldaLia
                 // The agent row label includes the remote computer name, which falls back to the
                 // local name if the connection could not provide one.
                 productName = Res.Format("LABEL_ABOUT_AGENT_NAME", productName, computerName);
-                productVersion = (this.m_info as IAgentInfo).ProductVersion;
-                companyName = (this.m_info as IAgentInfo).CompanyName;
+                productVersion = (this.m_info != null) ? (this.m_info as IAgentInfo).ProductVersion : string.Empty;
+                companyName = (this.m_info != null) ? (this.m_info as IAgentInfo).CompanyName : string.Empty;
                 // MinValue and a null path stand for "not known" for a remote agent, whose install
                 // details are not read.
                 installDate = DateTime.MinValue;
