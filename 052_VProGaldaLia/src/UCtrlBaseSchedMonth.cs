@@ -230,6 +230,7 @@ namespace VPro.GaldaLia
         {
             if( disposing )
             {
+                Application.Idle -= new System.EventHandler(Application_Idle);
                 if(components != null)
                 {
                     components.Dispose();
