@@ -98,6 +98,7 @@ namespace VPro.GaldaLia
 			// event handlers
 			this.timeBetweenBackupsPicker.TimeBetweenChanged += new EventHandler( timeBetweenBackupsPicker_TimeBetweenChanged );
 			this.numberBackupsPerDayPicker.ValueChanged += new EventHandler( numberBackupsPerDayPicker_ValueChanged );
+			this.StartTime = startTime;
 		}
 
 		/* FORM EVENT HANDLERS */
