@@ -150,12 +150,11 @@ namespace VPro.GaldaLia
 
 			if((Parent != null) && (Calendar.Parent == null))
 			{
-				// The calendar joins the parent's controls only once, placed right after this
-				// picker in z-order, so it can extend below the picker instead of being clipped to
+				// The calendar joins the parent's controls only once, placed at the top of the
+				// z-order, so it can extend below the picker instead of being clipped to
 				// it.
 				Parent.Controls.Add(Calendar);
-				int index = Parent.Controls.IndexOf(this);
-				Parent.Controls.SetChildIndex(Calendar,index  + 1);
+				Parent.Controls.SetChildIndex(Calendar,0);
 			}
 
 			if(DropDownAlign == LeftRightAlignment.Left)
