@@ -611,6 +611,7 @@ namespace VPro.GaldaLia
                 // type checks below always have an object to test.
                 imageLoc = ProtectorUtils.s_FolderLocTemplate;
             }
+            imageLoc = (VProObj.FolderLocation)imageLoc.Copy();
             VProObj.IImageLocation existingLocation = VProUtils.LookupDestination(szPath, m_lDest);
             if (existingLocation != null)
             {
