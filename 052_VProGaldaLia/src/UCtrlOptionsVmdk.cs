@@ -28,7 +28,7 @@ namespace VPro.GaldaLia
 		private VProConnection m_Connection;
 
 		CultureInfo cultureInfo = new CultureInfo("en-US");
-		bool m_bIsEnglishCulture = true;
+		bool m_bIsEnglishCulture = false;
 		bool m_bIsEsx2 = false;
 
 		private System.ComponentModel.IContainer components = null;
@@ -69,7 +69,7 @@ namespace VPro.GaldaLia
 			LocalizeText();
 			
             string folder = TemporaryPath;
-			if (folder != null)
+			if (!String.IsNullOrEmpty(folder))
 			{
 				this.m_tbFolder.Text = folder;
 			}
