@@ -138,6 +138,16 @@ namespace VPro.GaldaLia
                     image.Password = securePass.ToPlainString();
                     imageRecPoint.Validated = true;
                 }
+                else
+                {
+                    password = image.EncryptedPassword ?? string.Empty;
+                    securePass = new SecureString();
+                    if (image.Password != null)
+                    {
+                        foreach (char c in image.Password)
+                            securePass.AppendChar(c);
+                    }
+                }
                 p2vVolumeInfo.SourceLocation = location;
                 p2vVolumeInfo.SourceEncryptedPassword = password;
                 p2vVolumeInfo.DriveLetter = image.OriginalDriveLetter;
@@ -244,13 +254,14 @@ namespace VPro.GaldaLia
                 P2vDiskInfo diskInfo = new P2vDiskInfo();
                 Object[] volumes = new Object[item.Value.Count];
                 int j = 0;
-                // A computer name containing a dot is treated as an IP address and resolved to a
-                // host name through DNS; a name that cannot be parsed as an address throws here.
+                // A computer name that parses as an IP address is resolved to a host name through
+                // DNS; any other name is used as it is.
                 // Resolved names are upper-cased, plain names lower-cased.
-                if (SystemInfo.ComputerName.Contains("."))
+                System.Net.IPAddress ipAddress;
+                if (SystemInfo.ComputerName.Contains(".") && System.Net.IPAddress.TryParse(SystemInfo.ComputerName, out ipAddress))
                 {
                     diskname
-                        = System.Net.Dns.GetHostEntry(System.Net.IPAddress.Parse(SystemInfo.ComputerName)).HostName.ToUpper()
+                        = System.Net.Dns.GetHostEntry(ipAddress).HostName.ToUpper()
                         + "_";
                 }
                 else
