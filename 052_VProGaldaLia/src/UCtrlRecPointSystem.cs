@@ -293,7 +293,7 @@ namespace VPro.GaldaLia
 
         /// <summary>
         /// The flag tells GetLatestRecoveryPoint not to fall back to older files while the date is
-        /// changing. Only rows that are included are refreshed.
+        /// changing. Only rows that are included or checked are refreshed.
         /// </summary>
         public override void DatePickerValueChanged()
         {
@@ -382,9 +382,9 @@ namespace VPro.GaldaLia
                 }
             }
 
-            // With the || condition, systemInfo can still be null when only a recovery point is
-            // selected. The lines below dereference it without a check.
-            if (systemInfo != null || m_SelectedRecoveryPoint != null)
+            // systemInfo is required here, because the lines below dereference it without a
+            // further check.
+            if (systemInfo != null)
             {
                 // Clears every disk and volume flag first, so that only what is set below ends up
                 // converted. This includes both the checked rows and the volumes matched to the
@@ -640,7 +640,7 @@ namespace VPro.GaldaLia
             
             foreach (VolumeViewItem listViewItem in m_listView.Items)
             {
-                if (listViewItem.VolumeInfo.IncludeInVirtualDisk)
+                if (listViewItem.VolumeInfo.IncludeInVirtualDisk || listViewItem.Checked)
                 {
                     ImageRestorePoint irPoint = GetLatestRecoveryPoint(listViewItem.VolumeInfo);
                     listViewItem.ImageRestorePoint = irPoint;
@@ -970,6 +970,10 @@ namespace VPro.GaldaLia
                     // so diskNumber keeps its real index.
                     p2vDisks = new VProObj.IP2vDiskInfo[] { (p2vDisks.GetValue(diskNumber) as VProObj.IP2vDiskInfo) };
                 }
+                else
+                {
+                    diskNumber = 0;
+                }
             }
 
             foreach (VProObj.IP2vDiskInfo diskInfo in p2vDisks)
@@ -1046,8 +1050,7 @@ namespace VPro.GaldaLia
             IImageLocation loc = locType.Copy() as VProObj.IFolderLocation;
             bool bRet = false;
 
-            // Compares without case here, but line 1011 needs an exact lower-case ".sv2i". An
-            // upper-case extension passes this test and then never loads.
+            // Compares without case here, as the load check further down does.
             if (strPath.ToLower().EndsWith(".sv2i") == false)
             {
                 if (bShowErrorMessages)
@@ -1118,7 +1121,7 @@ namespace VPro.GaldaLia
                 System.Windows.Forms.Cursor.Current = Cursors.Default;
                 return bRet;
             }
-            if (Path.GetExtension(FileName) == ".sv2i")
+            if (string.Equals(Path.GetExtension(FileName), ".sv2i", StringComparison.OrdinalIgnoreCase))
             {
                 bRet = LoadSv2iFile(loc, sID);
             }
@@ -1652,9 +1655,8 @@ namespace VPro.GaldaLia
 
                     VProObj.IImage7 iimage7;
                     iimage7 = irPoint.Image as VProObj.IImage7;
-                    // This assumes every image here also implements IImage7. An image that does
-                    // not gives a null cast and throws on this line.
-                    this.SubItems[3].Text = iimage7.LogicalSectorSize.ToString();
+                    // An image that does not implement IImage7 shows an empty sector size.
+                    this.SubItems[3].Text = iimage7 != null ? iimage7.LogicalSectorSize.ToString() : string.Empty;
                 }
                 else
                 {
