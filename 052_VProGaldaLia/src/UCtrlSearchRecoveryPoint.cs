@@ -758,8 +758,9 @@ namespace VPro.GaldaLia
 									tempFileInfo.Delete();
 								}
 								fileInfo.CopyTo( tempPathFilename, true );
-								// tempFileInfo was built before the copy, but setting Attributes
-								// acts on the path, so it applies to the new copy.
+								// tempFileInfo was built before the copy, so it is refreshed to
+								// read the new copy's attributes before they are changed.
+								tempFileInfo.Refresh();
 								tempFileInfo.Attributes |= FileAttributes.ReadOnly;
 								sFilename = tempPathFilename;
 							}
