@@ -98,7 +98,7 @@ namespace VPro.GaldaLia
 
         protected override void OnFormClosing(FormClosingEventArgs e)
 		{                        
-			// The convert jobs handler is not removed here, unlike the other three.
+			// All four handlers are removed here.
 			if( null != m_Connection )
 			{
                 if (AgentStatusChangedDel != null)
@@ -109,6 +109,9 @@ namespace VPro.GaldaLia
 
                 if (VolumesChangedDel != null)
                     m_Connection.VolumesChanged -= VolumesChangedDel;
+
+                if (ConvertJobsChangedDel != null)
+                    m_Connection.ConvertJobsChanged -= ConvertJobsChangedDel;
             }
 	
 			base.OnFormClosing (e);
