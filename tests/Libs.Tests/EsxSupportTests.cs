@@ -42,6 +42,16 @@ public class EsxSupportTests
     }
 
     [Fact]
+    public void FolderRenameOrDeleteThatFailsOnTheHostRaises()
+    {
+        EsxSupport.EsxSupport esx = Host(out string root);
+        var ds1 = esx.GetDataStores()[0];
+        Assert.ThrowsAny<Exception>(() => ds1.ChildItems[1].Rename("a", esx));
+        Directory.Delete(Path.Combine(root, "ds1", "a"), true);
+        Assert.ThrowsAny<Exception>(() => ds1.ChildItems[0].Delete(esx));
+    }
+
+    [Fact]
     public void ValidateAcceptsAKnownDatastoreAndHasExpiredRefusesTheHost()
     {
         EsxSupport.EsxSupport esx = Host(out string root);
