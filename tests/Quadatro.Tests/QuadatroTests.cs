@@ -213,6 +213,25 @@ namespace Quadatro.Tests
         }
 
         [Fact]
+        public void BadStartDateOnADayFirstMachineFallsBackToNow()
+        {
+            var (culture, input) = (System.Globalization.CultureInfo.CurrentCulture, Console.In);
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            Console.SetIn(new StringReader($"\n127.0.0.1\n\n\n{run.Dir}\n\nno date\n\n\n"));
+            try
+            {
+                var options = new QuadatroOptions(log);
+                Assert.True(options.PromptUser(log));
+                Assert.InRange(options.RequestedStartExecutionDateTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+                Console.SetIn(input);
+            }
+        }
+
+        [Fact]
         public void OutOfRangeOptionsKeepUsableValues()
         {
             var options = new QuadatroOptions(log);
