@@ -1,4 +1,5 @@
 using System.IO;
+using Microsoft.Win32;
 using VxUpdate;
 using Xunit;
 
@@ -44,6 +45,29 @@ public class VxUpdateTests
         Assert.Equal(0, script.FeaturePack);
         Assert.Equal(UpdateType.HotFix, script.updateType);
         Assert.Equal(9, script.Sequence);
+    }
+
+    [Fact]
+    public void RollbackKeepsTheHotFixesInstalledBeforeAnAlert()
+    {
+        string key = @"Software\VxUpdateTests\" + Path.GetRandomFileName();
+        IVxUpdatePatchRegistry patches = VxUpdateFactory.Instance.CreateVxUpdatePatchRegistry(key);
+        try
+        {
+            patches.InstallPatchComplete("{FP}", 1, 0, UpdateType.FeaturePack, 1, "2020-01-01", 0);
+            patches.InstallPatchComplete("{HF1}", 1, 1, UpdateType.HotFix, 2, "2020-02-01", 0);
+            patches.InstallPatchComplete("{HF2}", 1, 2, UpdateType.HotFix, 3, "2020-03-01", 0);
+            patches.InstallPatchComplete("{ALERT}", 1, 0, UpdateType.Alert, 4, "2020-04-01", 0);
+            Assert.Equal(VxUpdateErrors.Success, patches.RollbackPatchComplete("{HF2}", 1, 2, 0));
+            string fp = "", hotFixes = "";
+            int sp = 0, sequence = 0;
+            patches.GetInstalledPatchLevel(ref fp, ref sp, ref hotFixes, ref sequence);
+            Assert.Equal("{HF1}", hotFixes);
+        }
+        finally
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(key, false);
+        }
     }
 
     [Fact]
