@@ -67,6 +67,32 @@ public class GranularAppTests
         Field<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
     }
 
+    [Fact]
+    public void ReturnAgainInTheImageLocationListsEachComputerOnce()
+    {
+        List<string> rows = null;
+        app.Run(form =>
+        {
+            app.OnDialog = d =>
+            {
+                OpenRecoveryPointsDlg open = d as OpenRecoveryPointsDlg;
+                if (open == null || rows != null)
+                    return false;
+                rows = new List<string>();
+                Field<RadioButton>(open, "useAnotherComputersRadioButton").Checked = true;
+                TextBox location = Field<TextBox>(open, "imageLocationTextBox");
+                location.Text = app.Dir;
+                for (int i = 0; i < 2; i++)
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(location, new object[] { new KeyEventArgs(Keys.Return) });
+                rows.AddRange(Field<DataGridView>(open, "computerCustomGridViewList").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                open.Close();
+                return true;
+            };
+            Field<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
+        });
+        Assert.Equal(new[] { "SERVER1", "SERVER2" }, rows);
+    }
+
     /// <summary>Types text into the password box key by key, as a user does.</summary>
     private static void Type(Control box, string text)
     {
