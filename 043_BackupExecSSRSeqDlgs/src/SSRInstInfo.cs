@@ -519,9 +519,8 @@ namespace BackupExec.SSRSeqDlgs
             if (File.Exists(strMspPath))
             {
                 FileInfo fi_osmp = new FileInfo(strMspPath);
-                // The install drive needs twice the patch size; the (int) cast applies before the
-                // multiplication, so patches of 2 GB or more overflow.
-                nOutInstallDriveMspNeedSpace = (int)fi_osmp.Length * 2; // 两倍
+                // The install drive needs twice the patch size.
+                nOutInstallDriveMspNeedSpace = fi_osmp.Length * 2; // 两倍
                 long nMediaDirSize = DirSize(new DirectoryInfo(Path.Combine(System.Windows.Forms.Application.StartupPath, "Media")));
                 // The system drive needs the Media folder plus the patch with a 20% margin, e.g.
                 // (100 MB + 10 MB) * 1.2 = 132 MB.
