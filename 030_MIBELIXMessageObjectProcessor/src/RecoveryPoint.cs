@@ -323,6 +323,7 @@ namespace MIBELIX.MessageObjectProcessor
         public SPSInfo GetSpsInfo(out MountError errCode)
         {
             errCode = new MountError();
+            int failedCount = 0;
             if (this.sharePointServerInfo!=null)
                 return this.sharePointServerInfo;
 
@@ -332,6 +333,7 @@ namespace MIBELIX.MessageObjectProcessor
                     break;
                 if (!v2iFile.Mount())
                 {
+                    failedCount++;
                     if (!errCode.FailedFileAndDate.ContainsKey(v2iFile.MountResultCode))
                         errCode.FailedFileAndDate.Add(v2iFile.MountResultCode, string.Format("{0} - {1}", v2iFile.Name, v2iFile.BackupTime));
                     continue;
@@ -350,7 +352,7 @@ namespace MIBELIX.MessageObjectProcessor
 
             if (errCode.FailedFileAndDate.Count > 0)
             {
-                if (errCode.FailedFileAndDate.Count == this.v2iFileList.Count)
+                if (failedCount == this.v2iFileList.Count)
                     errCode.Severity = MountErrorSeverity.Failed;
                 else
                     errCode.Severity = MountErrorSeverity.Warning;
