@@ -31,6 +31,19 @@ public class SendMailTests
     }
 
     [Fact]
+    public void SendsToAListEndingWithASemicolon()
+    {
+        Environment.CurrentDirectory = TempDir.Create();
+        using (SimpleSmtpServer server = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build())
+        {
+            new SendMailClass().SendMailMechanism("127.0.0.1", server.Configuration.Port.ToString(), "", "",
+                "from@example.com", "a@example.com;", "Status", Convert.ToBase64String(Encoding.UTF8.GetBytes("Backup done")), false, true);
+
+            Assert.Single(Assert.Single(server.ReceivedEmail).ToAddresses);
+        }
+    }
+
+    [Fact]
     public void RefusesBodyThatIsNotBase64()
     {
         Environment.CurrentDirectory = TempDir.Create();
