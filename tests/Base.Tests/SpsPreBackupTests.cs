@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Reflection;
 using Xunit;
 
@@ -11,5 +12,14 @@ public class SpsPreBackupTests
         TargetInvocationException ex = Assert.Throws<TargetInvocationException>(() =>
             main.Invoke(null, new object[] { new[] { "-testconnection:no such keyword" } }));
         Assert.IsType<ArgumentException>(ex.InnerException);
+    }
+
+    [Fact]
+    public void TestConnectionTakesAConnectionStringAfterASpace()
+    {
+        MethodInfo main = typeof(SPS_DBUtility.SPSInfo).Assembly.EntryPoint;
+        TargetInvocationException ex = Assert.Throws<TargetInvocationException>(() =>
+            main.Invoke(null, new object[] { new[] { "-testconnection", "Data Source=127.0.0.1,1;Connect Timeout=1" } }));
+        Assert.IsType<SqlException>(ex.InnerException);
     }
 }
