@@ -82,6 +82,29 @@ public class GranularTests : IDisposable
     }
 
     [Fact]
+    public void ImagesThatAllFailToMountFailTheLookups()
+    {
+        MakeImage("C_Drive001.v2i", @"C:\", "secret", new Dictionary<string, string> { { "a.txt", "x" } });
+        MakeImage("D_Drive001.v2i", @"D:\", "secret", new Dictionary<string, string> { { "b.txt", "y" } });
+        string sv2i = Path.Combine(dir, "SERVER1.sv2i");
+        List<SystemRecoveryPointSDOInfo> sdos = new List<SystemRecoveryPointSDOInfo> { new SystemRecoveryPointSDOInfo { ComputerName = "SERVER1" } };
+        sdos[0].VolumeList.Add(new SystemRecoveryPointVolumeInfo { ImageFile = "C_Drive001.v2i", DriveLetter = "C:" });
+        sdos[0].VolumeList.Add(new SystemRecoveryPointVolumeInfo { ImageFile = "D_Drive001.v2i", DriveLetter = "D:" });
+        using (FileStream s = File.Create(sv2i))
+            new XmlSerializer(typeof(List<SystemRecoveryPointSDOInfo>)).Serialize(s, sdos);
+        Sv2iFile file = new Sv2iFile(sv2i);
+        Assert.Equal(Sv2iFile.ErrorCode.Success, file.Initialize());
+        RecoveryPointFolder folder = new RecoveryPointFolder();
+        Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(file, null));
+
+        MountError err;
+        Assert.Null(folder[0].GetExchangeInfo(out err));
+        Assert.Equal(MountErrorSeverity.Failed, err.Severity);
+        Assert.Null(folder[0].GetSpsInfo(out err));
+        Assert.Equal(MountErrorSeverity.Failed, err.Severity);
+    }
+
+    [Fact]
     public void RefusesTheLicence()
     {
         Assert.Equal(BESRLicense.None, LicenseController.GetBESRLicense());
