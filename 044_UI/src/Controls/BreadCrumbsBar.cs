@@ -526,9 +526,9 @@ namespace UI.Controls
                 if (direction == ScrollDirection.Left)
                 {
                     // Distance still needed to bring the first item back to the 10 px margin,
-                    // capped at scrollInterval. Example: panel Left 0, first item at -40: 50
-                    // needed, so it scrolls 25.
-                    int actualScrollBy = this.itemsPanel.Left + 10 - this.Items[0].Left;
+                    // capped at scrollInterval. Example: first item at -40: 50 needed, so it
+                    // scrolls 25.
+                    int actualScrollBy = 10 - this.Items[0].Left;
                     this.firstItemLeft += (actualScrollBy < scrollInterval) ? actualScrollBy : scrollInterval;
                 }
                 else if (direction == ScrollDirection.Right)
