@@ -246,6 +246,7 @@ namespace UI.Controls {
                 }
 
                 int textWidth = (int)(graphics.MeasureString(TabText, boldFont)).Width + 20;
+                boldFont.Dispose();
                 if (textWidth > 70) {
                     this.Width = textWidth;
                 }
