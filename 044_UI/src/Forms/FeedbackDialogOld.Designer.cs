@@ -374,6 +374,8 @@ namespace UI.Forms {
 
                 stream = responseFile.GetRequestStream();
                 stream.Write(fileBytes, 0, fileBytes.Length);
+                stream.Close();
+                responseFile.GetResponse().Close();
             }
             catch (Exception e) {
                 AlertDialog.ShowError(this.Text, Resources.StringTable.GetString("FEEDBACK_ERROR_SENDING_FILE"), e);
