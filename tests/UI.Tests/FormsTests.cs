@@ -106,6 +106,25 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void WizardStaysOnTheLastShownPageWhenTheLastPageIsSkipped()
+        {
+            Page first = new Page("first"), second = new Page("second"), third = new Page("third");
+            using (Wizard wizard = new Wizard(first, second, third))
+            {
+                wizard.Show();
+                wizard.SkipPage("third");
+                Button next = (Button)wizard.Controls.Find("btnNext", true)[0];
+                next.PerformClick();
+                Assert.True(second.Visible);
+
+                next.PerformClick();
+                Assert.True(second.Visible);
+                Assert.False(third.Visible);
+                wizard.Close();
+            }
+        }
+
+        [Fact]
         public void RandomAccessDialogSwitchesPagesAndRejectsUnknownOnes()
         {
             RandomAccessDialogPage general = new RandomAccessDialogPage { Name = "general" };
@@ -124,6 +143,22 @@ namespace UI.Tests
 
                 ArgumentException error = Assert.Throws<ArgumentException>(() => dialog.ShowPage("missing"));
                 Assert.Equal("The page was not found", error.Message);
+                dialog.Close();
+            }
+        }
+
+        [Fact]
+        public void RandomAccessDialogShowsTheListedPageAfterAPageWithoutGroup()
+        {
+            RandomAccessDialogPage hidden = new RandomAccessDialogPage { Name = "hidden", PageGroup = null };
+            RandomAccessDialogPage general = new RandomAccessDialogPage { Name = "general" };
+            using (RandomAccessDialog dialog = new RandomAccessDialog())
+            {
+                dialog.SaveSettings = false;
+                dialog.AddPage(hidden);
+                dialog.AddPage(general);
+                dialog.Show();
+                Assert.True(general.Visible);
                 dialog.Close();
             }
         }
@@ -171,6 +206,30 @@ namespace UI.Tests
                 Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
                 Assert.Equal(new[] { "9", "10", "100" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
                 host.Close();
+            }
+        }
+
+        [Fact]
+        public void SecureTextBoxReplacesAPresetValueAndIgnoresEnter()
+        {
+            using (SecureTextBox box = new SecureTextBox())
+            {
+                System.Security.SecureString preset = new System.Security.SecureString();
+                foreach (char c in "old")
+                    preset.AppendChar(c);
+                box.SecureText = preset;
+                foreach (char c in "n\r")
+                    Raise(box, "OnKeyPress", new KeyPressEventArgs(c));
+
+                IntPtr bstr = Marshal.SecureStringToBSTR(box.SecureText);
+                try
+                {
+                    Assert.Equal("n", Marshal.PtrToStringBSTR(bstr));
+                }
+                finally
+                {
+                    Marshal.ZeroFreeBSTR(bstr);
+                }
             }
         }
 
