@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Framework.Types;
 using UI.Common;
 using Xunit;
@@ -45,11 +46,34 @@ namespace UI.Tests
             {
                 Assert.False(second.Start());
                 Assert.False(second.OnlyInstance);
+
+                // A copy on another thread does not own the mutex and still stops without error.
+                Exception error = null;
+                Thread other = new Thread(() =>
+                {
+                    try
+                    {
+                        SingleInstance third = new SingleInstance();
+                        third.Start();
+                        third.Stop();
+                    }
+                    catch (Exception e) { error = e; }
+                });
+                other.Start();
+                other.Join();
+                Assert.Null(error);
             }
             finally
             {
                 first.Stop();
             }
+        }
+
+        [Fact]
+        public void LoggingWithoutALogFileDoesNotThrow()
+        {
+            // No log file is ever set up in this process.
+            new TextLogHandler(TraceLevel.Info).WriteToLog("message", MessageType.Error);
         }
 
         private class RecordingLogger : ILogger
