@@ -194,6 +194,7 @@ namespace MIBELIX.ExchangeMailControl
             {
                 Application.DoEvents();
             }
+            int failedResult = 0;
             foreach (object recoveryItem in args.RecoveryItemList)
             {
                 if (recoveryItem is MailboxItem)
@@ -225,7 +226,9 @@ namespace MIBELIX.ExchangeMailControl
                         args.RestorePstFileName);
 
                 }
+                if (restoreResult != 0 && failedResult == 0) failedResult = restoreResult;
             }
+            if (failedResult != 0) restoreResult = failedResult;
         }
 
         //This method is called from a stateless thread that blocks until
