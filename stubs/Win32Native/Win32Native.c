@@ -20,7 +20,7 @@ int SystemParametersInfo(int action, int param, int *value, int winIni)
 
 typedef struct {
     void *hIcon;
-    intptr_t iIcon;
+    int iIcon;
     uint32_t dwAttributes;
     char szDisplayName[260];
     char szTypeName[80];
