@@ -264,4 +264,41 @@ public class GranularAppTests
             Assert.Contains(app.Dialogs, d => d.StartsWith("File properties: report.txt") && d.Contains(": 17 ") && d.Contains(@" C:\Docs ") && d.Contains(" SERVER1 "));
         });
     }
+
+    [Fact]
+    public void ShowsAFilesTypeName()
+    {
+        app.Run(form =>
+        {
+            FilesTab(form);
+            SelectDocs(Tree(form).treeView);
+            DataGridView grid = Tree(form).restoreItemDataGridView;
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => ((FileEntry)r.DataBoundItem).Name == "report.txt").Cells[1];
+            Field<ToolStripMenuItem>(form, "taskToolStripMenuItem").ShowDropDown();
+            Field<ToolStripMenuItem>(form, "propertiesToolStripMenuItem").PerformClick();
+            Assert.Contains(app.Dialogs, d => d.StartsWith("File properties: report.txt") && d.Contains(" TXT File "));
+        });
+    }
+
+    [Fact]
+    public void RestoreToTheOriginalLocationNeedsNoPath()
+    {
+        app.Run(form =>
+        {
+            RecoveryOptionsDlg options = new RecoveryOptionsDlg((RecoveryServerNode)Tree(form).treeView.Nodes[0]);
+            Assert.False(Field<TextBox>(options, "alternateLocationTextBox").Enabled);
+            Field<TextBox>(options, "alternateLocationTextBox").Text = "";
+            Assert.True(options.GetFileRestoreOptions().RestoreToOriginalLocation);
+        });
+    }
+
+    [Fact]
+    public void UntickingAFolderKeepsASiblingWithTheSameStart()
+    {
+        FilterEngine filters = new FilterEngine();
+        filters.ApplyFilterForCurrentState(TreeNodeCheckState.Unchecked, @"S\C:\Doc\a.txt");
+        filters.ApplyFilterForCurrentState(TreeNodeCheckState.Unchecked, @"S\C:\Docs");
+        filters.ApplyFilterForCurrentState(filters.GetItemState(@"S\C:\Doc"), @"S\C:\Doc");
+        Assert.Equal(TreeNodeCheckState.Checked, filters.GetItemState(@"S\C:\Docs\b.txt"));
+    }
 }

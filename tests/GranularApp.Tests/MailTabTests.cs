@@ -75,6 +75,18 @@ public class MailTabTests
     }
 
     [Fact]
+    public void ShowsTheMailboxSizeFormatted()
+    {
+        app.Run(form =>
+        {
+            DataGridViewRow row = Field<RestoreMailViewer>(OpenMail(form, app), "restoreMailViewer").mailBoxList.mailboxGridView.Rows[0];
+            object shown = row.Cells["dataGridViewTextBoxColumn1"].FormattedValue;
+            CloseMail(form);
+            Assert.Equal(MIBELIX.UIControl.StreamUtil.FormatSize(((MailboxItem)row.DataBoundItem).Size), shown);
+        });
+    }
+
+    [Fact]
     public void RecoverMessageStopsAtTheLicenceRefusal()
     {
         app.Run(form =>
