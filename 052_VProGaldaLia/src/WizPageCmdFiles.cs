@@ -226,6 +226,7 @@ namespace VPro.GaldaLia
                         NetworkLocation networkLocation = FolderLocation as NetworkLocation;
 
                         FolderLocation = (FolderLocation)FolderLocation.Copy();
+                        networkLocation = FolderLocation as NetworkLocation;
                         FolderLocation.Path = sCmdfilepath;
                         // The file spec gets a new GUID on every Next, so it never matches an
                         // existing file name.
