@@ -73,7 +73,7 @@ namespace VPro.GaldaLia
                     bool done = false;
                     // A job belongs in the list only if at least one of its event monitors is a
                     // push-button backup monitor. The inner loop stops at the first match.
-                    foreach (EventMonitors.IEventMonitor monitor in (object[])job.EventMonitors)
+                    foreach (EventMonitors.IEventMonitor monitor in (object[])job.EventMonitors ?? new object[0])
                     {
                         if (monitor is PushButtonBackupMonitor)
                         {
@@ -170,7 +170,7 @@ namespace VPro.GaldaLia
                 {
                     // Every job with a push-button monitor is rewritten with only its
                     // non-push-button monitors. A job without one is left as it is.
-                    object[] monitors = (object[])job.EventMonitors;
+                    object[] monitors = (object[])job.EventMonitors ?? new object[0];
                     ArrayList newMonitors = new ArrayList();
                     foreach (IEventMonitor monitor in monitors)
                     {
