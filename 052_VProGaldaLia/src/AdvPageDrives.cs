@@ -647,6 +647,7 @@ namespace VPro.GaldaLia
 		{
 			if( disposing )
 			{
+				Microsoft.Win32.SystemEvents.UserPreferenceChanged -= OnSysColorsChanged;
 				if(components != null)
 				{
 					components.Dispose();
