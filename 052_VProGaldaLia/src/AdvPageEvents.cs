@@ -336,6 +336,10 @@ namespace VPro.GaldaLia
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+			{
+				SystemEvents.UserPreferenceChanged -= OnSysColorsChanged;
+			}
 			if (disposing && (components != null))
 			{
 				components.Dispose();
