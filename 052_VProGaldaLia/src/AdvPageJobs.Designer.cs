@@ -37,6 +37,10 @@ namespace VPro.GaldaLia
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if( disposing )
+			{
+				Microsoft.Win32.SystemEvents.UserPreferenceChanged -= OnSysColorsChanged;
+			}
 			if( disposing && (components != null) )
 			{
 				components.Dispose();
