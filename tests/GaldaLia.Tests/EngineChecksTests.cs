@@ -91,6 +91,22 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void OffsiteSettingsOpenForAJobWithoutEventMonitors()
+        {
+            ImageJob job = NewJob("Checked");
+            job.EventMonitors = null;
+            using (DlgOffsiteSettings dlg = new DlgOffsiteSettings(conn, job, false))
+                Confirm(dlg, () =>
+                {
+                    dlg.Controls.Find("m_chkEnableOffsite", true).Cast<CheckBox>().Single().Checked = true;
+                    dlg.Controls.Find("m_ucDestination1", true).Cast<UCtrlDestinationDetails>().Single().FolderPath = Path.Combine(folder, "offsite");
+                }, () => dlg.Controls.Find("m_btnOk", true).Cast<Button>().Single());
+
+            // A job with no offsite copies yet starts with the copy triggered by a new drive: its one monitor.
+            Assert.Single((object[])job.EventMonitors);
+        }
+
+        [Fact]
         public void DriveIsNotProtectedUntilItHasARecoveryPoint()
         {
             ImageJob job = NewJob("Checked");
