@@ -273,6 +273,12 @@ namespace VPro.GaldaLia
             }
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Application.Idle -= OnApplicationIdle;
+            base.OnFormClosed(e);
+        }
+
         // Start the update timer when the job list needs to be refreshed
         private void OnApplicationIdle(object sender, EventArgs e)
         {
