@@ -590,6 +590,12 @@ namespace VPro.GaldaLia
             Application.Idle += new EventHandler(Application_Idle);
         }
 
+        protected override void OnFormClosed( FormClosedEventArgs e )
+        {
+            Application.Idle -= new EventHandler(Application_Idle);
+            base.OnFormClosed( e );
+        }
+
         /// <summary>
         /// Idle fires many times. m_bInitList limits the initial read to one pass, and the two
         /// message flags are each shown once and then cleared. Alerts raised while filling lists
