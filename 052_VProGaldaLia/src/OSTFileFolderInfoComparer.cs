@@ -45,7 +45,7 @@ namespace VPro.GaldaLia
                             break;
                         case OSTFileFolderInfoItem.COL_SIZE:
                             //"Size"
-                            compareResult = thisItem.Info.PhysicalSize.CompareTo(otherItem.FileSize);
+                            compareResult = thisItem.FileSize.CompareTo(otherItem.FileSize);
                             break;
                         case OSTFileFolderInfoItem.COL_DATE:
                             //"Date Modified"
