@@ -422,7 +422,7 @@ namespace VPro.GaldaLia
 			catch (Exception ex)
 			{
 				Result r = new Result("ERR_GENERIC");
-				VProUtils.ShowErrorMessage(this.Handle, this.ParentForm.Text, r, ex.Message, VProUtils.MessageFlags.Error);
+				VProUtils.ShowErrorMessage(this.Handle, this.Text, r, ex.Message, VProUtils.MessageFlags.Error);
 			}
 		}
 
@@ -628,7 +628,7 @@ namespace VPro.GaldaLia
 			catch (Exception ex)
 			{
 				Result r = new Result("ERR_COMMANDFILE_PROPERTIES");
-				VProUtils.ShowErrorMessage(this.Handle, this.ParentForm.Text, r, ex.Message, VProUtils.MessageFlags.Error);
+				VProUtils.ShowErrorMessage(this.Handle, this.Text, r, ex.Message, VProUtils.MessageFlags.Error);
 			}
 		}
 
