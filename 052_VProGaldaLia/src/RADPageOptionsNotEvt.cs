@@ -177,9 +177,9 @@ namespace VPro.GaldaLia
 
         public override bool Apply()
         {
-            // Before the page is set up there is nothing to save, so a dialog-wide apply does not
-            // fail here.
-            if (!this.initialized)
+            // Before the page is set up, or when no handler was loaded, there is nothing to save,
+            // so a dialog-wide apply does not fail here.
+            if (!this.initialized || null == m_Handler)
                 return true;
 
             if (!UIMainUtils.CheckControlAccess(vproConn, null))
