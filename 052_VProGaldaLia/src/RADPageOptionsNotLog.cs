@@ -190,17 +190,16 @@ namespace VPro.GaldaLia
                 Result r = new Result("ERR_AGENT_PROPERTIES");
                 VProUtils.ShowErrorMessage(this.Handle, Text, r, exc.Message, VProUtils.MessageFlags.Error);
             }
-            // This is set even when loading failed, so Apply still runs after an error dialog
-            // here.
+            // This is set even when loading failed, so later edits still mark the page dirty.
             initialized = true;
         }
 
         //====================================================================
         public override bool Apply()
         {
-            // If the page was never loaded, the controls hold designer defaults. Returning true
-            // keeps the dialog from saving those over the real settings.
-            if (!initialized)
+            // If the page was never loaded, or no handler was loaded, the controls hold designer
+            // defaults. Returning true keeps the dialog from saving those over the real settings.
+            if (!initialized || null == m_Handler)
             {
                 return true;
             }
