@@ -84,7 +84,7 @@ namespace VPro.GaldaLia
 
 		/// <summary>
 		/// Reads the stored SNMP trap handler into the controls. initialized is set even after an
-		/// error, so later edits still mark the page changed and Apply runs.
+		/// error, so later edits still mark the page changed.
 		/// </summary>
 		private void RADPageOptionsNotSNMP_Load(object sender, EventArgs e)
 		{
@@ -233,9 +233,9 @@ namespace VPro.GaldaLia
 
 		public override bool Apply()
 		{
-			// If Load never ran, m_Handler was never fetched, so there is nothing to write.
-			// Returning true lets the dialog's other pages still apply.
-			if(!initialized)
+			// If Load never ran or failed, m_Handler was never fetched, so there is nothing to
+			// write. Returning true lets the dialog's other pages still apply.
+			if(!initialized || null == m_Handler)
 			{
 				return true;
 			}
