@@ -63,6 +63,41 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void AnsweringNoToTheComputerNameWarningKeepsTheName()
+        {
+            protector.PrependUniqueFileName = true;
+            using (RADOptions options = new RADOptions(conn, "localhost"))
+            {
+                options.Shown += delegate
+                {
+                    options.Controls.Find("m_chkbxComputerName", true).Cast<CheckBox>().Single().Checked = false;
+                    options.FinishButton.PerformClick();
+                    if (options.Visible) options.Close();
+                };
+                Answering(f => DialogResult.No, () => options.ShowDialog(), options);
+            }
+            Assert.True(protector.PrependUniqueFileName);
+        }
+
+        [Fact]
+        public void FolderNamesWithADashAfterABackslashAreChecked()
+        {
+            Assert.False(ProtectorUtils.IsValidHiddenFormat(@"2024\my-backups"));
+            Assert.True(ProtectorUtils.IsValidHiddenFormat(@"123-456\folder"));
+        }
+
+        [Fact]
+        public void RestorePointsOfEverySetAreCounted()
+        {
+            Volume volume = conn.Volumes.First();
+            ImageRangeItem item = new ImageRangeItem(conn, volume, new ImageClass { Type = eIMAGE_TYPE.IMAGETYPE_BASE });
+            ImageSet later = new ImageSet(conn, volume, new ImageClass { Type = eIMAGE_TYPE.IMAGETYPE_BASE });
+            later.addIncremental(new ImageClass { Type = eIMAGE_TYPE.IMAGE_INCREMENTAL });
+            item.alImageSet.Add(later);
+            Assert.Equal(3, item.iRestorePoints);
+        }
+
+        [Fact]
         public void DestinationWithWildcardsIsRefused()
         {
             bool create = false, valid = true;
