@@ -105,6 +105,15 @@ namespace VProAuto
             return imageFiles[file] = image;
         }
 
+        /// <summary>The size of the file of the volume's recovery point with the given id.</summary>
+        public ulong ImageFileSize(object volumeId, object imageId)
+        {
+            List<object> list;
+            Image image = images.TryGetValue(Convert.ToString(volumeId), out list) ? list.Cast<Image>().FirstOrDefault(i => i.ID == Convert.ToString(imageId)) : null;
+            if (image == null || !File.Exists(image.Filename)) throw new COMException("The recovery point " + imageId + " was not found.", FileNotFound);
+            return (ulong)new FileInfo(image.Filename).Length;
+        }
+
         /// <summary>Opens the image file at the location: the image the engine knows there, else the file read under the
         /// given id. An encrypted image opens with its password, typed or in the engine's encrypted form, which the image
         /// then holds as EncryptedPassword.</summary>

@@ -99,7 +99,7 @@ namespace VProAuto
         void CheckAccessLevel(object a0);
         uint FilterMessages { get; set; }
         object[] GetJobsNotInBestBackup();
-        void ImageFileSize(object a0, object a1);
+        ulong ImageFileSize(object a0, object a1);
         object[] ImageJobs { get; set; }
         void InstallLicenseEx(object a0, object a1, object a2);
         bool IsMaxtorDrive(object a0);
@@ -209,7 +209,6 @@ namespace VProAuto
         public void CheckAccessLevel(object a0) { }
         public uint FilterMessages { get; set; }
         public object[] GetJobsNotInBestBackup() { return default; }
-        public void ImageFileSize(object a0, object a1) { }
         public bool IsMaxtorDrive(object a0) { return default; }
         public eMAXTOR_INSTALL_STATE IsMaxtorOneTouchInstalled() { return default; }
         public bool IsSolvarelDrive(object a0) { return default; }
