@@ -60,6 +60,16 @@ namespace GaldaLia.Tests
                 }, () => options.FinishButton);
 
             Assert.Contains(StringTable.GetString("NOTIFY_TEST_SUBJECT"), File.ReadAllText(log));
+
+            // Reopened, the page shows the log's folder, the location it checks and saves.
+            string shown = null;
+            using (RADOptions options = new RADOptions(conn, "localhost"))
+                Confirm(options, () =>
+                {
+                    options.ShowPage("RADPageOptionsNotLog");
+                    shown = options.Controls.Find("m_tbFile", true).Single().Text;
+                }, () => options.FinishButton);
+            Assert.Equal(folder + Path.DirectorySeparatorChar, shown);
         }
 
         [Fact]
