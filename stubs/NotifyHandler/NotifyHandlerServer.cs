@@ -60,10 +60,10 @@ namespace NotifyHandler
 
         public NotifyLogClass() : base("Log File") { }
 
-        public string FileName { get; set; } = String.Empty;
+        public string FileName { get; set; } = "Notifications.log";
 
         /// <summary>
-        /// The folder, ending in a separator, that FileName is joined to. A full file path given
+        /// The folder that holds FileName, with or without a separator at its end. A full file path given
         /// here is split into folder and FileName.
         /// </summary>
         public string FilePath
@@ -87,14 +87,14 @@ namespace NotifyHandler
         public ePQ_NOTIFY_TYPE INotifyHandler_TypeFilter { get { return TypeFilter; } set { TypeFilter = value; } }
 
         /// <summary>
-        /// Appends to FilePath + FileName; a file past MaxSize KB is first moved to ".bak". One notice at a time, so
+        /// Appends to FileName in the folder FilePath; a file past MaxSize KB is first moved to ".bak". One notice at a time, so
         /// the threads of one sender (Push's machines) do not lose each other's lines.
         /// </summary>
         protected override void Send(string application, ePQ_NOTIFY_TYPE type, ePQ_NOTIFY_PRIORITY priority, uint code, string description, string source, DateTime timeStamp)
         {
             lock (this)
             {
-                string file = FilePath + FileName;
+                string file = Path.Combine(FilePath, FileName);
                 if (FilePath.Length > 0)
                     Directory.CreateDirectory(FilePath);
                 if (File.Exists(file) && new FileInfo(file).Length > MaxSize * 1024L)
