@@ -190,19 +190,7 @@ namespace IFrameSDK.CommonOps
                 oManParam["hDefKey"] = nHive;
                 oManParam["sSubKeyName"] = strKey;
                 oManParam["sValueName"] = strValue;
-                InvokeMethodOptions opts = new InvokeMethodOptions();
-
-                opts.Context = null;
-                // The context asks the provider for the 32-bit registry view.
-                // __RequiredArchitecture makes the call fail rather than fall back to the native
-                // view.
-                if (m_WowNodeFlag == KEY_WOW64_32KEY) // 32-bit .net app
-                {
-                    ManagementNamedValueCollection opContext = new ManagementNamedValueCollection();
-                    opContext.Add("__ProviderArchitecture", 32);
-                    opContext.Add("__RequiredArchitecture", true);
-                    opts.Context = opContext;
-                }
+                InvokeMethodOptions opts = GetInvokeOptions();
 
                 ManagementBaseObject oRetObj = oManClass.InvokeMethod("GetDWORDValue", oManParam, opts);
                 // uValue is read before returnValue is checked. If it is missing, unboxing null
@@ -246,16 +234,7 @@ namespace IFrameSDK.CommonOps
                 oManParam["hDefKey"] = nHive;
                 oManParam["sSubKeyName"] = strKey;
                 oManParam["sValueName"] = strValue;
-                InvokeMethodOptions opts = new InvokeMethodOptions();
-
-                opts.Context = null;
-                if (m_WowNodeFlag == KEY_WOW64_32KEY) // 32-bit .net app
-                {
-                    ManagementNamedValueCollection opContext = new ManagementNamedValueCollection();
-                    opContext.Add("__ProviderArchitecture", 32);
-                    opContext.Add("__RequiredArchitecture", true);
-                    opts.Context = opContext;
-                }
+                InvokeMethodOptions opts = GetInvokeOptions();
 
                 ManagementBaseObject oRetObj = oManClass.InvokeMethod("GetStringValue", oManParam, opts);
                 // On failure sValue can be null, and strVal is then set to null.
@@ -498,15 +477,7 @@ namespace IFrameSDK.CommonOps
                 ManagementBaseObject oManParam = oManClass.GetMethodParameters("EnumKey");
                 oManParam["hDefKey"] = nHive;
                 oManParam["sSubKeyName"] = strKey;
-                InvokeMethodOptions opts = new InvokeMethodOptions();
-                opts.Context = null;
-                if (m_WowNodeFlag == KEY_WOW64_32KEY) // 32-bit .net app
-                {
-                    ManagementNamedValueCollection opContext = new ManagementNamedValueCollection();
-                    opContext.Add("__ProviderArchitecture", 32);
-                    opContext.Add("__RequiredArchitecture", true);
-                    opts.Context = opContext;
-                }
+                InvokeMethodOptions opts = GetInvokeOptions();
                 // EnumKey fails on a missing key, so a nonzero returnValue is read as "key does
                 // not exist". Any exception, including a failed connect, also gives false.
                 if ((UInt32)(oManClass.InvokeMethod("EnumKey", oManParam, opts))["returnValue"] != 0)
@@ -535,15 +506,7 @@ namespace IFrameSDK.CommonOps
                 ManagementBaseObject oManParam = oManClass.GetMethodParameters("EnumValues");
                 oManParam["hDefKey"] = nHive;
                 oManParam["sSubKeyName"] = strKey;
-                InvokeMethodOptions opts = new InvokeMethodOptions();
-                opts.Context = null;
-                if (m_WowNodeFlag == KEY_WOW64_32KEY) // 32-bit .net app
-                {
-                    ManagementNamedValueCollection opContext = new ManagementNamedValueCollection();
-                    opContext.Add("__ProviderArchitecture", 32);
-                    opContext.Add("__RequiredArchitecture", true);
-                    opts.Context = opContext;
-                }
+                InvokeMethodOptions opts = GetInvokeOptions();
                 ManagementBaseObject oRetObj = oManClass.InvokeMethod("EnumValues", oManParam, opts);
                 if ((UInt32)(oRetObj)["returnValue"] != 0)
                     return false;
@@ -584,15 +547,7 @@ namespace IFrameSDK.CommonOps
                 oManParam["hDefKey"] = nHive;
                 oManParam["sSubKeyName"] = strKey;
 
-                InvokeMethodOptions opts = new InvokeMethodOptions();
-                opts.Context = null;
-                if (m_WowNodeFlag == KEY_WOW64_32KEY) // 32-bit .net app
-                {
-                    ManagementNamedValueCollection opContext = new ManagementNamedValueCollection();
-                    opContext.Add("__ProviderArchitecture", 32);
-                    opContext.Add("__RequiredArchitecture", true);
-                    opts.Context = opContext;
-                }
+                InvokeMethodOptions opts = GetInvokeOptions();
 
                 ManagementBaseObject oRetObj = oManClass.InvokeMethod("EnumValues", oManParam, opts);
                 // On failure the provider's code is returned and sValues is left untouched.
@@ -637,6 +592,7 @@ namespace IFrameSDK.CommonOps
         }
 
         // Builds invoke options that ask for the 32-bit view when WowNodeFlag requests it.
+        // __RequiredArchitecture makes the call fail rather than fall back to the native view.
         private InvokeMethodOptions GetInvokeOptions()
         {
             InvokeMethodOptions opts = new InvokeMethodOptions();
