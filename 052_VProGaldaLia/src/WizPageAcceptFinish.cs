@@ -267,10 +267,13 @@ namespace VPro.GaldaLia
                     cw.RunEasySetup = m_chkEasySetup.Checked;
                 }
 
-                VProAuto.IProtectorAuto4 protsec4 = connection.Protector as VProAuto.IProtectorAuto4;
+                VProAuto.IProtectorAuto4 protsec4 = ( connection != null ) ? connection.Protector as VProAuto.IProtectorAuto4 : null;
                 // Marks the service to start automatically; any failure from here on is swallowed
                 // and Finish still returns true.
-                protsec4.ServiceAutoStart = true;
+                if( protsec4 != null )
+                {
+                    protsec4.ServiceAutoStart = true;
+                }
 
                 VProUtils.WriteAppData( VProConsts.SETTING_TRAY_RUN_CONSOLE, "0" );
                 // The value 2 differs from 1, so the welcome page is not added on the next run.
