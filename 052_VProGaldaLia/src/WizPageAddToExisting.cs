@@ -271,8 +271,8 @@ namespace VPro.GaldaLia
                 else
                 {
                     // Switching back to "define new" restores the original job and shows the pages
-                    // again. The security page is not re-shown here, so after an earlier merge it
-                    // stays hidden.
+                    // again, including the security page after this one, hidden by an earlier merge
+                    // (the file and folder pages' own security page stays hidden).
                     if (m_ijSaved != null)
                     {
                         m_ImageJob = m_ijSaved;
@@ -296,6 +296,10 @@ namespace VPro.GaldaLia
                         else if( m_WizPages[iWizPage] is WizPageManualOrScheduled )
                         {
                             m_WizPages[iWizPage].ShowPage = true;
+                        }
+                        else if (this.m_WizPages[iWizPage] is WizPageSecurityOptions && iWizPage > Array.IndexOf(this.m_WizPages, this))
+                        {
+                            this.m_WizPages[iWizPage].ShowPage = true;
                         }
                         else if (this.m_WizPages[iWizPage] is WizPageProtectionFinish)
                         {
@@ -361,14 +365,12 @@ namespace VPro.GaldaLia
                 }
             }
             
-            // This overrides the state set in OnLoad. If there are no incremental jobs, it can
-            // re-enable "add to existing" with an empty combo box; Next then reports that a backup
-            // must be selected.
-            this.m_rbAddToExisting.Enabled = this.m_cbExistingBaseBackups.Enabled = !systemHasDellUtilityPartition;
+            // With no incremental jobs listed, "add to existing" stays disabled as set in OnLoad.
+            this.m_rbAddToExisting.Enabled = this.m_cbExistingBaseBackups.Enabled = !systemHasDellUtilityPartition && m_cbExistingBaseBackups.Items.Count > 0;
 
             //
             // If DELL Utility partition is used, disable cbAddToExisting, rbAddToExisting and preselect rbDefineNew
-            if (systemHasDellUtilityPartition)
+            if (systemHasDellUtilityPartition || m_cbExistingBaseBackups.Items.Count == 0)
             {
                 m_rbDefineNew.Checked = true;
             }
