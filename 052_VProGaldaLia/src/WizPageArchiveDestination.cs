@@ -71,13 +71,12 @@ namespace VPro.GaldaLia
 
                     // Determine the new name for the location
                     VProObj.FolderLocation tmpLoc = volInfo.DestinationLocation as VProObj.FolderLocation;
-                    bool bIsDedupe = false;
-                    // With no destination yet, the name is taken from the source, and only in that
-                    // case is dedupe checked.
+                    bool bIsDedupe = VProUtils.IsDedupeLocation(volInfo.SourceLocation as VProObj.FolderLocation);
+                    // With no destination yet, the name is taken from the source. Dedupe is
+                    // always checked on the source.
                     if (tmpLoc == null)
                     {
                         tmpLoc = volInfo.SourceLocation as VProObj.FolderLocation;
-                        bIsDedupe = VProUtils.IsDedupeLocation(tmpLoc);
                     }
                     if (bIsDedupe)
                     {
