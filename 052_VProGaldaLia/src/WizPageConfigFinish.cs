@@ -99,8 +99,8 @@ namespace VPro.GaldaLia
 				//with the original settings
 				if (!m_bRunJobNowSetManually)
 				{
-					// Defaults to unchecked unless the job already has a task and has no versioned
-					// job but does have event monitors.
+					// Defaults to unchecked unless the job is enabled, already has a task and has no
+					// versioned job but does have event monitors.
 					m_cbRunJobNow.Checked = false;
 				
 					//if it's an image job created in the past, populate the "run job now" based on the event monitors
@@ -119,7 +119,7 @@ namespace VPro.GaldaLia
 
 						//if this is an image job where no versioned image job is present and the image job has 
 						//an event monitor, always show the run job now
-						if (multiVersionIJ == null && m_ImageJob.EventMonitors.Length > 0)
+						if (multiVersionIJ == null && m_ImageJob.EventMonitors.Length > 0 && m_ImageJob.Enabled)
 						{
 							m_cbRunJobNow.Checked = true;
 						}
