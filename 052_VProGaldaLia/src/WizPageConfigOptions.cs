@@ -166,8 +166,8 @@ namespace VPro.GaldaLia
 
                 VProObj.IImageLocation imageLocation = ProtectorUtils.GetBackupLocationObject(imgJob);
                 // Quota controls are disabled for run-once jobs and for locations without count
-                // quotas; ckbxLimitSets_CheckedChanged later re-enables the spinner from the check
-                // state, which can undo this for the spinner and its label.
+                // quotas; ckbxLimitSets_CheckedChanged later enables the spinner and its label only
+                // while the check box itself is enabled and checked.
                 bool showQuota = imageLocation.SupportsCountQuota && !imgJob.RunOnce;
                 ckbxLimitSets.Enabled = showQuota;
                 nudMaxSets.Enabled = showQuota;
@@ -399,7 +399,7 @@ namespace VPro.GaldaLia
 
         private void ckbxLimitSets_CheckedChanged(object sender, EventArgs e)
         {
-            nudMaxSets.Enabled = lblMaximum.Enabled = ckbxLimitSets.Checked;
+            nudMaxSets.Enabled = lblMaximum.Enabled = ckbxLimitSets.Checked && ckbxLimitSets.Enabled;
         }
 
         /// <summary>
