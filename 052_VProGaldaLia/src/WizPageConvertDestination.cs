@@ -1532,7 +1532,7 @@ namespace VPro.GaldaLia
             // the latest version of the agent (8.5) provides a prefix of the datastore alias enclosed
             // in brackets.  we need to convert this alias to the actual path in the folders under /vmfs/volumes.
             // (for defects T486311, T469097, and perhaps T480176.)
-            if (MajorAgentVersion == 8 && MinorAgentVersion >= 5 && fullpath.StartsWith("["))
+            if (MajorAgentVersion == 8 && MinorAgentVersion >= 5 && fullpath.StartsWith("[") && fullpath.IndexOf(']') > 0)
             {
                 // The agent's datastore form is "[alias] relative/path", so the alias is cut out
                 // from between the brackets. Substring takes a start and a length, and a length of
@@ -2200,7 +2200,8 @@ namespace VPro.GaldaLia
                         }
                     }
                 }
-                systemInfo.Disks = systemInfoTemp.Disks;
+                if (systemInfoTemp != null)
+                    systemInfo.Disks = systemInfoTemp.Disks;
             }
             ResetDiskSize();
             InitDiskListViewCtrl();
