@@ -86,6 +86,8 @@ namespace VPro.GaldaLia
             }
             catch (Exception ex)
             {
+                // A destination could not be checked, so Finish must still confirm the overwrite.
+                promptToOverwrite = true;
                 Result result1 = new Result("ERR_DESTINATION_UNAVAILABLE");
                 VProUtils.ShowErrorMessage(this.Handle, this.ParentForm.Text, result1, ex.Message, VProUtils.MessageFlags.Error);
             }
