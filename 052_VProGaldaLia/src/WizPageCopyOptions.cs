@@ -153,8 +153,9 @@ namespace VPro.GaldaLia
                 this.rbtnLogical.Checked = copyJob.MakeDestinationLogical;
                 this.ckbxSetActive.Checked = copyJob.SetDestinationActive;
                 // The checkbox disables SmartSector, so its checked state is the inverse of
-                // copyJob.SmartSector. Next applies the same inversion.
-                this.ckbxSmartSectCopy.Checked = !copyJob.SmartSector;
+                // copyJob.SmartSector, unless the size check above has forced it off. Next
+                // applies the same inversion.
+                this.ckbxSmartSectCopy.Checked = !copyJob.SmartSector && this.ckbxSmartSectCopy.Enabled;
                 this.ckbxIgnoreBadSectors.Checked = copyJob.SkipBadSectors;
                 this.ckbxCopyMBR.Checked = copyJob.CopyMasterBootRecord;
 
