@@ -466,7 +466,7 @@ namespace VPro.GaldaLia
             DisplayExtensionGroup deg = null;
             // Ids with no matching stored file type are skipped, so a selector can refer to a type
             // that no longer exists without failing.
-            foreach (string id in (Array)sel.GetExtensionGroupIds())
+            foreach (string id in (Array)sel.GetExtensionGroupIds() ?? new string[0])
             {
                 deg = LookupDisplayExtensionGroup(id);
                 if (deg != null)
