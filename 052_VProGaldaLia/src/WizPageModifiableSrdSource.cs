@@ -284,9 +284,10 @@ namespace VPro.GaldaLia
                             DlgLORSetupPlatformWarning dlg = new DlgLORSetupPlatformWarning(strWarning);
                             if (dlg.ShowDialog(this) == DialogResult.Cancel)
                             {
-                                // Closing the wizard does not return here, so execution still
-                                // continues into SelectSrd below.
+                                // Closing the wizard ends this step here, so SelectSrd below
+                                // is not run.
                                 WizParent.Close();
+                                return false;
                             }
                         }
                         else if (msg != null && msg.Message.Contains(LOR_SETUP_BOOT_BLOCKED_CODE))
@@ -295,6 +296,7 @@ namespace VPro.GaldaLia
                             if (AlertDialog.Show(strWarning, this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error) == DialogResult.OK)
                             {
                                 WizParent.Close();
+                                return false;
                             }
                         }
                     }
