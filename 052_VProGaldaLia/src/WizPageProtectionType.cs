@@ -188,13 +188,12 @@ namespace VPro.GaldaLia
 			}
 			else
 			{
-				// The loops below cast Volumes unconditionally, so a job with no volumes raises an
-				// exception there despite this guard.
+				// The loops below treat a job with no volume list as having no volumes.
 				if(m_ImageJob != null && m_ImageJob.Volumes != null)
 					totalVolumes = ((object[])m_ImageJob.Volumes).Length;
 
 				// Do one more check to make sure none of selected volumes are unmounted...if so, baseinterval cannot be set
-				foreach(string volID in (object[])m_ImageJob.Volumes)
+				foreach(string volID in (object[])m_ImageJob.Volumes ?? new object[0])
 				{
 					Volume vol = m_Connection.GetVolume(volID);
 					if(vol != null)
@@ -245,7 +244,7 @@ namespace VPro.GaldaLia
 				}
 
 				// Do one more pass through volume list to check and see if one of drives is already being tracked
-				foreach(string volID in (object[])m_ImageJob.Volumes)
+				foreach(string volID in (object[])m_ImageJob.Volumes ?? new object[0])
 				{
 					Volume vol = m_Connection.GetVolume(volID);
 					if(vol != null)
@@ -282,7 +281,7 @@ namespace VPro.GaldaLia
 				// Check and see if any of incremental images impact machine boot up
 				WizardAddProtection wap = WizParent as WizardAddProtection;
 				// The Dell boot partition is required for booting, so exclude it out.
-				foreach(string volID in (object[])m_ImageJob.Volumes)
+				foreach(string volID in (object[])m_ImageJob.Volumes ?? new object[0])
 				{
 					Volume vol = m_Connection.GetVolume(volID);
 					if (vol != null)
