@@ -246,15 +246,21 @@ namespace VPro.GaldaLia
 						// The image the wizard kept from the earlier validation is reused here
 						// instead of being loaded again.
 						IImage5					image5 = wizard.Image as IImage5;
-						if (null != image5 && -1 == (int)image5.QuiescedState)
-							warnText = "\n" + image5.DisplayFilename;
-						else
+						if (null == wizard.Image)
 						{
 							string			enc = restoreJob.EncryptedPassword;
 							VProObj.Image	image = ProtectorUtils.GetImageForFile(this, (IProtectorAuto4)m_Connection.Protector, restoreJob.ID, ref enc, ref imageLoc, this.ParentForm.Text);
-							if (null != wizard)
-								wizard.Image = image;
+							if (null == image)
+							{
+								netCredentialsControl.SetFocusOnUser();
+								return false;
+							}
+							restoreJob.EncryptedPassword = enc;
+							wizard.Image = image;
+							image5 = image as IImage5;
 						}
+						if (null != image5 && -1 == (int)image5.QuiescedState)
+							warnText = "\n" + image5.DisplayFilename;
 					}
 
 					// Cancel keeps the user on this page and leaves restoreJob.Source unchanged.
