@@ -211,8 +211,9 @@ namespace VPro.GaldaLia
                 
                 // The "Restore original signature" ALWAYS has to be disabld for dynamic disks, so we AND with "!bDynamic";
                 ckbxRestoreSignature.Enabled = !bDynamic && enableRestoreSignature;
-                IRestoreJob2 restJobRestoreSig = (IRestoreJob2)restoreJob;
+                IRestoreJob2 restJobRestoreSig = restoreJob as IRestoreJob2;
                 ckbxRestoreSignature.Checked = !bDynamic
+                                            && restJobRestoreSig != null
                                             && restJobRestoreSig.RestoreOriginalSig
                                             && checkRestoreSignature;
                                 
