@@ -235,7 +235,8 @@ namespace VPro.GaldaLia
                 UpdateDescriptionText();
                 // Called directly so the multiple-point controls' enabled state and the last-point
                 // label match the loaded checkbox state. ScheduleChanged does nothing yet because
-                // the flag is still set.
+                // the flag is set again here.
+                m_bInitializing = true;
                 m_cbCreateMultiple_CheckedChanged(null, null);
                 // Set this before allowing UI changes to cause a schedule update
                 m_bInitializing = false;
