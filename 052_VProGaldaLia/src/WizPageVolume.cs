@@ -118,6 +118,10 @@ namespace VPro.GaldaLia
 
 			if( m_Connection != null )
 			{
+				if( VolumesChangedDel != null )
+				{
+					m_Connection.VolumesChanged -= VolumesChangedDel;
+				}
 				VolumesChangedDel = new VProConnection.VolumesChangedDelegate( OnVolumesChanged );
 				m_Connection.VolumesChanged += VolumesChangedDel;
 			}
@@ -140,6 +144,14 @@ namespace VPro.GaldaLia
         public override void Activate()
         {
             ((ClassicWizard)WizParent).UndoSkipPage("WizPageVolumeRelationships");
+
+            // When the container now holds a different job, the page is reloaded. This empties the
+            // list, so the new job's volumes get preselected in UpdateVolList.
+            if (m_ImageJobContainer.GetCurrentJob() != m_ImageJob)
+            {
+                m_ImageJob = m_ImageJobContainer.GetCurrentJob();
+                wizVolumePage_Load(null, null);
+            }
 
             //Check=Show styles were copied from the Image page if available.  Otherwise we will
             //check if there are any additional volumes to show that were not listed.
@@ -180,14 +192,6 @@ namespace VPro.GaldaLia
                 {
                     ;
                 }
-            }
-
-            // When the container now holds a different job, the page is reloaded. This empties the
-            // list, so the new job's volumes get preselected in UpdateVolList.
-            if (m_ImageJobContainer.GetCurrentJob() != m_ImageJob)
-            {
-                m_ImageJob = m_ImageJobContainer.GetCurrentJob();
-                wizVolumePage_Load(null, null);
             }
 
             // The sorter is set before the refresh so that items added by UpdateVolList are
@@ -525,7 +529,8 @@ namespace VPro.GaldaLia
                     }
                     // A Hyper-V volume is recognised by this token appearing inside its inclusive
                     // tag string.
-                    if ((vol2 as VProObj.IVolume5).VolumeTagInclusive.Length > 0 &&
+                    if ((vol2 as VProObj.IVolume5).VolumeTagInclusive != null &&
+                        (vol2 as VProObj.IVolume5).VolumeTagInclusive.Length > 0 &&
                         (vol2 as VProObj.IVolume5).VolumeTagInclusive.Contains("HYPER_V_SERVER_VOLUME_PAIR"))
                     {
                         bContainsHyperV = true;
