@@ -140,15 +140,16 @@ namespace VPro.GaldaLia
             WizardPages = (ClassicWizardPage[])pages.ToArray(typeof(ClassicWizardPage));
         }
         /// <summary>
-        /// The PageType value is used directly as the position in WizardPages. Out-of-range
-        /// positions and other errors are traced and swallowed, so the caller gets no failure
-        /// signal.
+        /// The PageType value is the position in WizardPages, one lower when the welcome page is
+        /// not in the list. Out-of-range positions and other errors are traced and swallowed, so
+        /// the caller gets no failure signal.
         /// </summary>
         public void ReplacePage(PageType pageType, RandomAccessOrWizardBasePage page)
         {
             try
             {
                 int index = (int)pageType;
+                if (!(WizardPages[0] is WizPageConvertWelcome)) { index--; }
                 base.ReplacePage(index, page);
             }
             catch (Exception ex)
@@ -184,6 +185,7 @@ namespace VPro.GaldaLia
             try
             {
                 int index = (int)pageType;
+                if (!(WizardPages[0] is WizPageConvertWelcome)) { index--; }
                 Page = WizardPages[index];
             }
             catch (Exception ex)
@@ -283,8 +285,8 @@ namespace VPro.GaldaLia
             WelcomePage = 0,
             SourcePage = 1,
             DestinationPage = 2,
-            GeneralOptionsPage = 3,
-            OptionsPage = 4,
+            OptionsPage = 3,
+            GeneralOptionsPage = 4,
             SchedulePage = 5,
             FinishPage = 6
         };
