@@ -185,6 +185,10 @@ namespace VPro.GaldaLia
         [SecurityPermission(SecurityAction.LinkDemand)]
         public void  RefreshPage()
         {
+            if (m_vproConn == null)
+            {
+                return;
+            }
             // The wait cursor set here is reset in the finally block of UpdateVolList.
             this.Cursor = Cursors.WaitCursor;
             m_vproConn.RescanDisks();
@@ -626,7 +630,7 @@ namespace VPro.GaldaLia
             catch (Exception exp)
             {
                 Result res = new Result("ERR_VOLUME_PROPERTIES");
-                VProUtils.ShowErrorMessage(this.ListView.Handle, StringTable.GetString("TITLE_ERROR"), res, exp.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView != null ? this.ListView.Handle : IntPtr.Zero, StringTable.GetString("TITLE_ERROR"), res, exp.Message, VProUtils.MessageFlags.Error);
             }
         }
 
