@@ -23,6 +23,7 @@ namespace VPro.GaldaLia.WizardCreate
 		public WizPageVolumeRelationships(IImgJobContainer imgJobContainer, VProConnection connection, ImageJob ij)
 		{
 			m_Connection = connection;
+			m_Protector = connection.Protector;
 			m_ImageJob = ij;
 			m_ImageJobContainer = imgJobContainer;
 
@@ -228,8 +229,8 @@ namespace VPro.GaldaLia.WizardCreate
 					{
 						// Determine the job display name
 						ImageJob job = null;
-						// If the lookup throws, the exception is swallowed and the drive passes
-						// this check.
+						// If the lookup throws, the drive is still rejected and reported by its
+						// job ID.
 						try
 						{
 							job = (ImageJob)m_Protector.get_ImageJob(sJobID);
@@ -241,6 +242,8 @@ namespace VPro.GaldaLia.WizardCreate
 						}
 						catch (Exception)
 						{
+							UI.Forms.AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(vi.Volume), sJobID), this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							return false;
 						}					
 					}
 					// Test incremental Lock
