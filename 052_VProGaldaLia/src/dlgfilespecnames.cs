@@ -107,7 +107,10 @@ namespace VPro.GaldaLia
 					// The machine-wide setting is read first as the default for the folder box.
 					// When the job exposes IImageJob5, its own values override it.
 					VProAutoObj.IProtectorAuto5 protAuto = this.m_Connection.Protector as VProAutoObj.IProtectorAuto5;
-					this.m_chkbxCreateFolder.Checked = protAuto.CreateMachineSpecificFolder;
+					if (protAuto != null)
+					{
+						this.m_chkbxCreateFolder.Checked = protAuto.CreateMachineSpecificFolder;
+					}
 
 					VProObj.IImageJob5 ij = this.m_ImageJob as VProObj.IImageJob5;
 					if (ij != null)
