@@ -334,6 +334,11 @@ namespace LandeRix
         { 
             int row = -1;
 
+            if (dataGridView1.CurrentRow == null)
+            {
+                return;
+            }
+
             if (dataGridView1.CurrentRow.Index != row)
             {
                 row = dataGridView1.CurrentRow.Index;
