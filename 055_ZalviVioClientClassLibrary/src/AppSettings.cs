@@ -426,9 +426,15 @@ namespace ZalviVio.Client.ClassLibrary
                 case ConstAutoRefreshInterval:
                     return ValidateRefreshInterval();
                 case ConstPortNumber:
+                    ushort port;
+                    if (!ushort.TryParse(PortNumberTextbox, NumberStyles.None, CultureInfo.InvariantCulture, out port) || port == 0)
+                    {
+                        return Resources.StringTable.GetString("ERROR_INVALID_PORT_NUMBER");
+                    }
+
+                    break;
                 case ConstGlobalUserName:
-                    // The port and user-name cases share this branch, and neither is checked
-                    // unless UseDomainUser is true.
+                    // The user name is not checked unless UseDomainUser is true.
                     if (UseDomainUser)
                     {
                         if (string.IsNullOrEmpty(GlobalUserName))
