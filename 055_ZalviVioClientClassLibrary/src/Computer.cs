@@ -73,9 +73,8 @@ namespace ZalviVio.Client.ClassLibrary
 
         public override int GetHashCode()
         {
-            // This uses the default reference-based hash, so equal computers can have different
-            // hash codes and hash-based lookups will not find a match by name.
-            return base.GetHashCode();
+            // Hashes the upper-cased Name so that computers equal by name share a hash code.
+            return Name == null ? 0 : Name.ToUpperInvariant().GetHashCode();
         }
 
         public override string ToString()
