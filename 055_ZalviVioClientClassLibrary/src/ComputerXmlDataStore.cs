@@ -138,7 +138,7 @@ namespace ZalviVio.Client.ClassLibrary
                 throw new RecordAlreadyExistException(string.Format(CultureInfo.CurrentCulture, ZalviVio.Client.ClassLibrary.Resources.StringTable.GetString("ALERT_COMPUTER_ALREADY_EXIST"), item.Name));
             }
             // The item goes into the in-memory list before the insert. If the insert throws, the
-            // item is taken out again and the error is logged, not rethrown.
+            // item is taken out again, the error is logged and the exception is rethrown.
             lock (syncComputerAdd)
             {
                 computers.Add(item);
@@ -156,6 +156,7 @@ namespace ZalviVio.Client.ClassLibrary
                 Utility.OutputLogInfo(e,Utility.GetFormattedException<Exception>(e), LogMessageType.Error);
                 dbCon.CloseSqlConnection();
                 computers.Remove(item);
+                throw;
             }
             OnComputerAdded(new ComputerAddedEventArgs(item));
         }
