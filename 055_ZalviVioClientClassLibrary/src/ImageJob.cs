@@ -132,7 +132,7 @@ namespace ZalviVio.Client.ClassLibrary
         }
 
         /// <summary>
-        /// Returns false only for null and true for any other instance. No fields are compared.
+        /// Returns false for null. Otherwise compares the job's properties one by one.
         /// </summary>
         public bool Equals(ImageJob other)
         {
@@ -141,7 +141,11 @@ namespace ZalviVio.Client.ClassLibrary
             {
                 return result;
             }
-            result = true;
+            result = string.Equals(JobName, other.JobName) && JobType == other.JobType && Encryption == other.Encryption
+                && string.Equals(Location, other.Location) && string.Equals(NetUserName, other.NetUserName)
+                && string.Equals(NetPass, other.NetPass) && string.Equals(ImgPass, other.ImgPass)
+                && isPasswordProtected == other.isPasswordProtected && isScheduled == other.isScheduled
+                && string.Equals(SourceDrives, other.SourceDrives);
             return result;
         }
     }
