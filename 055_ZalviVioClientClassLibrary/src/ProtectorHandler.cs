@@ -169,8 +169,8 @@ namespace ZalviVio.Client.ClassLibrary
             {
                 if (this.proxy != null)
                 {
-                    this.proxy.Close();
                     this.proxy.Unsubscribe(CallbackMethodName);
+                    this.proxy.Close();
                     this.proxy = null;
                 }
             }
@@ -235,6 +235,40 @@ namespace ZalviVio.Client.ClassLibrary
                 if (disposing && this.asyncOperation != null)
                 {
                     this.asyncOperation.Dispose();
+                }
+
+                if (disposing)
+                {
+                    try
+                    {
+                        if (this.protectionProxy != null)
+                        {
+                            this.protectionProxy.Close();
+                        }
+                    }
+                    catch (CommunicationException)
+                    {
+                    }
+                    finally
+                    {
+                        this.protectionProxy = null;
+                    }
+
+                    try
+                    {
+                        if (this.proxy != null)
+                        {
+                            this.proxy.Unsubscribe(CallbackMethodName);
+                            this.proxy.Close();
+                        }
+                    }
+                    catch (CommunicationException)
+                    {
+                    }
+                    finally
+                    {
+                        this.proxy = null;
+                    }
                 }
 
                 // The reference is cleared even on the non-disposing path, where the operation
