@@ -127,7 +127,10 @@ namespace ZalviVio.Client.ClassLibrary
             // Both counters restart from the full list on each run, so any callbacks still
             // arriving from an earlier run also decrement the new count.
             ComputersRefreshCount = ComputersToRefreshList.Count;
-            computersProcessingRemainingCnt = ComputersToRefreshList.Count;
+            lock (counterLock)
+            {
+                computersProcessingRemainingCnt = ComputersToRefreshList.Count;
+            }
             var appUserContext = MainWindowViewModel.GlobalUserContext;
             foreach (var computerData in ComputersToRefreshList)
             {
@@ -167,7 +170,10 @@ namespace ZalviVio.Client.ClassLibrary
                     {
                         protectionServiceProxy.GetBackupProtectionStatusDetailsAsync(computerData);
                     }
-                    requestsFired++;
+                    lock (counterLock)
+                    {
+                        requestsFired++;
+                    }
                 }
                 catch (EndpointNotFoundException eNotFoundException)
                 {
@@ -175,7 +181,10 @@ namespace ZalviVio.Client.ClassLibrary
                     // When the endpoint is missing, the proxy is rebuilt and the computer counts
                     // as processed, because no callback will arrive for it.
                     protectionServiceProxy = proxyHelper.ResetProxyConnection(new InstanceContext(this), CallbackMethodName);
-                    computersProcessingRemainingCnt--;
+                    lock (counterLock)
+                    {
+                        computersProcessingRemainingCnt--;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -246,13 +255,16 @@ namespace ZalviVio.Client.ClassLibrary
         {
             // Both counters are clamped at zero so extra or late callbacks cannot push them
             // negative.
-            if (requestsFired > 0)
+            lock (counterLock)
             {
-                requestsFired--;
-            }
-            if (computersProcessingRemainingCnt > 0)
-            {
-                computersProcessingRemainingCnt--;
+                if (requestsFired > 0)
+                {
+                    requestsFired--;
+                }
+                if (computersProcessingRemainingCnt > 0)
+                {
+                    computersProcessingRemainingCnt--;
+                }
             }
             try
             {
@@ -306,6 +318,7 @@ namespace ZalviVio.Client.ClassLibrary
         private int computersProcessingRemainingCnt; //progress as to how many computers are processed so far
         private AutoResetEvent autoResetEvent; // to inform the background processing thread whether it can send requests to wcf
         private int requestsFired;
+        private readonly object counterLock = new object();
         /// <summary>
         /// Max count on the number of Requests fired in case there is no response recieved yet.
         /// </summary>
