@@ -9,7 +9,7 @@ namespace ZalviVio.Client.ClassLibrary
     /// chosen weekdays or month days. Each setter raises PropertyChanged and then a "HasError"
     /// notification.
     /// </summary>
-    public class ScheduleIND
+    public class ScheduleIND : INotifyPropertyChanged
     {
         private INDInterval indInterval;
         public string scheduleid;
@@ -115,7 +115,7 @@ namespace ZalviVio.Client.ClassLibrary
     /// BaseCustominterval. The fields are public, so writing them directly raises no
     /// PropertyChanged.
     /// </summary>
-    public class ScheduleRPS
+    public class ScheduleRPS : INotifyPropertyChanged
     {
         public string scheduleid;
         public  string JobName;
@@ -246,7 +246,7 @@ namespace ZalviVio.Client.ClassLibrary
 
         public ScheduleRPS(string scheduleid, string jobName, string[] sTime, int[] wDays, bool runMTO, string interval, string frequency, OptimizeType optimize,BaseInterval baseIntervalobj, RPSBaseCustomInterval rPSBaseCustom, string[] basetime, int[] baseWDays, int[] baseMdays)
         {
-            this.scheduleid = "";
+            this.scheduleid = scheduleid;
             StartTime = sTime;
             WeekDays = wDays;
             RunMoreThanOnce = runMTO;
