@@ -96,6 +96,31 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void DefiningANewJobAfterAddingToAnExistingOneShowsItsSecurityPageAgain()
+        {
+            ImageJob existing = NewJob("Base");
+            existing.IncrementalSupport = true;
+            protector.AddImageJob(existing);
+            using (Timer yes = new Timer { Interval = 200 })
+            using (WizardAddProtection wizard = new WizardAddProtection(conn, NewJob("New"), false, true))
+            {
+                // Yes to the merge's questions (the destination is on the drive backed up; its room).
+                yes.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.DialogResult = DialogResult.Yes; };
+                yes.Start();
+                wizard.Show();
+                wizard.WizardPages.OfType<WizPageProtectionWelcome>().Single().Next();
+                WizPageAddToExisting page = wizard.WizardPages.OfType<WizPageAddToExisting>().Single();
+                page.Visible = true;
+                page.Activate();
+                Assert.True(page.Next());
+                ((RadioButton)page.Controls.Find("m_rbDefineNew", true).Single()).Checked = true;
+                page.Next();
+                // The file and folder pages' security page comes first and stays hidden; the drive backup's shows.
+                Assert.Equal(new[] { false, true }, wizard.WizardPages.OfType<WizPageSecurityOptions>().Select(p => p.ShowPage));
+            }
+        }
+
+        [Fact]
         public void BackUpNowIsRefusedWhileTheLicenceIsExpired()
         {
             ImageJob job = NewJob("Now");
