@@ -89,6 +89,15 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void OpeningTheConversionScheduleKeepsAScheduleItCannotShow()
+        {
+            P2vSystemInfoClass job = new P2vSystemInfoClass { Task = new TaskClass { RepeatInterval = eINTERVAL.eINTERVAL_YEARLY } };
+            using (WizPageSchedule page = new WizPageSchedule(null, conn, job, true, false, false))
+                Assert.Empty(WithMessagesClosed(page.Activate));
+            Assert.Equal(eINTERVAL.eINTERVAL_YEARLY, job.Task?.RepeatInterval);
+        }
+
+        [Fact]
         public void NotificationOptionsAreWrittenToTheEngine()
         {
             const string eventLog = "{74393394-DBA6-4077-AC4B-AB9A4B36BC90}";
