@@ -102,7 +102,11 @@ namespace VPro.GaldaLia
 								AlertDialog.Show(Resources.StringTable.Format("UIM_ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(curVolItem.Volume), imageJobCur.DisplayName), ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 								return false;
 							}
-							catch(Exception) {}
+							catch(Exception)
+							{
+								AlertDialog.Show(Resources.StringTable.Format("UIM_ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(curVolItem.Volume), strJobID), ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+								return false;
+							}
 						}
 					}
 

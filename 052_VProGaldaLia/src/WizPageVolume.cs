@@ -257,8 +257,8 @@ namespace VPro.GaldaLia
                         trackingJob != m_ImageJob.ID)
                     {
                         VProObj.ImageJob ij = null;
-                        // If the tracking job cannot be fetched, the exception is swallowed and
-                        // the volume is accepted as if it were untracked.
+                        // If the tracking job cannot be fetched, the volume is still refused and
+                        // reported by the job's ID.
                         try
                         {
                             ij = (VProObj.ImageJob)m_Protector.get_ImageJob(trackingJob);
@@ -269,6 +269,10 @@ namespace VPro.GaldaLia
                         }
                         catch (Exception)
                         {
+                            AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED",
+                                VProUtils.GetVolumeDisplayText(item.Volume), trackingJob),
+                                ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            return false;
                         }
                     }
                 }
