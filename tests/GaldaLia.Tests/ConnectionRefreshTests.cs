@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using VPro.GaldaLia;
 using VProObj;
 using Xunit;
@@ -29,6 +31,23 @@ namespace GaldaLia.Tests
             Assert.True(finished);
             conn.ValidateConnection();
             Assert.Contains("Weekly", listed);
+        }
+
+        [Fact]
+        public void TheDrivesPageNoLongerHearsVolumeChangesOnceTheWizardClosesAfterAJobChange()
+        {
+            ImageJob job = NewJob("Nightly");
+            protector.AddImageJob(job);
+            using (WizardAddProtection wizard = new WizardAddProtection(conn, job, false, false))
+            {
+                wizard.Show();
+                Pump();
+                wizard.SetCurrentJob(NewJob("Other"));
+                wizard.WizardPages.OfType<WizPageProtectionVolumes>().Single().Activate();
+                wizard.Close();
+            }
+            Delegate handlers = (Delegate)typeof(VProConnection).GetField("VolumesChanged", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(conn);
+            Assert.DoesNotContain(handlers?.GetInvocationList() ?? new Delegate[0], d => d.Target is WizPageVolume);
         }
 
         [Fact]
