@@ -31,6 +31,13 @@ namespace MonitorApp.Tests
             }
         }
 
+        [Fact]
+        public void PortNumberOutOfRangeIsRefused()
+        {
+            Assert.NotEmpty(((IDataErrorInfo)new AppSettings { PortNumberTextbox = "70000", UseDomainUser = false })["PortNumberTextbox"]);
+            Assert.Empty(((IDataErrorInfo)new AppSettings { PortNumberTextbox = "4443" })["PortNumberTextbox"]);
+        }
+
         static string Run(Func<Settings, string> job)
         {
             AppDomain domain = AppDomain.CreateDomain("settings", null, AppDomain.CurrentDomain.SetupInformation);
