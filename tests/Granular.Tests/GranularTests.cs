@@ -44,6 +44,22 @@ public class GranularTests : IDisposable
         return s;
     }
 
+    /// <summary>The system recovery point SERVER1.sv2i of the given images (C_Drive001.v2i is drive C:), opened.</summary>
+    private RecoveryPointFolder OpenSystemPoint(params string[] images)
+    {
+        string sv2i = Path.Combine(dir, "SERVER1.sv2i");
+        List<SystemRecoveryPointSDOInfo> sdos = new List<SystemRecoveryPointSDOInfo> { new SystemRecoveryPointSDOInfo { ComputerName = "SERVER1" } };
+        foreach (string image in images)
+            sdos[0].VolumeList.Add(new SystemRecoveryPointVolumeInfo { ImageFile = image, DriveLetter = image.Substring(0, 1) + ":" });
+        using (FileStream s = File.Create(sv2i))
+            new XmlSerializer(typeof(List<SystemRecoveryPointSDOInfo>)).Serialize(s, sdos);
+        Sv2iFile file = new Sv2iFile(sv2i);
+        Assert.Equal(Sv2iFile.ErrorCode.Success, file.Initialize());
+        RecoveryPointFolder folder = new RecoveryPointFolder();
+        Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(file, null));
+        return folder;
+    }
+
     private static RecoveryPoint Open(string image, PasswordCallBackDelegate callback = null)
     {
         RecoveryPointFolder folder = new RecoveryPointFolder();
@@ -57,17 +73,7 @@ public class GranularTests : IDisposable
     public void RestoresAFileFromASystemRecoveryPoint()
     {
         MakeImage("C_Drive001.v2i", @"C:\", null, new Dictionary<string, string> { { "Docs/report.txt", "quarterly" } });
-        string sv2i = Path.Combine(dir, "SERVER1.sv2i");
-        List<SystemRecoveryPointSDOInfo> sdos = new List<SystemRecoveryPointSDOInfo> { new SystemRecoveryPointSDOInfo { ComputerName = "SERVER1" } };
-        sdos[0].VolumeList.Add(new SystemRecoveryPointVolumeInfo { ImageFile = "C_Drive001.v2i", DriveLetter = "C:" });
-        using (FileStream s = File.Create(sv2i))
-            new XmlSerializer(typeof(List<SystemRecoveryPointSDOInfo>)).Serialize(s, sdos);
-
-        Sv2iFile file = new Sv2iFile(sv2i);
-        Assert.Equal(Sv2iFile.ErrorCode.Success, file.Initialize());
-        RecoveryPointFolder folder = new RecoveryPointFolder();
-        Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(file, null));
-        RecoveryPoint rp = folder[0];
+        RecoveryPoint rp = OpenSystemPoint("C_Drive001.v2i")[0];
         rp.UpdateDriveInfoUsingSerialNumbers();
         Assert.Equal("SERVER1", rp.RecoveryPointName);
         Assert.Equal(MountErrorSeverity.None, rp.MountAll().Severity);
@@ -86,16 +92,7 @@ public class GranularTests : IDisposable
     {
         MakeImage("C_Drive001.v2i", @"C:\", "secret", new Dictionary<string, string> { { "a.txt", "x" } });
         MakeImage("D_Drive001.v2i", @"D:\", "secret", new Dictionary<string, string> { { "b.txt", "y" } });
-        string sv2i = Path.Combine(dir, "SERVER1.sv2i");
-        List<SystemRecoveryPointSDOInfo> sdos = new List<SystemRecoveryPointSDOInfo> { new SystemRecoveryPointSDOInfo { ComputerName = "SERVER1" } };
-        sdos[0].VolumeList.Add(new SystemRecoveryPointVolumeInfo { ImageFile = "C_Drive001.v2i", DriveLetter = "C:" });
-        sdos[0].VolumeList.Add(new SystemRecoveryPointVolumeInfo { ImageFile = "D_Drive001.v2i", DriveLetter = "D:" });
-        using (FileStream s = File.Create(sv2i))
-            new XmlSerializer(typeof(List<SystemRecoveryPointSDOInfo>)).Serialize(s, sdos);
-        Sv2iFile file = new Sv2iFile(sv2i);
-        Assert.Equal(Sv2iFile.ErrorCode.Success, file.Initialize());
-        RecoveryPointFolder folder = new RecoveryPointFolder();
-        Assert.Equal(RecoveryPointFolder.ErrorCode.Success, folder.Initialize(file, null));
+        RecoveryPointFolder folder = OpenSystemPoint("C_Drive001.v2i", "D_Drive001.v2i");
 
         MountError err;
         Assert.Null(folder[0].GetExchangeInfo(out err));
