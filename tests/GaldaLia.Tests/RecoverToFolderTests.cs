@@ -13,17 +13,7 @@ namespace GaldaLia.Tests
         [Fact]
         public void AFolderOnThisMachineIsTakenAsTheAlternateFolder()
         {
-            DlgFileFolderRestoreFile dlg = new DlgFileFolderRestoreFile(conn, null);
-            dlg.Shown += delegate
-            {
-                Find<RadioButton>(dlg, "m_rbAlternate").Checked = true;
-                Find<TextBox>(dlg, "m_tbFolder").Text = folder;
-                Find<Button>(dlg, "m_btnRestore").PerformClick();
-                dlg.Close();
-            };
-            List<string> messages = WithDialogsClosed(() => dlg.ShowDialog(), dlg);
-            Assert.Empty(messages);
-            Assert.Equal(folder, dlg.FolderName);
+            Assert.Equal(folder, AlternateFolderTaken(folder));
         }
 
         [Fact]
@@ -34,22 +24,28 @@ namespace GaldaLia.Tests
             Directory.CreateDirectory(documents);
             try
             {
-                DlgFileFolderRestoreFile dlg = new DlgFileFolderRestoreFile(conn, null);
-                dlg.Shown += delegate
-                {
-                    Find<RadioButton>(dlg, "m_rbAlternate").Checked = true;
-                    Find<TextBox>(dlg, "m_tbFolder").Text = name;
-                    Find<Button>(dlg, "m_btnRestore").PerformClick();
-                    dlg.Close();
-                };
                 // The folder is there, so no offer to create one elsewhere.
-                Assert.Empty(WithDialogsClosed(() => dlg.ShowDialog(), dlg));
-                Assert.Equal(documents, dlg.FolderName);
+                Assert.Equal(documents, AlternateFolderTaken(name));
             }
             finally
             {
                 Directory.Delete(documents);
             }
+        }
+
+        /// <summary>Recover with the alternate folder typed as given; no message comes up. Returns the folder taken.</summary>
+        private string AlternateFolderTaken(string typed)
+        {
+            DlgFileFolderRestoreFile dlg = new DlgFileFolderRestoreFile(conn, null);
+            dlg.Shown += delegate
+            {
+                Find<RadioButton>(dlg, "m_rbAlternate").Checked = true;
+                Find<TextBox>(dlg, "m_tbFolder").Text = typed;
+                Find<Button>(dlg, "m_btnRestore").PerformClick();
+                dlg.Close();
+            };
+            Assert.Empty(WithDialogsClosed(() => dlg.ShowDialog(), dlg));
+            return dlg.FolderName;
         }
     }
 }
