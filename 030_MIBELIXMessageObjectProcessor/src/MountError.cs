@@ -13,9 +13,17 @@ namespace MIBELIX.MessageObjectProcessor
     {
         /// <summary>
         /// Only the first file seen for each error code is kept; later duplicates are skipped by
-        /// the caller.
+        /// AddFailure, which still counts them.
         /// </summary>
         public MountError() { this.FailedFileAndDate = new Dictionary<uint, string>(); }
+        /// <summary>Every image that failed to mount, those whose error code is already listed included.</summary>
+        public int FailedCount { get; private set; }
+        public void AddFailure(uint code, string fileAndDate)
+        {
+            FailedCount++;
+            if (!FailedFileAndDate.ContainsKey(code))
+                FailedFileAndDate.Add(code, fileAndDate);
+        }
         //one error code can maps to many files, actually only one file will be reserved.
         public Dictionary<uint, string> FailedFileAndDate
         {

@@ -283,7 +283,6 @@ namespace MIBELIX.MessageObjectProcessor
         public ExchangeInfo GetExchangeInfo(out MountError errCode)
         {
             errCode = new MountError();
-            int failedCount = 0;
             if (exchangeInfoFile!=null && !string.IsNullOrEmpty(this.exchangeInfoFile._binaryPath))
                 return this.exchangeInfoFile;
             
@@ -295,9 +294,7 @@ namespace MIBELIX.MessageObjectProcessor
                     break;
                 if (!v2iFile.Mount())
                 {
-                    failedCount++;
-                    if (!errCode.FailedFileAndDate.ContainsKey(v2iFile.MountResultCode))
-                        errCode.FailedFileAndDate.Add(v2iFile.MountResultCode, string.Format("{0} - {1}", v2iFile.Name, v2iFile.BackupTime));
+                    errCode.AddFailure(v2iFile.MountResultCode, string.Format("{0} - {1}", v2iFile.Name, v2iFile.BackupTime));
                     continue;
                 }
                 string exchangeInfoFilePath = v2iFile.GetExchangeInfoFilePath();
@@ -307,7 +304,7 @@ namespace MIBELIX.MessageObjectProcessor
 
             if (errCode.FailedFileAndDate.Count > 0)
             {
-                if (failedCount == this.v2iFileList.Count)
+                if (errCode.FailedCount == this.v2iFileList.Count)
                     errCode.Severity = MountErrorSeverity.Failed;
                 else
                     errCode.Severity = MountErrorSeverity.Warning;
@@ -323,7 +320,6 @@ namespace MIBELIX.MessageObjectProcessor
         public SPSInfo GetSpsInfo(out MountError errCode)
         {
             errCode = new MountError();
-            int failedCount = 0;
             if (this.sharePointServerInfo!=null)
                 return this.sharePointServerInfo;
 
@@ -333,9 +329,7 @@ namespace MIBELIX.MessageObjectProcessor
                     break;
                 if (!v2iFile.Mount())
                 {
-                    failedCount++;
-                    if (!errCode.FailedFileAndDate.ContainsKey(v2iFile.MountResultCode))
-                        errCode.FailedFileAndDate.Add(v2iFile.MountResultCode, string.Format("{0} - {1}", v2iFile.Name, v2iFile.BackupTime));
+                    errCode.AddFailure(v2iFile.MountResultCode, string.Format("{0} - {1}", v2iFile.Name, v2iFile.BackupTime));
                     continue;
                 }
                 string filePath = v2iFile.GetSharePointFilePath();
@@ -352,7 +346,7 @@ namespace MIBELIX.MessageObjectProcessor
 
             if (errCode.FailedFileAndDate.Count > 0)
             {
-                if (failedCount == this.v2iFileList.Count)
+                if (errCode.FailedCount == this.v2iFileList.Count)
                     errCode.Severity = MountErrorSeverity.Failed;
                 else
                     errCode.Severity = MountErrorSeverity.Warning;

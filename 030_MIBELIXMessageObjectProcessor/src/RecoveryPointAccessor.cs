@@ -132,7 +132,6 @@ namespace MIBELIX.MessageObjectProcessor
                 DebugController.OutputDebugInfo("Executing RecoveryPointAccessor::GetRecoveryPoints - Pwd callback is provided");
                 Boolean needToRefresh = false;
                 MountError mountError = new MountError();
-                int failedCount = 0;
                 // Tries each image; an encrypted one that fails to mount prompts for a password
                 // once, then the image list is re-read at the end.
                 foreach (object info in (Array)imageList)
@@ -191,9 +190,7 @@ namespace MIBELIX.MessageObjectProcessor
                             {
                                 // A filesystem-not-supported failure is recorded rather than
                                 // prompting, because a password would not help.
-                                failedCount++;
-                                if (!mountError.FailedFileAndDate.ContainsKey(file.MountResultCode))
-                                    mountError.FailedFileAndDate.Add(file.MountResultCode, string.Format("{0} - {1}", file.Name, file.BackupTime));
+                                mountError.AddFailure(file.MountResultCode, string.Format("{0} - {1}", file.Name, file.BackupTime));
                             }
                         }
 
@@ -215,7 +212,7 @@ namespace MIBELIX.MessageObjectProcessor
                 {
                     // Severity is Failed only when every listed image hit the error, for example 3
                     // of 3; 1 of 3 gives Warning.
-                    if (failedCount == ((Array)imageList).Length)
+                    if (mountError.FailedCount == ((Array)imageList).Length)
                         mountError.Severity = MountErrorSeverity.Failed;
                     else
                         mountError.Severity = MountErrorSeverity.Warning;

@@ -48,7 +48,6 @@ namespace MIBELIX.FilesAndFoldersControl
         public MountError Mount()
         {
             MountError mountErr = new MountError();
-            int failedCount = 0;
 
             // All mounts are started before any is awaited so they can run together.
             foreach (V2iFile v2i in v2iList)
@@ -65,23 +64,18 @@ namespace MIBELIX.FilesAndFoldersControl
                     Application.DoEvents();
                 }
 
-                if (v2i.Mounted == false)
-                {
-                    failedCount++;
-                }
-
                 // Failures are keyed by result code, so two images failing with the same code are
                 // reported once.
-                if (v2i.Mounted == false && mountErr.FailedFileAndDate.ContainsKey(v2i.MountResultCode) == false)
+                if (v2i.Mounted == false)
                 {
-                    mountErr.FailedFileAndDate.Add(v2i.MountResultCode, string.Format("{0} - {1}", v2i.Name, v2i.BackupTime));
+                    mountErr.AddFailure(v2i.MountResultCode, string.Format("{0} - {1}", v2i.Name, v2i.BackupTime));
                 }
             }
 
             if (mountErr.FailedFileAndDate.Count > 0)
             {
                 // Fatal only when every image in the drive failed to mount.
-                if (failedCount == v2iList.Count)
+                if (mountErr.FailedCount == v2iList.Count)
                 {
                     mountErr.Severity = MountErrorSeverity.Fatal;
                 }
