@@ -339,6 +339,11 @@ namespace MIBELIX.FilesAndFoldersControl
 
         static public List<RecoveryFileEntry> GetFiles(RecoveryDirectoryNode rdn)
         {
+            // A mount point lists the files of the images mounted at it, not of its folder paths.
+            if (rdn is RecoveryMountPointNode)
+            {
+                return GetFiles(rdn as RecoveryMountPointNode);
+            }
             List<RecoveryFileEntry> fileList = new List<RecoveryFileEntry>();
             try
             {
@@ -412,7 +417,7 @@ namespace MIBELIX.FilesAndFoldersControl
 
         static public void SearchFiles(CheckForCancelDelegate cancelCheck, RecoveryDirectoryNode rdn, string searchTerm, ref List<RecoveryFileEntry> searchResult)
         {
-            foreach (RecoveryFileEntry rfe in (rdn is RecoveryMountPointNode ? GetFiles((RecoveryMountPointNode)rdn) : GetFiles(rdn)))
+            foreach (RecoveryFileEntry rfe in GetFiles(rdn))
             {
                 if (rfe.Name.ToLower().Contains(searchTerm))
                 {
