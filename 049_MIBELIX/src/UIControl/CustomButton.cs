@@ -32,13 +32,6 @@ namespace MIBELIX.UIControl {
             Width = 200; //arbitrary number - will dock and then resize
 
             BackgroundImage = Properties.Resources.HighlanderNavigationBar;
-            // The region is built from the size at this point (200 x 25) and rebuilt whenever
-            // the size changes.
-            // The open outline is closed for the region only (filling closes it anyway); Mono's
-            // GDI+ makes an empty region from an open path, which hid the button.
-            GraphicsPath regionPath = GetPath();
-            regionPath.CloseFigure();
-            Region = new Region(regionPath);
         }
 
         public string Title {
@@ -81,8 +74,12 @@ namespace MIBELIX.UIControl {
                 e.Graphics.DrawString(Title, Font, new SolidBrush(Color.Gray), point);
         }
 
+        // The region is rebuilt whenever the size changes, so the Height and Width set in the
+        // constructor (200 x 25, both unlike the default size) build it there.
         protected override void OnSizeChanged(EventArgs e) {
             base.OnSizeChanged(e);
+            // The open outline is closed for the region only (filling closes it anyway); Mono's
+            // GDI+ makes an empty region from an open path, which hid the button.
             GraphicsPath regionPath = GetPath();
             regionPath.CloseFigure();
             Region = new Region(regionPath);
