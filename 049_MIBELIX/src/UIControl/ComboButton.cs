@@ -232,7 +232,9 @@ namespace MIBELIX.UIControl
         /// </summary>
         protected override void OnCreateControl()
         {
-            LoadImages();
+            // A text set before creation has loaded the images already.
+            if (imgLeft == null)
+                LoadImages();
             InitializeGraphics();
         }
 
