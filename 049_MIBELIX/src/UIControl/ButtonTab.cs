@@ -183,12 +183,7 @@ namespace MIBELIX.UIControl {
 
                 // Buttons are matched to the page by Title, not by index. Pages that share a title
                 // check all of their buttons.
-                foreach (Control c in flowLayoutPanel.Controls) {
-                    CustomButton button = c as CustomButton;
-                    if (button != null) {
-                        button.Checked = (button.Title == selectedPage.Title); 
-                    }
-                }
+                CheckSelectedPageButton();
 
                 selectedPage.Visible = true;
 
@@ -319,6 +314,10 @@ namespace MIBELIX.UIControl {
             }
 
             //Check the button of the displayed page
+            CheckSelectedPageButton();
+        }
+
+        private void CheckSelectedPageButton() {
             foreach (Control c in flowLayoutPanel.Controls) {
                 CustomButton button = c as CustomButton;
                 if (button != null)
