@@ -860,11 +860,9 @@ namespace UI.Forms
         /// </summary>
         private void LoadPages()
         {
-            // Two counters are kept: i counts listed pages only, PageIndex is the page's slot in
-            // dlgPages, while listViewIndex also counts the heading rows and becomes
-            // ListViewIndex. With groups A (two pages) and B (one page) the list is 0=A, 1=p0,
-            // 2=p1, 3=B, 4=p2, so p2 has PageIndex 2 and ListViewIndex 4.
-            int i = 0;
+            // PageIndex is the page's slot in dlgPages, while listViewIndex counts the heading rows
+            // as well as the pages and becomes ListViewIndex. With groups A (two pages) and B (one
+            // page) the list is 0=A, 1=p0, 2=p1, 3=B, 4=p2, so p2 has PageIndex 2 and ListViewIndex 4.
             int listViewIndex = 0;
             
             if (aPages == null)
@@ -920,7 +918,6 @@ namespace UI.Forms
 
                             listBoxPages.Items.Add(item);
 
-                            i++;
                             listViewIndex++;
                         }
                     }
