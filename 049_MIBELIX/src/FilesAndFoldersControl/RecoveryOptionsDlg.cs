@@ -30,9 +30,7 @@ namespace MIBELIX.FilesAndFoldersControl
             this.InitializeComponent();
             // Original location is checked by default in the designer, so the alternate location
             // controls start disabled to match it.
-            this.browseButton.Enabled = false;
-            this.alternateLocationTextBox.Enabled = false;
-            this.singleFolderCheckBox.Enabled = false;
+            this.OnOriginalLocationRadioButtonCheckedChanged(this.originalLocationRadioButton, EventArgs.Empty);
 
             this.recoveryServerNode = recoveryServerNode;
         }
