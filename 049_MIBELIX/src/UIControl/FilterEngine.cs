@@ -70,8 +70,7 @@ namespace MIBELIX.UIControl
             {
                 if (f.Path.Length <= path.Length)
                 {
-                    if (path.StartsWith(f.Path)
-                        && (path.Length == f.Path.Length || path[f.Path.Length] == '\\'))
+                    if (IsSameOrBelow(path, f.Path))
                         treeState = f.IsInclude ? 
                             TreeNodeCheckState.Checked : TreeNodeCheckState.Excluded;
                 }
@@ -83,6 +82,13 @@ namespace MIBELIX.UIControl
             }
 
             return treeState;
+        }
+
+        // True when child is parent itself or lies below it, split at a backslash.
+        private static bool IsSameOrBelow(string child, string parent)
+        {
+            return child.StartsWith(parent)
+                && (child.Length == parent.Length || child[parent.Length] == '\\');
         }
 
         /// <summary>
@@ -135,9 +141,7 @@ namespace MIBELIX.UIControl
                         Stack<int> depTable = new Stack<int>();
                         for (int i = 0; i < filterList.Count; i++)
                         {
-                            if (filterList[i].Path.StartsWith(path)
-                                && (filterList[i].Path.Length == path.Length
-                                    || filterList[i].Path[path.Length] == '\\'))
+                            if (IsSameOrBelow(filterList[i].Path, path))
                             {
                                 depTable.Push(i);
                             }
