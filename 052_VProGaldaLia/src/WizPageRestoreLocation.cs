@@ -205,9 +205,11 @@ namespace VPro.GaldaLia
 					string warnText = null;
 
 					IRestoreJob3					restJob3 = restoreJob as IRestoreJob3;
+					WizardRestoreVolume		wizard = this.WizParent as WizardRestoreVolume;
 					// Without IRestoreJob3 there is no validated flag, so the image is loaded and
-					// checked every time.
-					if (null == restJob3 || false == restJob3.SourceValidated)
+					// checked every time. A validated source is loaded again too when the wizard
+					// holds no image.
+					if (null == restJob3 || false == restJob3.SourceValidated || null == wizard.Image)
 					{
 						string			enc = restoreJob.EncryptedPassword;
 						// enc goes in by ref because this call can change the job password, and
@@ -229,7 +231,6 @@ namespace VPro.GaldaLia
 							warnText = "\n" + image5.DisplayFilename;
 
 						// let the wizard keep this image so it need not be loaded again
-						WizardRestoreVolume		wizard = this.WizParent as WizardRestoreVolume;
 						if (null != wizard)
 							wizard.Image = image;
 
@@ -242,23 +243,9 @@ namespace VPro.GaldaLia
 					else // the source has already been validated
 					{
 						// don't create a VProObj.Image if it already exists
-						WizardRestoreVolume		wizard = this.WizParent as WizardRestoreVolume;
 						// The image the wizard kept from the earlier validation is reused here
 						// instead of being loaded again.
 						IImage5					image5 = wizard.Image as IImage5;
-						if (null == wizard.Image)
-						{
-							string			enc = restoreJob.EncryptedPassword;
-							VProObj.Image	image = ProtectorUtils.GetImageForFile(this, (IProtectorAuto4)m_Connection.Protector, restoreJob.ID, ref enc, ref imageLoc, this.ParentForm.Text);
-							if (null == image)
-							{
-								netCredentialsControl.SetFocusOnUser();
-								return false;
-							}
-							restoreJob.EncryptedPassword = enc;
-							wizard.Image = image;
-							image5 = image as IImage5;
-						}
 						if (null != image5 && -1 == (int)image5.QuiescedState)
 							warnText = "\n" + image5.DisplayFilename;
 					}
