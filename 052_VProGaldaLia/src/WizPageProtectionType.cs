@@ -189,11 +189,11 @@ namespace VPro.GaldaLia
 			else
 			{
 				// The loops below treat a job with no volume list as having no volumes.
-				if(m_ImageJob != null && m_ImageJob.Volumes != null)
-					totalVolumes = ((object[])m_ImageJob.Volumes).Length;
+				object[] jobVolumes = (object[])m_ImageJob.Volumes ?? new object[0];
+				totalVolumes = jobVolumes.Length;
 
 				// Do one more check to make sure none of selected volumes are unmounted...if so, baseinterval cannot be set
-				foreach(string volID in (object[])m_ImageJob.Volumes ?? new object[0])
+				foreach(string volID in jobVolumes)
 				{
 					Volume vol = m_Connection.GetVolume(volID);
 					if(vol != null)
@@ -244,7 +244,7 @@ namespace VPro.GaldaLia
 				}
 
 				// Do one more pass through volume list to check and see if one of drives is already being tracked
-				foreach(string volID in (object[])m_ImageJob.Volumes ?? new object[0])
+				foreach(string volID in jobVolumes)
 				{
 					Volume vol = m_Connection.GetVolume(volID);
 					if(vol != null)
@@ -281,7 +281,7 @@ namespace VPro.GaldaLia
 				// Check and see if any of incremental images impact machine boot up
 				WizardAddProtection wap = WizParent as WizardAddProtection;
 				// The Dell boot partition is required for booting, so exclude it out.
-				foreach(string volID in (object[])m_ImageJob.Volumes ?? new object[0])
+				foreach(string volID in jobVolumes)
 				{
 					Volume vol = m_Connection.GetVolume(volID);
 					if (vol != null)
