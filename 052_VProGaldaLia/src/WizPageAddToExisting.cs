@@ -366,11 +366,12 @@ namespace VPro.GaldaLia
             }
             
             // With no incremental jobs listed, "add to existing" stays disabled as set in OnLoad.
-            this.m_rbAddToExisting.Enabled = this.m_cbExistingBaseBackups.Enabled = !systemHasDellUtilityPartition && m_cbExistingBaseBackups.Items.Count > 0;
+            bool canAddToExisting = !systemHasDellUtilityPartition && m_cbExistingBaseBackups.Items.Count > 0;
+            this.m_rbAddToExisting.Enabled = this.m_cbExistingBaseBackups.Enabled = canAddToExisting;
 
             //
             // If DELL Utility partition is used, disable cbAddToExisting, rbAddToExisting and preselect rbDefineNew
-            if (systemHasDellUtilityPartition || m_cbExistingBaseBackups.Items.Count == 0)
+            if (!canAddToExisting)
             {
                 m_rbDefineNew.Checked = true;
             }
