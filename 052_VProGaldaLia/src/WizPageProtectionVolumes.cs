@@ -95,18 +95,15 @@ namespace VPro.GaldaLia
 						bIncremental = false;
 						if (m_ImageJob.IncrementalSupport && !m_bCreateJob)
 						{
-							ImageJob imageJobCur = null;
+							// A job that cannot be fetched is named by its ID.
+							string jobName = strJobID;
 							try
 							{
-								imageJobCur = (ImageJob)m_Protector.get_ImageJob(strJobID);
-								AlertDialog.Show(Resources.StringTable.Format("UIM_ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(curVolItem.Volume), imageJobCur.DisplayName), ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-								return false;
+								jobName = ((ImageJob)m_Protector.get_ImageJob(strJobID)).DisplayName;
 							}
-							catch(Exception)
-							{
-								AlertDialog.Show(Resources.StringTable.Format("UIM_ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(curVolItem.Volume), strJobID), ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-								return false;
-							}
+							catch(Exception) {}
+							AlertDialog.Show(Resources.StringTable.Format("UIM_ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(curVolItem.Volume), jobName), ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							return false;
 						}
 					}
 

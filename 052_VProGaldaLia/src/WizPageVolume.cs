@@ -256,24 +256,20 @@ namespace VPro.GaldaLia
                         trackingJob != "" &&
                         trackingJob != m_ImageJob.ID)
                     {
-                        VProObj.ImageJob ij = null;
+                        string jobName = trackingJob;
                         // If the tracking job cannot be fetched, the volume is still refused and
                         // reported by the job's ID.
                         try
                         {
-                            ij = (VProObj.ImageJob)m_Protector.get_ImageJob(trackingJob);
-                            AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED",
-                                VProUtils.GetVolumeDisplayText(item.Volume), ij.DisplayName),
-                                ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            return false;
+                            jobName = ((VProObj.ImageJob)m_Protector.get_ImageJob(trackingJob)).DisplayName;
                         }
                         catch (Exception)
                         {
-                            AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED",
-                                VProUtils.GetVolumeDisplayText(item.Volume), trackingJob),
-                                ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            return false;
                         }
+                        AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED",
+                            VProUtils.GetVolumeDisplayText(item.Volume), jobName),
+                            ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        return false;
                     }
                 }
 

@@ -228,23 +228,21 @@ namespace VPro.GaldaLia.WizardCreate
 					if (m_ImageJob.IncrementalSupport && sJobID != null && sJobID != "" && sJobID != m_ImageJob.ID)
 					{
 						// Determine the job display name
-						ImageJob job = null;
+						string jobName = sJobID;
 						// If the lookup throws, the drive is still rejected and reported by its
 						// job ID.
 						try
 						{
-							job = (ImageJob)m_Protector.get_ImageJob(sJobID);
-							UI.Forms.AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(vi.Volume), job.DisplayName), this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-
-							// All checks finish before Volumes is changed, so returning false
-							// keeps the user here with the job untouched.
-							return false;
+							jobName = ((ImageJob)m_Protector.get_ImageJob(sJobID)).DisplayName;
 						}
 						catch (Exception)
 						{
-							UI.Forms.AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(vi.Volume), sJobID), this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-							return false;
 						}					
+						UI.Forms.AlertDialog.Show(Resources.StringTable.Format("ERR_VOLUME_ALREADY_TRACKED", VProUtils.GetVolumeDisplayText(vi.Volume), jobName), this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+						// All checks finish before Volumes is changed, so returning false
+						// keeps the user here with the job untouched.
+						return false;
 					}
 					// Test incremental Lock
 					if (!protectNewJob && m_ImageJob.IncrementalSupport)
