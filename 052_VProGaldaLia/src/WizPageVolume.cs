@@ -118,10 +118,8 @@ namespace VPro.GaldaLia
 
 			if( m_Connection != null )
 			{
-				if( VolumesChangedDel != null )
-				{
-					m_Connection.VolumesChanged -= VolumesChangedDel;
-				}
+				// A reload first removes the handler an earlier load added.
+				wizVolumePage_OnClosing();
 				VolumesChangedDel = new VProConnection.VolumesChangedDelegate( OnVolumesChanged );
 				m_Connection.VolumesChanged += VolumesChangedDel;
 			}
@@ -529,9 +527,10 @@ namespace VPro.GaldaLia
                     }
                     // A Hyper-V volume is recognised by this token appearing inside its inclusive
                     // tag string.
-                    if ((vol2 as VProObj.IVolume5).VolumeTagInclusive != null &&
-                        (vol2 as VProObj.IVolume5).VolumeTagInclusive.Length > 0 &&
-                        (vol2 as VProObj.IVolume5).VolumeTagInclusive.Contains("HYPER_V_SERVER_VOLUME_PAIR"))
+                    string tagInclusive = (vol2 as VProObj.IVolume5).VolumeTagInclusive;
+                    if (tagInclusive != null &&
+                        tagInclusive.Length > 0 &&
+                        tagInclusive.Contains("HYPER_V_SERVER_VOLUME_PAIR"))
                     {
                         bContainsHyperV = true;
                     }
