@@ -167,13 +167,7 @@ namespace VPro.GaldaLia
 			}
 
 			// add the computer name to the grouop
-			ComputerGroups[0].AddComputer(comp);
-			foreach (Computer c in ComputerGroups[0].Computers) {
-				if (string.Compare(c.Name, comp.Name, true) == 0) {
-					comp = c;
-					break;
-				}
-			}
+			comp = ComputerGroups[0].AddComputer(comp);
 			comp.Selected = true;
 			comp.Connected = true;
 			comp.Local = ManagedComputers.IsLocalComputer(comp.Name);
@@ -361,19 +355,20 @@ namespace VPro.GaldaLia
 			return newCpu;
 		}
 
-		public void AddComputer(Computer ncpu) {
+		public Computer AddComputer(Computer ncpu) {
 			if (ncpu == null) {
-				return;
+				return null;
 			}
 
 			foreach(Computer oldCpu in m_lComputers) {
 				if (string.Compare(oldCpu.Name, ncpu.Name, true) == 0) {
-					// do nothing if its already there
-					return;
+					// do nothing if its already there; the stored one is returned
+					return oldCpu;
 				}
 			}
 
 			m_lComputers.Add(ncpu);
+			return ncpu;
 		}
 
 		public void RemoveComputer(string sComputerName) {
