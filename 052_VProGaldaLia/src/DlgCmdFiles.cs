@@ -241,13 +241,11 @@ namespace VPro.GaldaLia
 						if(cmdFileToLoc == null)
 							cmdFileToLoc = ProtectorUtils.s_FolderLocTemplate;
 
-						//Special handling for a network folder location "LOCATION_NETWORK_PATH"
-						VProObj.NetworkLocation	networkFLoc	= cmdFileToLoc as VProObj.NetworkLocation;
-
 						// Path and FileSpec are set on the result of Copy(), not on the object
 						// GetLocationType returned, which may be the shared s_FolderLocTemplate.
 						cmdFileToLoc				= (VProObj.FolderLocation)cmdFileToLoc.Copy();
-						networkFLoc					= cmdFileToLoc as VProObj.NetworkLocation;
+						//Special handling for a network folder location "LOCATION_NETWORK_PATH"
+						VProObj.NetworkLocation	networkFLoc	= cmdFileToLoc as VProObj.NetworkLocation;
 						cmdFileToLoc.Path			= tmpPath;
 						// A fresh GUID is used as the file spec for each validation, so no real
 						// file name is implied.

@@ -223,10 +223,8 @@ namespace VPro.GaldaLia
                         if (FolderLocation == null)
                             FolderLocation = ProtectorUtils.s_FolderLocTemplate;
 
-                        NetworkLocation networkLocation = FolderLocation as NetworkLocation;
-
                         FolderLocation = (FolderLocation)FolderLocation.Copy();
-                        networkLocation = FolderLocation as NetworkLocation;
+                        NetworkLocation networkLocation = FolderLocation as NetworkLocation;
                         FolderLocation.Path = sCmdfilepath;
                         // The file spec gets a new GUID on every Next, so it never matches an
                         // existing file name.
