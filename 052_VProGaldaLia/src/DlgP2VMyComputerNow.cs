@@ -910,10 +910,6 @@ namespace VPro.GaldaLia
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
-            {
-                Application.Idle -= OnApplicationIdle;
-            }
             if (disposing && components != null)
             {
                 components.Dispose();
