@@ -30,6 +30,7 @@ namespace VPro.GaldaLia
             LoadGraphics();
             LoadStrings();
 
+            // There is one sort direction per column, and every column starts as ascending.
             SortAscending = new bool[m_listView.Columns.Count];
             for(int i = 0;i < m_listView.Columns.Count; i++)
             {
@@ -37,15 +38,8 @@ namespace VPro.GaldaLia
             }
         }
 
-        public DlgOverQuotaRemovePoints( VProConnection vProConn, BackupLocationItem blItem, bool bCleanup)
+        public DlgOverQuotaRemovePoints( VProConnection vProConn, BackupLocationItem blItem, bool bCleanup):this()
 		{	
-			//
-			// Required for Windows Form Designer support
-			//
-			InitializeComponent();
-			LoadGraphics();
-            LoadStrings();
-
 			m_Connection = vProConn;
 			// A null connection leaves m_Protector null. The delete handler then reads it from
 			// m_Connection.
@@ -81,13 +75,6 @@ namespace VPro.GaldaLia
                 }
             }
             catch{}
-            
-            // There is one sort direction per column, and every column starts as ascending.
-            SortAscending = new bool[m_listView.Columns.Count];
-            for(int i = 0;i < m_listView.Columns.Count; i++)
-            {
-                SortAscending[i] = true;
-            }
 		}
 
         public override void LocalizeText()
