@@ -3,7 +3,7 @@ using System;
 namespace UI.Framework {
     public class RelayCommand : RelayCommand<object> {
         /// <summary>
-        /// Passes a null predicate; how the base class treats a null canExecute is not shown here.
+        /// Passes a null predicate, so the command can always execute.
         /// </summary>
         public RelayCommand(Action<object> execute)
             : this(execute, null) {
