@@ -235,12 +235,12 @@ namespace UI.Forms
 				printFont = rtbEula.Font;
 
 				// Gives 100 on each side in hundredths of an inch, that is one-inch margins.
-				Rectangle ma = new Rectangle(100,100,100,100);
+				Rectangle margins = new Rectangle(100,100,100,100);
 
 				// The PrintDocument is used to specify the PrintPage event handler.
 				PrintDocument pd = new PrintDocument();
 				pd.PrintPage += new PrintPageEventHandler(OnPagePrintEvent);
-				pd.DefaultPageSettings.Margins = new Margins(ma.X, ma.Y, ma.Width, ma.Height);
+				pd.DefaultPageSettings.Margins = new Margins(margins.X, margins.Y, margins.Width, margins.Height);
 				pd.Print();
 			}
 			catch(Exception ex)
