@@ -173,9 +173,9 @@ namespace UI.Controls
 
 		///////////////////////////////////////////////////
 
-		private bool PropertiesAreDefault(string rr, Method method)
+		private bool PropertiesAreDefault(string requiredRole, Method method)
 		{
-			return (    rr == DEFAULT_REQROLE
+			return (    requiredRole == DEFAULT_REQROLE
 				    && method == DEFAULT_METHOD);
 		}
 
