@@ -201,12 +201,12 @@ namespace UI.Controls {
             catch {
                 // Tags are read by row index, which lets a display format that does not parse back
                 // still sort by the real time.
-                object obj1 = Rows[e.RowIndex1].Cells[e.Column.Index].Tag;
-                object obj2 = Rows[e.RowIndex2].Cells[e.Column.Index].Tag;
-                if (obj1 != null && obj2 != null) {
-                    if (obj1 is DateTime && obj2 is DateTime) {
-                        DateTime dt1 = (DateTime)obj1;
-                        DateTime dt2 = (DateTime)obj2;
+                object tag1 = Rows[e.RowIndex1].Cells[e.Column.Index].Tag;
+                object tag2 = Rows[e.RowIndex2].Cells[e.Column.Index].Tag;
+                if (tag1 != null && tag2 != null) {
+                    if (tag1 is DateTime && tag2 is DateTime) {
+                        DateTime dt1 = (DateTime)tag1;
+                        DateTime dt2 = (DateTime)tag2;
                         return DateTime.Compare(dt1, dt2);
                     }
                     return String.Compare(e.CellValue1.ToString(), e.CellValue2.ToString());
