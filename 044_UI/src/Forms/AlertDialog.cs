@@ -30,7 +30,7 @@ namespace UI.Forms
         string mTitle;
 
         string messageData;
-        IDataObject obj;
+        IDataObject clipboardData;
         StringReader myReader;
 
         private System.ComponentModel.IContainer components;
@@ -535,15 +535,15 @@ namespace UI.Forms
 
         private void CopyMessage()
         {
-            this.obj = new System.Windows.Forms.DataObject();
+            this.clipboardData = new System.Windows.Forms.DataObject();
             // messageData is built by appending, so it must be reset to null before each rebuild.
             // Otherwise text would be duplicated across copies.
             messageData = null;
             this.GetMessageData(treeViewDetails);
             // The DataObject is put on the clipboard with copy=true, so the text stays available
             // after this dialog closes.
-            obj.SetData(DataFormats.Text, true, messageData);
-            System.Windows.Forms.Clipboard.SetDataObject(obj, true);
+            clipboardData.SetData(DataFormats.Text, true, messageData);
+            System.Windows.Forms.Clipboard.SetDataObject(clipboardData, true);
             
             // Display user notification
             Show(Resources.StringTable.GetString("ALERT_DIALOG_COPY_SUCCESS"), 
