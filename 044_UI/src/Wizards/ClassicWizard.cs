@@ -583,14 +583,14 @@ namespace UI.Wizards
         {
             for (int i = 0; i < wizPages.Length; i++)
             {
-                RandomAccessOrWizardBasePage tmpPage = (RandomAccessOrWizardBasePage)wizPages[i];
+                RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[i];
 
                 // do not jump to the page if it is not shown
-                if (tmpPage.Name == sPageName)
+                if (page.Name == sPageName)
                 {
                     // Only the first page with a matching name is considered. If that page is
                     // skipped, nothing changes.
-                    if (!tmpPage.ShowPage)
+                    if (!page.ShowPage)
                     {
                         return;
                     }
@@ -617,11 +617,11 @@ namespace UI.Wizards
         {
             for (int i = 0; i < wizPages.Length; i++)
             {
-                RandomAccessOrWizardBasePage tmpPage = (RandomAccessOrWizardBasePage)wizPages[i];
-                if (tmpPage.Name == sPageName)
+                RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[i];
+                if (page.Name == sPageName)
                 {
                     // set the state to invisible
-                    tmpPage.ShowPage = false;
+                    page.ShowPage = false;
 
                     // Only the first page with this name is marked. Navigation steps over it, but
                     // GoToPage still finds it and returns without moving.
@@ -639,7 +639,7 @@ namespace UI.Wizards
         {
             if ((index >= 0) && (index < wizPages.Length))
             {
-                RandomAccessOrWizardBasePage tmpPage = (RandomAccessOrWizardBasePage)wizPages[index];
+                RandomAccessOrWizardBasePage oldPage = (RandomAccessOrWizardBasePage)wizPages[index];
                 // The new page starts hidden and docked like the pages added at setup. It appears
                 // only when navigation or GoToPage next shows that index.
                 wizPages[index] = page;
@@ -648,7 +648,7 @@ namespace UI.Wizards
 
                 // this will add them in z order to the top so you need
                 // to change the page order.
-                this.panelPage.Controls.Remove(tmpPage);
+                this.panelPage.Controls.Remove(oldPage);
                 this.panelPage.Controls.Add(page);
 
             }
@@ -662,11 +662,11 @@ namespace UI.Wizards
         {
             for (int i = 0; i < wizPages.Length; i++)
             {
-                RandomAccessOrWizardBasePage tmpPage = (RandomAccessOrWizardBasePage)wizPages[i];
-                if (tmpPage.Name == sPageName)
+                RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[i];
+                if (page.Name == sPageName)
                 {
                     // set the state to visible
-                    tmpPage.ShowPage = true;
+                    page.ShowPage = true;
                     return;
                 }
             }
@@ -774,8 +774,8 @@ namespace UI.Wizards
             // -1 means no page is shown yet, so there is nothing to hide.
             if (nPageIndex >= 0)
             {
-                Control tmpCtrl = (Control)wizPages[nPageIndex];
-                tmpCtrl.Visible = tmpCtrl.Enabled = false;
+                Control pageToHide = (Control)wizPages[nPageIndex];
+                pageToHide.Visible = pageToHide.Enabled = false;
             }
         }
 
