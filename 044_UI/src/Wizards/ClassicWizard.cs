@@ -59,7 +59,7 @@ namespace UI.Wizards
                 Icon = Enterprise.TitleBarIcon;
             }
 
-            pictureBoxLogo.Image = (Image)Enterprise.GetProductLogo(Themes.Enterprise.LogoSize.Large);
+            pictureBoxLogo.Image = Enterprise.GetProductLogo(Themes.Enterprise.LogoSize.Large);
 
             // Add the product icon and logos on top of the wizard graphic.
 
@@ -583,7 +583,7 @@ namespace UI.Wizards
         {
             for (int i = 0; i < wizPages.Length; i++)
             {
-                RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[i];
+                RandomAccessOrWizardBasePage page = wizPages[i];
 
                 // do not jump to the page if it is not shown
                 if (page.Name == sPageName)
@@ -617,7 +617,7 @@ namespace UI.Wizards
         {
             for (int i = 0; i < wizPages.Length; i++)
             {
-                RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[i];
+                RandomAccessOrWizardBasePage page = wizPages[i];
                 if (page.Name == sPageName)
                 {
                     // set the state to invisible
@@ -639,12 +639,12 @@ namespace UI.Wizards
         {
             if ((index >= 0) && (index < wizPages.Length))
             {
-                RandomAccessOrWizardBasePage oldPage = (RandomAccessOrWizardBasePage)wizPages[index];
+                RandomAccessOrWizardBasePage oldPage = wizPages[index];
                 // The new page starts hidden and docked like the pages added at setup. It appears
                 // only when navigation or GoToPage next shows that index.
                 wizPages[index] = page;
-                ((Control)page).Visible = false;
-                ((Control)page).Dock = System.Windows.Forms.DockStyle.Fill;
+                page.Visible = false;
+                page.Dock = System.Windows.Forms.DockStyle.Fill;
 
                 // this will add them in z order to the top so you need
                 // to change the page order.
@@ -662,7 +662,7 @@ namespace UI.Wizards
         {
             for (int i = 0; i < wizPages.Length; i++)
             {
-                RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[i];
+                RandomAccessOrWizardBasePage page = wizPages[i];
                 if (page.Name == sPageName)
                 {
                     // set the state to visible
@@ -682,7 +682,7 @@ namespace UI.Wizards
         /// <param name="nPageIndex">contains the index of the page</param>
         private void ShowPage(int nPageIndex)
         {
-            RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)wizPages[nPageIndex];
+            RandomAccessOrWizardBasePage page = wizPages[nPageIndex];
 
             // show/hide header
             bool bShowHeader = page.ShowHeader;
@@ -737,7 +737,7 @@ namespace UI.Wizards
         {
             // Call this after a page changes its button flags. It relies on a current page
             // existing.
-            ShowPageButtons((RandomAccessOrWizardBasePage)wizPages[currentPageIndex]);
+            ShowPageButtons(wizPages[currentPageIndex]);
         }
 
         /// <summary>
@@ -774,7 +774,7 @@ namespace UI.Wizards
             // -1 means no page is shown yet, so there is nothing to hide.
             if (nPageIndex >= 0)
             {
-                Control pageToHide = (Control)wizPages[nPageIndex];
+                Control pageToHide = wizPages[nPageIndex];
                 pageToHide.Visible = pageToHide.Enabled = false;
             }
         }
@@ -849,8 +849,8 @@ namespace UI.Wizards
             // at a time.
             foreach (RandomAccessOrWizardBasePage page in this.wizPages)
             {
-                ((Control)page).Visible = false;
-                ((Control)page).Dock = System.Windows.Forms.DockStyle.Fill;
+                page.Visible = false;
+                page.Dock = System.Windows.Forms.DockStyle.Fill;
 
                 // this will add them in z order to the top so you need
                 // to change the page order.
