@@ -119,7 +119,7 @@ namespace UI.Wizards
 		{
 			get	{ return base.ValidateOnPageExit; }
 			// Passes the value through to the base page, which decides when validation runs.
-			set	{ base.ValidateOnPageExit = (bool)value; }
+			set	{ base.ValidateOnPageExit = value; }
 		}
 		/// <summary>
 		/// Gets or sets a flag indicating whether the page contents have been modified.
