@@ -527,7 +527,7 @@ namespace UI.Forms
                         if (currentPageValid)
                         {
                             HidePage(currentPageIndex);
-                            currentPageIndex = (int)newPage.PageIndex;
+                            currentPageIndex = newPage.PageIndex;
                             selectedItemIndex = listBoxPages.SelectedIndex;
                             ShowPage(currentPageIndex);
                         }
@@ -908,7 +908,7 @@ namespace UI.Forms
                             // Find the longest text width of any item, so that a tooltip can be shown
                             // when the list box is too narrow for the text.
                             SizeF sf = graphics.MeasureString(item.Text, font);
-                            longestTextWidth = (float)Math.Max(sf.Width, longestTextWidth);
+                            longestTextWidth = Math.Max(sf.Width, longestTextWidth);
 
                             if (!page.PageEnabled)
                             {
@@ -923,7 +923,7 @@ namespace UI.Forms
                     }
 
                     //  The font needs to be a little larger so add some pixels to it.
-                    if ((int)(longestTextWidth) + TEXT_LENGTH_OF_INDENT >(int)listBoxPages.HorizontalExtent) 
+                    if ((int)(longestTextWidth) + TEXT_LENGTH_OF_INDENT >listBoxPages.HorizontalExtent) 
                     {
                         listBoxPages.HorizontalExtent = (int)(longestTextWidth) + TEXT_LENGTH_OF_INDENT;
                     }
@@ -1118,7 +1118,7 @@ namespace UI.Forms
             // A negative index (no current page) hides nothing.
             if (nPageIndex >= 0)
             {
-                Control pageToHide = (Control)dlgPages[nPageIndex];
+                Control pageToHide = dlgPages[nPageIndex];
                 pageToHide.Visible = pageToHide.Enabled = false;
             }
         }
