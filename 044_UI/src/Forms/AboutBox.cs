@@ -447,10 +447,10 @@ namespace UI.Forms
             // If lookup throws, the labels keep their designer text with no links.
             try
             {
-                FillLinkLabel(llThirdPartyLicense, (string)Resources.StringTable.GetString("LABEL_THRID_PARTY_LICENSE_MSG"), 
-                                                    (string)Resources.StringTable.GetString("LABEL_THRID_PARTY_LICENSE_MSG_URL"));
-                FillLinkLabel(llWebLinkPatent, (string)Resources.StringTable.GetString("LABEL_WEB_LINK_PATENTS_MSG"), 
-                    (string)Resources.StringTable.GetString("LABEL_WEB_LINK_PATENTS_MSG_URL"));
+                FillLinkLabel(llThirdPartyLicense, Resources.StringTable.GetString("LABEL_THRID_PARTY_LICENSE_MSG"), 
+                                                    Resources.StringTable.GetString("LABEL_THRID_PARTY_LICENSE_MSG_URL"));
+                FillLinkLabel(llWebLinkPatent, Resources.StringTable.GetString("LABEL_WEB_LINK_PATENTS_MSG"), 
+                    Resources.StringTable.GetString("LABEL_WEB_LINK_PATENTS_MSG_URL"));
                 
             }
             catch
