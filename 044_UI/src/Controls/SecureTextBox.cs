@@ -346,7 +346,7 @@ namespace UI.Controls
                 string text = Clipboard.GetText();
                 for (int stringIndex = 0; stringIndex < text.Length; stringIndex++)
                 {
-                    char character = ((string)text)[stringIndex];
+                    char character = text[stringIndex];
                     // Characters equal to PasswordChar are skipped, so a pasted mask string adds
                     // nothing.
                     if (character != PasswordChar)
