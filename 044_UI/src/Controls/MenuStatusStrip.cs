@@ -172,16 +172,16 @@ namespace UI.Controls
 			// Each icon uses its own top-left pixel as the background colour to make transparent.
 			// MakeTransparent changes the bitmap in place, and these bitmaps are shared statics.
 			ResourceManager t = new ResourceManager( typeof( Properties.Resources ) );
-			ErrorIcon = (Bitmap)Properties.Resources.status_bad_16;
+			ErrorIcon = Properties.Resources.status_bad_16;
 			ErrorIcon.MakeTransparent( ErrorIcon.GetPixel( 0, 0 ) );
 
 			InfoIcon = Properties.Resources.Icon_Information_16;
 			InfoIcon.MakeTransparent( InfoIcon.GetPixel( 0, 0 ) );
 
-			WarningIcon = (Bitmap)Properties.Resources.status_problem_16;
+			WarningIcon = Properties.Resources.status_problem_16;
 			WarningIcon.MakeTransparent( WarningIcon.GetPixel( 0, 0 ) );
 
-			SuccessIcon = (Bitmap)Properties.Resources.status_good_16;
+			SuccessIcon = Properties.Resources.status_good_16;
 			SuccessIcon.MakeTransparent( SuccessIcon.GetPixel( 0, 0 ) );
 		}
 		#endregion Construction and Destruction
