@@ -132,7 +132,7 @@ namespace UI.Controls {
         public override Size MeasureSize(TreeControl tc, Node n, Graphics g) {
             Size retSize = base.MeasureSize(tc, n, g);
 
-            int nodeHeight = (int)(UI.Themes.Enterprise.PelvetroSidebar.ItemFont.Height + vertTextGap);
+            int nodeHeight = UI.Themes.Enterprise.PelvetroSidebar.ItemFont.Height + vertTextGap;
 
             return new Size(retSize.Width, nodeHeight);
         }
