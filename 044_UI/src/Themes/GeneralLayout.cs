@@ -38,8 +38,8 @@ namespace UI.Themes
             if (gDpiScaleX == 0)
             {
                 // The ratio is against 96 DPI; at 144 DPI this gives 144 / 96 = 1.5.
-                gDpiScaleX = graphics.DpiX / 96;
-                gDpiScaleY = graphics.DpiY / 96;
+                gDpiScaleX = graphics.DpiX / STANDARD_DPI;
+                gDpiScaleY = graphics.DpiY / STANDARD_DPI;
             }
 
             graphics.Dispose();           
