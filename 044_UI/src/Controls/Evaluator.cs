@@ -126,9 +126,9 @@ namespace UI.Controls
 			// truncated to 5. The right edge gives 11 and negative drags go below 0; the Value
 			// setter constrains both.
 			if (Orientation == EOrientation.Horizontal)
-				Value = (int)(p.X / (double)(ClientRectangle.Width - 1) * 11);
+				Value = (int)(p.X / (double)(ClientRectangle.Width - 1) * NetPromoter.RANGE);
 			else
-				Value = (int)((ClientRectangle.Height - 1 - p.Y) / (double)(ClientRectangle.Height - 1) * 11);
+				Value = (int)((ClientRectangle.Height - 1 - p.Y) / (double)(ClientRectangle.Height - 1) * NetPromoter.RANGE);
 		}
 
 		bool mDragging;
@@ -215,7 +215,7 @@ namespace UI.Controls
 					int size = (Orientation == EOrientation.Horizontal) ? ClientRectangle.Width : ClientRectangle.Height;
 					// Eleven dots share the length, with a minimum of 5 pixels. Width 111 gives
 					// (111-1)/11 = 10.
-					size = Math.Max((size - 1) / 11, 5);
+					size = Math.Max((size - 1) / NetPromoter.RANGE, 5);
 					mDotSize = new Size(size, size);
 				}
 				return mDotSize;
@@ -273,7 +273,7 @@ namespace UI.Controls
 		protected override void OnPaint(PaintEventArgs pe)
 		{
 			Graphics g = pe.Graphics;
-			for (int i = 10; i >= 0; --i)
+			for (int i = NetPromoter.MAX_VALUE; i >= 0; --i)
 			{
 				Rectangle r = GetDotRectForValue(i);
 				Color c = ModifyColorForEnabledStatus(GetFillColorForValue(i));
