@@ -17,7 +17,7 @@ namespace UI.Controls
 		#region Fields
 		// A count from a Mouse_Enter event minus a Mouse_Leave event.  If it is above zero
 		// then the mouse is inside the control...
-		private int			mouseIsInside = 0;                  
+		private int			mouseInsideCount = 0;                  
 		private Node		theHotNode;								// The Node object mouse is currently hovering over, null otherwise
 		private Node		theActiveNode;							// The currently active Node object after being clicked
 		private bool		canRefreshCustCtrls = true;	// When this becomes FALSE, WndProc stops refreshing the custom controls
@@ -83,7 +83,7 @@ namespace UI.Controls
 		{
 			// The hot node is dropped while the pointer is outside, so a stale hover does not stay
 			// highlighted.
-			theHotNode = mouseIsInside > 0 ? node : null;
+			theHotNode = mouseInsideCount > 0 ? node : null;
 			Refresh();
 		}
 
@@ -186,14 +186,14 @@ namespace UI.Controls
 		{
 			// This is a counter rather than a flag; SetHotNode clears the hot node unless it is
 			// above zero.
-			mouseIsInside++;
+			mouseInsideCount++;
 			Cursor = System.Windows.Forms.Cursors.Hand;
 			base.OnMouseEnter(e);
 		}
 
 		protected override void OnMouseLeave(EventArgs e)
 		{
-			mouseIsInside--;
+			mouseInsideCount--;
 
 			// Force another refresh
 			RefreshCustomControls();
