@@ -95,10 +95,10 @@ namespace UI.Forms
 			buttonCancel.Text = Resources.StringTable.GetString( "PROGRESSBOX_CANCEL_BUTTON" );
 			buttonPause.Text = Resources.StringTable.GetString( "PROGRESSBOX_PAUSE_BUTTON" );
 
-			UI.Controls.ButtonAligner a = new UI.Controls.ButtonAligner();
-			a.AddControl( buttonCancel );
-			a.AddControl( buttonPause );
-			a.Layout();
+			UI.Controls.ButtonAligner aligner = new UI.Controls.ButtonAligner();
+			aligner.AddControl( buttonCancel );
+			aligner.AddControl( buttonPause );
+			aligner.Layout();
 		}
 
 		private void OnProgressBox_Load( object sender, EventArgs e )
