@@ -71,9 +71,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cvw(m_Impl));
-                return returnString;
+                return new string(Module1.cvw(m_Impl));
             }
         }
 
@@ -84,9 +82,7 @@ namespace ShimLibrary
         {
             get
             {
-                UInt64 returnValue;
-                returnValue = Module1.cvx(m_Impl);
-                return returnValue;
+                return Module1.cvx(m_Impl);
             }
         }
 
@@ -97,9 +93,7 @@ namespace ShimLibrary
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool returnValue;
-                returnValue = Module1.cew(m_Impl);
-                return returnValue;
+                return Module1.cew(m_Impl);
             }
         }
 
@@ -108,9 +102,7 @@ namespace ShimLibrary
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool returnValue;
-                returnValue = Module1.cex(m_Impl);
-                return returnValue;
+                return Module1.cex(m_Impl);
             }
         }
 
@@ -119,9 +111,7 @@ namespace ShimLibrary
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool returnValue;
-                returnValue = Module1.cey(m_Impl);
-                return returnValue;
+                return Module1.cey(m_Impl);
             }
         }
 
@@ -224,9 +214,7 @@ namespace ShimLibrary
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool returnValue;
-                returnValue = Module1.cvz(m_Impl);
-                return returnValue;
+                return Module1.cvz(m_Impl);
             }
         }
 
@@ -234,9 +222,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cwb(m_Impl));
-                return returnString;
+                return new string(Module1.cwb(m_Impl));
             }
         }
 
@@ -244,9 +230,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cwa(m_Impl));
-                return returnString;
+                return new string(Module1.cwa(m_Impl));
             }
         }
 
@@ -254,9 +238,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cwc(m_Impl));
-                return returnString;
+                return new string(Module1.cwc(m_Impl));
             }
         }
 
@@ -268,9 +250,7 @@ namespace ShimLibrary
         {
             get
             {
-                Int32 returnValue;
-                returnValue = Module1.cwd(m_Impl);
-                return returnValue;
+                return Module1.cwd(m_Impl);
             }
         }
 
@@ -279,9 +259,7 @@ namespace ShimLibrary
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
             get
             {
-                bool returnValue;
-                returnValue = Module1.cwg(m_Impl);
-                return returnValue;
+                return Module1.cwg(m_Impl);
             }
         }
 
@@ -289,9 +267,7 @@ namespace ShimLibrary
         {
             get
             {
-                Int32 returnValue;
-                returnValue = Module1.cwh(m_Impl);
-                return returnValue;
+                return Module1.cwh(m_Impl);
             }
         }
 
@@ -303,9 +279,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cfc(m_Impl));
-                return returnString;
+                return new string(Module1.cfc(m_Impl));
             }
         }
 
@@ -402,18 +376,14 @@ namespace ShimLibrary
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool CancelRestore()
         {
-            bool returnValue;
-            returnValue = Module1.cwj(m_Impl);
-            return returnValue;
+            return Module1.cwj(m_Impl);
         }
 
         public unsafe string Name
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cwk(m_Impl));
-                return returnString;
+                return new string(Module1.cwk(m_Impl));
             }
         }
 
@@ -424,9 +394,7 @@ namespace ShimLibrary
         {
             get
             {
-                Int32 returnValue;
-                returnValue = Module1.cwl(m_Impl);
-                return returnValue;
+                return Module1.cwl(m_Impl);
             }
         }
 
@@ -511,18 +479,14 @@ namespace ShimLibrary
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
         public unsafe bool CancelRestore()
         {
-            bool returnValue;
-            returnValue = Module1.cwn(m_Impl);
-            return returnValue;
+            return Module1.cwn(m_Impl);
         }
 
         public unsafe string UserName
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cwo(m_Impl));
-                return returnString;
+                return new string(Module1.cwo(m_Impl));
             }
         }
 
@@ -530,9 +494,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cwp(m_Impl));
-                return returnString;
+                return new string(Module1.cwp(m_Impl));
             }
         }
 
@@ -540,9 +502,7 @@ namespace ShimLibrary
         {
             get
             {
-                UInt64 returnValue;
-                returnValue = Module1.cwq(m_Impl);
-                return returnValue;
+                return Module1.cwq(m_Impl);
             }
         }
 
@@ -553,9 +513,7 @@ namespace ShimLibrary
         {
             get
             {
-                UInt32 returnValue;
-                returnValue = Module1.cwr(m_Impl);
-                return returnValue;
+                return Module1.cwr(m_Impl);
             }
         }
 
@@ -669,9 +627,7 @@ namespace ShimLibrary
         {
             get
             {
-                String returnString;
-                returnString = new string(Module1.cfv(m_pMailBrowser));
-                return returnString;
+                return new string(Module1.cfv(m_pMailBrowser));
             }
         }
 
