@@ -323,8 +323,7 @@ namespace ELNETEC.SharePoint
 
                     foreach (SharePointObject item in folders)
                     {
-                        SharePointFolder sharePointFolder = new SharePointFolder(item);
-                        yield return sharePointFolder;
+                        yield return new SharePointFolder(item);
                     }
                 }
                 finally
@@ -355,8 +354,7 @@ namespace ELNETEC.SharePoint
                 SharePointObject sharepointObject = this.mSharePointDatabaseReader.FindFirstSpsObject(ref path, 1u);
                 if (sharepointObject != null && sharepointObject.IsFolder() == 0)
                 {
-                    SharePointFile sharePointFile = new SharePointFile(sharepointObject);
-                    yield return sharePointFile;
+                    yield return new SharePointFile(sharepointObject);
                 }
                 sharepointObject = null;
 
@@ -368,8 +366,7 @@ namespace ELNETEC.SharePoint
                     {
                         if (sharepointObject.IsFolder() == 0)
                         {
-                            SharePointFile sharePointFile = new SharePointFile(sharepointObject);
-                            yield return sharePointFile;
+                            yield return new SharePointFile(sharepointObject);
                         }
                         sharepointObject = null;
                     }
@@ -423,8 +420,7 @@ namespace ELNETEC.SharePoint
 
                     foreach (SharePointObject item in sharepointobjects)
                     {
-                        ManagedSharePointObject managedObject = new ManagedSharePointObject(item);
-                        yield return managedObject;
+                        yield return new ManagedSharePointObject(item);
                     }
                 }
                 finally
