@@ -264,9 +264,9 @@ namespace MIBELIX.MessageObjectProcessor
         }
         /// <summary>
         /// Returns true when the process runs under WOW64, which means a 32-bit process on a 64-bit
-        /// OS, despite the method's name. If the call throws, the result is false.
+        /// OS. If the call throws, the result is false.
         /// </summary>
-        public static bool Is64BitProcess()
+        public static bool IsRunningUnderWow64()
         {
             uint wow64Process = 0;
             try
