@@ -165,7 +165,7 @@ namespace MIBELIX.MessageObjectProcessor
                         //Support incremental recovery for R12.5
                         if (file.PasswordProtectedImage && !file.Mount())
                         {
-                            // Bug # 708025: To hide the empty file system dialog for those disks (physical disks) without the recognized file system like NTFS.
+                            // To hide the empty file system dialog for those disks (physical disks) without the recognized file system like NTFS.
                             if (file.MountResultCode != FileSystemNotSupportedException.ERROR_HRESULT_REFS_FILESYSTEM_NOT_SUPPORTED)
                             {
                                 DebugController.OutputDebugInfo(
