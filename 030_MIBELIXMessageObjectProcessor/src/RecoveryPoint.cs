@@ -116,7 +116,7 @@ namespace MIBELIX.MessageObjectProcessor
         /// </summary>
         public MountError MountAll()
         {
-            MountError dictFailedFileAndDate = new MountError();
+            MountError mountError = new MountError();
             try
             {
                 foreach (V2iFile v in this.v2iFileList)
@@ -134,28 +134,28 @@ namespace MIBELIX.MessageObjectProcessor
                     }
                     if (!v.Mounted)
                     {
-                        if (!dictFailedFileAndDate.FailedFileAndDate.ContainsKey(v.MountResultCode))
-                            dictFailedFileAndDate.FailedFileAndDate.Add(v.MountResultCode, string.Format("{0} - {1}", v.Name, v.BackupTime));
+                        if (!mountError.FailedFileAndDate.ContainsKey(v.MountResultCode))
+                            mountError.FailedFileAndDate.Add(v.MountResultCode, string.Format("{0} - {1}", v.Name, v.BackupTime));
                         // Returns at the first failed image, so at most one failure is recorded
                         // here. The finally block still sets the severity before the return.
-                        return dictFailedFileAndDate;
+                        return mountError;
                     }
                 }
             }
             finally
             {
-                if (dictFailedFileAndDate.FailedFileAndDate.Count > 0)
+                if (mountError.FailedFileAndDate.Count > 0)
                 {
                     // Failed only when every image failed. With one failure among three images the
                     // severity is Warning.
-                    if (dictFailedFileAndDate.FailedFileAndDate.Count == this.v2iFileList.Count)
-                        dictFailedFileAndDate.Severity = MountErrorSeverity.Failed;
+                    if (mountError.FailedFileAndDate.Count == this.v2iFileList.Count)
+                        mountError.Severity = MountErrorSeverity.Failed;
                     else
-                        dictFailedFileAndDate.Severity = MountErrorSeverity.Warning;
+                        mountError.Severity = MountErrorSeverity.Warning;
                 }
             }
 
-            return dictFailedFileAndDate;
+            return mountError;
         }
         /// <summary>
         /// Runs once per instance. The flag is set before any work, so a later call does nothing
