@@ -159,11 +159,11 @@ namespace MIBELIX.MessageObjectProcessor
 
                         foreach (string imageFile in v2iFiles)
                         {
-                            string v2iFileName = Path.GetExtension(imageFile);
+                            string v2iFileExtension = Path.GetExtension(imageFile);
                             string truncatedV2iName = Path.GetFileName(imageFile);
                             // && binds tighter than ||, so every .iv2i file is taken whether or
                             // not it matches the regex.
-                            if (!addRegex.IsMatch(truncatedV2iName) && v2iFileName == ".v2i" || v2iFileName == ".iv2i")
+                            if (!addRegex.IsMatch(truncatedV2iName) && v2iFileExtension == ".v2i" || v2iFileExtension == ".iv2i")
                             {
                                 IV2iImageInfo imgInfo = RecoveryPointAccessor.GetImageInfo(imageFile, passwordCallback);
 
