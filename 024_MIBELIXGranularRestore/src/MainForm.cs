@@ -508,9 +508,8 @@ namespace MIBELIX.GranularRestore
         private void SearchRecoveryPoints()
         {
             OpenRecoveryPointsDlg openRecoveryPointsDlg = new OpenRecoveryPointsDlg();
-            // Compares the position with 1, the value of ExchangeMailPosition, to preselect the
-            // exchange option.
-            if (parentButtonTab.SelectedIndex == 1)
+            // Preselects the exchange option when the exchange mail position is selected.
+            if (parentButtonTab.SelectedIndex == ExchangeMailPosition)
                 openRecoveryPointsDlg.IsExchangeRecoveryOptionSelected = true;
             else
                 openRecoveryPointsDlg.IsExchangeRecoveryOptionSelected = false;
