@@ -12,8 +12,8 @@ namespace MIBELIX.UIControl
         {
             this.displayPath = displayPath;
             Text = this.displayPath;
-            // New nodes start in state image 1, which IsChecked treats as unchecked.
-            StateImageIndex = 1;
+            // New nodes start in the Unchecked state image, which IsChecked treats as unchecked.
+            StateImageIndex = (int)TreeNodeCheckState.Unchecked;
         }
 
         public string DisplayPath
@@ -31,9 +31,9 @@ namespace MIBELIX.UIControl
         {
             get
             {
-                // States 2, 3, 5 and 6 all count as checked; any other state index, including the
-                // initial 1, is unchecked.
-                return StateImageIndex == 2 || StateImageIndex == 5 || StateImageIndex == 6 || StateImageIndex == 3;
+                // Checked, PartialCheck, GrayChecked and GrayPartialCheck all count as checked; any
+                // other state index, including the initial Unchecked, is unchecked.
+                return StateImageIndex == (int)TreeNodeCheckState.Checked || StateImageIndex == (int)TreeNodeCheckState.GrayChecked || StateImageIndex == (int)TreeNodeCheckState.GrayPartialCheck || StateImageIndex == (int)TreeNodeCheckState.PartialCheck;
             }
         }
     }
