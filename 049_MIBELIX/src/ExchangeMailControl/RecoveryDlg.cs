@@ -116,7 +116,7 @@ namespace MIBELIX.ExchangeMailControl
         }
 
         //Recovery method used if we are merging messages to a pst
-        void RecoverItems(SafeWaitHandle ip, RecoveryThreadArguments args)
+        void RecoverItems(SafeWaitHandle progress, RecoveryThreadArguments args)
         {
             // Spins on the UI message pump while restores are paused; no item is restored until
             // the pause setting clears.
@@ -140,7 +140,7 @@ namespace MIBELIX.ExchangeMailControl
                         // succeeds.
                         restoreResult =
                             mailboxItem.GetMailbox().RestoreMailbox(
-                            args.RestorePstFileName, ip,
+                            args.RestorePstFileName, progress,
                             args.ShowDeletedMessages);
                     }
                     else
@@ -161,7 +161,7 @@ namespace MIBELIX.ExchangeMailControl
                     {
                         restoreResult =
                             folderItem.Folder.RestoreFolder(
-                            args.RestorePstFileName, ip,
+                            args.RestorePstFileName, progress,
                             args.ShowDeletedMessages);
                     }
                     else
