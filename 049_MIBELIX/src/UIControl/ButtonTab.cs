@@ -202,8 +202,8 @@ namespace MIBELIX.UIControl {
 
             // This is raised for every activation that gets this far, including those from
             // SelectedIndex and from collection inserts.
-            AfterSwitchPagesEventArgs eBefore = new AfterSwitchPagesEventArgs(oldIndex, SelectedIndex);
-            OnAfterSwitchPages(eBefore);
+            AfterSwitchPagesEventArgs eAfter = new AfterSwitchPagesEventArgs(oldIndex, SelectedIndex);
+            OnAfterSwitchPages(eAfter);
         }
 
         /// <summary>
