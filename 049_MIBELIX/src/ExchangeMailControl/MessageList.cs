@@ -321,10 +321,10 @@ namespace MIBELIX.ExchangeMailControl
                 // deleted messages are disposed here, since nothing else keeps them.
                 if( email.DeletedTime == DateTime.MinValue || showDeletedMessages )
                 {
-                    EmailMessageItemCollection mal = messageCollectionBindingSource.DataSource as EmailMessageItemCollection;
-                    if( mal != null )
+                    EmailMessageItemCollection messageCollection = messageCollectionBindingSource.DataSource as EmailMessageItemCollection;
+                    if( messageCollection != null )
                     {
-                        mal.Add( email );
+                        messageCollection.Add( email );
                         // Keeps an active filter current while messages are still loading.
                         if( !string.IsNullOrEmpty( searchTerm ) && email.Subject.ToLower().Contains( searchTerm.ToLower() ) )
                         {
@@ -475,7 +475,7 @@ namespace MIBELIX.ExchangeMailControl
 
         List<string> RestoreMessages( List<EmailMessageItem> msgList, BackgroundWorker worker )
         {
-            List<string> utmmList = new List<string>();
+            List<string> restoredFileList = new List<string>();
             foreach( EmailMessageItem emailMessageItem in msgList )
             {
                 if( emailMessageItem != null )
@@ -486,7 +486,7 @@ namespace MIBELIX.ExchangeMailControl
                     string fileName = ExchangeMailUtil.GetSafeFileName( emailMessageItem.Subject + ".msg", true );
                     if( emailMessageItem.GetMessage().RestoreMessage( fileName ) == 0 && File.Exists( fileName ) )
                     {
-                        utmmList.Add( fileName );
+                        restoredFileList.Add( fileName );
                     }
                     // Cancellation is checked after each message, so the message in progress is
                     // finished first.
@@ -496,7 +496,7 @@ namespace MIBELIX.ExchangeMailControl
                     }
                 }
             }
-            return utmmList;
+            return restoredFileList;
         }
 
         bool FindByName( List<string> list, string name )
@@ -659,9 +659,9 @@ namespace MIBELIX.ExchangeMailControl
                 if( messageList != null )
                 {
                     { //restore email
-                        List<string> utmmList = RestoreMessages( messageList, openMessagesThread );
+                        List<string> restoredFileList = RestoreMessages( messageList, openMessagesThread );
                         //open the restored emails
-                        foreach( var item in utmmList )
+                        foreach( var item in restoredFileList )
                         {
                             // Opens each restored .msg file with the program registered for it.
                             Process.Start( item );
@@ -691,11 +691,11 @@ namespace MIBELIX.ExchangeMailControl
                     return;
                 }
 
-                List<string> utmmList;
+                List<string> restoredFileList;
                 { //restore email
-                    utmmList = RestoreMessages( messageList, forwardMessagesThread );
+                    restoredFileList = RestoreMessages( messageList, forwardMessagesThread );
                 }
-                if( utmmList == null )
+                if( restoredFileList == null )
                 {
                     return;
                 }
@@ -721,7 +721,7 @@ namespace MIBELIX.ExchangeMailControl
                 const int olByValue = 1;
                 const int attachmentPosition = 1;
                 object att = forwardMessage.GetType().InvokeMember( "Attachments", BindingFlags.GetProperty, null, forwardMessage, null );
-                foreach( var item in utmmList )
+                foreach( var item in restoredFileList )
                 {
                     //add attachment
                     object[] attach = { item, olByValue, attachmentPosition, Path.GetFileNameWithoutExtension( item ) };
