@@ -113,13 +113,13 @@ namespace MIBELIX.ExchangeMailControl
                 if (string.IsNullOrEmpty(subject))
                 {
                     ShimError errorCode = new ShimError();
-                    ManagedMailMessage mmm = attachment.GetAttachedMessage(ref errorCode);
+                    ManagedMailMessage attachedMessage = attachment.GetAttachedMessage(ref errorCode);
                     if (errorCode.m_errorCode == 0)
                     {
-                        subject = mmm.Subject;
+                        subject = attachedMessage.Subject;
                     }
                     // The message is disposed right away; only the subject string is kept.
-                    mmm.Dispose();
+                    attachedMessage.Dispose();
                 }
 
                 return subject;
@@ -137,9 +137,9 @@ namespace MIBELIX.ExchangeMailControl
         public void RestoreAttachment(string filename)
         {
             ShimError errorCode = new ShimError();
-            ManagedMailMessage mmm = attachment.GetAttachedMessage(ref errorCode);
-            mmm.RestoreMessage(filename);
-            mmm.Dispose();
+            ManagedMailMessage attachedMessage = attachment.GetAttachedMessage(ref errorCode);
+            attachedMessage.RestoreMessage(filename);
+            attachedMessage.Dispose();
         }        
 
         #endregion
