@@ -138,17 +138,17 @@ namespace MIBELIX.UIControl
                         // The item then takes the state inherited from the remaining filters,
                         // which can no longer be PartialCheck, so the recursion runs only one
                         // level.
-                        Stack<int> depTable = new Stack<int>();
+                        Stack<int> indicesToRemove = new Stack<int>();
                         for (int i = 0; i < filterList.Count; i++)
                         {
                             if (IsSameOrBelow(filterList[i].Path, path))
                             {
-                                depTable.Push(i);
+                                indicesToRemove.Push(i);
                             }
                         }
-                        while (depTable.Count > 0)
+                        while (indicesToRemove.Count > 0)
                         {
-                            int idx = depTable.Pop();
+                            int idx = indicesToRemove.Pop();
                             filterList.RemoveAt(idx);
                         }
                         ApplyFilterForCurrentState(GetItemState(path), path);
