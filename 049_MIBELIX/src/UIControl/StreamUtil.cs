@@ -59,7 +59,7 @@ namespace MIBELIX.UIControl
 			String strRet = String.Empty;
 
 			NumberFormatInfo formatInfo = new NumberFormatInfo();
-			ulong tmp = 0;
+			ulong scaledSize = 0;
 
 			// Any nonzero size under 1024 bytes is shown as 1 KB; only 0 shows as 0 KB.
 			if (lSize < 1024)
@@ -76,8 +76,8 @@ namespace MIBELIX.UIControl
 			else if (lSize < 1024 * 1024)
 			{
 				// Integer division truncates: 1536 bytes gives 1, and 1048575 bytes gives 1023 KB.
-				tmp = lSize / 1024;
-				strRet = String.Format(MIBELIX.UIControl.Properties.Resources.SizeKB, tmp.ToString("n", formatInfo));
+				scaledSize = lSize / 1024;
+				strRet = String.Format(MIBELIX.UIControl.Properties.Resources.SizeKB, scaledSize.ToString("n", formatInfo));
 				// The "n" format adds two decimals, which are always .00 after integer division,
 				// so they are stripped.
 				strRet = strRet.Replace(".00", "");
@@ -85,15 +85,15 @@ namespace MIBELIX.UIControl
 			}
 			else if (lSize < 1024 * 1024 * 1024)
 			{
-				tmp = lSize / (1024 * 1024);
-				strRet = String.Format(MIBELIX.UIControl.Properties.Resources.SizeMB, tmp.ToString("n", formatInfo));
+				scaledSize = lSize / (1024 * 1024);
+				strRet = String.Format(MIBELIX.UIControl.Properties.Resources.SizeMB, scaledSize.ToString("n", formatInfo));
 				strRet = strRet.Replace(".00", "");
 			}
 			else
 			{
 				// Sizes of 1024 GB or more stay in GB, for example 2 TB shows as 2048 GB.
-				tmp = lSize / (1024 * 1024 * 1024);
-				strRet = String.Format(MIBELIX.UIControl.Properties.Resources.SizeGB, tmp.ToString("n", formatInfo));
+				scaledSize = lSize / (1024 * 1024 * 1024);
+				strRet = String.Format(MIBELIX.UIControl.Properties.Resources.SizeGB, scaledSize.ToString("n", formatInfo));
 				strRet = strRet.Replace(".00", "");
 			}
 
