@@ -192,39 +192,39 @@ namespace MIBELIX.UIControl
 
         private void PopulateProductInfo()
         {
-            Assembly a = Assembly.GetEntryAssembly();
+            Assembly entryAssembly = Assembly.GetEntryAssembly();
 
             // GetEntryAssembly can return null, for example when called from unmanaged code.
             // ProductInfo then stays null and callers must allow for that.
-            if (a == null) return;
+            if (entryAssembly == null) return;
 
             productInfo = new ProductInfo();
 
             // Only the first attribute of each kind is used. If the assembly has none, that field
             // keeps whatever ProductInfo starts with.
             foreach (AssemblyTitleAttribute titleAttribute in 
-                (AssemblyTitleAttribute[])a.GetCustomAttributes(typeof(AssemblyTitleAttribute), false))
+                (AssemblyTitleAttribute[])entryAssembly.GetCustomAttributes(typeof(AssemblyTitleAttribute), false))
             {
                 productInfo.Name = titleAttribute.Title;
                 break;
             }
 
             foreach (AssemblyCompanyAttribute companyAttribute in
-                (AssemblyCompanyAttribute[])a.GetCustomAttributes(typeof(AssemblyCompanyAttribute), false))
+                (AssemblyCompanyAttribute[])entryAssembly.GetCustomAttributes(typeof(AssemblyCompanyAttribute), false))
             {
                 productInfo.Company = companyAttribute.Company;
                 break;
             }
 
             foreach (AssemblyFileVersionAttribute fileVersionAttribute in
-                (AssemblyFileVersionAttribute[])a.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), false))
+                (AssemblyFileVersionAttribute[])entryAssembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), false))
             {
                 productInfo.Version = fileVersionAttribute.Version;
                 break;
             }
 
             foreach (AssemblyDescriptionAttribute descriptionAttribute in
-                (AssemblyDescriptionAttribute[])a.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false))
+                (AssemblyDescriptionAttribute[])entryAssembly.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false))
             {
                 productInfo.Description = descriptionAttribute.Description;
                 break;
