@@ -426,12 +426,12 @@ namespace MIBELIX.UIControl
                 // The wider bitmap holds the same drawing at the origin with blank space to the
                 // right. The drawn name stays truncated; only the returned width grows to the full
                 // name plus icons.
-                Image anoImage = new Bitmap(widthofString, reqImage.Height);
+                Image widerImage = new Bitmap(widthofString, reqImage.Height);
 
-                Graphics g = Graphics.FromImage(anoImage);
+                Graphics g = Graphics.FromImage(widerImage);
                 g.DrawImage(reqImage, new Point(0, 0));
 
-                return anoImage;
+                return widerImage;
             }
 
             return reqImage;
