@@ -106,7 +106,7 @@ namespace CommandLine.Utility
             get
             {
                 // Returns null when the parameter was never given.
-                return((string)Parameters[Param]);
+                return(Parameters[Param]);
             }
         }
 
