@@ -94,7 +94,7 @@ namespace _quadatro
                             DontFragement = reply.Options.DontFragment,
                             Status = Enum.GetName(typeof(IPStatus), reply.Status),
                             LocalOutboundInterfaceIpAddress = networkInterface?.ToString(),
-                            LocalOutboundInterfaceSpeedBytes = outboundInterface != null ? (long)outboundInterface.Speed / 8 : 0,
+                            LocalOutboundInterfaceSpeedBytes = outboundInterface != null ? outboundInterface.Speed / 8 : 0,
                             LocalOutboundInterfaceBytesSent = outboundInterface != null ? outboundInterface.GetIPStatistics().BytesSent : 0,
                             LocalOutboundInterfaceBytesReceived = outboundInterface != null ? outboundInterface.GetIPStatistics().BytesReceived : 0,
                             DateTime = System.DateTime.UtcNow
