@@ -794,13 +794,13 @@ namespace _quadatro
                             quadatroOptions.RequestedPacketsToSend = 2;
                         }
                         // Every hop is pinged by the hostname the trace reported for it.
-                        quadatroPing pingTest1 = new quadatroPing(log)
+                        quadatroPing hopPing = new quadatroPing(log)
                         {
                             TargetHost = traceRouteReplyInfo.Hostname,
                             Count = quadatroOptions.RequestedPacketsToSend,
                             BufferSize = quadatroOptions.RequestedPacketSizeBytes,
                         };
-                        hopBasedPingStatistics.PingReplyInfos = pingTest1.Send(log).ToList();
+                        hopBasedPingStatistics.PingReplyInfos = hopPing.Send(log).ToList();
 
                         // Ping to self by using local device
                         PingStatistics localDeviceBasedPingStatistics = new PingStatistics();
@@ -808,12 +808,12 @@ namespace _quadatro
                         // four times at the default buffer size. The average of those replies
                         // becomes the hop's Latency_ms. This needs at least one hop reply, because
                         // Last throws on an empty list.
-                        quadatroPing pingTest2 = new quadatroPing(log)
+                        quadatroPing localDevicePing = new quadatroPing(log)
                         {
                             TargetHost = hopBasedPingStatistics.PingReplyInfos.Last().LocalOutboundInterfaceIpAddress,
                             Count = 4,
                         };
-                        localDeviceBasedPingStatistics.PingReplyInfos = pingTest2.Send(log).ToList();
+                        localDeviceBasedPingStatistics.PingReplyInfos = localDevicePing.Send(log).ToList();
 
                         hopBasedPingStatistics.PacketSizeBytes = quadatroOptions.RequestedPacketSizeBytes;
                         // "Sent" is the number of replies returned, not the number requested.
