@@ -84,10 +84,10 @@ namespace Gardetec.Diag.Products
             // One index is shared by all sections of a policy, so its general, advanced and target
             // entries line up. The first policy writes DominoDeskPolicyGen0, DomDeskPolicyAdv0 and
             // DomDeskPolicytarget0.
-            int somevalue = 0;
+            int policyIndex = 0;
             foreach (System.Data.DataRow dr in dt.Rows)
             {
-                string keyValueName = "DominoDeskPolicyGen" + somevalue;
+                string keyValueName = "DominoDeskPolicyGen" + policyIndex;
                 new SdKeyValue("EV", keyValueName, "Name_LT", dr[3].ToString(), SdKeyValueTbl.Status.Collected).Write(SvrVDB);
                 new SdKeyValue("EV", keyValueName, "Description_LT", dr[4].ToString(), SdKeyValueTbl.Status.Collected).Write(SvrVDB);
                 new SdKeyValue("EV", keyValueName, "LastModified_LT", dr[6].ToString(), SdKeyValueTbl.Status.Collected).Write(SvrVDB);
@@ -95,10 +95,10 @@ namespace Gardetec.Diag.Products
 
                 // Advanced settings are written before targets. An exception here is not caught in
                 // this class and ends the whole run through Run's catch.
-                GetAdvanceSettings(somevalue, PolicyID);
-                GetTargetsTab(somevalue, PolicyID);
+                GetAdvanceSettings(policyIndex, PolicyID);
+                GetTargetsTab(policyIndex, PolicyID);
 
-                somevalue++;
+                policyIndex++;
             }
            
             return true;
@@ -384,13 +384,13 @@ namespace Gardetec.Diag.Products
 
             // The index links DomMbxPolicyGen, DomMbxPolicyAdv and DomMbxPolicytarget entries for
             // one policy. The first policy uses 0.
-            int somevalue = 0;
+            int policyIndex = 0;
             if (dt == null || dt.Rows.Count <= 0)
                 return false;
 
             foreach (DataRow dr in dt.Rows)
             {
-                string keyValueName = "DomMbxPolicyGen" + somevalue;
+                string keyValueName = "DomMbxPolicyGen" + policyIndex;
                 new SdKeyValue("EV", keyValueName, "Name_LT", dr[3].ToString(), SdKeyValueTbl.Status.Collected).Write(SvrVDB);
                 new SdKeyValue("EV", keyValueName, "Description_LT", dr[4].ToString(), SdKeyValueTbl.Status.Collected).Write(SvrVDB);
                 new SdKeyValue("EV", keyValueName, "LastModified_LT", dr[6].ToString(), SdKeyValueTbl.Status.Collected).Write(SvrVDB);
@@ -398,10 +398,10 @@ namespace Gardetec.Diag.Products
 
                 // An exception from the advanced settings is not caught there and ends the run
                 // through Run's catch as Cancelled.
-                GetAdvanceSettings(somevalue,PolicyID);
-                GetTargetsTab(somevalue, PolicyID);
+                GetAdvanceSettings(policyIndex,PolicyID);
+                GetTargetsTab(policyIndex, PolicyID);
 
-                somevalue++;
+                policyIndex++;
             }
             return true;
         }
