@@ -75,10 +75,10 @@ namespace SendEMail
                     msg.From = new MailAddress(txtFromAddress,txtFromAddress,Encoding.UTF8);
                     // Recipients are separated by ';'. An empty entry, such as the one produced by
                     // a trailing ';', is skipped.
-                    string[] teststring = txtToAddress.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string testname in teststring)
+                    string[] toAddresses = txtToAddress.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                    foreach (string toAddress in toAddresses)
                     {
-                        msg.To.Add(new MailAddress(testname));
+                        msg.To.Add(new MailAddress(toAddress));
                     }
 
                     // The body arrives as Base64 of UTF-8 bytes. Invalid Base64 throws
@@ -164,9 +164,9 @@ namespace SendEMail
             }
             catch (System.Net.Mail.SmtpFailedRecipientException rx)
             {
-                SmtpStatusCode testCode11 = rx.StatusCode;
+                SmtpStatusCode statusCode = rx.StatusCode;
                 SW = new StreamWriter(@"C:\Program Files\Gardetec\SendEmail1.txt");
-                SW.WriteLine("catch (SmtpFailedRecipientException rx):   " + testCode11.ToString());
+                SW.WriteLine("catch (SmtpFailedRecipientException rx):   " + statusCode.ToString());
                 SW.WriteLine("\n\ncatch (Exception ex):sx.ToString()  " + rx.ToString());
                 SW.WriteLine("\n\ncatch (Exception ex):sx.StackTrace   " + rx.StackTrace);
                 SW.Close();
@@ -174,9 +174,9 @@ namespace SendEMail
             }
             catch (System.Net.Mail.SmtpException sx)
             {
-                SmtpStatusCode testCode2 = sx.StatusCode;
+                SmtpStatusCode statusCode = sx.StatusCode;
                 SW = new StreamWriter(@"C:\Program Files\Gardetec\SendEmail2.txt");
-                SW.WriteLine("catch (SmtpException sx):  " + testCode2.ToString());
+                SW.WriteLine("catch (SmtpException sx):  " + statusCode.ToString());
                 SW.WriteLine("\n\ncatch (Exception ex):sx.ToString()  " + sx.ToString());
                 SW.WriteLine("\n\ncatch (Exception ex):sx.StackTrace   " + sx.StackTrace);
                 SW.Close();
