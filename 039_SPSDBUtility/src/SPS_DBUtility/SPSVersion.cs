@@ -18,7 +18,7 @@ namespace SPS_DBUtility
     {
         public static SharePointVersion GetSharePointVersion(SqlConnection sqlConnection)
         {
-            SqlDataAdapter cmd1 = new SqlDataAdapter();
+            SqlDataAdapter adapter = new SqlDataAdapter();
 
             // A Globals table means 2003 or 2007: an empty Globals means 2007, any rows mean 2003.
             // Only without Globals is the Versions table used.
@@ -56,11 +56,11 @@ namespace SPS_DBUtility
             SqlCommand command = new SqlCommand(statement.ToString(), sqlConnection);
 
             command.CommandType = CommandType.Text;
-            cmd1.SelectCommand = command;
+            adapter.SelectCommand = command;
             DataSet _ds = new DataSet();
             try
             {
-                cmd1.Fill(_ds);
+                adapter.Fill(_ds);
                 // If neither table exists, the batch returns no result set and Tables[0] throws.
                 // The catch below turns that into Unknown.
                 if (_ds.Tables[0].Rows.Count > 0)
