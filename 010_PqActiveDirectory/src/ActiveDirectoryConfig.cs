@@ -89,8 +89,8 @@ namespace PqActiveDirectory
 				// size limit are still returned.
 				mySearcher.PageSize = 1050;
 
-				string mat = CreateFilter(spn, false, operatingSystem, false, operatingSystemVersion, false, name, false);
-				mySearcher.Filter = mat;
+				string filter = CreateFilter(spn, false, operatingSystem, false, operatingSystemVersion, false, name, false);
+				mySearcher.Filter = filter;
 				mySearcher.PropertiesToLoad.Add("servicePrincipalName");
 				mySearcher.PropertiesToLoad.Add("name");
 
@@ -110,8 +110,8 @@ namespace PqActiveDirectory
 					notMatchSearcher.PageSize = 1050;
 					// Negates the spn, operating system and version clauses but keeps the name
 					// clause as a positive match.
-					mat = CreateFilter(spn, true, operatingSystem, true, operatingSystemVersion, true, name, false);
-					notMatchSearcher.Filter = mat;
+					filter = CreateFilter(spn, true, operatingSystem, true, operatingSystemVersion, true, name, false);
+					notMatchSearcher.Filter = filter;
 					SearchResultCollection notMatchresults = notMatchSearcher.FindAll();
 
 					foreach (SearchResult r in notMatchresults)
