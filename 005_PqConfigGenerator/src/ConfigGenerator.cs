@@ -46,8 +46,7 @@ namespace PqConfigGenerator
 
         while( reader.Read() )
         {
-          XmlNodeType nType = reader.NodeType;
-          switch( nType )
+          switch( reader.NodeType )
           { 
             // XML elements exlcude root element, the rest are variables
             case XmlNodeType.Element:
