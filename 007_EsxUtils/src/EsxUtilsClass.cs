@@ -182,8 +182,8 @@ namespace EsxUtils
                 }
                 else
                 { //IPv6
-                    string strTmp = Dns.GetHostEntry(ipAddress[0].ToString()).HostName;
-                    hostMor = svcConn._Service.FindByDnsName(svcConn._Sic.searchIndex, null, strTmp, false);
+                    string dnsName = Dns.GetHostEntry(ipAddress[0].ToString()).HostName;
+                    hostMor = svcConn._Service.FindByDnsName(svcConn._Sic.searchIndex, null, dnsName, false);
 
                 }
 
