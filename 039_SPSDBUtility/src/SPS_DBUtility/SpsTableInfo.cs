@@ -91,8 +91,8 @@ namespace SPS_DBUtility
             Console.WriteLine("                        SpsTableInfo::GetTableColInfo(\"{0}\")",
                 tableName);
 
-            SqlDataAdapter cmd2 = new SqlDataAdapter();
-            cmd2.TableMappings.Add("Table", "sysobjects");
+            SqlDataAdapter adapter = new SqlDataAdapter();
+            adapter.TableMappings.Add("Table", "sysobjects");
 
             string statement = Get_TableCollInfo_SqlStatement();
 
@@ -100,10 +100,10 @@ namespace SPS_DBUtility
             command.CommandType = CommandType.Text;
             command.Parameters.AddWithValue("@TableName", tableName ?? string.Empty);
 
-            cmd2.SelectCommand = command;
+            adapter.SelectCommand = command;
 
             DataSet _ds = new DataSet();
-            cmd2.Fill(_ds);
+            adapter.Fill(_ds);
 
             spsTableList = new ArrayList();
 
@@ -144,8 +144,8 @@ namespace SPS_DBUtility
             Console.WriteLine("                        SpsTableInfo::GetTableKeyInfo(\"{0}\")",
                 tableName);
 
-            SqlDataAdapter cmd = new SqlDataAdapter();
-            cmd.TableMappings.Add("Table", "sysobjects");
+            SqlDataAdapter adapter = new SqlDataAdapter();
+            adapter.TableMappings.Add("Table", "sysobjects");
 
             string statement = Get_TableKeyInfo_SqlStatement();
 
@@ -153,10 +153,10 @@ namespace SPS_DBUtility
             command.CommandType = CommandType.Text;
             command.Parameters.AddWithValue("@TableName", tableName ?? string.Empty);
 
-            cmd.SelectCommand = command;
+            adapter.SelectCommand = command;
 
             DataSet _ds = new DataSet();
-            cmd.Fill(_ds);
+            adapter.Fill(_ds);
 
             DataTable _dt = _ds.Tables[0];
 
@@ -203,8 +203,8 @@ namespace SPS_DBUtility
             Console.WriteLine("                        SpsTableInfo::GetTableIndexInfo(\"{0}\")",
                 tableName);
 
-            SqlDataAdapter cmd = new SqlDataAdapter();
-            cmd.TableMappings.Add("Table", "sysobjects");
+            SqlDataAdapter adapter = new SqlDataAdapter();
+            adapter.TableMappings.Add("Table", "sysobjects");
 
             string statement = Get_TableIndexInfo_SqlStatement();
 
@@ -212,10 +212,10 @@ namespace SPS_DBUtility
             command.CommandType = CommandType.Text;
             command.Parameters.AddWithValue("@TableName", tableName ?? string.Empty);
 
-            cmd.SelectCommand = command;
+            adapter.SelectCommand = command;
 
             DataSet _ds = new DataSet();
-            cmd.Fill(_ds);
+            adapter.Fill(_ds);
 
             spsIndexTableList = new ArrayList();
 
