@@ -55,12 +55,12 @@ namespace HostService
 
         protected override void OnStart(string[] args)
         {
-            string portFileName = "";
+            string port = "";
             // The file's trimmed text goes into the URL. A missing file throws here, and the
             // service fails to start.
-            portFileName = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Gardetec", "GARDETEC SYSTEM RECOVERY", "port.txt")).Trim();
+            port = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Gardetec", "GARDETEC SYSTEM RECOVERY", "port.txt")).Trim();
 
-            var config = new MyHttpsSelfHostConfiguration("https://localhost:" + portFileName + "/");
+            var config = new MyHttpsSelfHostConfiguration("https://localhost:" + port + "/");
             config.MessageHandlers.Add(new HstsHandler());
             // The self-host keeps this many receives pending. Under Mono each pending receive
             // blocks a thread-pool thread, so the default (100 per processor) starves the pool and
