@@ -21,8 +21,8 @@ namespace PublishSubscribeService
 		[STAThread]
 		private static void Main()
 		{
-			ServiceHost serviceHost1 = null;
-			ServiceHost serviceHost2 = null;
+			ServiceHost publishServiceHost = null;
+			ServiceHost subscriptionServiceHost = null;
 			ServiceHost computerServiceHost = null;
 			try
 			{
@@ -36,10 +36,10 @@ namespace PublishSubscribeService
 				TextLogger.Log.LogInfo("----------------------------------------------------\n\r");
 				TextLogger.Log.LogInfo("----PublishSubscribeService.exe Started----\r");
 				debugTraceSwitch.Level = traceLevel;
-				serviceHost1 = new ServiceHost(typeof(ConnectionPublishService));
-				serviceHost1.Open();
-				serviceHost2 = new ServiceHost(typeof(ConnectionSubscriptionService));
-				serviceHost2.Open();
+				publishServiceHost = new ServiceHost(typeof(ConnectionPublishService));
+				publishServiceHost.Open();
+				subscriptionServiceHost = new ServiceHost(typeof(ConnectionSubscriptionService));
+				subscriptionServiceHost.Open();
 				computerServiceHost = new ServiceHost(typeof(ComputerService));
 				computerServiceHost.Open();
 				// Runs a message loop with no form, keeping the process and the three open hosts
@@ -53,13 +53,13 @@ namespace PublishSubscribeService
 			{
 				// Only hosts that were created are closed, since startup can fail part way
 				// through.
-				if (serviceHost1 != null)
+				if (publishServiceHost != null)
 				{
-					serviceHost1.Close();
+					publishServiceHost.Close();
 				}
-				if (serviceHost2 != null)
+				if (subscriptionServiceHost != null)
 				{
-					serviceHost2.Close();
+					subscriptionServiceHost.Close();
 				}
 				if (computerServiceHost != null)
 				{
