@@ -111,9 +111,9 @@ namespace VPro.GaldaLia
 		/// <summary>
 		/// Sets whether the file and folder backup items are shown in the history list
 		/// </summary>
-		public void ShowFFBItemList( bool bVar )
+		public void ShowFFBItemList( bool bShow )
 		{
-			m_bShowFFBHistoryList = bVar;
+			m_bShowFFBHistoryList = bShow;
 		}
 
 
