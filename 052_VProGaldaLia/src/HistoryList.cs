@@ -618,12 +618,12 @@ namespace VPro.GaldaLia
 				{
 					if(rpi != null)
 					{
-						DlgRecoveryPointProperties dlg_activity_logs = null;
-						dlg_activity_logs = new DlgRecoveryPointProperties(m_Connection.Protector, rpi);
+						DlgRecoveryPointProperties dlgPointProperties = null;
+						dlgPointProperties = new DlgRecoveryPointProperties(m_Connection.Protector, rpi);
 
-						dlg_activity_logs.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-						dlg_activity_logs.ShowInTaskbar = false;
-						dlg_activity_logs.ShowDialog(m_Form);
+						dlgPointProperties.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+						dlgPointProperties.ShowInTaskbar = false;
+						dlgPointProperties.ShowDialog(m_Form);
 					
 					}
 				}
