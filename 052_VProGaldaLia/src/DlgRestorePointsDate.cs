@@ -268,8 +268,8 @@ namespace VPro.GaldaLia
 
         private void m_ProgramHelpMenuItem_Click(object sender, EventArgs e)
         {
-            DlgUserAssistance dlgSpeedTips = new DlgUserAssistance();
-            dlgSpeedTips.ShowDialog(this);
+            DlgUserAssistance dlgUserAssistance = new DlgUserAssistance();
+            dlgUserAssistance.ShowDialog(this);
         }
 
         #region Functions
