@@ -287,10 +287,10 @@ namespace VPro.GaldaLia
                         break;
 
                     case FormType.RestoreFilesDlg:
-                        DlgFileFolder frmRestoreComputer2 = new DlgFileFolder(m_Connection);
-                        frmRestoreComputer2.StartPosition = FormStartPosition.CenterScreen;
-                        frmRestoreComputer2.ShowInTaskbar = true;
-                        frmRestoreComputer2.ShowDialog();
+                        DlgFileFolder frmRestoreFiles = new DlgFileFolder(m_Connection);
+                        frmRestoreFiles.StartPosition = FormStartPosition.CenterScreen;
+                        frmRestoreFiles.ShowInTaskbar = true;
+                        frmRestoreFiles.ShowDialog();
                         break;
 
 
