@@ -361,7 +361,7 @@ namespace VPro.GaldaLia
                                         // This tick value is the sentinel for "never backed up"
                                         // used throughout this class, in LastRun, Status and
                                         // LastBackup as well.
-                                        if (backupTime != new DateTime(599264352000000000L))
+                                        if (backupTime != new DateTime(ConvertOtherJobItem.TICKS_EQUIVALENT_TO_DATE_0))
 										{
 											if ((nIProtection & BASE_INCREMENTAL_JOB) == 0 && (nIProtection & FULL_JOB) == 0)
                                             {
@@ -425,7 +425,7 @@ namespace VPro.GaldaLia
 				try
 				{
                     DateTime dtLastBackup = LastRun;
-                    DateTime dtDefault = new DateTime(599264352000000000L);
+                    DateTime dtDefault = new DateTime(ConvertOtherJobItem.TICKS_EQUIVALENT_TO_DATE_0);
                     // A backup destination that has never been backed up itself shows the size of
                     // its stored backups and its free space instead. This requires blItem to have
                     // been set, otherwise m_bli is null and the catch reports an error.
@@ -526,7 +526,7 @@ namespace VPro.GaldaLia
 				try
 				{
                     DateTime dtLastBackup = LastRun;
-                    DateTime dtDefault = new DateTime(599264352000000000L);
+                    DateTime dtDefault = new DateTime(ConvertOtherJobItem.TICKS_EQUIVALENT_TO_DATE_0);
                     if (dtLastBackup != dtDefault)
 					{
 						DateTimeString dtsLastBackup = new DateTimeString(dtLastBackup.ToLocalTime());
@@ -552,7 +552,7 @@ namespace VPro.GaldaLia
         {
             get
             {
-                DateTime dtLastRun = new DateTime(599264352000000000L);
+                DateTime dtLastRun = new DateTime(ConvertOtherJobItem.TICKS_EQUIVALENT_TO_DATE_0);
                 try
                 {
                     VProObj.Image imgLastImage = m_Volume.LastImage;
@@ -570,7 +570,7 @@ namespace VPro.GaldaLia
                                 if (imgjob2.Type == eIMAGE_TYPE.IT_FILE_FOLDER_BACKUP || imgjob2.Type == eIMAGE_TYPE.IT_FILE_FOLDER_BACKUP_V3)
                                 {
                                     DateTime backupTime = imgjob2.LastBackup;
-                                    DateTime epoch = new DateTime(599264352000000000L);
+                                    DateTime epoch = new DateTime(ConvertOtherJobItem.TICKS_EQUIVALENT_TO_DATE_0);
                                     if (backupTime != epoch)
                                     {
                                         backupTime = backupTime.ToLocalTime();
