@@ -393,8 +393,8 @@ namespace VPro.GaldaLia
 					else
 					{
 						//Image is more than 30 days old
-                        DateTime dt168 = new DateTime(DateTime.Now.Ticks - TICKSTODAY * 30);
-						if (lastImage != null && lastImage.Timestamp < dt168)
+                        DateTime dtThirtyDaysAgo = new DateTime(DateTime.Now.Ticks - TICKSTODAY * 30);
+						if (lastImage != null && lastImage.Timestamp < dtThirtyDaysAgo)
 						{
 							nReturn += BACKUP_TOO_OLD;
 						}
