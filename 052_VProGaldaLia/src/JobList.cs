@@ -1587,11 +1587,11 @@ namespace VPro.GaldaLia
                 {
                     // Conversion removal asks a Yes/No question with no detail dialog, unlike
                     // image job removal.
-                    DialogResult default2 = AlertDialog.Show(parentForm,
+                    DialogResult dialogResult = AlertDialog.Show(parentForm,
                        StringTable.GetString("UIM_QUES_REMOVE_SELECTED_CONVERTJOBS"),
                        StringTable.GetString("TITLE_REMOVE_CONVERSION"), System.Windows.Forms.MessageBoxButtons.YesNo,
                        System.Windows.Forms.MessageBoxIcon.Question);
-                    if (default2 == DialogResult.Yes)
+                    if (dialogResult == DialogResult.Yes)
                     {
                         parentForm.Cursor = Cursors.WaitCursor;
                         parentForm.Refresh();
