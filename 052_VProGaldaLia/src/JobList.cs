@@ -58,7 +58,7 @@ namespace VPro.GaldaLia
             try
             {
                 // Collections for storing job Ids of jobs that are currently select (highlighted)
-                ArrayList selectedImageJobIds = new ArrayList();
+                ArrayList previousSelection = new ArrayList();
 
                 // Record each job that is currently selected
                 if (m_JobsListView.SelectedItems.Count != 0)
@@ -67,7 +67,7 @@ namespace VPro.GaldaLia
                     // cast throws otherwise, and the outer catch reports it as a read error.
                     foreach (BackupNowItem item1 in m_JobsListView.SelectedItems)
                     {
-                        selectedImageJobIds.Add(item1);
+                        previousSelection.Add(item1);
                     }
                 }
 
@@ -118,7 +118,7 @@ namespace VPro.GaldaLia
                         // item that is not in a ListView does not select anything in the view.
                         m_JobsListView.Items.Add(item);
                         // check if this job was selected, and mark it as selected if it was
-                        foreach (BackupNowItem sourceBni in selectedImageJobIds)
+                        foreach (BackupNowItem sourceBni in previousSelection)
                         {
                             if (ij.ID == sourceBni.ImageJob.ID)
                             {
@@ -214,7 +214,7 @@ namespace VPro.GaldaLia
             try
             {
                 // Collections for storing job Ids of jobs that are currently select (highlighted)
-                ArrayList selectedImageJobIds = new ArrayList();
+                ArrayList previousSelection = new ArrayList();
 
                 // Record each job that is currently selected
                 if (m_JobsListView.SelectedItems.Count != 0)
@@ -223,7 +223,7 @@ namespace VPro.GaldaLia
                     // in the cast.
                     foreach (ConvertNowItem item1 in m_JobsListView.SelectedItems)
                     {
-                        selectedImageJobIds.Add(item1);
+                        previousSelection.Add(item1);
                     }
                 }
 
@@ -255,7 +255,7 @@ namespace VPro.GaldaLia
 
                         m_JobsListView.Items.Add(item);
                         // check if this job was selected, and mark it as selected if it was
-                        foreach (ConvertNowItem sourceBni in selectedImageJobIds)
+                        foreach (ConvertNowItem sourceBni in previousSelection)
                         {
                             if (convertJob.ID == sourceBni.ConvertJob.ID)
                             {
