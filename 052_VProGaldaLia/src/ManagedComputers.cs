@@ -192,13 +192,13 @@ namespace VPro.GaldaLia
 		}
 
 		public void RemoveComputer(string sComputerName) {
-			ComputerGroup[] hosts = ComputerGroups;
-			if (hosts == null || hosts.Length == 0) {
+			ComputerGroup[] groups = ComputerGroups;
+			if (groups == null || groups.Length == 0) {
 				return;
 			}
 
 			// remove the computer name from the group
-			hosts[0].RemoveComputer(sComputerName);
+			groups[0].RemoveComputer(sComputerName);
 		}
 
 		public void SetSelectedComputer(Computer selCpu) 
