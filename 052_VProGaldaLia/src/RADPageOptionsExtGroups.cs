@@ -721,7 +721,7 @@ namespace VPro.GaldaLia
             {
                 // Names are compared without regard to case, and the item being edited is skipped.
                 // "Docs" clashes with "DOCS", but an item never clashes with itself.
-                if (sLabel.ToUpper() == (string) lv.Text.ToUpper() && lviItem.Index != lv.Index)
+                if (sLabel.ToUpper() == lv.Text.ToUpper() && lviItem.Index != lv.Index)
                 {
                     // Its the same, let the user try again
                     AlertDialog.Show(this, StringTable.GetString("ERR_FILE_TYPE_EXISTS"), this.ParentForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -860,7 +860,7 @@ namespace VPro.GaldaLia
             {
                 // Duplicates are compared without regard to case, and the item being edited is
                 // skipped. "*.TXT" clashes with "*.txt".
-                if (sName.ToUpper() == (string) lv.Text.ToUpper() && lviItem.Index != lv.Index)
+                if (sName.ToUpper() == lv.Text.ToUpper() && lviItem.Index != lv.Index)
                 {
                     AlertDialog.Show(this, StringTable.GetString("ERR_UNIQUE_EXTENSION"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
