@@ -659,7 +659,7 @@ namespace VPro.GaldaLia
 					{
 						// a lettered drive, get the drive type
 						sRootPathName = sRootPathName.Substring(0, 2) + @"\";
-						if ((DriveType)DriveType.Network == GetDriveType(conn, sRootPathName))
+						if (DriveType.Network == GetDriveType(conn, sRootPathName))
 						{
 							bIsOnNetwork = true;
 						}
