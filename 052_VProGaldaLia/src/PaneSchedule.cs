@@ -143,7 +143,7 @@ namespace VPro.GaldaLia
 
             // Only the values 0, 1, 2, -1 and 5 are handled. For any other value the icon and text
             // stay as they were, and only the note visibility is reset.
-            if (conn.OverallComputerStatus == 0)
+            if (conn.OverallComputerStatus == VProConsts.STATUS_PROTECTED)
             {
                 m_pnlStatusImage.SetStatus(PanelHomeStatus.STATUS_PROTECTED);
                 clientPanel.StatusColor = VProConsts.COLOR_PROTECTED;
@@ -157,27 +157,27 @@ namespace VPro.GaldaLia
                     bShowCustomizeStatusSuggestionNote = true;
                 }
             }
-            else if (conn.OverallComputerStatus == 1)
+            else if (conn.OverallComputerStatus == VProConsts.STATUS_PARTIALLY_PROTECTED)
             {
                 m_pnlStatusImage.SetStatus(PanelHomeStatus.STATUS_PARTIALLY_PROTECTED);
                 clientPanel.StatusColor = VProConsts.COLOR_PARTIALLY_PROTECTED;
                 m_action = VProUtils.DisplayStatusProblem(conn, m_lblStatusText, conn.ComputerPolicy, conn.ProblemVolume);
                 bShowCustomizeStatusSuggestionNote = true;
             }
-            else if (conn.OverallComputerStatus == 2)
+            else if (conn.OverallComputerStatus == VProConsts.STATUS_NOT_PROTECTED)
             {
                 m_pnlStatusImage.SetStatus(PanelHomeStatus.STATUS_NOT_PROTECTED);
                 clientPanel.StatusColor = VProConsts.COLOR_NOT_PROTECTED;
                 m_action = VProUtils.DisplayStatusProblem(conn, m_lblStatusText, conn.ComputerPolicy, conn.ProblemVolume);
                 bShowCustomizeStatusSuggestionNote = true;
             }
-            else if (conn.OverallComputerStatus == -1)
+            else if (conn.OverallComputerStatus == VProConsts.STATUS_UNKNOWN)
             {
                 m_pnlStatusImage.SetStatus(PanelHomeStatus.STATUS_UNKNOWN);
                 clientPanel.StatusColor = VProConsts.COLOR_NEUTRAL;
                 VProUtils.FillLinkLabel(m_lblStatusText, "{0}", Resources.StringTable.GetString("HOME_PAGE_STATUS_UNKNOWN"));
             }
-            else if (conn.OverallComputerStatus == 5)
+            else if (conn.OverallComputerStatus == VProConsts.STATUS_IGNORED)
             {
                 m_pnlStatusImage.SetStatus(PanelHomeStatus.STATUS_IGNORED);
                 clientPanel.StatusColor = VProConsts.COLOR_NEUTRAL;
