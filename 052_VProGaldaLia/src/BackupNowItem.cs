@@ -17,42 +17,42 @@ namespace VPro.GaldaLia
         /// <summary>
         /// Constant used by GetSubItemAt to identify the name column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_NAME = (int)0;
+        public const int BACKUP_NOW_COLUMN_NAME = 0;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the volumes column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_VOLUMES = (int)1;
+        public const int BACKUP_NOW_COLUMN_VOLUMES = 1;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the location column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_LOCATION = (int)2;
+        public const int BACKUP_NOW_COLUMN_LOCATION = 2;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the last run column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_LAST_RUN = (int)3;
+        public const int BACKUP_NOW_COLUMN_LAST_RUN = 3;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the next run column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_NEXT_RUN = (int)4;
+        public const int BACKUP_NOW_COLUMN_NEXT_RUN = 4;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the offsite location column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_OFFSITE = (int)5;
+        public const int BACKUP_NOW_COLUMN_OFFSITE = 5;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the last backup column of a Missed backup item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_LASTBACKUP = (int)2;
+        public const int BACKUP_NOW_COLUMN_LASTBACKUP = 2;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the next scheduled backup column of a Missed backup item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP = (int)3;
+        public const int BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP = 3;
 
         /// <summary>
         /// Leaves the job state to the base class defaults.
@@ -77,12 +77,12 @@ namespace VPro.GaldaLia
                 // Subitems are cleared and then inserted in ascending index order. Each Insert
                 // needs every lower index to exist already, so the order of these lines matters.
                 this.SubItems.Clear();
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NAME, new ListViewItem.ListViewSubItem(this, this.Name));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_VOLUMES, new ListViewItem.ListViewSubItem(this, this.Contents));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LOCATION, new ListViewItem.ListViewSubItem(this, this.DisplayLocation));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LAST_RUN, new ListViewItem.ListViewSubItem(this, this.LastRun));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NEXT_RUN, new ListViewItem.ListViewSubItem(this, this.NextRun));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_OFFSITE, new ListViewItem.ListViewSubItem(this, this.OffsiteStatus));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_NAME, new ListViewItem.ListViewSubItem(this, this.Name));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_VOLUMES, new ListViewItem.ListViewSubItem(this, this.Contents));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_LOCATION, new ListViewItem.ListViewSubItem(this, this.DisplayLocation));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_LAST_RUN, new ListViewItem.ListViewSubItem(this, this.LastRun));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_NEXT_RUN, new ListViewItem.ListViewSubItem(this, this.NextRun));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_OFFSITE, new ListViewItem.ListViewSubItem(this, this.OffsiteStatus));
                 this.ToolTipText = GetItemToolTipText();
 
                 this.ShowIcons();
@@ -92,7 +92,7 @@ namespace VPro.GaldaLia
                 Result result = new Result("ERR_CANNOT_RETRIEVE_PROTECTION_SETTINGS");
                 // The error box is owned by the list view's handle, so the item must already be in
                 // a ListView when this runs.
-                VProUtils.ShowErrorMessage((IntPtr)this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
         }
 
@@ -105,12 +105,12 @@ namespace VPro.GaldaLia
             try
             {
                 this.SubItems.Clear();
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NAME, new ListViewItem.ListViewSubItem(this, this.Name));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_VOLUMES, new ListViewItem.ListViewSubItem(this, this.Contents));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_NAME, new ListViewItem.ListViewSubItem(this, this.Name));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_VOLUMES, new ListViewItem.ListViewSubItem(this, this.Contents));
                 // This index equals BACKUP_NOW_COLUMN_LOCATION; in this layout it holds the last
                 // backup.
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LASTBACKUP, new ListViewItem.ListViewSubItem(this, this.LastBackup));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP, new ListViewItem.ListViewSubItem(this, this.NextRun));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_LASTBACKUP, new ListViewItem.ListViewSubItem(this, this.LastBackup));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP, new ListViewItem.ListViewSubItem(this, this.NextRun));
                 this.ToolTipText = GetItemToolTipText();
 
                 this.ShowIcons();
@@ -118,7 +118,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 Result result = new Result("ERR_CANNOT_RETRIEVE_PROTECTION_SETTINGS");
-                VProUtils.ShowErrorMessage((IntPtr)this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
+                VProUtils.ShowErrorMessage(this.ListView.Handle, Resources.StringTable.GetString("TITLE_ERROR"), result, e.Message, VProUtils.MessageFlags.Error);
             }
         }
 
