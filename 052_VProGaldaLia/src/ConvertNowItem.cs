@@ -15,42 +15,42 @@ namespace VPro.GaldaLia
 		/// <summary>
         /// Constant used by GetSubItemAt to identify the name column of a Backup Now item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_NAME = (int)0;
+		public const int BACKUP_NOW_COLUMN_NAME = 0;
 
 		/// <summary>
 		/// Constant used by GetSubItemAt to identify the volumes column of a Backup Now item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_VOLUMES = (int)1;
+		public const int BACKUP_NOW_COLUMN_VOLUMES = 1;
 
 		/// <summary>
 		/// Constant used by GetSubItemAt to identify the location column of a Backup Now item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_LOCATION = (int)2;
+		public const int BACKUP_NOW_COLUMN_LOCATION = 2;
 
 		/// <summary>
 		/// Constant used by GetSubItemAt to identify the last run column of a Backup Now item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_LAST_RUN = (int)3;
+		public const int BACKUP_NOW_COLUMN_LAST_RUN = 3;
 
 		/// <summary>
 		/// Constant used by GetSubItemAt to identify the next run column of a Backup Now item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_NEXT_RUN = (int)4;
+		public const int BACKUP_NOW_COLUMN_NEXT_RUN = 4;
 
         /// <summary>
         /// Constant used by GetSubItemAt to identify the offsite location column of a Backup Now item.
         /// </summary>
-        public const int BACKUP_NOW_COLUMN_OFFSITE = (int)5;
+        public const int BACKUP_NOW_COLUMN_OFFSITE = 5;
 
 		/// <summary>
 		/// Constant used by GetSubItemAt to identify the last backup column of a Missed backup item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_LASTBACKUP = (int)2;
+		public const int BACKUP_NOW_COLUMN_LASTBACKUP = 2;
 
 		/// <summary>
 		/// Constant used by GetSubItemAt to identify the next scheduled backup column of a Missed backup item.
 		/// </summary>
-		public const int BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP = (int)3;
+		public const int BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP = 3;
 
 		/// <summary>
 		/// Constructor for ConvertNowItem.
@@ -70,23 +70,23 @@ namespace VPro.GaldaLia
             try
             {                
                 this.SubItems.Clear();
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NAME, new ListViewItem.ListViewSubItem(this, this.Name));
-				this.SubItems.Insert((int)BACKUP_NOW_COLUMN_VOLUMES, new ListViewItem.ListViewSubItem(this, this.Contents));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_NAME, new ListViewItem.ListViewSubItem(this, this.Name));
+				this.SubItems.Insert(BACKUP_NOW_COLUMN_VOLUMES, new ListViewItem.ListViewSubItem(this, this.Contents));
 				
                 // With no destination an empty subitem is still inserted. This keeps the last run
                 // and next run columns at indices 3 and 4.
                 if( m_P2vJob.DestinationLocation != null )
 				{
-					this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LOCATION, new ListViewItem.ListViewSubItem(this, this.DisplayLocation));
+					this.SubItems.Insert(BACKUP_NOW_COLUMN_LOCATION, new ListViewItem.ListViewSubItem(this, this.DisplayLocation));
                 }
 				else
 				{
-					this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LOCATION, new ListViewItem.ListViewSubItem(this, string.Empty));
+					this.SubItems.Insert(BACKUP_NOW_COLUMN_LOCATION, new ListViewItem.ListViewSubItem(this, string.Empty));
 				}
 
 				// This layout has no offsite column, so it stops at index 4.
-				this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LAST_RUN, new ListViewItem.ListViewSubItem(this, this.LastRun));
-                this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NEXT_RUN, new ListViewItem.ListViewSubItem(this, this.NextRun));
+				this.SubItems.Insert(BACKUP_NOW_COLUMN_LAST_RUN, new ListViewItem.ListViewSubItem(this, this.LastRun));
+                this.SubItems.Insert(BACKUP_NOW_COLUMN_NEXT_RUN, new ListViewItem.ListViewSubItem(this, this.NextRun));
                 this.ToolTipText = GetItemToolTipText();
 
                 this.ShowIcons();
@@ -94,7 +94,7 @@ namespace VPro.GaldaLia
             catch ( Exception e )
             {				
                 VProUtils.ShowErrorMessage( 
-                    (IntPtr)this.ListView.Handle, 
+                    this.ListView.Handle, 
                     Resources.StringTable.GetString("TITLE_ERROR"),
                     new Result("ERR_CANNOT_RETRIEVE_PROTECTION_SETTINGS"),
                     e.Message, 
@@ -113,11 +113,11 @@ namespace VPro.GaldaLia
 				// As in ShowProperties, subitems go in ascending index order because each Insert
 				// needs the lower indices present.
 				this.SubItems.Clear();
-				this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NAME,new ListViewItem.ListViewSubItem(this,this.Name));
-				this.SubItems.Insert((int)BACKUP_NOW_COLUMN_VOLUMES,new ListViewItem.ListViewSubItem(this,this.Contents));
+				this.SubItems.Insert(BACKUP_NOW_COLUMN_NAME,new ListViewItem.ListViewSubItem(this,this.Name));
+				this.SubItems.Insert(BACKUP_NOW_COLUMN_VOLUMES,new ListViewItem.ListViewSubItem(this,this.Contents));
 				// Index 2 holds the last backup in this layout, not the location.
-				this.SubItems.Insert((int)BACKUP_NOW_COLUMN_LASTBACKUP,new ListViewItem.ListViewSubItem(this,this.LastBackup));
-				this.SubItems.Insert((int)BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP,new ListViewItem.ListViewSubItem(this,this.NextRun));
+				this.SubItems.Insert(BACKUP_NOW_COLUMN_LASTBACKUP,new ListViewItem.ListViewSubItem(this,this.LastBackup));
+				this.SubItems.Insert(BACKUP_NOW_COLUMN_NEXTSCHEDULEDBACKUP,new ListViewItem.ListViewSubItem(this,this.NextRun));
 				this.ToolTipText = GetItemToolTipText();
 				
 				this.ShowIcons();
@@ -125,7 +125,7 @@ namespace VPro.GaldaLia
 			catch ( Exception e )
 			{
                 VProUtils.ShowErrorMessage(
-                    (IntPtr)this.ListView.Handle,
+                    this.ListView.Handle,
                     Resources.StringTable.GetString("TITLE_ERROR"),
                     new Result("ERR_CANNOT_RETRIEVE_PROTECTION_SETTINGS"),
                     e.Message,
@@ -169,7 +169,7 @@ namespace VPro.GaldaLia
             catch (Exception e)
             {
                 VProUtils.ShowErrorMessage(
-                    (IntPtr)this.ListView.Handle,
+                    this.ListView.Handle,
                     Resources.StringTable.GetString("TITLE_ERROR"),
                     new Result("ERR_CANNOT_RETRIEVE_PROTECTION_SETTINGS"),
                     e.Message,
