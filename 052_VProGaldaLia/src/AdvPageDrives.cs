@@ -441,7 +441,7 @@ namespace VPro.GaldaLia
 				error = string.Empty;
 				// With an image found, recovery runs straight from that restore point without the
 				// wizard.
-				latestRestorePointItem.Restore(m_Connection, (System.Windows.Forms.Form)this.ParentForm, true, ref title, ref error);
+				latestRestorePointItem.Restore(m_Connection, this.ParentForm, true, ref title, ref error);
 			}
 		}
 
