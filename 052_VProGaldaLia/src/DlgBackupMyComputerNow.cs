@@ -721,7 +721,7 @@ namespace VPro.GaldaLia
         {
             try
             {
-                if (!UIMainUtils.CheckControlAccess(m_Connection, (Form)this))
+                if (!UIMainUtils.CheckControlAccess(m_Connection, this))
                     return;
 
                 // Run with Options handles exactly one job. A multi-selection is ignored without a
