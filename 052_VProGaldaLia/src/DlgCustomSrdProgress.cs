@@ -62,7 +62,7 @@ namespace VPro.GaldaLia
             m_lblProgressData.Text = "";
 
             m_btnCancel.Text = Resources.StringTable.GetString("BUTTON_CANCEL");
-            m_lblPleaseWait.Text = Resources.StringTable.GetString((string)"UIM_CREATING_GARDETEC_RECOVERY_DISK");
+            m_lblPleaseWait.Text = Resources.StringTable.GetString("UIM_CREATING_GARDETEC_RECOVERY_DISK");
             grpProgress.Text = Resources.StringTable.GetString("GROUP_SRD_PROGRESS");
             
             // The extra warning shows only when writing to USB.
