@@ -896,7 +896,7 @@ namespace VPro.GaldaLia.ESX
 
                 // Builds the subtree recursively, so the depth of the tree is that of the folder
                 // hierarchy returned.
-                foreach (EsxSupport.Folder childFolder in ((EsxTreeNode)newNode).EsxFolder.ChildItems)
+                foreach (EsxSupport.Folder childFolder in newNode.EsxFolder.ChildItems)
                 {
                     newNode.Nodes.Add(NewNode(childFolder, cm));
                 }
