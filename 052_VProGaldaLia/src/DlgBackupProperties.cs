@@ -151,7 +151,7 @@ namespace VPro.GaldaLia
 
             // set the tab stops of the summary text box
             int[] xIntPtr = new int[1] { 8 };
-            VProUtils.SendMessage(m_tbSummary.Handle, 0xCB, 1, xIntPtr);
+            VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, xIntPtr);
             
             // type info and logo
             m_pb.Image = VPro.GaldaLia.Properties.Resources.Convert_32;
@@ -408,8 +408,8 @@ namespace VPro.GaldaLia
 			
 			// set the tab stops of the summary text box
 			int[] xIntPtr = new int[1]{8};
-			// 0xCB is EM_SETTABSTOPS: one tab stop of 8 dialog units for the summary indent.
-			VProUtils.SendMessage(m_tbSummary.Handle, 0xCB, 1, xIntPtr);
+			// One tab stop of 8 dialog units for the summary indent.
+			VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, xIntPtr);
 
 
 			// type info and logo
