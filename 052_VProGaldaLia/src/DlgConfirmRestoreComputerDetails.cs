@@ -66,9 +66,9 @@ namespace VPro.GaldaLia
                 int[] rgo = new int[1];
                 rgo[0] = 8;
 
-                // 203 is EM_SETTABSTOPS; one stop of 8 dialog units spaces every tab at that
+                // One stop of 8 dialog units spaces every tab at that
                 // width, so tabbed columns in the summary line up.
-                VProUtils.SendMessage(m_tbSummary.Handle, 203, 1, rgo);
+                VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, rgo);
 
                 // do not select the contents of the text box when the window is first shown
                 m_btnOK.Focus();
