@@ -178,7 +178,7 @@ namespace VPro.GaldaLia
 					if ( sNewName.Length 
 						+ m_sFolder.Length + 1 // backslash
 						+ 13 // .000.adi of future split files
-						> 260 // legal length of any filepath
+						> UIMainUtils.MAX_PATH // legal length of any filepath
 						||
 						iBytesUsed > 220
 						)
