@@ -150,8 +150,8 @@ namespace VPro.GaldaLia
             m_lNameValue.Text = p2vJob.RunJobDisplayText;
 
             // set the tab stops of the summary text box
-            int[] xIntPtr = new int[1] { 8 };
-            VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, xIntPtr);
+            int[] tabStops = new int[1] { 8 };
+            VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, tabStops);
             
             // type info and logo
             m_pb.Image = VPro.GaldaLia.Properties.Resources.Convert_32;
@@ -407,9 +407,9 @@ namespace VPro.GaldaLia
 			
 			
 			// set the tab stops of the summary text box
-			int[] xIntPtr = new int[1]{8};
+			int[] tabStops = new int[1]{8};
 			// One tab stop of 8 dialog units for the summary indent.
-			VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, xIntPtr);
+			VProUtils.SendMessage(m_tbSummary.Handle, VProUtils.EM_SETTABSTOPS, 1, tabStops);
 
 
 			// type info and logo
