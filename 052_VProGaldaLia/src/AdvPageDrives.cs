@@ -546,8 +546,7 @@ namespace VPro.GaldaLia
 					DriveItem vol = (DriveItem)m_listItems.SelectedItems[0];
 					if (vol != null)
 					{
-						string s = vol.Volume.ID;
-						Form dlg = new DlgEditStatusLevel(m_Connection, s);
+						Form dlg = new DlgEditStatusLevel(m_Connection, vol.Volume.ID);
 						dlg.ShowDialog(this);
 						// The properties are redrawn only when the dialog is confirmed.
 						if(dlg.DialogResult == DialogResult.OK)
