@@ -1037,8 +1037,7 @@ namespace VPro.GaldaLia
             }
             catch ( System.Exception ex )
             {
-                string s1 = ex.Message;
-                ProtectorUtils.OutputDebugInfo( "DlgBackupLocationContents AddItemsToLists exception: !!!!!" + s1 );
+                ProtectorUtils.OutputDebugInfo( "DlgBackupLocationContents AddItemsToLists exception: !!!!!" + ex.Message );
             }
             finally
             {
