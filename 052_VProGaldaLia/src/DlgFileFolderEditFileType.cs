@@ -475,8 +475,7 @@ namespace VPro.GaldaLia
             set
             {
                 m_lvExtensions.Items.Clear();
-                string[] values = value;
-                foreach (string s in values)
+                foreach (string s in value)
                 {
                     m_lvExtensions.Items.Add(s);
                 }
