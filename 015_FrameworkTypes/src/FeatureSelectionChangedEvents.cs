@@ -143,14 +143,14 @@ namespace Framework.Types
 
             // Arguments of another EventArgs type are not rejected. They become a default instance
             // whose Feature is ADK_MINIMUM, the zero value.
-            FeatureSelectionChangedEventArgs closingArgs = arguments as FeatureSelectionChangedEventArgs;
+            FeatureSelectionChangedEventArgs featureArgs = arguments as FeatureSelectionChangedEventArgs;
 
             // With no subscribers the call does nothing.
             if (_featureSelectionChangedHandler != null)
             {
                 // Handlers run in subscription order on the caller's thread, and a throwing
                 // handler prevents later ones from running.
-                _featureSelectionChangedHandler(this, closingArgs == null ? new FeatureSelectionChangedEventArgs() : closingArgs);
+                _featureSelectionChangedHandler(this, featureArgs == null ? new FeatureSelectionChangedEventArgs() : featureArgs);
             }
         }
     }
