@@ -15,9 +15,9 @@ namespace SRDCreatorLauncher
 			{
 				// The target path comes from the launcher's own assembly location, so it resolves
 				// next to the launcher whatever the current working directory is.
-				string text = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), SRDCreatorEXEName);
+				string srdCreatorPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), SRDCreatorEXEName);
 				// A missing application ends the launcher silently, with no error shown.
-				if (!File.Exists(text))
+				if (!File.Exists(srdCreatorPath))
 				{
 					return;
 				}
@@ -25,7 +25,7 @@ namespace SRDCreatorLauncher
 				{
 					using (Process process2 = new Process())
 					{
-						process.StartInfo.FileName = text;
+						process.StartInfo.FileName = srdCreatorPath;
 						process2.StartInfo.CreateNoWindow = true;
 						process.Start();
 					}
