@@ -121,12 +121,12 @@ namespace VPro.DalvoVel
             // This placeholder item fills the timeline until the first refresh replaces the
             // content. It sits one minute long, eight days and one hour after the start date,
             // which lands it inside the second displayed week.
-            VPro.GaldaLia.TimeLineItem tli11 = new VPro.GaldaLia.TimeLineItem();
-            tli11.StartTime = symPageStatusTimeLine.TimeLine.StartDate.AddDays(8).AddHours(1);
-            tli11.EndTime = tli11.StartTime.AddMinutes(1);
-            tli11.Text = VPro.GaldaLia.Resources.StringTable.GetString( "TIMELINE_UPDATING_SCHEDULE");
-            tli11.Color = Color.White;
-            symPageStatusTimeLine.TimeLine.AddTimeLineItem(tli11);
+            VPro.GaldaLia.TimeLineItem placeholderItem = new VPro.GaldaLia.TimeLineItem();
+            placeholderItem.StartTime = symPageStatusTimeLine.TimeLine.StartDate.AddDays(8).AddHours(1);
+            placeholderItem.EndTime = placeholderItem.StartTime.AddMinutes(1);
+            placeholderItem.Text = VPro.GaldaLia.Resources.StringTable.GetString( "TIMELINE_UPDATING_SCHEDULE");
+            placeholderItem.Color = Color.White;
+            symPageStatusTimeLine.TimeLine.AddTimeLineItem(placeholderItem);
 
 			// Tells the timeline that its date range changed, so the header and the placeholder
 			// item are laid out for the new start date before the page is first shown.
@@ -865,9 +865,9 @@ namespace VPro.DalvoVel
                 bool seperatorAdded = false;
 
                 List<object> listinObject = (List<object>)tle.timeLineItem.Tag;
-                foreach (object XX in listinObject)
+                foreach (object tagItem in listinObject)
                 {
-                    VPro.GaldaLia.RestorePointItem restorePointItem = XX as VPro.GaldaLia.RestorePointItem;
+                    VPro.GaldaLia.RestorePointItem restorePointItem = tagItem as VPro.GaldaLia.RestorePointItem;
                     if (restorePointItem is VPro.GaldaLia.RestorePointItem)
                     {
                         backupCounter++;
@@ -914,7 +914,7 @@ namespace VPro.DalvoVel
 
                     }
 
-                    GaldaLia.ScheduleItem scheduleItem = XX as VPro.GaldaLia.ScheduleItem;
+                    GaldaLia.ScheduleItem scheduleItem = tagItem as VPro.GaldaLia.ScheduleItem;
                     if (scheduleItem is GaldaLia.ScheduleItem)
                     {
                         // One separator is added between the restore point items and the job
@@ -1422,12 +1422,12 @@ namespace VPro.DalvoVel
                 if (tvlItem != null)
                 {
                     List<Object> listinObject = (List<Object>)tvlItem.timeLineItem.Tag;
-                    foreach (Object XX in listinObject)
+                    foreach (Object tagItem in listinObject)
                     {
 
-                        if (XX is VPro.GaldaLia.RestorePointItem)
+                        if (tagItem is VPro.GaldaLia.RestorePointItem)
                         {
-                            selectedRestorePointItem = (VPro.GaldaLia.RestorePointItem)XX;
+                            selectedRestorePointItem = (VPro.GaldaLia.RestorePointItem)tagItem;
                             count++;
                         }
                         // Counting stops at two. Exactly one restore point is restored directly,
@@ -1462,22 +1462,22 @@ namespace VPro.DalvoVel
             }
             else
             {
-                ToolStripMenuItem xxMenuItem = sender as ToolStripMenuItem;
-                if (xxMenuItem != null)
+                ToolStripMenuItem menuItem = sender as ToolStripMenuItem;
+                if (menuItem != null)
                 {
-                    VPro.GaldaLia.TimeLineElement tvlItem = xxMenuItem.Tag as VPro.GaldaLia.TimeLineElement;
+                    VPro.GaldaLia.TimeLineElement tvlItem = menuItem.Tag as VPro.GaldaLia.TimeLineElement;
 
                     if (tvlItem != null)
                     {
                         ArrayList alRPI = new ArrayList();
 
                         List<Object> listinObject = (List<Object>)tvlItem.timeLineItem.Tag;
-                        foreach (Object XX in listinObject)
+                        foreach (Object tagItem in listinObject)
                         {
 
-                            if (XX is VPro.GaldaLia.RestorePointItem)
+                            if (tagItem is VPro.GaldaLia.RestorePointItem)
                             {
-                                VPro.GaldaLia.RestorePointItem selectedRestorePointItem = (VPro.GaldaLia.RestorePointItem)XX;
+                                VPro.GaldaLia.RestorePointItem selectedRestorePointItem = (VPro.GaldaLia.RestorePointItem)tagItem;
 
                                 // Only image restore points can be explored. From each one, only
                                 // the first image restore point is passed to the mount dialog.
