@@ -213,29 +213,29 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 status.Add(global::Resources.StringTable.GetString("COLUMN_ATTENTIONNEEDED"), BackupStatus[2]);
                 status.Add(global::Resources.StringTable.GetString("COLUMN_ATRISK"), BackupStatus[0]);
                 status.Add(global::Resources.StringTable.GetString("COLUMN_NOTCONNECTED"), BackupStatus[3]);
-                var statusc = this.FindName("StatusInfoChart") as System.Windows.Forms.DataVisualization.Charting.Chart;                
-                statusc.DataSource = status;  
-                statusc.Series["series"].XValueMember = "Key";
-                statusc.Series["series"].YValueMembers = "Value";
-                statusc.ChartAreas[0].AxisX.MajorGrid.LineWidth = 0;
-                statusc.ChartAreas[0].AxisX.MinorGrid.LineWidth = 0;
-                statusc.ChartAreas[0].AxisY.MajorGrid.LineWidth = 0;
-                statusc.ChartAreas[0].AxisY.MinorGrid.LineWidth = 0;
-                statusc.ChartAreas[0].AxisY.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Rotated90;
+                var statusChart = this.FindName("StatusInfoChart") as System.Windows.Forms.DataVisualization.Charting.Chart;                
+                statusChart.DataSource = status;  
+                statusChart.Series["series"].XValueMember = "Key";
+                statusChart.Series["series"].YValueMembers = "Value";
+                statusChart.ChartAreas[0].AxisX.MajorGrid.LineWidth = 0;
+                statusChart.ChartAreas[0].AxisX.MinorGrid.LineWidth = 0;
+                statusChart.ChartAreas[0].AxisY.MajorGrid.LineWidth = 0;
+                statusChart.ChartAreas[0].AxisY.MinorGrid.LineWidth = 0;
+                statusChart.ChartAreas[0].AxisY.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Rotated90;
                 // Only indexes 0 and 1 of platformCount are read, mapped to Windows and Linux in
                 // that order.
                 Dictionary<string, int> platform = new Dictionary<string, int>();
                 platform.Add(global::Resources.StringTable.GetString("PLATFORM_WINDOWS"), platformCount[0]);
                 platform.Add(global::Resources.StringTable.GetString("PLATFORM_LINUX"), platformCount[1]);
-                var platformc = this.FindName("PlatformInfoChart") as System.Windows.Forms.DataVisualization.Charting.Chart;
-                platformc.DataSource = platform;
-                platformc.Series["series"].XValueMember = "Key";
-                platformc.Series["series"].YValueMembers = "Value";
-                platformc.ChartAreas[0].AxisX.MajorGrid.LineWidth = 0;
-                platformc.ChartAreas[0].AxisX.MinorGrid.LineWidth = 0;
-                platformc.ChartAreas[0].AxisY.MajorGrid.LineWidth = 0;
-                platformc.ChartAreas[0].AxisY.MinorGrid.LineWidth = 0;
-                platformc.ChartAreas[0].AxisY.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Rotated90;
+                var platformChart = this.FindName("PlatformInfoChart") as System.Windows.Forms.DataVisualization.Charting.Chart;
+                platformChart.DataSource = platform;
+                platformChart.Series["series"].XValueMember = "Key";
+                platformChart.Series["series"].YValueMembers = "Value";
+                platformChart.ChartAreas[0].AxisX.MajorGrid.LineWidth = 0;
+                platformChart.ChartAreas[0].AxisX.MinorGrid.LineWidth = 0;
+                platformChart.ChartAreas[0].AxisY.MajorGrid.LineWidth = 0;
+                platformChart.ChartAreas[0].AxisY.MinorGrid.LineWidth = 0;
+                platformChart.ChartAreas[0].AxisY.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Rotated90;
             }
 
                  else
@@ -454,8 +454,8 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             // Only clicks on legend items act; clicks on pie slices or empty space are ignored.
             if (chartDataPoint.ChartElementType == System.Windows.Forms.DataVisualization.Charting.ChartElementType.LegendItem)
             {
-                System.Windows.Forms.DataVisualization.Charting.LegendItem itemchartPos;
-                itemchartPos = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
+                System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
+                legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
                 // The computer list is fetched fresh on each click and may be null, in which case
                 // nothing happens.
                 var allcomputers = new ComputerDataForChart().computers1;
@@ -463,20 +463,20 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 {
                     // Matching is by localized legend text, so it relies on the same resource
                     // strings used when the chart was built.
-                    if (itemchartPos.Name == global::Resources.StringTable.GetString("LICENSE_ACTIVATED"))
+                    if (legendItem.Name == global::Resources.StringTable.GetString("LICENSE_ACTIVATED"))
                     {
 
                         PerformLicenseSearch(LicenseStatus.Activated, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("LICENSE_EXPIRED"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("LICENSE_EXPIRED"))
                     {
                         PerformLicenseSearch(LicenseStatus.Expired, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("LICENSE_TRIALPERIOD"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("LICENSE_TRIALPERIOD"))
                     {
                         PerformLicenseSearch(LicenseStatus.TrialPeriod, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("LICENSE_UNKNOWN"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("LICENSE_UNKNOWN"))
                     {
                         PerformLicenseSearch(LicenseStatus.Unknown, allcomputers);
                     }
@@ -490,7 +490,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// Collects computers with the given license status and shows them in a window titled with
         /// the status's localized name. Computers whose property access throws are skipped.
         /// </summary>
-        private void PerformLicenseSearch(LicenseStatus licenseChart, ComputerViewModelCollection allcomputers)
+        private void PerformLicenseSearch(LicenseStatus licenseStatus, ComputerViewModelCollection allcomputers)
         {
             var filteredList = new ComputerViewModelCollection();
             
@@ -498,7 +498,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 try
                 {
-                    if (computer.LicenseInfo == licenseChart)
+                    if (computer.LicenseInfo == licenseStatus)
                     {
                         filteredList.Add(computer);
                     }
@@ -507,7 +507,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 {
                 }
             }
-            ShowFilteredWindow(filteredList,getLocalizedString(licenseChart));
+            ShowFilteredWindow(filteredList,getLocalizedString(licenseStatus));
         }
             
 
@@ -516,25 +516,25 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             var chartDataPoint = StatusInfoChart.HitTest(e.X, e.Y);
             if (chartDataPoint.ChartElementType == System.Windows.Forms.DataVisualization.Charting.ChartElementType.LegendItem)
             {
-                System.Windows.Forms.DataVisualization.Charting.LegendItem itemchartPos;
-                itemchartPos = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
+                System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
+                legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
                 var allcomputers = new ComputerDataForChart().computers1;
                 if (allcomputers != null)
                 {
-                    if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_SUCCESS"))
+                    if (legendItem.Name == global::Resources.StringTable.GetString("COLUMN_SUCCESS"))
                     {
 
                         PerformStatusSearch(BackupProtectionStatus.BackedUp, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_ATTENTIONNEEDED"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("COLUMN_ATTENTIONNEEDED"))
                     {
                         PerformStatusSearch(BackupProtectionStatus.NeedAttention, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_ATRISK"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("COLUMN_ATRISK"))
                     {
                         PerformStatusSearch(BackupProtectionStatus.AtRisk, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("COLUMN_NOTCONNECTED"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("COLUMN_NOTCONNECTED"))
                     {
                         // The not-connected legend maps to the Unknown status.
                         PerformStatusSearch(BackupProtectionStatus.Unknown, allcomputers);
@@ -544,7 +544,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         }           
 
         
-        private void PerformStatusSearch(BackupProtectionStatus statusChart, ComputerViewModelCollection allcomputers)
+        private void PerformStatusSearch(BackupProtectionStatus status, ComputerViewModelCollection allcomputers)
         {
             var filteredList = new ComputerViewModelCollection();
             
@@ -552,7 +552,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 try
                 {
-                    if (computer.OverallComputerStatus == statusChart)
+                    if (computer.OverallComputerStatus == status)
                     {
                         filteredList.Add(computer);
                     }
@@ -561,7 +561,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 {
                 }
             }
-            ShowFilteredWindow(filteredList, getLocalizedString(statusChart));
+            ShowFilteredWindow(filteredList, getLocalizedString(status));
         }
 
         private void VersionInfoChart_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -570,20 +570,20 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             var chartDataPoint = VersionInfoChart.HitTest(e.X, e.Y);
             if (chartDataPoint.ChartElementType == System.Windows.Forms.DataVisualization.Charting.ChartElementType.LegendItem)
             {
-                System.Windows.Forms.DataVisualization.Charting.LegendItem itemchartPos;
-                itemchartPos = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
+                System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
+                legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
                 var allcomputers = new ComputerDataForChart().computers1;
                 if (allcomputers != null)
                 {
-                    if (itemchartPos.Name == "ASR 24")
+                    if (legendItem.Name == "ASR 24")
                     {
                         PerformVersionSearch("24", allcomputers);
                     }
-                    else if (itemchartPos.Name == "GALNODEX 23")
+                    else if (legendItem.Name == "GALNODEX 23")
                     {
                         PerformVersionSearch("23", allcomputers);
                     }
-                    else if (itemchartPos.Name == "GALNODEX 22")
+                    else if (legendItem.Name == "GALNODEX 22")
                     {
                         PerformVersionSearch("22", allcomputers);
                     }
@@ -600,7 +600,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// it is disconnected or its status is Unknown. The parameter is used only as the window
         /// title.
         /// </summary>
-        private void CreateEOLList(string v, ComputerViewModelCollection allcomputers)
+        private void CreateEOLList(string title, ComputerViewModelCollection allcomputers)
         {
             var filteredList = new ComputerViewModelCollection();
             foreach (ComputerViewModel computer in allcomputers)
@@ -611,23 +611,23 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                     filteredList.Add(computer);
                 }
             }
-            ShowFilteredWindow(filteredList, v);
+            ShowFilteredWindow(filteredList, title);
         }
 
-        private void PerformVersionSearch(string v, ComputerViewModelCollection allcomputers)
+        private void PerformVersionSearch(string majorVersion, ComputerViewModelCollection allcomputers)
         {
             // Builds a substring such as "23.0." from "23", so an agent version like "23.0.1"
             // matches. Contains is used, so the pattern can also match later in the string.
-            var version = v + ".0.";
+            var version = majorVersion + ".0.";
             var versionMess = String.Empty;
             // The ASR title applies only to "24"; every other version gets the GALNODEX title.
             if (version.StartsWith("24"))
             {
-                versionMess = global::Resources.StringTable.GetString("ASR_TITLE_VERSION") + " " + v;
+                versionMess = global::Resources.StringTable.GetString("ASR_TITLE_VERSION") + " " + majorVersion;
             }
             else
             {
-                versionMess = global::Resources.StringTable.GetString("GALNODEX_TITLE_VERSION")+ " " + v;
+                versionMess = global::Resources.StringTable.GetString("GALNODEX_TITLE_VERSION")+ " " + majorVersion;
             }
             var filteredList = new ComputerViewModelCollection();
             foreach (ComputerViewModel computer in allcomputers)
@@ -654,14 +654,14 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// the list is empty. The title is the given label plus the localized "computers" text, so
         /// an empty label leaves a leading space.
         /// </summary>
-        private void ShowFilteredWindow(ComputerViewModelCollection fList,String para)
+        private void ShowFilteredWindow(ComputerViewModelCollection fList,String label)
         {
             if (fList.Count > 0)
             {
                 DashBoardViewModel dashView = new DashBoardViewModel(fList);
                 Window filterWindow = new Window
                 {
-                    Title = para + " " + global::Resources.StringTable.GetString("LABEL_COMPUTERS"),
+                    Title = label + " " + global::Resources.StringTable.GetString("LABEL_COMPUTERS"),
                     Content = new FilteredComputerView(fList)
                 };
                 filterWindow.Show();
@@ -669,8 +669,8 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             else
             {
                 var message = global::Resources.StringTable.GetString("LABEL_NO_COMPUTERS");
-                var tit = (para + " "+global::Resources.StringTable.GetString("LABEL_COMPUTERS"));
-                AlertDialog.Show(message, tit, SymMessageBoxButtons.OK, MessageBoxImage.Information);
+                var title = (label + " "+global::Resources.StringTable.GetString("LABEL_COMPUTERS"));
+                AlertDialog.Show(message, title, SymMessageBoxButtons.OK, MessageBoxImage.Information);
             }
         }
 
@@ -718,17 +718,17 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             var chartDataPoint = PlatformInfoChart.HitTest(e.X, e.Y);
             if (chartDataPoint.ChartElementType == System.Windows.Forms.DataVisualization.Charting.ChartElementType.LegendItem)
             {
-                System.Windows.Forms.DataVisualization.Charting.LegendItem itemchartPos;
-                itemchartPos = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
+                System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
+                legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
                 var allcomputers = new ComputerDataForChart().computers1;
                 if (allcomputers != null)
                 {
-                    if (itemchartPos.Name == global::Resources.StringTable.GetString("PLATFORM_WINDOWS"))
+                    if (legendItem.Name == global::Resources.StringTable.GetString("PLATFORM_WINDOWS"))
                     {
 
                         PerformStatusSearch(OsPlatform.Windows, allcomputers);
                     }
-                    else if (itemchartPos.Name == global::Resources.StringTable.GetString("PLATFORM_LINUX"))
+                    else if (legendItem.Name == global::Resources.StringTable.GetString("PLATFORM_LINUX"))
                     {
                         PerformStatusSearch(OsPlatform.Linux, allcomputers);
                     }
