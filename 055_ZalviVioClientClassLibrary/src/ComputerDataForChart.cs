@@ -48,7 +48,7 @@ namespace ZalviVio.Client.ClassLibrary
         /// <summary>
         /// The computer collection
         /// </summary>
-        public ComputerViewModelCollection computers1;
+        public ComputerViewModelCollection computers;
 
         /// <summary>
         /// Creates instance for data for chart
@@ -58,12 +58,12 @@ namespace ZalviVio.Client.ClassLibrary
             // The statics hold whatever the last parameterized constructor stored, so a bare
             // instance re-reads the most recent chart data. The lists are shared by reference, not
             // copied: changing one through an instance changes it for every instance. Before any
-            // parameterized call they are empty lists, and computers1 is null.
+            // parameterized call they are empty lists, and computers is null.
             this.statusCount = sList;
             this.LicenseCount = lList;
             this.VersionCount = vList;
             this.PlatformCount = pList;
-            this.computers1 = allComputers;
+            this.computers = allComputers;
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace ZalviVio.Client.ClassLibrary
             this.VersionCount = vCount;
             this.LicenseCount = lCount;            
             this.PlatformCount = pCount;
-            this.computers1 = computers;
+            this.computers = computers;
             // Storing the arguments in the statics lets later parameterless instances reuse them.
             // Each call replaces the previous set for the whole process.
             sList = count;

@@ -458,7 +458,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
                 // The computer list is fetched fresh on each click and may be null, in which case
                 // nothing happens.
-                var allcomputers = new ComputerDataForChart().computers1;
+                var allcomputers = new ComputerDataForChart().computers;
                 if (allcomputers != null)
                 {
                     // Matching is by localized legend text, so it relies on the same resource
@@ -518,7 +518,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
                 legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
-                var allcomputers = new ComputerDataForChart().computers1;
+                var allcomputers = new ComputerDataForChart().computers;
                 if (allcomputers != null)
                 {
                     if (legendItem.Name == global::Resources.StringTable.GetString("COLUMN_SUCCESS"))
@@ -572,7 +572,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
                 legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
-                var allcomputers = new ComputerDataForChart().computers1;
+                var allcomputers = new ComputerDataForChart().computers;
                 if (allcomputers != null)
                 {
                     if (legendItem.Name == "ASR 24")
@@ -720,7 +720,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             {
                 System.Windows.Forms.DataVisualization.Charting.LegendItem legendItem;
                 legendItem = (System.Windows.Forms.DataVisualization.Charting.LegendItem)chartDataPoint.Object;
-                var allcomputers = new ComputerDataForChart().computers1;
+                var allcomputers = new ComputerDataForChart().computers;
                 if (allcomputers != null)
                 {
                     if (legendItem.Name == global::Resources.StringTable.GetString("PLATFORM_WINDOWS"))
