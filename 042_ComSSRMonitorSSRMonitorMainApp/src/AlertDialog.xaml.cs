@@ -353,14 +353,14 @@ namespace Com.SSRMonitor.SSRMonitorMainApp
         private void DisplayChildNodeText(TreeViewItem treeViewItem)
         {
             messageData = messageData + ((TextBlock)treeViewItem.Header).Text + "\r\n    ";
-            foreach (var variable in treeViewItem.Items)
+            foreach (var item in treeViewItem.Items)
             {
-                TreeViewItem variable1 = (TreeViewItem)variable;
-                if ((variable1.Items.Count == 0) && (variable1.Parent.ToString() != "Details"))
+                TreeViewItem childItem = (TreeViewItem)item;
+                if ((childItem.Items.Count == 0) && (childItem.Parent.ToString() != "Details"))
                 {
                     messageData = messageData + "    ";
                 }
-                DisplayChildNodeText(variable1);
+                DisplayChildNodeText(childItem);
             }
         }
 
