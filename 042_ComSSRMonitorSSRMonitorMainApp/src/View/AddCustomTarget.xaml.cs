@@ -152,7 +152,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
 
         private void computerListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            //fix selection issue for Bug 483790
+            // Copies the list box selection into each item's IsSelected.
             ListBox lb= (ListBox)sender;
             // Syncs every item, including ones without a generated container, whose TwoWay
             // IsSelected binding does not exist.
