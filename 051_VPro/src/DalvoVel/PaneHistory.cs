@@ -238,7 +238,7 @@ namespace VPro.DalvoVel
             inter.InitialDelay = 500;// 0.5 sec
             inter.ReshowDelay = 100;
 
-			// bug 21248 - Could not create Gdi+ object
+			// Setting OpenGL can fail with "Could not create Gdi+ object"
 			// use GDI on freeXP instead
 			try
 			{
