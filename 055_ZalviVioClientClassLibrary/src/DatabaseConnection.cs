@@ -1694,7 +1694,7 @@ namespace ZalviVio.Client.ClassLibrary
                         while (reader.Read())
                         {
                             string start = "";
-                            string baseInt = "";
+                            string weekDays = "";
                             string baseMn = "";
                             items.scheduleid = (string)reader.GetValue(0);
                             items.JobName = (string)reader.GetValue(1);
@@ -1705,23 +1705,23 @@ namespace ZalviVio.Client.ClassLibrary
                             // 23:57 it gives {"0","2"}. startTime must hold at least two elements.
                             if(start == "")
                             {
-                                DateTime hon = DateTime.Now.AddMinutes(5);
-                                items.startTime[0] = hon.Hour.ToString();
-                                items.startTime[1] = hon.Minute.ToString();
+                                DateTime fiveMinutesFromNow = DateTime.Now.AddMinutes(5);
+                                items.startTime[0] = fiveMinutesFromNow.Hour.ToString();
+                                items.startTime[1] = fiveMinutesFromNow.Minute.ToString();
                             }
                             else
                             {
                                 items.startTime = start.Split(':');
                             }
                             
-                            baseInt = (string)reader.GetValue(3);
+                            weekDays = (string)reader.GetValue(3);
                             // Each digit of the stored string fills one weekday flag, so "0101000"
                             // sets weekDays to {0,1,0,1,0,0,0}. A string longer than the array
                             // throws IndexOutOfRangeException, and a non-digit character throws
                             // FormatException.
-                            for (int i = 0; i < baseInt.Length; i++)
+                            for (int i = 0; i < weekDays.Length; i++)
                             {
-                                items.weekDays[i] = Convert.ToInt32(baseInt[i].ToString());
+                                items.weekDays[i] = Convert.ToInt32(weekDays[i].ToString());
                             }
                             baseMn = reader.GetValue(4).ToString();
                             // Only these two custom forms are split. Any other value goes to
@@ -1752,9 +1752,9 @@ namespace ZalviVio.Client.ClassLibrary
                             bTim = (string)reader.GetValue(6);
                             if (bTim == "")
                             {
-                                DateTime hon = DateTime.Now.AddMinutes(5);
-                                items.baseStartTime[0] = hon.Hour.ToString();
-                                items.baseStartTime[1] = hon.Minute.ToString();
+                                DateTime fiveMinutesFromNow = DateTime.Now.AddMinutes(5);
+                                items.baseStartTime[0] = fiveMinutesFromNow.Hour.ToString();
+                                items.baseStartTime[1] = fiveMinutesFromNow.Minute.ToString();
                             }
                             else
                             {
@@ -1782,12 +1782,12 @@ namespace ZalviVio.Client.ClassLibrary
                                 items.optimizeOption = OptimizeType.never;
                             else
                                 items.optimizeOption = (OptimizeType)Enum.Parse(typeof(OptimizeType), optimizeOP);
-                            string not = "";
-                            not = (string)reader.GetValue(11);
-                            if (not == "")
+                            string noOfTimes = "";
+                            noOfTimes = (string)reader.GetValue(11);
+                            if (noOfTimes == "")
                                 items.noOfTimes = "2";
                             else
-                                items.noOfTimes = not;
+                                items.noOfTimes = noOfTimes;
                         }
                         reader.Close();
                         return items;
@@ -1832,9 +1832,9 @@ namespace ZalviVio.Client.ClassLibrary
                             start = (string)reader.GetValue(2);
                             if (start == "")
                             {
-                                DateTime hon = DateTime.Now.AddMinutes(5);
-                                items.StartTime[0] = hon.Hour.ToString();
-                                items.StartTime[1] = hon.Minute.ToString();
+                                DateTime fiveMinutesFromNow = DateTime.Now.AddMinutes(5);
+                                items.StartTime[0] = fiveMinutesFromNow.Hour.ToString();
+                                items.StartTime[1] = fiveMinutesFromNow.Minute.ToString();
                             }
                             else
                             {
