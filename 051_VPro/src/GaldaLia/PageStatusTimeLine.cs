@@ -1261,8 +1261,7 @@ namespace VPro.GaldaLia {
                        bool bADriveElementFound = false;
 
                        string historyKeyString = sHistory + ((IVolume)oVol).ID;
-                       object objHistoryList = DatedItems[historyKeyString];
-                       List<DatedItem> historyList = (List<DatedItem>)objHistoryList;
+                       List<DatedItem> historyList = (List<DatedItem>)DatedItems[historyKeyString];
                        
                        itemHeldBackFromAdd = null;
                        itemOldDate = System.DateTime.MinValue;
@@ -1299,8 +1298,7 @@ namespace VPro.GaldaLia {
                        }
 
                        string futureKeyString = sScheduled + VProUtils.GetVolumeID(oVol);
-                       object objFutureList = DatedItems[futureKeyString];
-                       List<DatedItem> futureList = (List<DatedItem>)objFutureList;
+                       List<DatedItem> futureList = (List<DatedItem>)DatedItems[futureKeyString];
 
                        if( ((IVolume)oVol).Valid )
                        {
@@ -1370,8 +1368,7 @@ namespace VPro.GaldaLia {
                        }
                    }
    
-                   object objHistoryList2 = DatedItems[(sHistory + Resources.StringTable.GetString("TIMELINE_FILES_AND_FOLDERS"))];
-                   List<DatedItem> historyList2 = (List<DatedItem>)objHistoryList2;
+                   List<DatedItem> historyList2 = (List<DatedItem>)DatedItems[(sHistory + Resources.StringTable.GetString("TIMELINE_FILES_AND_FOLDERS"))];
 
                    bool bFFElementFound = false;
                    itemHeldBackFromAdd = null;
@@ -1409,8 +1406,7 @@ namespace VPro.GaldaLia {
                        }
                    }
 
-                   object objFutureList2 = DatedItems[(sScheduled + Resources.StringTable.GetString("TIMELINE_FILES_AND_FOLDERS"))];
-                   List<DatedItem> futureList2 = (List<DatedItem>)objFutureList2;
+                   List<DatedItem> futureList2 = (List<DatedItem>)DatedItems[(sScheduled + Resources.StringTable.GetString("TIMELINE_FILES_AND_FOLDERS"))];
 
                    if (futureList2 != null)
                    {
