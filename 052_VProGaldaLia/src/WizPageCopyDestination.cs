@@ -56,22 +56,22 @@ namespace VPro.GaldaLia
                 lvVolumes.Items.Clear();
                 // Null until this page has completed Next once; the null check below covers the
                 // first visit.
-                object[] objArray1 = (object[])this.copyJob.Destinations;
+                object[] storedDestIds = (object[])this.copyJob.Destinations;
                 foreach (Destination dest in (object[])this.m_Connection.Protector.Destinations)
                 {
-                    ListViewItem emp = (ListViewItem)new DestinationItem(dest);
-                    this.lvVolumes.Items.Add(emp);
+                    ListViewItem destItem = (ListViewItem)new DestinationItem(dest);
+                    this.lvVolumes.Items.Add(destItem);
 
                     // Highlight already selected Volumes
-                    if (objArray1 != null)
+                    if (storedDestIds != null)
                     {
-                        foreach (string str1 in objArray1)
+                        foreach (string storedId in storedDestIds)
                         {
-                            if (dest.ID == str1)
+                            if (dest.ID == storedId)
                             {
                                 // Several items may be selected, one for each ID already stored in
                                 // the job.
-                                emp.Selected = (dest.ID == str1);
+                                destItem.Selected = (dest.ID == storedId);
                             }
                         }
                     }
