@@ -59,7 +59,7 @@ namespace VPro.GaldaLia
                 object[] storedDestIds = (object[])this.copyJob.Destinations;
                 foreach (Destination dest in (object[])this.m_Connection.Protector.Destinations)
                 {
-                    ListViewItem destItem = (ListViewItem)new DestinationItem(dest);
+                    ListViewItem destItem = new DestinationItem(dest);
                     this.lvVolumes.Items.Add(destItem);
 
                     // Highlight already selected Volumes
