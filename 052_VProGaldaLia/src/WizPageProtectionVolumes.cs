@@ -174,13 +174,13 @@ namespace VPro.GaldaLia
 				}
 
 				int i2 = 0;
-				object[] objArr = new object[m_listItems.SelectedItems.Count];
+				object[] volumeIds = new object[m_listItems.SelectedItems.Count];
 				foreach(VolumeItem curVolItem in m_listItems.SelectedItems)
-					objArr[i2++] = VProUtils.GetVolumeID(curVolItem.Volume);
+					volumeIds[i2++] = VProUtils.GetVolumeID(curVolItem.Volume);
 
 				// Volume IDs are stored in selection order as an object array, the form the
 				// protection type page casts back.
-				m_ImageJob.Volumes = objArr;
+				m_ImageJob.Volumes = volumeIds;
 			}
 			catch(Exception ex)
 			{
