@@ -157,18 +157,18 @@ namespace VPro.GaldaLia
             {
                 try
                 {
-                    Object[] sTmp = (Object[])m_ImageJob.Volumes;
-                    if (sTmp != null)
+                    Object[] jobVolumeIds = (Object[])m_ImageJob.Volumes;
+                    if (jobVolumeIds != null)
                     {
                         // If a volume of the job is not mounted, turn on "Show Hidden"
                         // so that it shows up in the list.
-                        Object[] oTmp = m_Connection.Volumes;
-                        if (oTmp != null)
+                        Object[] allVolumes = m_Connection.Volumes;
+                        if (allVolumes != null)
                         {
                             bool bShow = false;
-                            foreach (VProObj.IVolume4 v in oTmp)
+                            foreach (VProObj.IVolume4 v in allVolumes)
                             {
-                                foreach (String s in sTmp)
+                                foreach (String s in jobVolumeIds)
                                 {
                                     // One unmounted volume of the job is enough to turn on "Show
                                     // hidden drives".
