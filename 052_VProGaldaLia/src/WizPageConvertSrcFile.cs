@@ -65,8 +65,7 @@ namespace VPro.GaldaLia
 
 			// The conversion type is read on each activation because the wizard can change it
 			// between visits. The extension rules and the loader used depend on it.
-			WizardConvert w3 = (WizardConvert)wizardParent;
-			this.m_conversionType = w3.ConversionType;
+			this.m_conversionType = ((WizardConvert)wizardParent).ConversionType;
 
 			string filename = string.Empty;
 			if( this.m_imageLocation != null )
@@ -480,10 +479,8 @@ namespace VPro.GaldaLia
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-                string a = Resources.StringTable.GetString( "CONVERT_SOURCE_FILE_TO_BE_CONVERTED" );
-                sb.AppendLine(a);
-                string b = "\t" + m_tbFilename.Text;
-                sb.AppendLine(b);
+                sb.AppendLine(Resources.StringTable.GetString( "CONVERT_SOURCE_FILE_TO_BE_CONVERTED" ));
+                sb.AppendLine("\t" + m_tbFilename.Text);
                 sb.AppendLine(String.Empty);
 
                 return sb.ToString();
