@@ -152,7 +152,7 @@ namespace VPro.GaldaLia
 
             this.m_lblDistribute.Text = Resources.StringTable.GetString("UIM_LABEL_DISTRIBUTE_MINUTES");
             UI.Controls.ControlAligner ca = new UI.Controls.ControlAligner();
-            ca.AddControls((Control)m_lblDistribute, (Control)m_nudDistribute);
+            ca.AddControls(m_lblDistribute, m_nudDistribute);
             ca.LayoutColumn2(false);
 
             int[] param = { 8 };
