@@ -101,7 +101,7 @@ namespace VPro.GaldaLia
                 // others only add to the size total and count toward multipleDestinations.
                 object [] destArray = (object[])copyJob.Destinations;
 
-                dest = (VProObj.Destination)(protector.get_Destination(((string)((object[])destArray)[0])));
+                dest = (VProObj.Destination)(protector.get_Destination(((string)destArray[0])));
                 multipleDestinations = destArray.Length > 1;
 
                 exists = dest.Allocated;
@@ -218,7 +218,7 @@ namespace VPro.GaldaLia
                 try
                 {
                     object[] objects = (object[])this.m_Connection.GetVolume(this.copyJob.SourceVolumeID).Segments;
-                    VProObj.Segment src = (VProObj.Segment)(((object[])objects)[0]);
+                    VProObj.Segment src = (VProObj.Segment)(objects[0]);
                     // The MBR copy is offered only when the source volume has exactly one segment
                     // and the destination is on another disk. The source DiskNumber is compared
                     // with one added to it.
