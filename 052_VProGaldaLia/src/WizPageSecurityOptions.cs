@@ -137,7 +137,7 @@ namespace VPro.GaldaLia
                         {
                             foreach (string volumeName in volumes)
                             {
-                                VProObj.IVolume3 volume = (VProObj.IVolume3)vproConnection.GetVolume((string)volumeName);
+                                VProObj.IVolume3 volume = (VProObj.IVolume3)vproConnection.GetVolume(volumeName);
                                 if (volume != null && volume.FileSystemEncrypted)
                                 {
                                     isfsEncypted = true;
