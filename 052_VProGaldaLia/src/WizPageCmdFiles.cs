@@ -444,7 +444,7 @@ namespace VPro.GaldaLia
                 {
                     cmdFileNames = (Array)((IProtectorAuto2)protector).get_CommandFilesEx(tbCmdFilesFolder.Text,
                                         netCredentialsControl.UserName,
-                                        netCredentialsControl.IsPasswordEncrypted ? netCredentialsControl.EncryptedPwd : ((string)netCredentialsControl.SecurePwd.ToPlainString()),
+                                        netCredentialsControl.IsPasswordEncrypted ? netCredentialsControl.EncryptedPwd : netCredentialsControl.SecurePwd.ToPlainString(),
                                         netCredentialsControl.IsPasswordEncrypted);
                 }
 
