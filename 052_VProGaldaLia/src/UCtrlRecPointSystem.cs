@@ -1036,7 +1036,7 @@ namespace VPro.GaldaLia
         /// </summary>
         private bool LoadFile(string FileName, bool bShowErrorMessages)
         {
-            string strPath = (string)FileName;
+            string strPath = FileName;
 
             FireUnselected();
             
