@@ -414,7 +414,7 @@ namespace VPro.GaldaLia
 				// The creation-date column takes the new file's last access time, not the time
 				// stored inside the image.
 				item.SubItems[1].Text = file.LastAccessTime.ToLocalTime().ToString();
-				item.SubItems[2].Text = (string)newPath;
+				item.SubItems[2].Text = newPath;
 			}
 		}
 		public override string ToString()
