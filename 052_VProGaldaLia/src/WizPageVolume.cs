@@ -583,7 +583,7 @@ namespace VPro.GaldaLia
         /// </summary>
         protected bool CheckForCsv()
         {
-            bool flag = false;
+            bool bCsvFound = false;
             List<VProObj.Volume> lstCsVols = new List<VProObj.Volume>();
 
             foreach (VolumeItem item in m_listItems.SelectedItems)
@@ -598,13 +598,13 @@ namespace VPro.GaldaLia
             if (lstCsVols.Count > 0)
             {
                 // CSVs Were Found On The Selected Volumes.
-                flag = true;
+                bCsvFound = true;
                 DlgVolumeRelationshipMsg dlg = new DlgVolumeRelationshipMsg(m_Connection, m_listItems);
                 dlg.ExcludeCsv(lstCsVols);
             }
 
 
-            return flag;
+            return bCsvFound;
 
         }
         /// <summary>
@@ -713,7 +713,7 @@ namespace VPro.GaldaLia
         /// </summary>
         protected bool CheckForVolumeRelationships()
         {
-            bool flag = false;
+            bool bRelatedFound = false;
             List<String> lAllVolTags = new List<String>();
             List<VProObj.Volume> lVolsToAdd = new List<VProObj.Volume>();
 
@@ -728,7 +728,7 @@ namespace VPro.GaldaLia
             // Related volumes have been found
             if (lVolsToAdd.Count > 0)
             {
-                flag = true;
+                bRelatedFound = true;
 
                 // These are filled only when something was found. Otherwise the empty lists set
                 // above remain.
@@ -736,10 +736,10 @@ namespace VPro.GaldaLia
                 WizPageVolumeRelationships.RelatedVolumes     = lVolsToAdd;
             }
             else
-               flag = false;
+               bRelatedFound = false;
 
 
-            return flag;
+            return bRelatedFound;
         }
 
         /// <summary>
