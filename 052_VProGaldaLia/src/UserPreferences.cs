@@ -97,8 +97,7 @@ namespace VPro.GaldaLia
                 settings.XmlResolver = null;
                 using (XmlReader reader = XmlReader.Create(fs, settings))
                 {
-                    UserPreferences pref = (UserPreferences)s.Deserialize(reader);
-                    return pref;
+                    return (UserPreferences)s.Deserialize(reader);
                 }
            }
             catch (Exception )
