@@ -90,8 +90,7 @@ namespace VPro.GaldaLia
 			string[] parts = message.Split('|');
 			string key = parts[0].Trim();
 			bool isKey = key.Length > 0 && key.All(c => char.IsUpper(c) || char.IsDigit(c) || c == '_');
-			string text = isKey ? (parts.Length > 1 ? Resources.StringTable.Format(key, parts.Skip(1).ToArray()) : Resources.StringTable.GetString(key)) : message;
-			return text;
+			return isKey ? (parts.Length > 1 ? Resources.StringTable.Format(key, parts.Skip(1).ToArray()) : Resources.StringTable.GetString(key)) : message;
 		}
 
 		public static string GetString(string key)
