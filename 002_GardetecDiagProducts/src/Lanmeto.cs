@@ -177,7 +177,7 @@ namespace Gardetec.Diag.Products {
 
         private void SetRIDs() {
             RId = 64398;
-            //Bug# 636898: PublisherService does not have patch or rollup to increment RId.
+            //PublisherService does not have patch or rollup to increment RId.
             //E-Discovery_Platform_8.1_RU1_P03_8.1.1.30_Windows_64_Bit will be fixed in next release.
             if (this.Version != null && this.Version.StartsWith("8.1.0" )) {
            	 	RVersion = 64397;

@@ -114,14 +114,14 @@ namespace VPro.GaldaLia
                     // and OK then writes back OFF.
                     ckbxVssBackup.Checked = (imgJobV5.VssBackupType == eVSSBACKUP_TYPE.VSSBACKUP_TYPE_FULL);
                     bool isFolderUNC = true;
-                    /*Bug #1954035: fixed an issue that
+                    /*Fixed an issue that
                      destination folder might not be the
                      volume if volumes field is not set. 
                      We won't know if the backup job is 
                      an offline or not until connecting to 
                      the agent. So keeping an extra check in place.
                      
-                     Bug #1964926: it makes more sense if no volume
+                     It makes more sense if no volume
                      is selected but the backup destinatin is offline to to treat
                      this as the volume here is backupImage
                      */

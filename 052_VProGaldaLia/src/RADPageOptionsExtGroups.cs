@@ -682,7 +682,7 @@ namespace VPro.GaldaLia
         /// </summary>
         private void Groups_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            // Bug fix 24466: Groups_AfterLabelEdit fired even when label edit cancelled with the escape key
+            // Groups_AfterLabelEdit fired even when label edit cancelled with the escape key
             if (e.Label == null)
             {
                 // A null label means the edit was cancelled, for example with Escape. The name is
@@ -910,7 +910,7 @@ namespace VPro.GaldaLia
             {
                 // Doesn't matter what's selected, as long as there's something here.
                 // I'm guessing this works just fine if you have one item, but you can't 
-                // delete whole lists. (Bug 12534)
+                // delete whole lists.
                 if (lvItems.Count < m_lvExtensions.Items.Count)
                 {
                     bDeleteState = true;

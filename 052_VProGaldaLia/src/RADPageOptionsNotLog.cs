@@ -267,14 +267,14 @@ namespace VPro.GaldaLia
                     return false;
             }
 
-            //BUG FIX: CR 181524 was not preventing illegal characters at OK time
+            //BUG FIX: was not preventing illegal characters at OK time
             if (!ProtectorUtils.AreFolderCharactersValid(path, Text))
             {
                 m_tbFile.Focus();
                 return false;
             }
 
-            //BUG FIX: CR 191193 this will catch any thing Framework doesn't like
+            //BUG FIX: this will catch any thing Framework doesn't like
             try
             {
                 // GetFullPath throws on malformed paths, which the catch turns into a message. On

@@ -75,7 +75,7 @@ namespace VPro.GaldaLia
                         foreach (VProObj.IP2vVolumeInfo volume in volumes)
                         {
                              string strDriveName = string.Empty;
-                           // Fix for defect T352105 - dynamic disk enhancement - For displaying correct drive names
+                           // Dynamic disk enhancement - For displaying correct drive names
                             String strWildCardDriveName = "*:\\";
 
                             // to only include the included volumes in the list and virtual disk name
@@ -95,7 +95,7 @@ namespace VPro.GaldaLia
                                     strDriveName = volume.Label;
                                 }
 
-                                // Fix for defect T352105 - dynamic disk enhancement - For displaying correct drive names
+                                // Dynamic disk enhancement - For displaying correct drive names
 
                                 volumeLetters.Append("(" + volume.DriveLetter + ")");
 
@@ -263,7 +263,7 @@ namespace VPro.GaldaLia
 
                 FolderLocation location = (FolderLocation)systemInfo.DestinationLocation;
 
-                // Fix for Defect T353168, setting username and password if we receive it from the jobfile, for an existing backup destination
+                // Setting username and password if we receive it from the jobfile, for an existing backup destination
                 if (location is NetworkLocation)
                 {
                     NetworkLocation networkLocation = location as NetworkLocation;
@@ -381,11 +381,9 @@ namespace VPro.GaldaLia
         // just use the obligatory esx volumes folder for our import path prefix since VirtualCenter
         // datastores don't use a prefix
         private const string IMPORT_ESX_PATH_PREFIX = "/vmfs/volumes/";
-        // Added for defect T364650
         private List<IESXLocation> m_lEsxLocs;
         private bool validateESXRequired = true;
 
-        // Fix for defect T543453
         private const string FILESYSTEM_REFS = "ReFS";
 
         public WizPageConvertDestination(VProConnection vProConn)
@@ -471,9 +469,9 @@ namespace VPro.GaldaLia
                     this.m_lblExample.Visible = true;
                     this.m_lblUnsupportedESXVersion.Visible = true;
                     this.pbWaitInformation.Visible = false;
-                    this.tbImportLocation.Visible = false;        // Defect T311192
-                    this.m_cbImportLocation.Visible = true;       // Added for defect T364650
-                    this.m_cbFolder.Visible = true;               // Added for defect T364650
+                    this.tbImportLocation.Visible = false;
+                    this.m_cbImportLocation.Visible = true;
+                    this.m_cbFolder.Visible = true;
 
                     this.m_checkBoxOneDiskPerVolume.Location = this.m_ptCheckbox.Value;
                     this.m_lvDestFiles.Location = this.m_ptList.Value;
@@ -494,8 +492,8 @@ namespace VPro.GaldaLia
                     this.m_lblExample.Visible = false;
                     this.m_lblUnsupportedESXVersion.Visible = false;
                     this.pbWaitInformation.Visible = false;
-                    this.m_cbImportLocation.Visible = false;       // Added for defect T364650
-                    this.m_cbFolder.Visible = true;                // Added for Defect T364650
+                    this.m_cbImportLocation.Visible = false;
+                    this.m_cbFolder.Visible = true;
 
                     // The non-ESX layout moves the checkbox up to the import label row and keeps
                     // the list the same distance below it. With the designer points (checkbox 225,
@@ -619,7 +617,6 @@ namespace VPro.GaldaLia
         /// <summary>
         /// This function builds the destination folder/ESX server combo box
         /// Added support to retain recently browsed paths and populate it in the combobox
-        /// Defect No.T364650
         /// </summary>
         private void InitDestinationFolderCtrl()
         {
@@ -668,7 +665,7 @@ namespace VPro.GaldaLia
                     // If strKey is present and length is not zero, assign network credentials 
                     // control key with strKey else assign strOldKey.
                     // This is done to prevent encryptedpassword from old jobs being decrypted with the new key.
-                    // Hence the empty textboxes are shown on the wizard. // Defect T352986
+                    // Hence the empty textboxes are shown on the wizard.
                     string strKey = m_locImport.EncryptedKey;
 
                     // The stored key is replaced only by a non-empty key. An empty one leaves
@@ -796,7 +793,6 @@ namespace VPro.GaldaLia
 
             this.WizParent.UpdatePageButtons();
 
-            // Added for defect T364650
             if (m_bIsEsx)
             {
                 // For ESX, every text change lists again the import paths recorded for the typed
@@ -830,7 +826,7 @@ namespace VPro.GaldaLia
                 else
                 {
                     // Flags for SHBrowseForFolder()
-                    // Added BrowseFlags.NewDialogStyle Defect No.829
+                    // Added BrowseFlags.NewDialogStyle
                     const BrowseFlags flags =
                         BrowseFlags.RestrictToFilesystem |
                         BrowseFlags.NewDialogStyle;
@@ -1231,7 +1227,7 @@ namespace VPro.GaldaLia
 
                 // This is a weakness in the way that validate location works.
                 // if we don't know the required size of the destination, don't
-                // check the size. Defect 521482
+                // check the size.
                 lc.RequiredSizeMB = 0;
 
                 // Validate all the disks first before we store it
@@ -1342,7 +1338,6 @@ namespace VPro.GaldaLia
                     // back into the credentials control.
                     string path = Path.Combine(DestinationPath, Path.GetFileName(item.Text));
                     FileInfo image = null;
-                    //Fix for defect T540297
                     try
                     {
                         //If the path does not start with \\?\, create an image for the target image path to determine
@@ -1355,7 +1350,7 @@ namespace VPro.GaldaLia
                     }
                     catch (PathTooLongException)
                     {
-                        //Defect-338747: now notify the user that the path input is not correct.
+                        //Now notify the user that the path input is not correct.
                         AlertDialog.ShowError(this.wizardParent.Text, Resources.StringTable.Format("ERR_PATH_TOO_LONG", UIMainUtils.MAX_PATH), this);
                         m_lvDestFiles.LabelEdit = true;
                         m_lvDestFiles.Items[item.Index].Selected = true;
@@ -1516,7 +1511,7 @@ namespace VPro.GaldaLia
             // but is expedient for now until the V1 agent is revamped
             string fullpath = string.Empty;
 
-            // -- start string modification for defect T307064 (VirtualCenter)
+            // -- start string modification (VirtualCenter)
             fullpath = this.m_cbImportLocation.Text.Trim();
 
             // there's no prefix for a VirtualCenter location, so append the obligatory ESX volume location
@@ -1566,7 +1561,7 @@ namespace VPro.GaldaLia
             }
 
             m_locImport.Path = fullpath;
-            // -- end string modification for defect T307064 (VirtualCenter)
+            // -- end string modification (VirtualCenter)
 
             LocationConstraints lc = new LocationConstraints();
             lc.Context = eLOCATION_CONTEXT.LC_CONTEXT_NORMAL;
@@ -1578,7 +1573,7 @@ namespace VPro.GaldaLia
             if (!validateESXRequired)
                 return true;
 
-            //Defect 466591. Check whether the agents have write access to enter folder or not
+            //Check whether the agents have write access to enter folder or not
             //while we know if enter folder does not exist, but we could create it.
 
             this.Cursor = Cursors.WaitCursor;
@@ -1715,7 +1710,7 @@ namespace VPro.GaldaLia
                     break;
             }
 
-            // Redundant for defect 377696
+            // Redundant
             string ckSel = "[  ]";
 
             // Make sure the user is looking at Per System or Date details.
@@ -2140,7 +2135,7 @@ namespace VPro.GaldaLia
                                         {
                                             tempVolume.IncludeInVirtualDisk = true; // Include in virtual disk
                                             tempVolume.SourceEncryptedPassword = volume.SourceEncryptedPassword; // Keep
-                                            // Defect-557314 Initialize with right LogicalSectorSize
+                                            // Initialize with right LogicalSectorSize
                                             if (tempVolume is IP2vVolumeInfo4 && volume is IP2vVolumeInfo4)
                                                 ((IP2vVolumeInfo4)tempVolume).LogicalSectorSize = ((IP2vVolumeInfo4)volume).LogicalSectorSize;
                                             tempDisk.CreateVirtualDisk = true; // Create at least one virtual disk
@@ -2188,7 +2183,7 @@ namespace VPro.GaldaLia
                                         location.FileSpec = "";
                                         // filenames are set in DiskListViewItem class. this generic
                                         // filename is only set here.
-                                        // fix for 447014 - only a disk with a single chosen volume
+                                        // Only a disk with a single chosen volume
                                         // takes the name of its source file.
                                         if (!isMultiVolumeDisk && tempVolume != null)
                                         {
@@ -2345,7 +2340,7 @@ namespace VPro.GaldaLia
         /// <summary>
         /// This function retrieves the Volume Object for a corresponding volume (IP2vVolumeInfo).
         /// As V2P doesn't maintain the volume guid, this function retrieves the object from a list of traversed volumes.
-        /// Fix for defect-376304 : To Convert a file UsageType has to be specified for a volume.
+        /// To Convert a file UsageType has to be specified for a volume.
         /// </summary>
         /// <param name="volumeToConvert"></param>
         /// <param name="foundUsageTypes"></param>

@@ -419,14 +419,13 @@ namespace VPro.GaldaLia
             }
 
             /*
-            * CID-Ticket #106657-Credentials are not saved when user clicks on Next button, after the 
+            * Credentials are not saved when user clicks on Next button, after the 
             * job is modified. The below code is to re-enable Next and Finished buttons, on user input change.
             */
             if (this.ParentForm.GetType().BaseType.FullName.CompareTo("VPro.GaldaLia.VProWizard") == 0)
             {
                 ((UI.Wizards.ClassicWizard)this.ParentForm).UpdatePageButtons();
             }
-            /* CID-Ticket #106657-End  */
         }
 
         #region Component Designer generated code
