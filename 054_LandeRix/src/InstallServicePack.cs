@@ -48,12 +48,12 @@ namespace LandeRix
         /// <summary>
         /// Only reads the argument. The caller's variable is never changed.
         /// </summary>
-        public void getGUIDFromPrevPage(ref string getGUID)
+        public void setGUIDFromPrevPage(ref string getGUID)
         {
             getGUIDToInstall = getGUID;
         }
 
-        public void getBasePathFromPrevPage(ref string sVxupdateBasePath)
+        public void setBasePathFromPrevPage(ref string sVxupdateBasePath)
         {
             sVxupdateBasePathToInstall = sVxupdateBasePath;
         }

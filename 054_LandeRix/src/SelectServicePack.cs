@@ -158,9 +158,9 @@ namespace LandeRix
             // guidString is set only by getGuidProductIDOfInterest on selection change, so the
             // next page gets the GUID of the last selected row.
             InstallServicePack installSPObj = new InstallServicePack();
-            installSPObj.getGUIDFromPrevPage(ref guidString);
+            installSPObj.setGUIDFromPrevPage(ref guidString);
         
-            installSPObj.getBasePathFromPrevPage(ref sVxUpdateBasePath);
+            installSPObj.setBasePathFromPrevPage(ref sVxUpdateBasePath);
             installSPObj.Show();
             // The page is hidden, not closed, because closing it would kill the process.
             this.Hide();
