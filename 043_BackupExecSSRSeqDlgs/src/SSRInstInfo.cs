@@ -37,7 +37,7 @@ namespace BackupExec.SSRSeqDlgs
         //
         public bool NeedsMedia()
         {
-            bool bSquad1 = false;
+            bool bNeedsMedia = false;
             foreach (FeatureItem fi in featureList)
             {
                 // A feature counts as a change when it is being added or removed; a feature whose
@@ -45,10 +45,10 @@ namespace BackupExec.SSRSeqDlgs
                 if ((fi.IsInstalling && (!fi.IsInstalled)) || ((!fi.IsInstalling) && (fi.IsInstalled)))
                 {
                     if (fi.RequiresMedia)
-                        bSquad1 = true;
+                        bNeedsMedia = true;
                 }
             }
-            return bSquad1;
+            return bNeedsMedia;
         }
 
 
@@ -79,20 +79,20 @@ namespace BackupExec.SSRSeqDlgs
 
         public void SaveOptionsToSharedData()
         {
-            int Squad1;
-            string sq2;
+            int nTotalDiskSize;
+            string sSwitchValue;
 
-            Squad1 = 0;
-            SSRInstInfo SquadInfo1 = (SSRInstInfo)mData.GetObject("SERIALINFO");
-            Squad1 = GetTotalDiskSize();
+            nTotalDiskSize = 0;
+            SSRInstInfo instInfo = (SSRInstInfo)mData.GetObject("SERIALINFO");
+            nTotalDiskSize = GetTotalDiskSize();
             foreach (FeatureItem fi in featureList)
             {
                 if (fi.IsInstalling)
                 {
                     // Rewrites the switch with its current value, or with "" when it is absent, so
                     // every installing feature ends up with a key in shared data.
-                    sq2 = mData.GetString(fi.Switch, "");
-                    mData.SetString(fi.Switch, sq2);
+                    sSwitchValue = mData.GetString(fi.Switch, "");
+                    mData.SetString(fi.Switch, sSwitchValue);
                 }
                 else
                 {
@@ -111,7 +111,7 @@ namespace BackupExec.SSRSeqDlgs
             }
             // Stores the size computed before the loop; it depends only on the feature flags, not
             // on the switch strings.
-            mData.SetInt("INST_REQUIRED_DISK_SIZE", Squad1);
+            mData.SetInt("INST_REQUIRED_DISK_SIZE", nTotalDiskSize);
 
         }
 
@@ -120,14 +120,14 @@ namespace BackupExec.SSRSeqDlgs
         {
             // Base size for the framework; each installing or installed feature adds its DiskSize,
             // for example seven features at 10 each give 665670.
-            int Squad1 = 665600; // roughly 28MB for the framework
+            int nTotalSize = 665600; // roughly 28MB for the framework
 
             foreach (FeatureItem fi in featureList)
             {
                 if (fi.IsInstalling || fi.IsInstalled)
-                    Squad1 += fi.DiskSize;
+                    nTotalSize += fi.DiskSize;
             }
-            return Squad1;
+            return nTotalSize;
         }
 
 
@@ -406,7 +406,7 @@ namespace BackupExec.SSRSeqDlgs
 
 	        };
             mData = data;
-            int Squad1 = 0;
+            int nFeatureStatus = 0;
             //
             // Add the product to the list
             //
@@ -435,9 +435,9 @@ namespace BackupExec.SSRSeqDlgs
                 m2.MSIFeatureName = rc[i].MSIName;
                 m2.strDescription = rc[i].strDesc;
 
-                Squad1 = CheckFeatureStatus(m2.Switch);
-                m2.InitialStatus = Squad1;
-                m2.CurrentStatus = Squad1;
+                nFeatureStatus = CheckFeatureStatus(m2.Switch);
+                m2.InitialStatus = nFeatureStatus;
+                m2.CurrentStatus = nFeatureStatus;
                 m2.Description = "";
                 m2.DiskSize = 10;
 
