@@ -194,19 +194,19 @@ namespace BackupExec.SSRSeqDlgs
                     // against the startup folder set above.
                     StreamReader myFile = File.OpenText(pSharedData.GetString(SSRInstallDefines.SWITCH_PARAMS));
 
-                    string str1 = myFile.ReadLine();
-                    while (str1 != null)
+                    string sLine = myFile.ReadLine();
+                    while (sLine != null)
                     {
 
                         // Each line is "KEY:VALUE"; the key keeps its colon to match the switch
                         // names. For "/DEST:C:\Tools" the key is "/DEST:" and the value
                         // "C:\Tools", since only the first colon splits.
-                        Iframe2.Logger.Log_Write("Setting: " + str1.Substring(0, str1.IndexOf(':') + 1));
+                        Iframe2.Logger.Log_Write("Setting: " + sLine.Substring(0, sLine.IndexOf(':') + 1));
                         // A line with no colon gives IndexOf -1, so the key is "" and the whole
                         // line becomes the value; later lines overwrite earlier ones with the same
                         // key.
-                        pSharedData.SetString(str1.Substring(0, str1.IndexOf(':') + 1), str1.Substring(str1.IndexOf(':') + 1));
-                        str1 = myFile.ReadLine();
+                        pSharedData.SetString(sLine.Substring(0, sLine.IndexOf(':') + 1), sLine.Substring(sLine.IndexOf(':') + 1));
+                        sLine = myFile.ReadLine();
                     }
                     myFile.Close();
                 }
