@@ -25,11 +25,11 @@ namespace BackupExec.SSRSeqDlgs
         {
             // Opened writable, so this needs admin rights on HKLM. When the key is absent, the
             // value is simply not set.
-            RegistryKey mtest = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Gardetec\\Gardetec System Recovery", true);
-            if (null != mtest)
+            RegistryKey recoveryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Gardetec\\Gardetec System Recovery", true);
+            if (null != recoveryKey)
             {
-                mtest.SetValue("PrependComputerName", (int)1, RegistryValueKind.DWord);
-                mtest.Close();
+                recoveryKey.SetValue("PrependComputerName", (int)1, RegistryValueKind.DWord);
+                recoveryKey.Close();
             }
 
             // Detection runs only when no /DEST: was given. An explicit destination skips the
