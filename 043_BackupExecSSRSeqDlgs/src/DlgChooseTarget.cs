@@ -68,19 +68,19 @@ namespace BackupExec.SSRSeqDlgs
 			// The installation size from shared data replaces the value set in the constructor.
 			m_RequiredInstallSpace = m_sharedData.GetInt("INST_REQUIRED_DISK_SIZE");
 
-			Int64 sysdrvSpcReqd;
 			Int64 installdrvSpcReqd;
+			Int64 sysdrvSpcReqd;
 			// Slipstream sizes arrive in bytes and are converted to KB before being added.
-			if (dlgSSRInstInfo.GetSlipStreamInfo(out sysdrvSpcReqd, out installdrvSpcReqd) == true)
+			if (dlgSSRInstInfo.GetSlipStreamInfo(out installdrvSpcReqd, out sysdrvSpcReqd) == true)
 			{
                 long kilo;
 
-				m_RequiredSysDriveInstallSpace += installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_KILO;
+				m_RequiredSysDriveInstallSpace += sysdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_KILO;
 				kilo = (BKUPEXEC_SSR_SIZE.ONE_KILO);
-				m_RequiredInstallSpace += sysdrvSpcReqd / kilo;
+				m_RequiredInstallSpace += installdrvSpcReqd / kilo;
 				Logger.Log_Write(string.Format("Adding size for slipstream patch and msi operation System Drive Size: " +
-								"{0} MB" + "\t" + " Patch Install Dir Size: {1} MB", (sysdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_MEG),
-								(installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_MEG)));
+								"{0} MB" + "\t" + " Patch Install Dir Size: {1} MB", (installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_MEG),
+								(sysdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_MEG)));
 			}
 			BuildLocalDriveList();
 
