@@ -201,11 +201,11 @@ namespace BackupExec.SSRSeqDlgs.Telemetry
         {
             string ret = "1";
 
-            if (sd.GetInt("SSR_INSTALL_MODE") == 2)
+            if (sd.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_UPGRADE_MODE)
             {
                 ret = "2";
             }
-            else if (sd.GetInt("SSR_INSTALL_MODE") == 1)
+            else if (sd.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MAINTENANCE_MODE)
             {
                 if (sd.stringDictionary.ContainsKey("/UNINSTALL:"))
                 {
@@ -216,7 +216,7 @@ namespace BackupExec.SSRSeqDlgs.Telemetry
                     ret = "3";
                 }
             }
-            else if (sd.GetInt("SSR_INSTALL_MODE") == 4)
+            else if (sd.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MINOR_UPGRADE_MODE)
             {
                 ret = "5";
             }
