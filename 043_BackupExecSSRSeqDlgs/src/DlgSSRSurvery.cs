@@ -112,7 +112,7 @@ namespace BackupExec.SSRSeqDlgs
             CRegOps regOps = new CRegOps();
             string iniVaLue = "FALSE";
             // Install mode 1 is treated as a repair install.
-            bool bRepairInstall = m_sharedData.GetInt("SSR_INSTALL_MODE") == 1;
+            bool bRepairInstall = m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MAINTENANCE_MODE;
             bool bUninstall = m_sharedData.stringDictionary.ContainsKey("/UNINSTALL:");
 
             // The page is skipped (true) unless TelemetryStatus can be read as "TRUE", this is
