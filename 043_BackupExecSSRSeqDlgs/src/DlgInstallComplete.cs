@@ -196,7 +196,7 @@ namespace BackupExec.SSRSeqDlgs
 			CheckTelemetryOption();
 			surveyCheckBox.Visible = false;
 			surveyCheckBox.Checked = false;
-			bool isResilientInstallUpgradeInstall = m_sharedData.GetInt("SSR_INSTALL_MODE") == 1;
+			bool isResilientInstallUpgradeInstall = m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MAINTENANCE_MODE;
 			if (telemetryCheckBox.Checked && !isResilientInstallUpgradeInstall && !uninstallSwitch)
 			{
 				surveyCheckBox.Visible = true;
@@ -358,7 +358,7 @@ namespace BackupExec.SSRSeqDlgs
 					{
 						Logger.Log_Write("The installation process detected a reboot is required.");
 						Logger.Log_Write("The REBOOT switch was detected. A system restart has been initiated.");
-						if (!bSurveyExecute || m_sharedData.GetInt("SSR_INSTALL_MODE") == 4)
+						if (!bSurveyExecute || m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MINOR_UPGRADE_MODE)
 						{
 							Logger.Log_ShutDownAndWait(10000);
 							CMiscOps.MISC_RebootSystem();
@@ -385,7 +385,7 @@ namespace BackupExec.SSRSeqDlgs
 		public override int OnNext()
 		{
 			bool isResilientInstallUpgradeInstall = false;
-			if (m_sharedData.GetInt("SSR_INSTALL_MODE") == 1)
+			if (m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MAINTENANCE_MODE)
 			{
 				isResilientInstallUpgradeInstall = true;
 			}
@@ -439,7 +439,7 @@ namespace BackupExec.SSRSeqDlgs
 			{
 				// In mode 4 the stored consent is kept as it is, and telemetry is sent only if
 				// that stored value is "TRUE".
-				if (m_sharedData.GetInt("SSR_INSTALL_MODE") == 4)
+				if (m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MINOR_UPGRADE_MODE)
 				{
 					Logger.Log_Write("Minor Upgrade/Build to build upgrade, so not touching the registry");
 					try
