@@ -205,7 +205,7 @@ namespace BackupExec.SSRSeqDlgs
         {
 			// In install mode 4 the opt-in is hidden and forced off, so SetTelemetry later stores
 			// false whatever the box held before.
-			if (m_sharedData.GetInt("SSR_INSTALL_MODE") == 4 )
+			if (m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MINOR_UPGRADE_MODE)
 			{
 				telemetryCheckBoxWelcome.Visible = false;
 				telemetryLinkLabelWelcome.Visible = false;
@@ -224,7 +224,7 @@ namespace BackupExec.SSRSeqDlgs
 
             // Modes 2 and 4 show the same supported-upgrade text and differ only in the log line;
             // mode -1 uses the unsupported-upgrade text.
-            if (m_sharedData.GetInt("SSR_INSTALL_MODE") == 2)
+            if (m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_UPGRADE_MODE)
             {
                 Logger.Log_Write("Supported Upgrade mode");
                 m_lblWelAgreementText.Text = string.Format(SSRSeqRes.string_SUPPORTEDUPGRADETEXT,
@@ -234,7 +234,7 @@ namespace BackupExec.SSRSeqDlgs
                     m_sharedData.GetString("CURRENT_PRODUCT_MAJOR_VESION"),
                     m_sharedData.GetString("CURRENT_PRODUCT_MINOR_VESION"));
             }
-            if (m_sharedData.GetInt("SSR_INSTALL_MODE") == 4)
+            if (m_sharedData.GetInt("SSR_INSTALL_MODE") == SSRInstallDefines.INT_INSTALL_MINOR_UPGRADE_MODE)
             {
                 Logger.Log_Write("Minor Upgrade mode");
                 m_lblWelAgreementText.Text = string.Format(SSRSeqRes.string_SUPPORTEDUPGRADETEXT,
