@@ -22,7 +22,7 @@ namespace BackupExec.SSRSeqDlgs.Installers
         {
             this.ProductName = SSRSeqRes.string_WIM;
             this.EstimatedInstallTime = String.Format(SSRSeqRes.string_MINUTES, WIM_ESTIMATED_INSTALL_TIME);
-            this.InstallerID = 10;
+            this.InstallerID = SSRInstallDefines.INSTALLER_ID_WIM;
         }
 
         public override int StartInstall(BaseDialog dlg)
