@@ -16,7 +16,7 @@ namespace LandeRix
         /// SelectServicePack, then records the result and exits.
         /// </summary>
         private string sVxupdateBasePathToInstall = string.Empty;
-        private string getGUIDToInstall = string.Empty;
+        private string guidToInstall = string.Empty;
 
         private string title = LandeRix.Resources.StringTable.GetString("TITLE_INSTALL_SERVICE_PACK");
         private string messageboxTitle = LandeRix.Resources.StringTable.GetString("TITLE_GARDETEC_UPDATE");
@@ -48,9 +48,9 @@ namespace LandeRix
         /// <summary>
         /// Only reads the argument. The caller's variable is never changed.
         /// </summary>
-        public void setGUIDFromPrevPage(ref string getGUID)
+        public void setGUIDFromPrevPage(ref string guid)
         {
-            getGUIDToInstall = getGUID;
+            guidToInstall = guid;
         }
 
         public void setBasePathFromPrevPage(ref string sVxupdateBasePath)
@@ -88,7 +88,7 @@ namespace LandeRix
             VxUpdate.VxUpdateImpl vxUpdateObj = new VxUpdate.VxUpdateImpl();          
             // Only the constructor runs, and the instance is used just for its registry helpers.
             SelectServicePack selectSPObj = new SelectServicePack();
-            int installResult = vxUpdateObj.VxDownloadAuthenticateInstallUpdate_BE_GALNODEX(sVxupdateBasePathToInstall,getGUIDToInstall,null);
+            int installResult = vxUpdateObj.VxDownloadAuthenticateInstallUpdate_BE_GALNODEX(sVxupdateBasePathToInstall,guidToInstall,null);
            
             WelcomePage welcomeServ = new WelcomePage();
             // Connectivity is checked after the install, whatever the result. It only matters on
@@ -170,15 +170,15 @@ namespace LandeRix
                 XmlNodeList productVersion = availableXmlDoc.GetElementsByTagName("buildVersion");
                 int buildIndex = 0;
                 
-                foreach (XmlNode temp in productVersion)
+                foreach (XmlNode buildVersionNode in productVersion)
                 {
                     // Without a match buildIndex stays 0, so the first entry's fields are used.
                     // The registry is read again for every buildVersion element.
-                    if (getRegistryDisplayVersion() == temp.InnerText)
+                    if (getRegistryDisplayVersion() == buildVersionNode.InnerText)
                     {
                         for (int index = 0; index < productVersion.Count; index++)
                         {
-                            if (temp == productVersion.Item(index))
+                            if (buildVersionNode == productVersion.Item(index))
                             {
                                 buildIndex = index;     
                             }
