@@ -381,15 +381,15 @@ namespace LandeRix
             {
                 XmlNodeList titles = availableXmlDoc.GetElementsByTagName("title");
                
-                foreach (XmlNode temp in titles)
+                foreach (XmlNode titleNode in titles)
                 {
                     // With duplicate titles the last match wins. With no match lstIndex stays 0,
                     // so the first guid is used.
-                    if (nameOfPatch == temp.InnerText)
+                    if (nameOfPatch == titleNode.InnerText)
                     {
                         for (int index = 0; index < titles.Count; index++)
                         {
-                            if (temp == titles.Item(index))
+                            if (titleNode == titles.Item(index))
                             {
                                 lstIndex = index;
                             }
