@@ -120,7 +120,7 @@ namespace BackupExec.SSRSeqDlgs
         {
             // Base size for the framework; each installing or installed feature adds its DiskSize,
             // for example seven features at 10 each give 665670.
-            int nTotalSize = 665600; // roughly 28MB for the framework
+            int nTotalSize = SSRInstallDefines.MIN_SIZE_OF_SSR_INSTALL; // roughly 28MB for the framework
 
             foreach (FeatureItem fi in featureList)
             {
@@ -156,7 +156,7 @@ namespace BackupExec.SSRSeqDlgs
             if (m_bIsSilent && (mData.stringDictionary.ContainsKey(strFeatureSwitch) == false))
             {
                 Logger.Log_Write(strFeatureSwitch + " switch not found in silent install");
-                return 0;
+                return InstallState.INSTCOMPSTATE_NOTINSTALL;
             }
             // On a fresh install without /SSRMSSRDTOOL:, every feature is selected by default
             // except SRD on an OS that does not support it.
@@ -169,16 +169,16 @@ namespace BackupExec.SSRSeqDlgs
                     if (strFeatureSwitch == "/SRDINSTALL:")
                     {
                         Logger.Log_Write("SRD not supported on this OS");
-                        return 0;
+                        return InstallState.INSTCOMPSTATE_NOTINSTALL;
                     }
                 }
-                return 1;
+                return InstallState.INSTCOMPSTATE_INSTALL;
             }
             if (mData.stringDictionary.ContainsKey(strFeatureSwitch) == true)
             {
-                return 1;
+                return InstallState.INSTCOMPSTATE_INSTALL;
             }
-            return 0;
+            return InstallState.INSTCOMPSTATE_NOTINSTALL;
         }
 
         /// <summary>
@@ -414,7 +414,7 @@ namespace BackupExec.SSRSeqDlgs
 
             // The product entry is always selected and uses a placeholder switch, so
             // CheckFeatureStatus is not consulted for it.
-            int n = 1;
+            int n = InstallState.INSTCOMPSTATE_INSTALL;
             m1.FeatureName = SSRSeqRes.string_PRODUCT_NAME;
             m1.InitialStatus = n;
             m1.CurrentStatus = n;
