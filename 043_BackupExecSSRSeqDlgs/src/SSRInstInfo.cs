@@ -200,7 +200,7 @@ namespace BackupExec.SSRSeqDlgs
             stzGuid = stzGuid.Replace("}", "");
             stzGuid = stzGuid.Replace("-", "");
             // determine how many characters there are in the GUID
-            nCount = (int)stzGuid.Length;
+            nCount = stzGuid.Length;
 
             // Case 1: Break up the GUID into 2, 4, or 8 character chunks and reverse the order of those chunks,
             //		   but preserve the order of the digits in those chunks.
