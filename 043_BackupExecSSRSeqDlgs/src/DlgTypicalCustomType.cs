@@ -53,7 +53,7 @@ namespace BackupExec.SSRSeqDlgs
                 // Base cost before features. For example, two features of 1000 and 2000 give
                 // 665600 + 3000 = 668600. Summing is done in int, so large feature sizes can
                 // overflow.
-                diskCost = 665600;
+                diskCost = SSRInstallDefines.MIN_SIZE_OF_SSR_INSTALL;
                 foreach (FeatureItem feature in ((SSRInstInfo)(m_sharedData.GetObject("SERIALINFO"))).featureList)
                 {
                     // Each feature switch is set to an empty value, which marks every feature as
