@@ -28,7 +28,7 @@ namespace BackupExec.SSRSeqDlgs
             RegistryKey recoveryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Gardetec\\Gardetec System Recovery", true);
             if (null != recoveryKey)
             {
-                recoveryKey.SetValue("PrependComputerName", (int)1, RegistryValueKind.DWord);
+                recoveryKey.SetValue("PrependComputerName", 1, RegistryValueKind.DWord);
                 recoveryKey.Close();
             }
 
