@@ -73,11 +73,8 @@ namespace BackupExec.SSRSeqDlgs
 			// Slipstream sizes arrive in bytes and are converted to KB before being added.
 			if (dlgSSRInstInfo.GetSlipStreamInfo(out installdrvSpcReqd, out sysdrvSpcReqd) == true)
 			{
-                long kilo;
-
 				m_RequiredSysDriveInstallSpace += sysdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_KILO;
-				kilo = (BKUPEXEC_SSR_SIZE.ONE_KILO);
-				m_RequiredInstallSpace += installdrvSpcReqd / kilo;
+				m_RequiredInstallSpace += installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_KILO;
 				Logger.Log_Write(string.Format("Adding size for slipstream patch and msi operation System Drive Size: " +
 								"{0} MB" + "\t" + " Patch Install Dir Size: {1} MB", (installdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_MEG),
 								(sysdrvSpcReqd / BKUPEXEC_SSR_SIZE.ONE_MEG)));
