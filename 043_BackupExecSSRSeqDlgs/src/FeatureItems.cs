@@ -153,9 +153,7 @@ namespace BackupExec.SSRSeqDlgs
 		/// <returns>The HTML rep of the feature description</returns>
 		public string GetHTMLDescription()
 		{
-            string strDesc = this.strDescription;
-
-            return String.Format( SSRSeqRes.string_FEATURE_DESCRIPTION_HTML, this.FeatureName, strDesc );
+            return String.Format( SSRSeqRes.string_FEATURE_DESCRIPTION_HTML, this.FeatureName, this.strDescription );
 		}
 	}//FeatureItem
 }//namespace
