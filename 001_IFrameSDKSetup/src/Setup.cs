@@ -247,7 +247,7 @@ namespace IFrameSDK._Setup
             #endregion
 
             Logger.Log_Write("The return code is: " + m_ReturnCode.ToString());
-            return (int) m_ReturnCode;
+            return m_ReturnCode;
         }
 
 		/// <summary>
