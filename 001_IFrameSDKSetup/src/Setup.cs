@@ -558,8 +558,7 @@ namespace IFrameSDK._Setup
 				}
 				else
 				{
-					String szData = SetupRes.IDS_VALIDATION_SUCCEEDED;
-					Logger.Log_Write(szData);
+					Logger.Log_Write(SetupRes.IDS_VALIDATION_SUCCEEDED);
 				}
 
 				TimeSpan duration = DateTime.Now - dtStart;
