@@ -20,7 +20,7 @@ namespace IFrameSDK.CommonOps
                 X509Certificate2 cert = new X509Certificate2(certificateFile);
                 X509Store store = new X509Store(storeName, StoreLocation.LocalMachine);
 
-                bool added = false;
+                bool alreadyPresent = false;
                 string issuerName = cert.IssuerName.Name;
                 store.Open(OpenFlags.ReadWrite);
                 
@@ -33,11 +33,11 @@ namespace IFrameSDK.CommonOps
                     // them, so expired or untrusted ones also count.
                     if (store.Certificates.Find(X509FindType.FindByThumbprint, cert.Thumbprint, false).Count > 0)
                     {
-                        added = true;
+                        alreadyPresent = true;
                     }
                 }
 
-                if (!added)
+                if (!alreadyPresent)
                 {
                     store.Add(cert);
                     strMsg = string.Format("Added certificate '{0}' to the {1} store", certificateFile, storeName.ToString());
