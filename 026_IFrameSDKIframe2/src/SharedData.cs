@@ -50,7 +50,7 @@ namespace IFrameSDK.Iframe2
             {
             if(intDictionary.ContainsKey(key))
             {
-                Result=(int)intDictionary[key];
+                Result=intDictionary[key];
             }
             }
 			return Result;
@@ -66,7 +66,7 @@ namespace IFrameSDK.Iframe2
             {
                 if (int64Dictionary.ContainsKey(key))
                 {
-                    result = (long)int64Dictionary[key];
+                    result = int64Dictionary[key];
                 }
             }
             return result;
@@ -82,7 +82,7 @@ namespace IFrameSDK.Iframe2
             {
             if(boolDictionary.ContainsKey(key))
             {
-                Result=(bool)boolDictionary[key];
+                Result=boolDictionary[key];
             }
             }
 			return Result;
@@ -146,7 +146,7 @@ namespace IFrameSDK.Iframe2
             {
                 if (stringDictionary.ContainsKey(key))
                 {
-                    Result=(string)stringDictionary[key];
+                    Result=stringDictionary[key];
                 }
             }
 			return Result;
