@@ -31,19 +31,19 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("plainText");
 		}
-		byte[] array = null;
+		byte[] protectedBytes = null;
 		try
 		{
-			array = _mUserDataProtection.Protect(Encoding.Unicode.GetBytes(plainText));
-			return Convert.ToBase64String(array);
+			protectedBytes = _mUserDataProtection.Protect(Encoding.Unicode.GetBytes(plainText));
+			return Convert.ToBase64String(protectedBytes);
 		}
 		finally
 		{
-			if (array != null)
+			if (protectedBytes != null)
 			{
 				// The protected bytes are cleared once copied into the returned string, even if
 				// encoding throws.
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(protectedBytes, 0, protectedBytes.Length);
 			}
 		}
 	}
@@ -54,17 +54,17 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("plainText");
 		}
-		byte[] array = null;
+		byte[] protectedBytes = null;
 		try
 		{
-			array = _mUserDataProtection.Protect(Encoding.ASCII.GetBytes(plainText));
-			return new EncryptDecryptData().GetHexFromByteArray(array);
+			protectedBytes = _mUserDataProtection.Protect(Encoding.ASCII.GetBytes(plainText));
+			return new EncryptDecryptData().GetHexFromByteArray(protectedBytes);
 		}
 		finally
 		{
-			if (array != null)
+			if (protectedBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(protectedBytes, 0, protectedBytes.Length);
 			}
 		}
 	}
@@ -76,17 +76,17 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("plainText");
 		}
-		byte[] array = null;
+		byte[] protectedBytes = null;
 		try
 		{
-			array = _mUserDataProtection.Protect(Encoding.Unicode.GetBytes(plainText, 0, plainText.Length));
-			return Convert.ToBase64String(array);
+			protectedBytes = _mUserDataProtection.Protect(Encoding.Unicode.GetBytes(plainText, 0, plainText.Length));
+			return Convert.ToBase64String(protectedBytes);
 		}
 		finally
 		{
-			if (array != null)
+			if (protectedBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(protectedBytes, 0, protectedBytes.Length);
 			}
 		}
 	}
@@ -97,17 +97,17 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("plainText");
 		}
-		byte[] array = null;
+		byte[] protectedBytes = null;
 		try
 		{
-			array = _mUserDataProtection.Protect(Encoding.ASCII.GetBytes(plainText, 0, plainText.Length));
-			return new EncryptDecryptData().GetHexFromByteArray(array);
+			protectedBytes = _mUserDataProtection.Protect(Encoding.ASCII.GetBytes(plainText, 0, plainText.Length));
+			return new EncryptDecryptData().GetHexFromByteArray(protectedBytes);
 		}
 		finally
 		{
-			if (array != null)
+			if (protectedBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(protectedBytes, 0, protectedBytes.Length);
 			}
 		}
 	}
@@ -120,18 +120,18 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		}
 		// The unmanaged copy is taken before the try, so the finally can always zero and free it.
 		IntPtr intPtr = Marshal.SecureStringToCoTaskMemUnicode(value);
-		char[] array = null;
-		byte[] array2 = null;
-		byte[] array3 = null;
+		char[] plainChars = null;
+		byte[] plainBytes = null;
+		byte[] protectedBytes = null;
 		try
 		{
 			// value.Length counts UTF-16 chars, matching what SecureStringToCoTaskMemUnicode
 			// wrote.
-			array = new char[value.Length];
-			Marshal.Copy(intPtr, array, 0, value.Length);
-			array2 = Encoding.Unicode.GetBytes(array);
-			array3 = _mUserDataProtection.Protect(array2);
-			return Convert.ToBase64String(array3);
+			plainChars = new char[value.Length];
+			Marshal.Copy(intPtr, plainChars, 0, value.Length);
+			plainBytes = Encoding.Unicode.GetBytes(plainChars);
+			protectedBytes = _mUserDataProtection.Protect(plainBytes);
+			return Convert.ToBase64String(protectedBytes);
 		}
 		finally
 		{
@@ -140,17 +140,17 @@ public sealed class DpapiEncryptionService : ITextEncryption
 			{
 				Marshal.ZeroFreeCoTaskMemUnicode(intPtr);
 			}
-			if (array != null)
+			if (plainChars != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(plainChars, 0, plainChars.Length);
 			}
-			if (array2 != null)
+			if (plainBytes != null)
 			{
-				Array.Clear(array2, 0, array2.Length);
+				Array.Clear(plainBytes, 0, plainBytes.Length);
 			}
-			if (array3 != null)
+			if (protectedBytes != null)
 			{
-				Array.Clear(array3, 0, array3.Length);
+				Array.Clear(protectedBytes, 0, protectedBytes.Length);
 			}
 		}
 	}
@@ -162,18 +162,18 @@ public sealed class DpapiEncryptionService : ITextEncryption
 			throw new ArgumentNullException("value");
 		}
 		IntPtr intPtr = Marshal.SecureStringToCoTaskMemUnicode(value);
-		char[] array = null;
-		byte[] array2 = null;
-		byte[] array3 = null;
+		char[] plainChars = null;
+		byte[] plainBytes = null;
+		byte[] protectedBytes = null;
 		try
 		{
-			array = new char[value.Length];
-			Marshal.Copy(intPtr, array, 0, value.Length);
+			plainChars = new char[value.Length];
+			Marshal.Copy(intPtr, plainChars, 0, value.Length);
 			// ASCII here, unlike the Unicode used by the Base64 overloads; characters above 127
 			// become '?', and decryption must use ASCII too.
-			array2 = Encoding.ASCII.GetBytes(array);
-			array3 = _mUserDataProtection.Protect(array2);
-			return new EncryptDecryptData().GetHexFromByteArray(array3);
+			plainBytes = Encoding.ASCII.GetBytes(plainChars);
+			protectedBytes = _mUserDataProtection.Protect(plainBytes);
+			return new EncryptDecryptData().GetHexFromByteArray(protectedBytes);
 		}
 		finally
 		{
@@ -181,17 +181,17 @@ public sealed class DpapiEncryptionService : ITextEncryption
 			{
 				Marshal.ZeroFreeCoTaskMemUnicode(intPtr);
 			}
-			if (array != null)
+			if (plainChars != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(plainChars, 0, plainChars.Length);
 			}
-			if (array2 != null)
+			if (plainBytes != null)
 			{
-				Array.Clear(array2, 0, array2.Length);
+				Array.Clear(plainBytes, 0, plainBytes.Length);
 			}
-			if (array3 != null)
+			if (protectedBytes != null)
 			{
-				Array.Clear(array3, 0, array3.Length);
+				Array.Clear(protectedBytes, 0, protectedBytes.Length);
 			}
 		}
 	}
@@ -202,25 +202,25 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("cipher");
 		}
-		byte[] array = null;
-		byte[] array2 = null;
+		byte[] cipherBytes = null;
+		byte[] plainBytes = null;
 		try
 		{
 			// Hex input pairs with EncryptUsingCustomEncoding and its ASCII bytes.
-			array = new EncryptDecryptData().GetBytesFromHex(cipher);
-			array2 = _mUserDataProtection.Unprotect(array);
+			cipherBytes = new EncryptDecryptData().GetBytesFromHex(cipher);
+			plainBytes = _mUserDataProtection.Unprotect(cipherBytes);
 			// Must match the encoding used to protect: ASCII for the hex overloads.
-			return Encoding.ASCII.GetChars(array2);
+			return Encoding.ASCII.GetChars(plainBytes);
 		}
 		finally
 		{
-			if (array != null)
+			if (cipherBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(cipherBytes, 0, cipherBytes.Length);
 			}
-			if (array2 != null)
+			if (plainBytes != null)
 			{
-				Array.Clear(array2, 0, array2.Length);
+				Array.Clear(plainBytes, 0, plainBytes.Length);
 			}
 		}
 	}
@@ -231,25 +231,25 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("cipher");
 		}
-		byte[] array = null;
-		byte[] array2 = null;
+		byte[] cipherBytes = null;
+		byte[] plainBytes = null;
 		try
 		{
-			array = Convert.FromBase64String(cipher);
-			array2 = _mUserDataProtection.Unprotect(array);
+			cipherBytes = Convert.FromBase64String(cipher);
+			plainBytes = _mUserDataProtection.Unprotect(cipherBytes);
 			// Unicode decoding pairs with the Base64 Encrypt overloads; the returned array is the
 			// caller's to clear.
-			return Encoding.Unicode.GetChars(array2);
+			return Encoding.Unicode.GetChars(plainBytes);
 		}
 		finally
 		{
-			if (array != null)
+			if (cipherBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(cipherBytes, 0, cipherBytes.Length);
 			}
-			if (array2 != null)
+			if (plainBytes != null)
 			{
-				Array.Clear(array2, 0, array2.Length);
+				Array.Clear(plainBytes, 0, plainBytes.Length);
 			}
 		}
 	}
@@ -261,23 +261,23 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("cipher");
 		}
-		byte[] array = null;
-		byte[] array2 = null;
+		byte[] cipherBytes = null;
+		byte[] plainBytes = null;
 		try
 		{
-			array = Convert.FromBase64String(cipher);
-			array2 = _mUserDataProtection.Unprotect(array);
+			cipherBytes = Convert.FromBase64String(cipher);
+			plainBytes = _mUserDataProtection.Unprotect(cipherBytes);
 			SecureString secureString = new SecureString();
 			// For UTF-16 without surrogates, count is 2; e.g. 10 bytes give 5 chars of 2 bytes
 			// each.
-			int charCount = Encoding.Unicode.GetCharCount(array2);
+			int charCount = Encoding.Unicode.GetCharCount(plainBytes);
 			// Divides by charCount, so an empty plaintext would throw DivideByZeroException.
-			int count = array2.Length / charCount;
+			int count = plainBytes.Length / charCount;
 			for (int i = 0; i < charCount; i++)
 			{
 				// Each char is decoded from its own slice, so no full plaintext char array is
 				// built.
-				secureString.AppendChar(Encoding.Unicode.GetChars(array2, i * count, count)[0]);
+				secureString.AppendChar(Encoding.Unicode.GetChars(plainBytes, i * count, count)[0]);
 			}
 			// A read-only result cannot be appended to or cleared by the caller.
 			if (isReadOnly)
@@ -288,13 +288,13 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		}
 		finally
 		{
-			if (array != null)
+			if (cipherBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(cipherBytes, 0, cipherBytes.Length);
 			}
-			if (array2 != null)
+			if (plainBytes != null)
 			{
-				Array.Clear(array2, 0, array2.Length);
+				Array.Clear(plainBytes, 0, plainBytes.Length);
 			}
 		}
 	}
@@ -305,19 +305,19 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		{
 			throw new ArgumentNullException("cipher");
 		}
-		byte[] array = null;
-		byte[] array2 = null;
+		byte[] cipherBytes = null;
+		byte[] plainBytes = null;
 		try
 		{
-			array = new EncryptDecryptData().GetBytesFromHex(cipher);
-			array2 = _mUserDataProtection.Unprotect(array);
+			cipherBytes = new EncryptDecryptData().GetBytesFromHex(cipher);
+			plainBytes = _mUserDataProtection.Unprotect(cipherBytes);
 			SecureString secureString = new SecureString();
-			int charCount = Encoding.ASCII.GetCharCount(array2);
+			int charCount = Encoding.ASCII.GetCharCount(plainBytes);
 			// ASCII is one byte per char, so count is 1 and each byte becomes one char.
-			int count = array2.Length / charCount;
+			int count = plainBytes.Length / charCount;
 			for (int i = 0; i < charCount; i++)
 			{
-				secureString.AppendChar(Encoding.ASCII.GetChars(array2, i * count, count)[0]);
+				secureString.AppendChar(Encoding.ASCII.GetChars(plainBytes, i * count, count)[0]);
 			}
 			if (isReadOnly)
 			{
@@ -327,13 +327,13 @@ public sealed class DpapiEncryptionService : ITextEncryption
 		}
 		finally
 		{
-			if (array != null)
+			if (cipherBytes != null)
 			{
-				Array.Clear(array, 0, array.Length);
+				Array.Clear(cipherBytes, 0, cipherBytes.Length);
 			}
-			if (array2 != null)
+			if (plainBytes != null)
 			{
-				Array.Clear(array2, 0, array2.Length);
+				Array.Clear(plainBytes, 0, plainBytes.Length);
 			}
 		}
 	}
