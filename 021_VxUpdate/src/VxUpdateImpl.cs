@@ -193,8 +193,7 @@ namespace VxUpdate
                 vxuErrorID = helper.Initialize();
                 if (vxuErrorID == VxUpdateErrors.Success)
                 {
-                    string s = helper.GetCSVListOfAvailableUpdates();
-                    return s;
+                    return helper.GetCSVListOfAvailableUpdates();
                 }
             }
             catch (Exception e)
