@@ -144,10 +144,10 @@ namespace VxUpdate
         private VxUpdateErrors InitializeFiles()
         {
             // create the content directory (if necessary)
-            string tmpDir = _psInfo.sVxUpdateBasePath;
-            if (!SystemCalls.Instance.DirectoryExists(tmpDir))
+            string contentDir = _psInfo.sVxUpdateBasePath;
+            if (!SystemCalls.Instance.DirectoryExists(contentDir))
             {
-                SystemCalls.Instance.CreateDirectory(tmpDir);
+                SystemCalls.Instance.CreateDirectory(contentDir);
             }
 
             VxUpdateErrors status = VxUpdateErrors.Success;
