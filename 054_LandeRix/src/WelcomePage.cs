@@ -93,17 +93,17 @@ namespace LandeRix
 		{
 			try 
 			{
-				string feedFilePath="";
+				string settingsKeyPath="";
 				// Each OS bitness keeps its settings under its own key.
 				if(Environment.Is64BitOperatingSystem)
 				{	
-					feedFilePath = @"Software\Gardetec\Gardetec System Recovery\Vxupdate_x64\Settings";
+					settingsKeyPath = @"Software\Gardetec\Gardetec System Recovery\Vxupdate_x64\Settings";
 				}
 				else
 				{
-					feedFilePath = @"Software\Gardetec\Gardetec System Recovery\Vxupdate_x32\Settings";
+					settingsKeyPath = @"Software\Gardetec\Gardetec System Recovery\Vxupdate_x32\Settings";
 				}
-				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(feedFilePath))
+				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(settingsKeyPath))
 				{
 					object feedFileUrl = key.GetValue("Feed File URL");
 					using (WebClient client = new WebClient())
