@@ -209,18 +209,18 @@ namespace LandeRix
         /// </summary>
         public string GetVxUpdateInstallPath()
         {
-            string installPath = "";
+            string settingsKeyPath = "";
 
             if (System.Environment.Is64BitOperatingSystem)
             {
-                installPath = "Software\\Gardetec\\Gardetec System Recovery\\Vxupdate_x64\\Settings";
+                settingsKeyPath = "Software\\Gardetec\\Gardetec System Recovery\\Vxupdate_x64\\Settings";
             }
             else
             {
-                installPath = "Software\\Gardetec\\Gardetec System Recovery\\Vxupdate_x32\\Settings";
+                settingsKeyPath = "Software\\Gardetec\\Gardetec System Recovery\\Vxupdate_x32\\Settings";
             }
 
-            return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(installPath).GetValue("VxUpdate Base Path").ToString();
+            return Microsoft.Win32.Registry.LocalMachine.OpenSubKey(settingsKeyPath).GetValue("VxUpdate Base Path").ToString();
         }
 
         /// <summary>
@@ -239,8 +239,8 @@ namespace LandeRix
             catch
             {
             }
-            XmlNodeList getUpdateTag = xmlDocAvailableUpdate.GetElementsByTagName("update");
-            foreach (XmlNode XNode in getUpdateTag)
+            XmlNodeList updateNodes = xmlDocAvailableUpdate.GetElementsByTagName("update");
+            foreach (XmlNode XNode in updateNodes)
             {
                 // Titles and dates are read from the whole document, not from the current update.
                 // The i-th title is paired with the i-th pubDate.
@@ -296,10 +296,10 @@ namespace LandeRix
         /// </summary>
         private void callToVxGetOneReleaseNote()
         {
-            string getLocalOfGALNODEX = "";          
+            string languageOfGALNODEX = "";          
             VxUpdate.VxUpdateImpl vxObj = new VxUpdate.VxUpdateImpl();
            
-            string getGuid = getGuidProductIDOfInterest();
+            string guidOfInterest = getGuidProductIDOfInterest();
             string basePath="";
 
             if (System.Environment.Is64BitOperatingSystem)
@@ -322,12 +322,12 @@ namespace LandeRix
                     Object o = galnodex.GetValue("LANGUAGE");
                     if (o != null)
                     {
-                        getLocalOfGALNODEX = o.ToString();
-                        getLocalOfGALNODEX = getLocalOfGALNODEX.ToLower();
+                        languageOfGALNODEX = o.ToString();
+                        languageOfGALNODEX = languageOfGALNODEX.ToLower();
                     }
                 }
               }
-            vxObj.VxGetOneReleaseNote(basePath, getGuid, getLocalOfGALNODEX, ref releaseNotePath);
+            vxObj.VxGetOneReleaseNote(basePath, guidOfInterest, languageOfGALNODEX, ref releaseNotePath);
         }
         
         private void dataGridView1_SelectionChanged(object sender, EventArgs e)
