@@ -185,14 +185,14 @@ namespace VPro.GaldaLia
 
 		private void OnPriorityChanged(object sender, EventArgs e)
 		{
-			bool bAllUnchecked = false;
+			bool bEnableTypeChecks = false;
 
 			// Picking None clears and disables the type checkboxes. The current ticks are saved
 			// first so that picking a real priority again can restore them.
 			if(m_cbPriority.SelectedItem as
 				NotificationPriorityItem == m_npiNone)
 			{
-				bAllUnchecked = false;
+				bEnableTypeChecks = false;
 				// The Enabled test makes sure the ticks are saved only when leaving an enabled
 				// state. Picking None twice would otherwise overwrite the saved values with all
 				// false.
@@ -209,7 +209,7 @@ namespace VPro.GaldaLia
 			}
 			else
 			{
-				bAllUnchecked = true;
+				bEnableTypeChecks = true;
 				// Restore only when coming back from None. While the boxes are enabled they
 				// already hold the user's choice.
 				if(!m_checkErrors.Enabled)
@@ -221,9 +221,9 @@ namespace VPro.GaldaLia
 				}
 			}
 
-			m_checkErrors.Enabled = bAllUnchecked;
-			m_checkWarnings.Enabled = bAllUnchecked;
-			m_checkInformation.Enabled = bAllUnchecked;
+			m_checkErrors.Enabled = bEnableTypeChecks;
+			m_checkWarnings.Enabled = bEnableTypeChecks;
+			m_checkInformation.Enabled = bEnableTypeChecks;
 
 			if(initialized)
 			{
