@@ -530,13 +530,13 @@ namespace VPro.GaldaLia
 
 	internal class SMTPEncryptionItem
 	{
-		private string m_eText;
+		private string m_sText;
 		private NotifyHandler.ePQ_NOTIFY_ENCRYPTION_TYPE m_eMechanism;
 
 		public SMTPEncryptionItem(
 			string text, NotifyHandler.ePQ_NOTIFY_ENCRYPTION_TYPE mechanism)
 		{
-			m_eText = text;
+			m_sText = text;
 			m_eMechanism = mechanism;
 		}
 
@@ -550,7 +550,7 @@ namespace VPro.GaldaLia
 
 		override public string ToString()
 		{
-			return m_eText;
+			return m_sText;
 		}
 	}
 }
