@@ -131,9 +131,9 @@ namespace VPro.GaldaLia
                 if (strErr != "")
                     throw new Exception(strErr);
 
-                List<VProObj.IImageLocation> lTmp = m_Connection.GetBackupDestinations();
+                List<VProObj.IImageLocation> backupDestinations = m_Connection.GetBackupDestinations();
                 m_lDest = new List<VProObj.IImageLocation>();
-                foreach (VProObj.IImageLocation imageLocation in lTmp)
+                foreach (VProObj.IImageLocation imageLocation in backupDestinations)
                 {
                     // FTP and ESX locations are left out of the list, so neither can be picked as
                     // the default. A typed FTP path is refused again in Apply.
@@ -321,7 +321,7 @@ namespace VPro.GaldaLia
 
             if (folder != null && destPath.Length > 0)
             {
-                bool    blnOverwrite = false;
+                bool    blnCreateFolder = false;
                 VProObj.LocationConstraints con = new VProObj.LocationConstraintsClass();
                 con.Context = VProObj.eLOCATION_CONTEXT.eLOCATION_CONTEXT_DEFAULT_OPTIONS;
                 //
@@ -335,7 +335,7 @@ namespace VPro.GaldaLia
                 else
                     con.Filename = folder.DisplayFilename;
 
-                if (!ProtectorUtils.ValidateLocation(m_Connection, parentForm, folder, con, ref blnOverwrite, null))
+                if (!ProtectorUtils.ValidateLocation(m_Connection, parentForm, folder, con, ref blnCreateFolder, null))
                 {
                     // For some reason a click is getting sent in OnValidating
                     // when the a network share connection fails. This
