@@ -146,22 +146,22 @@ namespace VPro.GaldaLia
         /// </summary>
         private void m_nudRetryCount_Leave(object sender, System.EventArgs e)
         {
-            // Both values start at zero. If reading them throws, iTmp stays 0 and falls into the
+            // Both values start at zero. If reading them throws, iValue stays 0 and falls into the
             // out-of-range branch.
             int iNUDLen = 0;
-            int iTmp = 0;
+            int iValue = 0;
             try
             {
                 // When the user clears the box, Text is empty while Value still holds the last
                 // committed number. The length check is what catches that case.
                 iNUDLen = m_nudRetryCount.Text.Length;
-                iTmp = int.Parse(m_nudRetryCount.Value.ToString());
+                iValue = int.Parse(m_nudRetryCount.Value.ToString());
             }
             catch
             {
             }
             // An empty box, or a value outside the range, resets the field and shows the alert.
-            if (iTmp < 1 || iTmp > 100 || iNUDLen == 0)
+            if (iValue < 1 || iValue > 100 || iNUDLen == 0)
             {
                 if (iNUDLen == 0)
                 {
@@ -195,16 +195,16 @@ namespace VPro.GaldaLia
         private void m_nudTimeoutSec_KeyLeave(object sender, System.EventArgs e)
         {
             int iNUDLen = 0;
-            int iTmp = 0;
+            int iValue = 0;
             try
             {
                 iNUDLen = m_nudTimeoutSec.Text.Length;
-                iTmp = int.Parse(m_nudTimeoutSec.Value.ToString());
+                iValue = int.Parse(m_nudTimeoutSec.Value.ToString());
             }
             catch
             {
             }
-            if (iTmp < 1 || iTmp > 600 || iNUDLen == 0)
+            if (iValue < 1 || iValue > 600 || iNUDLen == 0)
             {
                 if (iNUDLen == 0)
                 {
@@ -250,18 +250,18 @@ namespace VPro.GaldaLia
         private void m_nudDefaultPort_KeyLeave(object sender, System.EventArgs e)
         {
             int iNUDLen = 0;
-            int iTmp = 0;
+            int iValue = 0;
             try
             {
                 iNUDLen = m_nudDefaultPort.Text.Length;
-                iTmp = int.Parse(m_nudDefaultPort.Value.ToString());
+                iValue = int.Parse(m_nudDefaultPort.Value.ToString());
             }
             catch
             {
             }
             // The control's Maximum is 65535, so Value itself cannot exceed that. In practice the
             // upper branch only applies to values above the control limit.
-            if (iTmp < 1 || iTmp > 65536 || iNUDLen == 0)
+            if (iValue < 1 || iValue > 65536 || iNUDLen == 0)
             {
                 if (iNUDLen == 0)
                 {
