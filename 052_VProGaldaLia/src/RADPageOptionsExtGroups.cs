@@ -229,7 +229,7 @@ namespace VPro.GaldaLia
             {
                 // Before Load finishes, filling the lists must not mark the dialog as changed.
                 // Only edits made after initialization are reported.
-                DlgParent.NotifyDataChanged ((UI.Forms.RandomAccessOrWizardBasePage)this);
+                DlgParent.NotifyDataChanged (this);
             }
         }
 
