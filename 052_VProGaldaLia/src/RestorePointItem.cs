@@ -185,12 +185,12 @@ namespace VPro.GaldaLia
 
                 string strSource = "";
                 string strDestination = "";
-                string strDisable = "  ";
+                string strFillDestinationOpt = "  ";
                 string strFillAll = null;
                 string strVerifyImage = "  ";
                 string strSystemError = "  ";
-                string strFillDestination = "";
-                string strDrives = "";
+                string strDrivesOpt = "";
+                string strPartitionTypeOpt = "";
                 string strSetActive = " ";
                 string strRestoreSignature = " ";
                 string ignorecorruptionopt = " ";
@@ -237,12 +237,12 @@ namespace VPro.GaldaLia
                         }
                         catch (Exception ) { }
                     }
-                    strDisable = job.FillDestination ? "X" : "  ";
-                    strDrives = job.MakeLogical ? StringTable.GetString("UIM_DESTINATION_TYPE_LOGICAL") : StringTable.GetString("UIM_DESTINATION_TYPE_PRIMARY");
+                    strFillDestinationOpt = job.FillDestination ? "X" : "  ";
+                    strPartitionTypeOpt = job.MakeLogical ? StringTable.GetString("UIM_DESTINATION_TYPE_LOGICAL") : StringTable.GetString("UIM_DESTINATION_TYPE_PRIMARY");
                     strVerifyImage = job.PreVerifyImage ? "X" : "  ";
                     strSystemError = job.CheckForSystemErrors ? "X" : "  ";
 
-                    strFillDestination += job.NewMountPoint + " ";
+                    strDrivesOpt += job.NewMountPoint + " ";
                     strSetActive = job.SetActive ? "X" : "  ";
                     try
                     {
@@ -268,13 +268,13 @@ namespace VPro.GaldaLia
                 {
                     strSetActive = null;
                     strRestoreSignature = null;
-                    strDrives = null;                    
+                    strPartitionTypeOpt = null;                    
                 }
 
                 
 
                 return RestoreSummaryText( strSource, strDestination, ImageDescription, strVerifyImage, strSystemError,
-                    strDisable, strFillAll, strFillDestination, strSetActive, strRestoreSignature, strDrives ,
+                    strFillDestinationOpt, strFillAll, strDrivesOpt, strSetActive, strRestoreSignature, strPartitionTypeOpt ,
                     ignorecorruptionopt,noimageverificationopt);
             }
         }
