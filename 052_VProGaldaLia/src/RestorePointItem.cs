@@ -870,7 +870,7 @@ namespace VPro.GaldaLia
 				    int iFirmwareType=-1; // if not changed, its independent
                     foreach (ImageRestorePoint imgRP in m_alImageRestorePoints)
 				    {
-                        VProObj.Volume volume = imgRP.Volume as VProObj.Volume;
+                        VProObj.Volume volume = imgRP.Volume;
 					    if (volume is VProObj.IVolume6)
 					    {
 						    if (iFirmwareType == -1)
@@ -1317,7 +1317,7 @@ namespace VPro.GaldaLia
                         VProObj.IRestoreJob3 jobEx = job as VProObj.IRestoreJob3;
                         if (jobEx == null || jobEx.SourceValidated == false)
                         {
-                            if (!UIMainUtils.ValidateImageLocationFile((IWin32Window)parentWindow,
+                            if (!UIMainUtils.ValidateImageLocationFile(parentWindow,
                                 vProConn.Protector,
                                 job.ID,
                                 ref encryptedPasswordValidated,
