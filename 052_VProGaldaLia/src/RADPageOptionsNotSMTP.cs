@@ -54,13 +54,13 @@ namespace VPro.GaldaLia
         private SMTPAuthenticationItem m_saiNTLM;
 
         private bool m_EncryptedPassword = false;
-        private SMTPAuthenticationItem tempauth = null;
+        private SMTPAuthenticationItem m_PreviousAuthentication = null;
         private SMTPEncryptionItem m_seiDisabled;
         private SMTPEncryptionItem m_seiNone;
         private SMTPEncryptionItem m_seiTLS;
         private SMTPEncryptionItem m_seiSSL;
 
-        private SMTPEncryptionItem tempencypt = null;
+        private SMTPEncryptionItem m_PreviousEncryption = null;
         private bool m_CheckedEncryption = false;
         private bool m_CheckedAuthentication = false;
 
@@ -538,21 +538,21 @@ namespace VPro.GaldaLia
             m_errorProvider.SetError(m_tbPassword, null);
             m_errorProvider.SetError(m_tbSMTPPort, null);
            
-            // tempencypt is null on the first selection, so nothing is saved then. The text loaded
+            // m_PreviousEncryption is null on the first selection, so nothing is saved then. The text loaded
             // from the handler stays as it is until the next switch.
-            if (tempencypt != null)
+            if (m_PreviousEncryption != null)
             {
                 m_ExistingUserName = m_tbUser.Text;
                 m_ExistingPassword = m_tbPassword.Text;
-                if (tempencypt.Mechanism == ePQ_NOTIFY_ENCRYPTION_TYPE.ePQ_NOTIFY_ENCRYPTION_NONE)
+                if (m_PreviousEncryption.Mechanism == ePQ_NOTIFY_ENCRYPTION_TYPE.ePQ_NOTIFY_ENCRYPTION_NONE)
                 {
                     m_ExistingSMTPPortNoEncryption = m_tbSMTPPort.Text;
                 }
-                else if (tempencypt.Mechanism == ePQ_NOTIFY_ENCRYPTION_TYPE.ePQ_NOTIFY_ENCRYPTION_TLS)
+                else if (m_PreviousEncryption.Mechanism == ePQ_NOTIFY_ENCRYPTION_TYPE.ePQ_NOTIFY_ENCRYPTION_TLS)
                 {
                     m_ExistingSMTPPortTLS = m_tbSMTPPort.Text;
                 }
-                else if (tempencypt.Mechanism == ePQ_NOTIFY_ENCRYPTION_TYPE.ePQ_NOTIFY_ENCRYPTION_SSL)
+                else if (m_PreviousEncryption.Mechanism == ePQ_NOTIFY_ENCRYPTION_TYPE.ePQ_NOTIFY_ENCRYPTION_SSL)
                 {
                     m_ExistingSMTPPortSSL = m_tbSMTPPort.Text;
                 }
@@ -582,7 +582,7 @@ namespace VPro.GaldaLia
                     m_tbSMTPPort.Text = m_ExistingDefaultPort;
                 }
             }
-            tempencypt = mi;
+            m_PreviousEncryption = mi;
         }
 
         /// <summary>
@@ -598,23 +598,23 @@ namespace VPro.GaldaLia
             m_errorProvider.SetError(m_tbPassword, null);
             m_errorProvider.SetError(m_tbSMTPPort, null);
 
-            // tempauth is null on the first selection, so the loaded credentials are not captured.
+            // m_PreviousAuthentication is null on the first selection, so the loaded credentials are not captured.
             // They are lost if the user switches type and then comes back.
-            if (tempauth != null)
+            if (m_PreviousAuthentication != null)
             {
-                if (tempauth.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NOTIFY_SMTP_AUTHENTICATION_BASIC)
+                if (m_PreviousAuthentication.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NOTIFY_SMTP_AUTHENTICATION_BASIC)
                 {
                     m_ExistingUserNameBasic = m_tbUser.Text;
                     m_ExistingPasswordBasic = m_tbPassword.Text;
                     m_ExistingSMTPPortBasic = m_tbSMTPPort.Text;
                 }
-                else if (tempauth.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NOTIFY_SMTP_AUTHENTICATION_NTLM)
+                else if (m_PreviousAuthentication.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NOTIFY_SMTP_AUTHENTICATION_NTLM)
                 {
                     m_ExistingUserNameNTLM = m_tbUser.Text;
                     m_ExistingPasswordNTLM = m_tbPassword.Text;
                     m_ExistingSMTPPortNTLM = m_tbSMTPPort.Text;
                 }
-                else if (tempauth.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NOTIFY_SMTP_AUTHENTICATION_ANONYMOUS)
+                else if (m_PreviousAuthentication.Mechanism == ePQ_NOTIFY_SMTP_AUTHENTICATION.ePQ_NOTIFY_SMTP_AUTHENTICATION_ANONYMOUS)
                 {
                     m_ExistingSMTPPortAnonymous = m_tbSMTPPort.Text;
                 }
@@ -652,7 +652,7 @@ namespace VPro.GaldaLia
                     m_tbSMTPPort.Text = m_ExistingDefaultPort;
                 }
             }
-            tempauth = mi;
+            m_PreviousAuthentication = mi;
         }
         private void m_tbPassword_TextChanged(object sender, EventArgs e)
         {
