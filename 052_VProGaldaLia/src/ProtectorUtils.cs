@@ -2903,35 +2903,35 @@ namespace VPro.GaldaLia
 		/// <summary>
 		/// Called to check if the given string has NTFS hidden folder format
 		/// </summary>
-		/// <param name="temp"></param>
-		public static bool IsValidHiddenFormat(string temp)
+		/// <param name="sPath"></param>
+		public static bool IsValidHiddenFormat(string sPath)
 		{
 			bool bRetVal = false;
 
 			// Accepts text that starts with digits and has the form "number-number", optionally
 			// followed by "\...". "123-456\folder" is true; "123-abc" and "abc-1" are false. Each
 			// part must fit in an int.
-			if (Regex.IsMatch(temp, @"^\d+"))
+			if (Regex.IsMatch(sPath, @"^\d+"))
 			{
 				int index1 = 0;
 				int index2 = 0;
 				int index3 = 0;
 
-				index1 = temp.IndexOf("-");
+				index1 = sPath.IndexOf("-");
 
                 if (index1 > 0) 
                 {
-					string num1 = temp.Substring(0,index1);
+					string num1 = sPath.Substring(0,index1);
 					string num2 = null;
-					index3 = temp.IndexOf(@"\", index1);
-					index2 = temp.Length;
+					index3 = sPath.IndexOf(@"\", index1);
+					index2 = sPath.Length;
 					if (index3==-1)
 					{
-						num2 = temp.Substring(index1+1,index2-(index1+1));
+						num2 = sPath.Substring(index1+1,index2-(index1+1));
 					}
 					else
 					{
-						num2 = temp.Substring(index1+1,index3-(index1+1));
+						num2 = sPath.Substring(index1+1,index3-(index1+1));
 					}
 
 					int i1;
