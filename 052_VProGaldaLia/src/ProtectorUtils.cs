@@ -2326,24 +2326,24 @@ namespace VPro.GaldaLia
 					{
 						SetExtensionGroups(protector, defGroups);   
 					}
-                    DisplayExtensionGroup ret2 = null;
+                    DisplayExtensionGroup storedGroup = null;
 					foreach(FileBackup.ExtensionGroup fbg in extensions) 
 					{
-						ret2 = new DisplayExtensionGroup(fbg);
+						storedGroup = new DisplayExtensionGroup(fbg);
 
 						// A stored group with a default ID keeps the default's name and order and
 						// takes only the stored extensions. Other stored groups are added as they
 						// are. The result order comes from the Hashtable and is not fixed.
-						if (ret[ret2.Id] != null) 
+						if (ret[storedGroup.Id] != null) 
 						{
-							DisplayExtensionGroup fromRet = (DisplayExtensionGroup)ret[ret2.Id];
-							fromRet.Extensions = ret2.Extensions;
+							DisplayExtensionGroup fromRet = (DisplayExtensionGroup)ret[storedGroup.Id];
+							fromRet.Extensions = storedGroup.Extensions;
                             fromRet.ShowProperties();
 						}
 						else 
 						{
-							ret2.ShowProperties();
-							ret[ret2.Id] = ret2;
+							storedGroup.ShowProperties();
+							ret[storedGroup.Id] = storedGroup;
 						}
 					}
 				}
@@ -2611,8 +2611,8 @@ namespace VPro.GaldaLia
 			string sSizeCheckFailMsg,
 			bool bSizeCheckContinue)
 		{
-			bool bTmp = false;
-			return ValidateLocation(vProConn, parentForm, fLoc, constraints, ref bCreateFolder, sDefaultFolder, sSizeCheckFailMsg, bSizeCheckContinue, false, ref bTmp);
+			bool bIsValidLocation = false;
+			return ValidateLocation(vProConn, parentForm, fLoc, constraints, ref bCreateFolder, sDefaultFolder, sSizeCheckFailMsg, bSizeCheckContinue, false, ref bIsValidLocation);
 		}
 
 		/// <summary>
