@@ -217,8 +217,7 @@ namespace VPro.GaldaLia
                     // Quota support is read from the first volume's location only. Run-once jobs
                     // never allow the optimize choice.
                     _supportsCountQuota = location.SupportsCountQuota && !_ij.RunOnce;
-                    object[] array = volumes;
-                    foreach (string volumeId in array)
+                    foreach (string volumeId in volumes)
                     {
                         // Keeps the largest estimate across all volumes, so ApplyCheck warns
                         // against the strictest volume. Any failure leaves the value at 0, and
