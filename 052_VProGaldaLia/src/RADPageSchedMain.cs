@@ -271,9 +271,9 @@ namespace VPro.GaldaLia
             m_cbConsolidate.SelectedIndex = 0;
             m_nudDistribute.Value = 0m;
             Task task = _ij.Task as Task;
-            Task task2 = _ij.IncrementalTask as Task;
+            Task incrementalTask = _ij.IncrementalTask as Task;
             m_BaseTask = task;
-            UpdateControls(task, task2);
+            UpdateControls(task, incrementalTask);
             m_bInitialized = true;
             // Set by the owner through RunMoreThanOnce. It is applied after UpdateControls so it
             // isn't overwritten by the stored task's point count.
