@@ -103,10 +103,10 @@ namespace FileBackup
         readonly List<string> extensions = new List<string>();
 
         /// <summary>Adds an extension group's ID (EXTENSION_GROUP_... or a {GUID}), or else a name pattern ("*.jpg").</summary>
-        public void AddExtension(object a0)
+        public void AddExtension(object extension)
         {
-            string s = Convert.ToString(a0);
-            if (s.StartsWith("EXTENSION_GROUP_") || Guid.TryParseExact(s, "B", out _)) extensionGroupIds.Add(a0); else extensions.Add(s);
+            string s = Convert.ToString(extension);
+            if (s.StartsWith("EXTENSION_GROUP_") || Guid.TryParseExact(s, "B", out _)) extensionGroupIds.Add(extension); else extensions.Add(s);
         }
 
         /// <summary>Removes the name patterns; the group IDs stay.</summary>
@@ -127,9 +127,9 @@ namespace FileBackup
         }
 
         /// <summary>Copies this status into the caller's.</summary>
-        internal void CopyTo(object a0)
+        internal void CopyTo(object target)
         {
-            FBStatus to = (FBStatus)a0;
+            FBStatus to = (FBStatus)target;
             to.OperationStatus = OperationStatus;
             to.Operation = Operation;
             to.FileName = FileName;
@@ -146,10 +146,10 @@ namespace FileBackup
         Exception previewFailure;
         FBStatusClass status = new FBStatusClass();
 
-        public void AddSelector(object a0) { selectors.Add((Selector)a0); }
+        public void AddSelector(object selector) { selectors.Add((Selector)selector); }
         public object[] GetSelectors() { return selectors.ToArray(); }
         public void ClearSelectors() { selectors.Clear(); }
-        public void AddExcludedFolder(object a0) { excluded.Add(Convert.ToString(a0)); }
+        public void AddExcludedFolder(object folder) { excluded.Add(Convert.ToString(folder)); }
         public object GetExcludedFolders() { return excluded.ToArray(); }
         public void ClearExcludedFolders() { excluded.Clear(); }
 
@@ -186,14 +186,14 @@ namespace FileBackup
 
         /// <summary>Backs up the selected files into the catalog under the folder and makes that catalog known; with no
         /// selectors it only makes known a catalog that is already there (an import).</summary>
-        public void UpdateCatalog(object a0)
+        public void UpdateCatalog(object folder)
         {
             string[] files = Selected(() => true).ToArray();
-            Catalog.Update(Convert.ToString(a0), files, (file, done) => status = FBStatusClass.Running(eSTATUS.iam_running, file, done, files.Length));
+            Catalog.Update(Convert.ToString(folder), files, (file, done) => status = FBStatusClass.Running(eSTATUS.iam_running, file, done, files.Length));
             status = new FBStatusClass();
         }
 
-        public void UpdateStatus(object a0) { status.CopyTo(a0); }
+        public void UpdateStatus(object target) { status.CopyTo(target); }
 
         /// <summary>Starts listing, on a thread of its own, the files a backup would copy, with their sizes and dates.</summary>
         public void Preview()
@@ -230,13 +230,13 @@ namespace FileBackup
         }
 
         /// <summary>At most max of the files listed and not yet handed out; the preview's failure, if it failed.</summary>
-        public Array GetPreviewFiles(object a0)
+        public Array GetPreviewFiles(object max)
         {
             lock (previewed)
             {
                 if (previewFailure != null) throw previewFailure;
                 var files = new List<BackedUpFileInfo>();
-                while (files.Count < Convert.ToInt32(a0) && previewed.Count > 0) files.Add(previewed.Dequeue());
+                while (files.Count < Convert.ToInt32(max) && previewed.Count > 0) files.Add(previewed.Dequeue());
                 return files.ToArray();
             }
         }
@@ -257,13 +257,13 @@ namespace FileBackup
         DateTime from = NoDate, to = NoDate;
         ulong min, max;
 
-        public void AddBackedUpFileId(object a0) { ids.Add(Convert.ToUInt64(a0)); }
+        public void AddBackedUpFileId(object id) { ids.Add(Convert.ToUInt64(id)); }
         public object[] GetBackedUpFileIds() { return ids.ToArray(); }
-        public void AddPattern(object a0) { patterns.Add(Convert.ToString(a0)); }
+        public void AddPattern(object pattern) { patterns.Add(Convert.ToString(pattern)); }
         public object[] GetPatterns() { return patterns.ToArray(); }
-        public void SetDateRange(object a0, object a1) { from = Convert.ToDateTime(a0); to = Convert.ToDateTime(a1); }
+        public void SetDateRange(object start, object end) { from = Convert.ToDateTime(start); to = Convert.ToDateTime(end); }
         public void GetDateRange(out DateTime from, out DateTime to) { from = this.from; to = this.to; }
-        public void SetSizeRange(object a0, object a1) { min = Convert.ToUInt64(a0); max = Convert.ToUInt64(a1); }
+        public void SetSizeRange(object smallest, object largest) { min = Convert.ToUInt64(smallest); max = Convert.ToUInt64(largest); }
         public void GetSizeRange(out ulong min, out ulong max) { min = this.min; max = this.max; }
 
         /// <summary>True when the version's name matches a pattern, it is in the folder (or under it, with subfolders),
@@ -285,14 +285,14 @@ namespace FileBackup
         readonly List<RestoreSelector> selectors = new List<RestoreSelector>();
         FBStatusClass status = new FBStatusClass();
 
-        public void AddSelector(object a0) { selectors.Add((RestoreSelector)a0); }
+        public void AddSelector(object selector) { selectors.Add((RestoreSelector)selector); }
         public object[] GetSelectors() { return selectors.ToArray(); }
 
         /// <summary>The backed-up files whose name matches a name with wildcards (anything else: every file) and that a
         /// selector selects, when there are selectors.</summary>
-        public object[] Search(object a0)
+        public object[] Search(object name)
         {
-            string pattern = a0 as string ?? "*";
+            string pattern = name as string ?? "*";
             return Catalog.Files().Where(f => Catalog.Matches(f.SrcName, pattern)
                 && (selectors.Count == 0 || selectors.Any(s => ((RestoreSelectorClass)s).Selects(f)))).ToArray();
         }
@@ -300,18 +300,18 @@ namespace FileBackup
         /// <summary>The names (each ending in '/') of the folders in the path (its names each followed by '/') that hold
         /// backed-up files or folders; an empty path gives the roots: the drives ("C:/"), or on this machine the top
         /// folders, since the browser shows names without their '/'.</summary>
-        public object[] GetSubdirectories(object a0)
+        public object[] GetSubdirectories(object folder)
         {
-            string path = Convert.ToString(a0).Replace('\\', '/').TrimStart('/');
+            string path = Convert.ToString(folder).Replace('\\', '/').TrimStart('/');
             return Catalog.Files().Select(f => Catalog.Slashed(f.SrcDirPath))
                 .Where(d => d.Length > path.Length && d.StartsWith(path, StringComparison.OrdinalIgnoreCase))
                 .Select(d => d.Substring(path.Length, d.IndexOf('/', path.Length) + 1 - path.Length))
                 .Distinct(StringComparer.OrdinalIgnoreCase).ToArray();
         }
 
-        public void DeleteBackedUpFile(object a0) { Catalog.Delete(Convert.ToUInt64(a0)); }
+        public void DeleteBackedUpFile(object id) { Catalog.Delete(Convert.ToUInt64(id)); }
 
-        public void UpdateStatus(object a0) { status.CopyTo(a0); }
+        public void UpdateStatus(object target) { status.CopyTo(target); }
 
         /// <summary>Copies the selectors' file versions into the destination, or back into their own folders when there
         /// is none; a file already there is replaced only with Overwrite.</summary>
