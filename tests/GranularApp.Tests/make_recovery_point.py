@@ -2,9 +2,9 @@
 """Writes a sample recovery point for GranularRestore: DIR/SERVER1.sv2i and its volume image
 C_Drive001.v2i (the RPAM stand-in reads an image as a zip: image.ini, then the volume's files)."""
 import sys, os, zipfile
-d = sys.argv[1] if len(sys.argv) > 1 else '.'
-os.makedirs(d, exist_ok=True)
-with zipfile.ZipFile(os.path.join(d, 'C_Drive001.v2i'), 'w') as z:
+out_dir = sys.argv[1] if len(sys.argv) > 1 else '.'
+os.makedirs(out_dir, exist_ok=True)
+with zipfile.ZipFile(os.path.join(out_dir, 'C_Drive001.v2i'), 'w') as z:
     z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=C:\\\nSerial=1234\nJob=job1\nFileSystem=NTFS\nPassword=\n')
     z.writestr('Docs/report.txt', 'quarterly figures')
     z.writestr('Docs/notes.txt', 'meeting notes')
@@ -13,7 +13,7 @@ VOLUMES = []  # further volumes of SERVER1 (<SystemRecoveryPointVolumeInfo> elem
 # --- Exchange mail: volume F: with the mail store (an XML file, the format of stubs/ShimEngine) and
 # the Exchange information file (EIF) in its "Backup Information" folder. The EIF's volume list
 # names every volume by serial number, C: included, since images are matched to it.
-with zipfile.ZipFile(os.path.join(d, 'F_Drive001.v2i'), 'w') as z:
+with zipfile.ZipFile(os.path.join(out_dir, 'F_Drive001.v2i'), 'w') as z:
     z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=F:\\\nSerial=5678\nJob=job1\nFileSystem=NTFS\nPassword=\n')
     z.writestr('Exchsrvr/mdbdata/priv1.edb',
                "<store><mailbox user='jdoe' name='John Doe' lastLogon='2020-04-30T08:00:00'>"
@@ -49,7 +49,7 @@ spsinfo = ('<?xml version="1.0" encoding="utf-8"?>\n<SPSInfo xmlns:xsi="http://w
            + any_type('SPSContentDBInfo', '<Name>WSS_Content</Name><MDFInfo><FileName>E:\\SQL\\WSS_Content.mdf</FileName>'
                       '</MDFInfo><MetaDataFileName>WSS_Content.xml</MetaDataFileName>')
            + '</ContentDBList>') + '</WebAppList>') + '</WebSvcList></SPSInfo>\n')
-with zipfile.ZipFile(os.path.join(d, 'E_Drive001.v2i'), 'w') as z:
+with zipfile.ZipFile(os.path.join(out_dir, 'E_Drive001.v2i'), 'w') as z:
     z.writestr('image.ini', 'Machine=SERVER1\nTime=2020-05-01T10:00:00\nLabel=E:\\\nSerial=1235\nJob=job1\nFileSystem=NTFS\nPassword=\n')
     z.writestr('Backup Information/spsinfo.xml', spsinfo)
     z.writestr('SQL/WSS_Content.mdf', mdf.getvalue())
@@ -57,21 +57,21 @@ VOLUMES.append('<SystemRecoveryPointVolumeInfo><DriveLetter>E:</DriveLetter><Ima
              '</SystemRecoveryPointVolumeInfo>')
 # --- end of the SharePoint volume
 
-with open(os.path.join(d, 'SERVER1.sv2i'), 'w') as f:
+with open(os.path.join(out_dir, 'SERVER1.sv2i'), 'w') as f:
     f.write('<?xml version="1.0"?>\n<ArrayOfSystemRecoveryPointSDOInfo><SystemRecoveryPointSDOInfo>'
             '<ComputerName>SERVER1</ComputerName><VolumeList><SystemRecoveryPointVolumeInfo>'
             '<DriveLetter>C:</DriveLetter><ImageFile>C_Drive001.v2i</ImageFile>'
             '</SystemRecoveryPointVolumeInfo>' + ''.join(VOLUMES) + '</VolumeList></SystemRecoveryPointSDOInfo></ArrayOfSystemRecoveryPointSDOInfo>\n')
-print(os.path.join(d, 'SERVER1.sv2i'))
+print(os.path.join(out_dir, 'SERVER1.sv2i'))
 
 # --- Files and folders: SERVER2.sv2i, one encrypted volume G_Drive001.v2i (password "secret";
 # image.ini holds its SHA-256 as the RPAM stand-in reads it).
 import hashlib
-with zipfile.ZipFile(os.path.join(d, 'G_Drive001.v2i'), 'w') as z:
+with zipfile.ZipFile(os.path.join(out_dir, 'G_Drive001.v2i'), 'w') as z:
     z.writestr('image.ini', 'Machine=SERVER2\nTime=2020-06-01T10:00:00\nLabel=G:\\\nSerial=9012\nJob=job2\nFileSystem=NTFS\nPassword='
                + hashlib.sha256(b'secret').hexdigest() + '\n')
     z.writestr('Private/plan.txt', 'five year plan')
-with open(os.path.join(d, 'SERVER2.sv2i'), 'w') as f:
+with open(os.path.join(out_dir, 'SERVER2.sv2i'), 'w') as f:
     f.write('<?xml version="1.0"?>\n<ArrayOfSystemRecoveryPointSDOInfo><SystemRecoveryPointSDOInfo>'
             '<ComputerName>SERVER2</ComputerName><VolumeList><SystemRecoveryPointVolumeInfo>'
             '<DriveLetter>G:</DriveLetter><ImageFile>G_Drive001.v2i</ImageFile>'
