@@ -1991,9 +1991,9 @@ namespace VPro.GaldaLia
             this.alOrderedVisibleCategories.Clear();
 
             // Iterate the categories in order
-            foreach (TimeLineCategory catName in this.alOrderedCategories)
+            foreach (TimeLineCategory orderedCategory in this.alOrderedCategories)
             {
-                string categoryKey = catName.CategoryName;
+                string categoryKey = orderedCategory.CategoryName;
                 TimeLineCategory cat = (TimeLineCategory)this.htCategories[categoryKey];
 
                 if (cat.Visible)
@@ -2167,9 +2167,9 @@ namespace VPro.GaldaLia
 
             // catIndex counts visible rows only, so it is the row a category is drawn on, not its
             // place among all categories.
-            foreach (TimeLineCategory catName in this.alOrderedVisibleCategories)
+            foreach (TimeLineCategory visibleCategory in this.alOrderedVisibleCategories)
             {
-                string categoryKey = catName.CategoryName;
+                string categoryKey = visibleCategory.CategoryName;
 
                 // Add all of the items for this category
                 foreach (TimeLineItem item in ((TimeLineCategory)this.htCategories[categoryKey]).Items)
