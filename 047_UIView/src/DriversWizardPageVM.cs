@@ -223,7 +223,7 @@ namespace UI.View
             get
             {
                 if (_driverCommand == null)
-                    _driverCommand = new RelayCommand<string>(DriverCommandHandler, CanRemoveDriver);
+                    _driverCommand = new RelayCommand<string>(DriverCommandHandler, CanExecuteDriverCommand);
                 return _driverCommand;
             }
         }
@@ -234,7 +234,7 @@ namespace UI.View
         /// </summary>
         /// <param name="parameter">The parameter name provided for the commmand</param>
         /// <returns>True if that command is valid, false otherwise</returns>
-        private bool CanRemoveDriver(string parameter)
+        private bool CanExecuteDriverCommand(string parameter)
         {
             if (String.IsNullOrEmpty(parameter))
             {
@@ -553,13 +553,13 @@ namespace UI.View
         /// </summary>
         private bool PlatformFilter(object obj)
         {
-            DriverInfo tempDriver = obj as DriverInfo;
-            if (tempDriver == null)
+            DriverInfo driver = obj as DriverInfo;
+            if (driver == null)
                 return false;
 
             Platform currPlatform = CurrentRecoveryEnvironmentSettings.Platform;
 
-            switch (tempDriver.Platform)
+            switch (driver.Platform)
             {
                 case Platform.X86:
                     if ((currPlatform & Platform.X86) != Platform.X86)
@@ -592,14 +592,14 @@ namespace UI.View
             if (requiredList.Count() > 0)
             {
                 SummaryItem summItem = new SummaryItem(summaryHeader);
-                StringBuilder localDrivers = new StringBuilder();
+                StringBuilder driverNames = new StringBuilder();
                 foreach (DriverInfo driverInfo in requiredList)
                 {
-                    localDrivers.Append(driverInfo.Name).AppendLine();
+                    driverNames.Append(driverInfo.Name).AppendLine();
                 }
                 // AppendLine writes Environment.NewLine, so splitting on it gives one entry per
                 // driver. Empty names are dropped.
-                summItem.SummaryDetails = localDrivers.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                summItem.SummaryDetails = driverNames.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                 driversSummary.Add(summItem);
             }
         }
