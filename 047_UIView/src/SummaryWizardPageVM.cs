@@ -186,11 +186,11 @@ namespace UI.View
                         //Create optional items for the summary item.
                         if (sItem.SummaryDetails != null && sItem.SummaryDetails.Length > 0)
                         {
-                            foreach (String optional in sItem.SummaryDetails)
+                            foreach (String detail in sItem.SummaryDetails)
                             {
                                 // Each detail is indented with one tab. A blank line follows a
                                 // detail list, but items without details get none.
-                                par.Inlines.Add(new Run("\t" + optional));
+                                par.Inlines.Add(new Run("\t" + detail));
                                 par.Inlines.Add(new LineBreak());
                             }
                             par.Inlines.Add(new LineBreak());
