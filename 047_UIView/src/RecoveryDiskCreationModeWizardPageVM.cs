@@ -54,7 +54,7 @@ namespace UI.View
             {
                 // Sums the two required times and formats the total as minutes. For example, 20
                 // min + 5 min gives 25. TotalMinutes is a double, so partial minutes are kept.
-                return string.Format(Strings.TXT_TYPICAL_SRD_APPROX_TIME, ((TimeSpan)(SrdFeature.WINRE_MINIMUM.RequiredTime + SrdFeature.ISO_MEDIA.RequiredTime)).TotalMinutes);
+                return string.Format(Strings.TXT_TYPICAL_SRD_APPROX_TIME, (SrdFeature.WINRE_MINIMUM.RequiredTime + SrdFeature.ISO_MEDIA.RequiredTime).TotalMinutes);
             }
         }
         public string EstimatedADKTimeRequired
@@ -63,7 +63,7 @@ namespace UI.View
             {
                 // The second argument is the extra time per added language, shown separately from
                 // the base total.
-                return string.Format(Strings.TXT_ADVANCED_SRD_APPROX_TIME, ((TimeSpan)(SrdFeature.ADK_MINIMUM.RequiredTime + SrdFeature.ISO_MEDIA.RequiredTime)).TotalMinutes, SrdFeature.LANGUAGE.RequiredTimePerLanguage.TotalMinutes);
+                return string.Format(Strings.TXT_ADVANCED_SRD_APPROX_TIME, (SrdFeature.ADK_MINIMUM.RequiredTime + SrdFeature.ISO_MEDIA.RequiredTime).TotalMinutes, SrdFeature.LANGUAGE.RequiredTimePerLanguage.TotalMinutes);
             }
         }
 
