@@ -194,11 +194,11 @@ namespace UI.View
         /// clearing one option never selects the other. The deselection done below re-enters this
         /// method with IsSelected false and does nothing.
         /// </summary>
-        private void RaiseSelectionchangedEvents(OptionVM options)
+        private void RaiseSelectionchangedEvents(OptionVM option)
         {
-            if (null != options)
+            if (null != option)
             {
-                if (options == this.TypicalSRDCreationOption && options.IsSelected)
+                if (option == this.TypicalSRDCreationOption && option.IsSelected)
                 {
                     // Only choosing typical clears an error state; choosing advanced leaves it.
                     if (base.PageState == State.ERROR)
@@ -214,7 +214,7 @@ namespace UI.View
                     SrdFeature.ADK_MINIMUM.IsSelected = false;
                     this.AdvancedSRDCreationOption.IsSelected = false;
                 }
-                else if (options == this.AdvancedSRDCreationOption && options.IsSelected)
+                else if (option == this.AdvancedSRDCreationOption && option.IsSelected)
                 {
                     this.GetEvent<RecoveryEnvironmentSelectionChangedEventHandler>().Raise(new RecoveryEnvironmentSelectionChangedEventArgs(SelectionMode.ADVANCED));
                     //setting this global setting, to indsicate the wizard that this is the selected mode and the required software to download
