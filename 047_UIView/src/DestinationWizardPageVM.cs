@@ -1189,18 +1189,18 @@ namespace UI.View
         {
             if (this.IsMultiPlatform)
             {
-                string tempDirPath = isoDirectoryPath;
+                string dirPathWithoutSeparator = isoDirectoryPath;
                 // The multi-platform folder text ends with a separator, which is stripped so a
                 // file with the same name can be detected.
                 if (isoDirectoryPath[isoDirectoryPath.Length - 1].Equals(System.IO.Path.DirectorySeparatorChar))
                 {
-                    tempDirPath = isoDirectoryPath.Remove(isoDirectoryPath.Length - 1);
+                    dirPathWithoutSeparator = isoDirectoryPath.Remove(isoDirectoryPath.Length - 1);
                 }
 
-                if (System.IO.File.Exists(tempDirPath))
+                if (System.IO.File.Exists(dirPathWithoutSeparator))
                 {
-                    string filename = System.IO.Path.GetFileName(tempDirPath);
-                    this.ShowPageStatus(string.Format(StringsApi.ERR_ISO_FILE_SAME_AS_DIRECTORY_EXISTS, filename, tempDirPath), string.Empty, State.Error);
+                    string filename = System.IO.Path.GetFileName(dirPathWithoutSeparator);
+                    this.ShowPageStatus(string.Format(StringsApi.ERR_ISO_FILE_SAME_AS_DIRECTORY_EXISTS, filename, dirPathWithoutSeparator), string.Empty, State.Error);
                     return false;
                 }
 
