@@ -579,27 +579,27 @@ namespace UI.View
                     RegistryHelper.WriteLocalMachineProductRegistryString("SRDCreationDate", DateTime.Now.Date.ToShortDateString());
                     // The location lists the targets in the order DVD, USB, ISO, joined with ", ".
                     // For example, a DVD plus a USB target gives "<dvd>, <usb>".
-                    StringBuilder driveLetters = new StringBuilder();
+                    StringBuilder creationLocations = new StringBuilder();
 
                     if (_recoveryEnvironmentSettings.IsCreateOnDVD)
                     {
-                        driveLetters.Append(_recoveryEnvironmentSettings.SelectedDVDDrive.Drive);
+                        creationLocations.Append(_recoveryEnvironmentSettings.SelectedDVDDrive.Drive);
                     }
                     if (_recoveryEnvironmentSettings.IsCreateOnUSB)
                     {                        
-                        if (driveLetters.Length > 0)
+                        if (creationLocations.Length > 0)
                         {
-                            driveLetters.Append(", ");
+                            creationLocations.Append(", ");
                         }
 
-                        driveLetters.Append(_recoveryEnvironmentSettings.SelectedUSBDrive.Drive);
+                        creationLocations.Append(_recoveryEnvironmentSettings.SelectedUSBDrive.Drive);
                     }
 
                     if (_recoveryEnvironmentSettings.IsCreateISO)
                     {
-                        if (driveLetters.Length > 0)
+                        if (creationLocations.Length > 0)
                         {
-                            driveLetters.Append(", ");
+                            creationLocations.Append(", ");
                         }
 
                         // Bit 0x01 is the 32-bit platform and bit 0x02 the 64-bit platform,
@@ -609,19 +609,19 @@ namespace UI.View
                         if (((int)_recoveryEnvironmentSettings.Platform & 0x01) == 0x01
                             && ((int)_recoveryEnvironmentSettings.Platform & 0x02) == 0x02)
                         {
-                            driveLetters.Append(Path.GetDirectoryName(_recoveryEnvironmentSettings.X64ISOFilePath));
+                            creationLocations.Append(Path.GetDirectoryName(_recoveryEnvironmentSettings.X64ISOFilePath));
                         }
                         else if (((int)_recoveryEnvironmentSettings.Platform & 0x01) == 0x01)
                         {
-                            driveLetters.Append(_recoveryEnvironmentSettings.X86ISOFilePath);
+                            creationLocations.Append(_recoveryEnvironmentSettings.X86ISOFilePath);
                         }
                         else if (((int)_recoveryEnvironmentSettings.Platform & 0x02) == 0x02)
                         {
-                            driveLetters.Append(_recoveryEnvironmentSettings.X64ISOFilePath);
+                            creationLocations.Append(_recoveryEnvironmentSettings.X64ISOFilePath);
                         }
                     }
 
-                    RegistryHelper.WriteLocalMachineProductRegistryString("SRDCreationLocation", driveLetters.ToString());
+                    RegistryHelper.WriteLocalMachineProductRegistryString("SRDCreationLocation", creationLocations.ToString());
                     // The result is the 32-bit label, the 64-bit label, or both joined with ", "
                     // when both bits are set.
                     string platform = string.Empty;
