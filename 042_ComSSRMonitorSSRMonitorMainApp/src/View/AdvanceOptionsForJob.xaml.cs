@@ -146,10 +146,10 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         {
             // Fills the controls from one of two sources. An edited job with nothing retained uses
             // its own options. Otherwise the retained options are used.
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                if (childDataContext1.IsEditTask)
+                if (jobViewModel.IsEditTask)
                 {
 
                     if (retainAdvOpt == null)
@@ -158,7 +158,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
 
                         // This keeps a reference to the view model's object rather than the new
                         // instance made just above.
-                        tempAdvancedOptions = childDataContext1.AdvancedOptionsProperty;
+                        tempAdvancedOptions = jobViewModel.AdvancedOptionsProperty;
 
                         // The branches map the enum to the item order in the XAML: None, Standard,
                         // Medium, High. If the items are reordered, this mapping and the one in
@@ -430,29 +430,29 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void isLimitSelected_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
 
-            if (childDataContext1 != null)
+            if (jobViewModel != null)
             {
                 // After this line, AdvancedOptionsProperty refers to advopt, not the job's
                 // original object.
-                childDataContext1.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty = advopt;
                 // tempAdvancedOptions is only set by DataContextChanged when editing with nothing
                 // retained, so it is checked for null here.
-                if (childDataContext1.IsEditTask && tempAdvancedOptions != null)
+                if (jobViewModel.IsEditTask && tempAdvancedOptions != null)
                 {
                     if (retainAdvOpt == null)
                     {
-                        childDataContext1.AdvancedOptionsProperty.IsLimitSelected = tempAdvancedOptions.IsLimitSelected;
+                        jobViewModel.AdvancedOptionsProperty.IsLimitSelected = tempAdvancedOptions.IsLimitSelected;
                     }
                     else
                     {
-                        childDataContext1.AdvancedOptionsProperty.IsLimitSelected = retainAdvOpt.IsLimitSelected;
+                        jobViewModel.AdvancedOptionsProperty.IsLimitSelected = retainAdvOpt.IsLimitSelected;
                     }
                 }
                 else if (retainAdvOpt != null)
                 {
-                    childDataContext1.AdvancedOptionsProperty.IsLimitSelected = retainAdvOpt.IsLimitSelected;
+                    jobViewModel.AdvancedOptionsProperty.IsLimitSelected = retainAdvOpt.IsLimitSelected;
                 }
             }
         }
@@ -463,26 +463,26 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void Limitchanged_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
-                if (childDataContext1.IsEditTask)
+                jobViewModel.AdvancedOptionsProperty = advopt;
+                if (jobViewModel.IsEditTask)
                 {
                     if (retainAdvOpt == null)
                     {
                         // Depends on tempAdvancedOptions having been set by DataContextChanged
                         // earlier in this editing session.
-                        childDataContext1.AdvancedOptionsProperty.RecoveryPointLimit = tempAdvancedOptions.RecoveryPointLimit;
+                        jobViewModel.AdvancedOptionsProperty.RecoveryPointLimit = tempAdvancedOptions.RecoveryPointLimit;
                     }
                     else
                     {
-                        childDataContext1.AdvancedOptionsProperty.RecoveryPointLimit = retainAdvOpt.RecoveryPointLimit;
+                        jobViewModel.AdvancedOptionsProperty.RecoveryPointLimit = retainAdvOpt.RecoveryPointLimit;
                     }
                 }
                 else
                 {
-                    childDataContext1.AdvancedOptionsProperty.RecoveryPointLimit = this.tbMaxLimit.Text;
+                    jobViewModel.AdvancedOptionsProperty.RecoveryPointLimit = this.tbMaxLimit.Text;
                 }
             }
         }
@@ -492,79 +492,79 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void cbFilesize_Loaded(object sender, RoutedEventArgs e)
         {
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty = advopt;
                 // With no item selected, DivideSize is left unchanged.
                 if (cbFilesize.SelectedItem != null)
                 {
                     if (cbFilesize.SelectedIndex == 0)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._100;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._100;
                     }
                     else if (cbFilesize.SelectedIndex == 1)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._250;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._250;
                     }
                     else if (cbFilesize.SelectedIndex == 2)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
                     }
                     else if (cbFilesize.SelectedIndex == 3)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._650;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._650;
                     }
                     else if (cbFilesize.SelectedIndex == 4)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._700;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._700;
                     }
                     else if (cbFilesize.SelectedIndex == 5)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._1024;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._1024;
                     }
                     else if (cbFilesize.SelectedIndex == 6)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._2048;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._2048;
                     }
                     else if (cbFilesize.SelectedIndex == 7)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._3840;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._3840;
                     }
                     else if (cbFilesize.SelectedIndex == 8)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._4480;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._4480;
                     }
                     else if (cbFilesize.SelectedIndex == 9)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._5120;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._5120;
                     }
                     else if (cbFilesize.SelectedIndex == 10)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._8960;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._8960;
                     }
                     else if (cbFilesize.SelectedIndex == 11)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._25600;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._25600;
                     }
                     else if (cbFilesize.SelectedIndex == 12)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._51200;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._51200;
                     }
                     else if (cbFilesize.SelectedIndex == 13)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._76800;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._76800;
                     }
                     else if (cbFilesize.SelectedIndex == 14)
                     {
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._99840;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._99840;
 
                     }
                     else
                     {
                         // Only reached for an index past the last item. It uses the same 640 MB
                         // default as the XAML.
-                        childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
+                        jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
                     }
 
 
@@ -579,79 +579,79 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void cbFilesize_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty = advopt;
 
 
 
                 // The mapping is 0 to 100 MB through 14 to 99840 MB, in XAML order.
                 if (cbFilesize.SelectedIndex == 0)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._100;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._100;
 
                 }
                 else if (cbFilesize.SelectedIndex == 1)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._250;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._250;
                 }
                 else if (cbFilesize.SelectedIndex == 2)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
                 }
                 else if (cbFilesize.SelectedIndex == 3)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._650;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._650;
                 }
                 else if (cbFilesize.SelectedIndex == 4)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._700;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._700;
                 }
                 else if (cbFilesize.SelectedIndex == 5)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._1024;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._1024;
                 }
                 else if (cbFilesize.SelectedIndex == 6)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._2048;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._2048;
                 }
                 else if (cbFilesize.SelectedIndex == 7)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._3840;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._3840;
                 }
                 else if (cbFilesize.SelectedIndex == 8)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._4480;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._4480;
                 }
                 else if (cbFilesize.SelectedIndex == 9)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._5120;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._5120;
                 }
                 else if (cbFilesize.SelectedIndex == 10)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._8960;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._8960;
                 }
                 else if (cbFilesize.SelectedIndex == 11)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._25600;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._25600;
                 }
                 else if (cbFilesize.SelectedIndex == 12)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._51200;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._51200;
                 }
                 else if (cbFilesize.SelectedIndex == 13)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._76800;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._76800;
                 }
                 else if (cbFilesize.SelectedIndex == 14)
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._99840;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._99840;
 
                 }
                 else
                 {
-                    childDataContext1.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
+                    jobViewModel.AdvancedOptionsProperty.DivideSize = DivideSizeType._640;
                 }
             }
         }
@@ -665,13 +665,13 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
 
             //Settings desired settings as per the Combo box value selected
 
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
 
                 // Every handler reassigns advopt first. Whichever handler runs first therefore
                 // replaces the job's original object in the view model.
-                childDataContext1.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty = advopt;
 
                 // Index 0 to 3 maps to None, Standard, Medium and High. Anything else stores
                 // Standard, matching the XAML default SelectedIndex of 1.
@@ -679,23 +679,23 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 {
                     if (cbCompression.SelectedIndex == 0)
                     {
-                        childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.None;
+                        jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.None;
                     }
                     else if (cbCompression.SelectedIndex == 1)
                     {
-                        childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.Standard;
+                        jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.Standard;
                     }
                     else if (cbCompression.SelectedIndex == 2)
                     {
-                        childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.Medium;
+                        jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.Medium;
                     }
                     else if (cbCompression.SelectedIndex == 3)
                     {
-                        childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.High;
+                        jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.High;
                     }
                     else
                     {
-                        childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.Standard;
+                        jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.Standard;
                     }
                 }
                 // Keeps the retained copy in step with the combo's initial selection, so a later
@@ -723,7 +723,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                         retainAdvOpt.Compression = CompressionType.Standard;
                     }
                 }
-                if (childDataContext1.IsEditTask)
+                if (jobViewModel.IsEditTask)
                 {
                     if (retainAdvOpt != null)
                     {
@@ -759,32 +759,32 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void cbCompression_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty = advopt;
 
                 // Index 0 to 3 maps to None, Standard, Medium and High. Anything else, including
                 // -1, stores Standard.
                 if (cbCompression.SelectedIndex == 0)
                 {
-                    childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.None;
+                    jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.None;
                 }
                 else if (cbCompression.SelectedIndex == 1)
                 {
-                    childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.Standard;
+                    jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.Standard;
                 }
                 else if (cbCompression.SelectedIndex == 2)
                 {
-                    childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.Medium;
+                    jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.Medium;
                 }
                 else if (cbCompression.SelectedIndex == 3)
                 {
-                    childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.High;
+                    jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.High;
                 }
                 else
                 {
-                    childDataContext1.AdvancedOptionsProperty.Compression = CompressionType.Standard;
+                    jobViewModel.AdvancedOptionsProperty.Compression = CompressionType.Standard;
                 }
             }
         }
@@ -798,12 +798,12 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         {
             // Enabling the limit also enables its label and text box, but only when a view model
             // is present. The retained copy is updated either way.
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty = advopt;
 
-                childDataContext1.AdvancedOptionsProperty.IsLimitSelected = true;
+                jobViewModel.AdvancedOptionsProperty.IsLimitSelected = true;
                 labelMaximum.IsEnabled = true;
                 tbMaxLimit.IsEnabled = true;
             }
@@ -849,20 +849,20 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         private void Limitchanged(object sender, TextChangedEventArgs e)
         {
 
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
                 // For a new job, advopt is attached first. While editing, the text goes into
                 // whatever options object the view model currently holds, which may still be the
                 // job's own object if no Loaded handler has run yet.
-                if (childDataContext1.IsEditTask == false)
+                if (jobViewModel.IsEditTask == false)
                 {
-                    childDataContext1.AdvancedOptionsProperty = advopt;
-                    childDataContext1.AdvancedOptionsProperty.RecoveryPointLimit = this.tbMaxLimit.Text;
+                    jobViewModel.AdvancedOptionsProperty = advopt;
+                    jobViewModel.AdvancedOptionsProperty.RecoveryPointLimit = this.tbMaxLimit.Text;
                 }
                 else
                 {
-                    childDataContext1.AdvancedOptionsProperty.RecoveryPointLimit = this.tbMaxLimit.Text;
+                    jobViewModel.AdvancedOptionsProperty.RecoveryPointLimit = this.tbMaxLimit.Text;
                 }
             }
         }
@@ -879,11 +879,11 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             labelDivideintosmallerfiles.IsEnabled = true;
             cbFilesize.IsEnabled = true;
 
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
-                childDataContext1.AdvancedOptionsProperty.IsDivideFileSelected = true;
+                jobViewModel.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty.IsDivideFileSelected = true;
             }
             // Mirrors the choice into the retained copy so the next dialog restores it.
             if (retainAdvOpt != null)
@@ -904,11 +904,11 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             labelMaximum.IsEnabled = false;
             tbMaxLimit.IsEnabled = false;
 
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
-                childDataContext1.AdvancedOptionsProperty.IsLimitSelected = false;
+                jobViewModel.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty.IsLimitSelected = false;
 
             }
             // Mirrors the choice into the retained copy.
@@ -929,11 +929,11 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
             labelDivideintosmallerfiles.IsEnabled = false;
             cbFilesize.IsEnabled = false;
 
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
-                childDataContext1.AdvancedOptionsProperty.IsDivideFileSelected = false;
+                jobViewModel.AdvancedOptionsProperty = advopt;
+                jobViewModel.AdvancedOptionsProperty.IsDivideFileSelected = false;
             }
             // Mirrors the choice into the retained copy.
             if (retainAdvOpt != null)
@@ -948,21 +948,21 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
         /// </summary>
         private void checkboxDivideSize_Loaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            ImageJobViewModel childDataContext1 = this.DataContext as ImageJobViewModel;
-            if (childDataContext1 != null)
+            ImageJobViewModel jobViewModel = this.DataContext as ImageJobViewModel;
+            if (jobViewModel != null)
             {
-                childDataContext1.AdvancedOptionsProperty = advopt;
-                if (childDataContext1.IsEditTask)
+                jobViewModel.AdvancedOptionsProperty = advopt;
+                if (jobViewModel.IsEditTask)
                 {
                     if (retainAdvOpt == null)
                     {
                         // Relies on tempAdvancedOptions having been set by DataContextChanged for
                         // this edit.
-                        childDataContext1.AdvancedOptionsProperty.IsDivideFileSelected = tempAdvancedOptions.IsDivideFileSelected;
+                        jobViewModel.AdvancedOptionsProperty.IsDivideFileSelected = tempAdvancedOptions.IsDivideFileSelected;
                     }
                     else if (retainAdvOpt != null)
                     {
-                        childDataContext1.AdvancedOptionsProperty.IsDivideFileSelected = retainAdvOpt.IsDivideFileSelected;
+                        jobViewModel.AdvancedOptionsProperty.IsDivideFileSelected = retainAdvOpt.IsDivideFileSelected;
                     }
 
                 }
@@ -970,7 +970,7 @@ namespace Com.SSRMonitor.SSRMonitorMainApp.View
                 {
                     if (retainAdvOpt != null)
                     {
-                        childDataContext1.AdvancedOptionsProperty.IsDivideFileSelected = retainAdvOpt.IsDivideFileSelected;
+                        jobViewModel.AdvancedOptionsProperty.IsDivideFileSelected = retainAdvOpt.IsDivideFileSelected;
                     }
                 }
             }
