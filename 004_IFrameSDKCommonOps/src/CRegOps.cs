@@ -674,8 +674,7 @@ namespace IFrameSDK.CommonOps
                 }
                 else
                 {
-                    // The WMI branch passes the subkey path only and no value name.
-                    return objWMIRegOps.DeleteRegistryKey(ref m_oRegScope, objWMIRegOps.GetRegHive(oHive), sSubKey);
+                    return objWMIRegOps.DeleteRegistryValue(ref m_oRegScope, objWMIRegOps.GetRegHive(oHive), sSubKey, sValueName);
                 }
             }
             catch (Exception ex)

@@ -165,6 +165,42 @@ namespace IFrameSDK.CommonOps
         }
 
         /// <summary>
+        /// Method to delete a value in Registry.
+        /// </summary>
+        /// <param name="oScope"></param> Object containing connection established to remote registry
+        /// <param name="nHive"></param> Registry hive
+        /// <param name="strKey"></param> Key name in Tree format
+        /// <param name="strValue"></param> Value name to be deleted under key
+        /// <returns></returns>
+        [PermissionSet(SecurityAction.LinkDemand, Name = "FullTrust")]
+        public int DeleteRegistryValue(ref ManagementScope oScope, UInt32 nHive, string strKey, string strValue)
+        {
+            if (oScope == null)
+                return 87; // ERROR_INVALID_PARAMETER
+
+            try
+            {
+                ManagementClass oManClass = new ManagementClass(oScope, new ManagementPath("StdRegProv"), null);
+                ManagementBaseObject oManParam = oManClass.GetMethodParameters("DeleteValue");
+                oManParam["hDefKey"] = nHive;
+                oManParam["sSubKeyName"] = strKey;
+                oManParam["sValueName"] = strValue;
+
+                // Only the named value is removed, in the view set by WowNodeFlag; the key and its
+                // other values stay.
+                UInt32 nRetVal = (UInt32)(oManClass.InvokeMethod("DeleteValue", oManParam, GetInvokeOptions()))["returnValue"];
+                if (nRetVal != 0)
+                    return (int)nRetVal;
+                else
+                    return 0;
+            }
+            catch (Exception e)
+            {
+                return Marshal.GetHRForException(e);
+            }
+        }
+
+        /// <summary>
         /// Method to get DWORD value.
         /// </summary>
         /// <param name="oScope"></param> Object containing connection established to remote registry
