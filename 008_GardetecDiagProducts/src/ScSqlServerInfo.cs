@@ -285,23 +285,25 @@ namespace Gardetec.Diag.Products
 														EXEC sp_configure 'max server memory (MB)'
 														EXEC sp_configure 'show advanced options', 0
 														RECONFIGURE", DbException.ThrowProgrammingError);
-                    // Fewer than three result sets means the batch did not reach the memory
+                    // Fewer than four result sets means the batch did not reach the memory
                     // settings, so nothing is written and the report moves on.
-                    if (ds == null || ds.Tables.Count < 3)
+                    if (ds == null || ds.Tables.Count < 4)
                         return;
 
 
                     this.SqlCollector.AppendToFile("SQL Server Properties Configuration:");
-                    // Result sets are taken by position: the full sp_configure list, then min
-                    // server memory, then max server memory. The header text at 258 comes from
-                    // this code because the PRINT in the batch does not produce a table. Adding a
-                    // query to the batch shifts these indexes.
+                    // Result sets are taken by position: the full sp_configure list, the cluster
+                    // nodes, then min server memory, then max server memory. The memory header
+                    // comes from this code because the PRINT in the batch does not produce a
+                    // table. Adding a query to the batch shifts these indexes.
                     this.SqlCollector.AppendTable(ds.Tables[0]);
                     this.SqlCollector.AppendNewLine();
-                    this.SqlCollector.AppendToFile("SQL Server Memory Configuration:");
                     this.SqlCollector.AppendTable(ds.Tables[1]);
                     this.SqlCollector.AppendNewLine();
+                    this.SqlCollector.AppendToFile("SQL Server Memory Configuration:");
                     this.SqlCollector.AppendTable(ds.Tables[2]);
+                    this.SqlCollector.AppendNewLine();
+                    this.SqlCollector.AppendTable(ds.Tables[3]);
                     this.SqlCollector.AppendNewLine();
                     this.SqlCollector.AppendNewLine();
                 }
