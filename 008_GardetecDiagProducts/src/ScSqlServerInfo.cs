@@ -606,17 +606,17 @@ DROP TABLE #TLTEMP", DbException.ThrowProgrammingError).Tables)
                 {
                     this.SqlCollector.AppendToFile("Determine when UPDATE STATISTICS was last run and the percent change since last run:");
                     // Lists indexes whose modification counter is above 0, below the row count and
-                    // more than 5% of it. For example, 10000 rows with 2000 changes gives 1 - 0.8
-                    // = 20% changed.
+                    // more than 5% of it. For example, 10000 rows with 2000 changes gives 2000 /
+                    // 10000 = 20% changed.
                     this.SqlCollector.AppendTable(@"SELECT object_name(i.object_id) as 'table_name', i.name as 'index_name', STATS_DATE(i.object_id, i.index_id) as 'last_stat_update',
-												(case WHEN rowcnt>rowmodctr THEN abs((1-(cast(rowmodctr AS float)/cast(rowcnt AS float)))*100)
+												(case WHEN rowcnt>rowmodctr THEN abs((cast(rowmodctr AS float)/cast(rowcnt AS float))*100)
 												WHEN rowcnt<rowmodctr THEN abs((1-(cast(rowcnt AS float)/cast(rowmodctr AS float)))*100)
 												ELSE 0.0 END) as 'percent_change'
 												FROM sys.indexes i WITH (NOLOCK)
 												LEFT JOIN sys.objects o WITH (NOLOCK) ON o.object_id = i.object_id
 												LEFT JOIN sys.sysindexes si WITH (NOLOCK) ON o.object_id = si.id
 												WHERE o.type='U' AND rowmodctr>0 AND rowmodctr<rowcnt
-												AND (case WHEN rowcnt>rowmodctr THEN abs((1-(cast(rowmodctr AS float)/cast(rowcnt AS float)))*100)
+												AND (case WHEN rowcnt>rowmodctr THEN abs((cast(rowmodctr AS float)/cast(rowcnt AS float))*100)
 												WHEN rowcnt<rowmodctr THEN abs((1-(cast(rowcnt AS float)/cast(rowmodctr AS float)))*100) ELSE 0.0 END) > 5
 												ORDER BY 'last_stat_update', 'percent_change' DESC");
                     this.SqlCollector.AppendNewLine();
