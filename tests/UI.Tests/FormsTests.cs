@@ -187,6 +187,19 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void LocalizationHelperKeepsANewTextIdAfterTheOldOneWasCleared()
+        {
+            using (LocalizationHelper helper = new LocalizationHelper())
+            using (Button button = new Button())
+            {
+                helper.SetTextStringId(button, "IDS_OLD");
+                helper.SetTextStringId(button, "");
+                helper.SetTextStringId(button, "IDS_NEW");
+                Assert.Equal("IDS_NEW", helper.GetTextStringId(button));
+            }
+        }
+
+        [Fact]
         public void ListViewSortsNumericColumnBothWays()
         {
             using (Form host = new Form())

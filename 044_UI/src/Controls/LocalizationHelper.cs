@@ -91,10 +91,10 @@ namespace UI.Controls {
             }
             else {
                 Properties prop = (Properties)mMap[c];
+                prop.TextStringId = value;
                 if(prop.SameAsDefault) {
                     mMap.Remove(c);
                 }
-                prop.TextStringId = value;
             }
         }
 
@@ -125,10 +125,10 @@ namespace UI.Controls {
             }
             else {
                 Properties prop = (Properties)mMap[c];
+                prop.ToolTipTextStringId = value;
                 if(prop.SameAsDefault) {
                     mMap.Remove(c);
                 }
-                prop.ToolTipTextStringId = value;
             }
         }
 
