@@ -187,6 +187,19 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void ProgressCellRunsTheWorkHandlerItStartsWith()
+        {
+            DataGridViewProgressCell cell = new DataGridViewProgressCell();
+            object argument = null;
+            using (System.Threading.ManualResetEvent ran = new System.Threading.ManualResetEvent(false))
+            {
+                cell.ResetAsynchronusProgress(true, (sender, e) => { argument = e.Argument; ran.Set(); });
+                Assert.True(ran.WaitOne(5000));
+            }
+            Assert.Same(cell, argument);
+        }
+
+        [Fact]
         public void LocalizationHelperKeepsANewTextIdAfterTheOldOneWasCleared()
         {
             using (LocalizationHelper helper = new LocalizationHelper())

@@ -175,9 +175,9 @@ namespace UI.Controls
 
         /// <summary>
         /// Always drops any current worker first; passing true then starts a new one with this cell
-        /// as its argument.
+        /// as its argument, running doWork.
         /// </summary>
-        public void ResetAsynchronusProgress(bool useAsynchronusProgress) {
+        public void ResetAsynchronusProgress(bool useAsynchronusProgress, DoWorkEventHandler doWork = null) {
 
             this.progressBarColor = Enterprise.DataGridViewProgressCell.ProgressBarColor;
 
@@ -200,6 +200,7 @@ namespace UI.Controls
                 backgroundWorker.WorkerSupportsCancellation = true;
                 backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
                 backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
+                backgroundWorker.DoWork += doWork;
                 // Started before the grid Disposed hook is attached; a cell not yet in a grid gets
                 // no hook and is not cancelled when a grid goes away.
                 backgroundWorker.RunWorkerAsync(this);
