@@ -164,6 +164,18 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void ItemDetailsDialogHidesItsTabBarWhenAskedAtRunTime()
+        {
+            using (ItemDetailsDialog dialog = new ItemDetailsDialog { TabBarVisible = false })
+            {
+                dialog.SaveSettings = false;
+                dialog.Show();
+                Assert.False(dialog.Controls.Find("panelTabBar", true)[0].Visible);
+                dialog.Close();
+            }
+        }
+
+        [Fact]
         public void SidebarItemClickRaisesItsCommand()
         {
             int clicks = 0;

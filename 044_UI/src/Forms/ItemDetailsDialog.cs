@@ -93,22 +93,15 @@ namespace UI.Forms
 			set
 			{
 				this.tabBarVisible = value;
-				// Outside the designer the value is only stored here; the panel is shown or hidden
-				// immediately only at design time.
-				if(base.DesignMode)
+				if(this.tabBarVisible)
 				{
-					// special tab bar visibility processing only for the designer
-
-					if(this.tabBarVisible)
-					{
-						// make the tab bar visible
-						this.panelTabBar.Show();
-					}
-					else
-					{
-						// hide the tab bar
-						this.panelTabBar.Hide();
-					}
+					// make the tab bar visible
+					this.panelTabBar.Show();
+				}
+				else
+				{
+					// hide the tab bar
+					this.panelTabBar.Hide();
 				}
 			}
 		}
