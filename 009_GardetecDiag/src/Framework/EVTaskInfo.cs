@@ -99,21 +99,20 @@ namespace Gardetec.Diag.Framework
 					// have leave no empty header.
 					if (tskDt != null && tskDt.Rows.Count > 0)
 					{
-						// Only the first row's TaskEntryId is used. When one query returns several
-						// tasks for the server, all of them show the status of that first task,
-						// because the single substituted value ends up in the Status literal for
-						// every row.
-						string val = GetTaskStatus(tskDt.Rows[0]["TaskEntryId"].ToString(), CompID);
+						// Each task's status is looked up by its own TaskEntryId, and a CASE on
+						// TaskEntryId gives every row the status of its task.
+						string val = "CASE TSK.TaskEntryId";
+						foreach (DataRow tsk in tskDt.Rows)
+							val += " WHEN '" + tsk["TaskEntryId"].ToString().Replace("'", "''") + "' THEN '" + (GetTaskStatus(tsk["TaskEntryId"].ToString(), CompID) ?? string.Empty).Replace("'", "''") + "'";
 						// Each query carries the placeholder 'NA' as the literal Status column
-						// (see GetQueryList), so replacing "NA" swaps the looked-up status into
-						// the SQL before it is run again for display. The replace is plain text
-						// over the whole query, so any other occurrence of "NA" in the SQL text,
-						// such as in a column or table name, would be rewritten too. Single quotes
-						// in the status are doubled so the value stays inside its SQL string
-						// literal.
-						var sqlCmd = sQuery.Replace("NA", (val ?? string.Empty).Replace("'", "''"));
+						// (see GetQueryList), so replacing "'NA'" swaps the CASE into the SQL
+						// before it is run again for display. The replace is plain text over the
+						// whole query, so any other occurrence of "'NA'" in the SQL text would be
+						// rewritten too. Single quotes in the ids and statuses are doubled so each
+						// value stays inside its SQL string literal.
+						var sqlCmd = sQuery.Replace("'NA'", val + " END");
 						// Removes the TaskEntryId column from the displayed query. It was selected
-						// only so the status lookup could read it from the first row.
+						// only so the status lookup could read it from each row.
 						sqlCmd = sqlCmd.Replace(",TSK.TaskEntryId", "");
 
 						TableRow trw2 = EVFlowDocUtils.EVSubHeaderRow(tskDt.Rows[0]["Name"].ToString());
