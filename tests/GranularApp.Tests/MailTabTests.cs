@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MIBELIX.ExchangeMailControl;
 using MIBELIX.GranularRestore;
@@ -84,6 +85,15 @@ public class MailTabTests
             CloseMail(form);
             Assert.Equal(MIBELIX.UIControl.StreamUtil.FormatSize(((MailboxItem)row.DataBoundItem).Size), shown);
         });
+    }
+
+    [Fact]
+    public void MessageLinksOpenOnlyWebAndMailLinks()
+    {
+        MethodInfo isShellLink = typeof(MessagePreview).GetMethod("IsShellLink", BindingFlags.Static | BindingFlags.NonPublic);
+        Assert.True((bool)isShellLink.Invoke(null, new object[] { "https://example.com/" }));
+        Assert.True((bool)isShellLink.Invoke(null, new object[] { "mailto:ann@example.com" }));
+        Assert.False((bool)isShellLink.Invoke(null, new object[] { "notes://server/mail.nsf" }));
     }
 
     [Fact]

@@ -485,8 +485,8 @@ namespace MIBELIX.ExchangeMailControl
         private static bool IsShellLink(string target)
         {
             Uri uri;
-            return !string.IsNullOrEmpty(target) &&
-                   !(Uri.TryCreate(target, UriKind.Absolute, out uri) && uri.IsFile);
+            return Uri.TryCreate(target, UriKind.Absolute, out uri) &&
+                   (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeMailto);
         }
 
         private void OnRichTextBoxLinkClicked(object sender, LinkClickedEventArgs e)
