@@ -226,7 +226,7 @@ namespace MIBELIX.GranularRestore
             }
             Cursor = Cursors.Default;
             // OK is enabled when any row exists, and OnOkClick uses SelectedRows[0]. OnOkClick
-            // skips this branch if no row is selected.
+            // keeps the dialog open if no row is selected.
             okButton.Enabled = computerCustomGridViewList.Rows.Count > 0;
         }
 
@@ -410,9 +410,12 @@ namespace MIBELIX.GranularRestore
                     if (!IsRecoveryPointExist(selectedComputer))
                         return;
                 }
+                else if (useAnotherComputersRadioButton.Checked)
+                {
+                    // No computer is selected: the dialog stays open so the user can pick one.
+                    return;
+                }
 
-                // Also reached when the third option is checked with no selected row. In that case
-                // Tag is left unchanged.
                 DialogResult = DialogResult.OK;
                 Close();
             }

@@ -93,6 +93,32 @@ public class GranularAppTests
         Assert.Equal(new[] { "SERVER1", "SERVER2" }, rows);
     }
 
+    [Fact]
+    public void OkWithNoComputerSelectedKeepsTheDialogOpen()
+    {
+        DialogResult? result = null;
+        app.Run(form =>
+        {
+            app.OnDialog = d =>
+            {
+                OpenRecoveryPointsDlg open = d as OpenRecoveryPointsDlg;
+                if (open == null || result != null)
+                    return false;
+                Field<RadioButton>(open, "useAnotherComputersRadioButton").Checked = true;
+                TextBox location = Field<TextBox>(open, "imageLocationTextBox");
+                location.Text = app.Dir;
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(location, new object[] { new KeyEventArgs(Keys.Return) });
+                Field<DataGridView>(open, "computerCustomGridViewList").ClearSelection();
+                Field<Button>(open, "okButton").PerformClick();
+                result = open.DialogResult;
+                open.Close();
+                return true;
+            };
+            Field<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
+        });
+        Assert.Equal(DialogResult.None, result);
+    }
+
     /// <summary>Types text into the password box key by key, as a user does.</summary>
     private static void Type(Control box, string text)
     {
