@@ -451,7 +451,8 @@ namespace MIBELIX.MessageObjectProcessor
         #endregion VC++ Runtime Install Helpers
         /// <summary>
         /// The helper signals the named semaphore once it is ready. This thread blocks until then,
-        /// so ProgramStarted means the helper is ready, not just that it was launched.
+        /// or until the helper ends, so ProgramStarted means the helper is ready, not just that it
+        /// was launched.
         /// </summary>
         private void RunProgram(object suppliedObject)
         {
@@ -478,8 +479,12 @@ namespace MIBELIX.MessageObjectProcessor
                             tsr.ProgramStarted = tsr.ProcessHandle.StandardOutput.ReadLine() != null;
                         else
                         {
-                            semaphor.WaitOne();
-                            tsr.ProgramStarted = true;
+                            // Waits in one-second steps, so a helper that ends without releasing
+                            // the semaphore ends the wait too, as not started.
+                            do
+                            {
+                                tsr.ProgramStarted = semaphor.WaitOne(1000);
+                            } while (!tsr.ProgramStarted && !tsr.ProcessHandle.HasExited);
                         }
                     }
                 }
