@@ -41,7 +41,7 @@ namespace VPro.GaldaLia
         /// <summary>
         /// Used for copy operations, where SetupControls hides the Smart Sector, bad-sector and VSS
         /// options. The other constructor leaves m_Connection null, so the OneDrive check on load
-        /// cannot use it.
+        /// is skipped.
         /// </summary>
         public DlgAdvOptions(ImageJob imgJob, bool isCopyOperation, VProConnection vProConn)
         {
@@ -164,7 +164,7 @@ namespace VPro.GaldaLia
                             this.cbxFileSize.SelectedIndex = 2;
                             FolderLocation loc = imgloc as FolderLocation;
 
-                            if(null != loc)
+                            if(null != loc && null != m_Connection)
                             {
 
                                 String backupPath = loc.Path.ToString();

@@ -160,6 +160,20 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void AdvancedOptionsOpenWithoutAConnection()
+        {
+            ImageJob job = new ImageJobClass { DisplayName = "No span" };
+            job.Volumes = new object[] { conn.Volumes.First().ID };
+            job.set_Location(job.Volumes[0], new FolderLocationClass { Path = Path.GetTempPath() });
+            using (DlgAdvOptions dialog = new DlgAdvOptions(job))
+            {
+                dialog.Shown += delegate { dialog.Close(); };
+                Assert.Empty(WithMessagesClosed(() => dialog.ShowDialog(), dialog));
+                Assert.False(Find<ComboBox>(dialog, "cbxFileSize").Enabled);
+            }
+        }
+
+        [Fact]
         public void LocationTypeFollowsTheTypedPath()
         {
             string folder = Path.GetTempPath();
