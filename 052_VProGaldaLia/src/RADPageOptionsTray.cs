@@ -83,13 +83,8 @@ namespace VPro.GaldaLia
             }
             catch
             {
-                // Reaching here overrides values loaded by the first try, so an older protector
-                // always shows the icon and all messages as on.
-                m_chkBoxTrayVisibility.Visible = false;
+                // Only the question box is cleared; the values loaded by the first try are kept.
                 m_chkBoxTrayOptions.Checked = false;
-                m_chkBoxTrayVisibility.Checked = true;
-                m_chkBoxShowStatusMessages.Checked = true;
-                m_chkBoxShowErrorMessages.Checked = true;
             }
             // Child boxes follow the tray box from the start, because OnChanged only runs when a
             // box actually changes.

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using NotifyHandler;
 using UI.Forms;
@@ -170,6 +172,32 @@ namespace GaldaLia.Tests
                 dialog.Shown += delegate { dialog.Close(); };
                 Assert.Empty(WithMessagesClosed(() => dialog.ShowDialog(), dialog));
                 Assert.False(Find<ComboBox>(dialog, "cbxFileSize").Enabled);
+            }
+        }
+
+        /// <summary>A protector with the older settings interface only (IProtectorAuto2, not IProtectorAuto4).</summary>
+        class OlderProtector : RealProxy
+        {
+            readonly ProtectorAutoClass engine;
+            public OlderProtector(ProtectorAutoClass engine) : base(typeof(IProtectorAuto2)) { this.engine = engine; }
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                return new ReturnMessage(call.MethodBase.Invoke(engine, call.Args), call.Args, call.ArgCount, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void TraySettingsOfAnOlderProtectorAreShownAsStored()
+        {
+            protector.TrayVisibility = true;
+            protector.FilterMessages = 1;
+            IProtectorAuto older = (IProtectorAuto)new OlderProtector(protector).GetTransparentProxy();
+            using (RADPageOptionsTray page = new RADPageOptionsTray(new VProConnection(older, null)))
+            {
+                page.CreateControl();
+                Assert.False(Find<CheckBox>(page, "m_chkBoxShowStatusMessages").Checked);
+                Assert.True(Find<CheckBox>(page, "m_chkBoxShowErrorMessages").Checked);
             }
         }
 
