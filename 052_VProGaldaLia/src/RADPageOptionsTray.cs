@@ -170,6 +170,11 @@ namespace VPro.GaldaLia
                     bool sysqs = m_chkBoxTrayOptions.Checked ? true : false;
                     prot4.SetTrayOptions(VProAuto.eTRAY_OPTIONS.TRAY_OPTION_SHOW_QUESTIONS, sysqs);
                 }
+                catch (InvalidCastException)
+                {
+                    // A protector without IProtectorAuto4 has no missed backup or question options
+                    // to write.
+                }
                 catch (System.UnauthorizedAccessException ex)
                 {
                     Result errRes = new Result("ERR_MSG_NO_PERMISSIONS");

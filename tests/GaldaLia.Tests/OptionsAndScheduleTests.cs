@@ -188,7 +188,7 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
-        public void TraySettingsOfAnOlderProtectorAreShownAsStored()
+        public void OlderProtectorKeepsItsTraySettings()
         {
             protector.TrayVisibility = true;
             protector.FilterMessages = 1;
@@ -198,7 +198,11 @@ namespace GaldaLia.Tests
                 page.CreateControl();
                 Assert.False(Find<CheckBox>(page, "m_chkBoxShowStatusMessages").Checked);
                 Assert.True(Find<CheckBox>(page, "m_chkBoxShowErrorMessages").Checked);
+                bool applied = false;
+                Assert.Empty(WithMessagesClosed(() => applied = page.Apply()));
+                Assert.True(applied);
             }
+            Assert.Equal(1u, protector.FilterMessages);
         }
 
         [Fact]
