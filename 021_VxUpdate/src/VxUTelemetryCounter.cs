@@ -82,7 +82,7 @@ namespace VxUpdate
         public VxUTelemetryCounter()
         {
             _count = 0;
-            _metadata = null;
+            _metadata = new VxUTelemetryMetadataCollection("", "");
             _counterName = "";
             _sourceName = "";
             _lastUpdateDT = DateTime.Now;

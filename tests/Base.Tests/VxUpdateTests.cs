@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml.Serialization;
 using Microsoft.Win32;
 using VxUpdate;
 using Xunit;
@@ -68,6 +69,15 @@ public class VxUpdateTests
         {
             Registry.LocalMachine.DeleteSubKeyTree(key, false);
         }
+    }
+
+    [Fact]
+    public void TelemetryCounterReadsBackFromXml()
+    {
+        VxUTelemetryCounter counter = (VxUTelemetryCounter)new XmlSerializer(typeof(VxUTelemetryCounter)).Deserialize(new StringReader(
+            "<VxUTelemetryCounter SourceName=\"Setup\" CounterKeyString=\"VxCheck-True\"><CounterName>NumSucceeded</CounterName><Count>2</Count></VxUTelemetryCounter>"));
+        Assert.Equal("vxcheck-true", counter.CounterKeyString);
+        Assert.Equal(2, counter.Count);
     }
 
     [Fact]
