@@ -163,5 +163,14 @@ namespace Monitor.Tests
                 fixture.SetAgentPort(fixture.AgentPort);
             }
         }
+
+        [Fact]
+        public void FailedReconnectReportsNotConnected()
+        {
+            dotNetBase.TextLogger.InitInstance(new TraceSwitch("helper", "", "Info"), Path.Combine(fixture.Dir, "helper.log"), 1);
+            var service = new ComputerProtectionService();
+            Assert.Equal(ConnectionStatus.Connected, service.ConnectToComputer(fixture.Computer(Environment.MachineName, false)).Status);
+            Assert.Equal(ConnectionStatus.NotConnected, service.ConnectToComputer(fixture.Computer("no-such-computer", false)).Status);
+        }
     }
 }

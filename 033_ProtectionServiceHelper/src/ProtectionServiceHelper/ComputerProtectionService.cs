@@ -72,6 +72,7 @@ namespace ProtectionServiceHelper
             else
             {
                 protectionInfo.PlatformInfo = OsPlatform.Windows;
+                connectionInfo.Status = ConnectionStatus.NotConnected;
                 try
                 {
                     if (computer.IsLocalComputer)
