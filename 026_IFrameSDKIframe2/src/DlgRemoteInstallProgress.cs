@@ -9,7 +9,7 @@ namespace IFrameSDK.Iframe2
     public class DlgRemoteInstallProgress : BaseDialog
     {
         protected Semaphore PushSemaphore = null;
-        protected System.Windows.Forms.Timer statusTimer;
+        protected System.Timers.Timer statusTimer;
 
         public DlgRemoteInstallProgress()
         {
@@ -18,10 +18,11 @@ namespace IFrameSDK.Iframe2
             // At most five servers push at the same time; each PushObject gets this semaphore in
             // StartInstall and the rest wait for a free slot.
             this.PushSemaphore = new Semaphore(5, 5);
-            // A WinForms timer ticks on the UI thread, which owns the list view.
-            statusTimer = new System.Windows.Forms.Timer();
-            statusTimer.Interval = 2000;
-            statusTimer.Tick += statusTimer_Tick;
+            // Once the page has a window the tick is passed to the UI thread, which owns the list
+            // view; a silent run has no window and no message loop, so it ticks on a pool thread.
+            statusTimer = new System.Timers.Timer(2000);
+            statusTimer.SynchronizingObject = this;
+            statusTimer.Elapsed += statusTimer_Tick;
         }
 
         [PermissionSetAttribute(SecurityAction.Demand, Name = "FullTrust")]

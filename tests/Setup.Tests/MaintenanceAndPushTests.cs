@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using IFrameSDK._Setup;
 using IFrameSDK.Iframe2;
 using Xunit;
@@ -48,6 +49,28 @@ namespace Setup.Tests
             Assert.Contains("EXECUTE in C:\\Temp\\SSR: setup.exe /s:", File.ReadAllText(Path.Combine(share, "pc1", "RemoteCommand.log")));
             Assert.Contains("pc2", servers[1].SubItems[2].Text);
             Assert.Contains("pc2", File.ReadAllText(servers[1].GetPushLogFile()));
+        }
+
+        [Fact]
+        public void SilentRemoteInstallGoesOnWhenTheServersAreDone()
+        {
+            string share = Path.Combine(m_dir, "share");
+            Directory.CreateDirectory(Path.Combine(share, "pc1"));
+            Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", share);
+            PushObject server = new PushObject("pc1") { PushLogPath = Path.Combine(m_dir, "pc1.log") };
+            server.Task.PackageSource = new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Media", "SSR.msi"), null };
+            server.Task.PackageScripts = new[] { "setup.exe /s:" };
+            server.Task.DestinationDir = @"C:\Temp\SSR";
+            Data.SetObject("SHARED_OBJ_CONFIGUREDSERVERS", new List<PushObject> { server });
+            m_frame.AddDialogs(new List<BaseDialog> { new DlgRemoteInstallProgress() });
+            // setup.exe /s: runs the pages on its main thread with no message loop.
+            int result = -1;
+            Thread run = new Thread(() => result = m_frame.RunSilent()) { IsBackground = true };
+            run.SetApartmentState(ApartmentState.STA);
+            run.Start();
+            Assert.True(run.Join(60000));
+            Assert.Equal(0, result);
+            Assert.Equal(0, server.FinalStatus);
         }
     }
 }
