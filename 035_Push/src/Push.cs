@@ -311,13 +311,12 @@ namespace Push
                         // Add the generated file to the package files
                         if (packageFiles.Length != 0)
                         {
-                            string[] arrTemp = new string[packageFiles.Length];
-                            arrTemp = packageFiles;
-                            packageFiles = new string[packageFiles.Length + 1];
-                            packageFiles = arrTemp;
-                            // Writes the generated path into the last slot of the package file
-                            // array.
-                            packageFiles[packageFiles.Length - 1] = tempFilePath;
+                            string[] arrTemp = Task.PackageSource;
+                            packageFiles = new string[arrTemp.Length + 1];
+                            arrTemp.CopyTo(packageFiles, 0);
+                            // Writes the generated path into the first empty slot, after the
+                            // package files; the task's own list stays as it is.
+                            packageFiles[Array.IndexOf(packageFiles, null)] = tempFilePath;
                         }
                         // Scripts refer to the remote config file by base name. Swapping it for
                         // the generated name makes each group's scripts use that group's file.

@@ -34,4 +34,32 @@ public class PushTests
         Assert.Contains("pc1 -- Package executed successfully.", File.ReadAllText(Path.Combine(root, "PushLog.txt")));
         Assert.EndsWith(Path.DirectorySeparatorChar.ToString(), push.GetDefaultLogPath());
     }
+
+    [Fact]
+    public void GeneratedConfigFileIsPushedBesideEveryPackageFile()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "LibsPush" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(root, "share", "pc1"));
+        string msi = Path.Combine(root, "agent.msi"), mst = Path.Combine(root, "agent.mst");
+        File.WriteAllText(msi, "package");
+        File.WriteAllText(mst, "transform");
+        File.WriteAllText(Path.Combine(root, "vars.xml"), "<vars></vars>");
+        File.WriteAllText(Path.Combine(root, "agent.cfg"), "port=1");
+        Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", Path.Combine(root, "share"));
+
+        PushTask task = new PushTask();
+        task.PackageSource = new string[] { msi, mst };
+        task.ConfigVariableFile = Path.Combine(root, "vars.xml");
+        task.RemoteConfigFile = Path.Combine(root, "agent.cfg");
+        task.PackageScripts = new string[] { "setup.exe /config agent.cfg" };
+        task.DestinationMachines = new string[] { "pc1" };
+        task.DestinationDir = @"C:\Temp\Agent";
+        task.LogFilePath = root + Path.DirectorySeparatorChar;
+        new Push.Push(task).Apply();
+
+        string remoteLog = File.ReadAllText(Path.Combine(root, "share", "pc1", "RemoteCommand.log"));
+        Assert.Contains("agent.mst -> ", remoteLog);
+        Assert.Contains("PushTask.generated.script.0. -> ", remoteLog);
+        Assert.Equal(new string[] { msi, mst }, task.PackageSource);
+    }
 }
