@@ -272,7 +272,7 @@ namespace Push
                 }
 
                 // params for the file bckgrnd delegate
-                IAsyncResult handle = null;
+                ArrayList handles = new ArrayList();
 
                 // update packages
                 packageFiles = Task.PackageSource;
@@ -384,9 +384,9 @@ namespace Push
                             }
 
                             // run async callback
-                            handle = new ProcessMachineDelegate(Execute).BeginInvoke(cmd,
+                            handles.Add(new ProcessMachineDelegate(Execute).BeginInvoke(cmd,
                                                                     new AsyncCallback(MachineProcessedCallback),
-                                                                    null);
+                                                                    null));
             
                             // Waits while the in-flight count is at the cap, polling every 100 ms.
                             // It compares with == on a static counter changed from several threads
@@ -417,9 +417,12 @@ namespace Push
                 } // end foreach machine group
 
                 // wait for async threads to completee:
-                while (handle != null && handle.IsCompleted == false)
+                foreach (IAsyncResult handle in handles)
                 {
-                    handle.AsyncWaitHandle.WaitOne(MillisecondsPerSecond, false);
+                    while (handle.IsCompleted == false)
+                    {
+                        handle.AsyncWaitHandle.WaitOne(MillisecondsPerSecond, false);
+                    }
                 }
             }
             catch (Exception e)

@@ -62,4 +62,26 @@ public class PushTests
         Assert.Contains("PushTask.generated.script.0. -> ", remoteLog);
         Assert.Equal(new string[] { msi, mst }, task.PackageSource);
     }
+
+    [Fact]
+    public void ApplyReturnsWhenEveryMachineIsDone()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "LibsPush" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(root, "share", "pc1"));
+        string package = Path.Combine(root, "agent.msi");
+        File.WriteAllText(package, "package");
+        Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", Path.Combine(root, "share"));
+
+        PushTask task = new PushTask();
+        task.PackageSource = new string[] { package, null };
+        task.PackageScripts = new string[] { "setup.exe /q" };
+        task.DestinationMachines = new string[] { "pc1", "pc2" };
+        task.DestinationDir = @"C:\Temp\Agent";
+        task.LogFilePath = root + Path.DirectorySeparatorChar;
+        Push.Push push = new Push.Push(task);
+        // The first machine is slow to answer, the second fails at once.
+        push.StatusDelegate = (name, status) => { if (name == "pc1" && status == Push.Push.ProgressStatus.PROCESSING) Thread.Sleep(1000); };
+        push.Apply();
+        Assert.Equal(2, push.MachinesProcessed);
+    }
 }
