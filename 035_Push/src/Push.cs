@@ -302,7 +302,7 @@ namespace Push
                     if (null != Task.ConfigVariableFile && "" != Task.ConfigVariableFile)
                     {
                         // Generate a config file to each groups
-                        string tempFileName = "PushTask.generated.script." + NoofGroups.ToString() + ".";
+                        string tempFileName = "PushTask.generated.script." + (NoofGroups++).ToString() + ".";
                         string tempFilePath = Path.Combine(Path.GetTempPath(), tempFileName);
                         configurator.Generate(tempFilePath);
 

@@ -40,6 +40,7 @@ public class PushTests
     {
         string root = Path.Combine(Path.GetTempPath(), "LibsPush" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(root, "share", "pc1"));
+        Directory.CreateDirectory(Path.Combine(root, "share", "pc2"));
         string msi = Path.Combine(root, "agent.msi"), mst = Path.Combine(root, "agent.mst");
         File.WriteAllText(msi, "package");
         File.WriteAllText(mst, "transform");
@@ -52,7 +53,8 @@ public class PushTests
         task.ConfigVariableFile = Path.Combine(root, "vars.xml");
         task.RemoteConfigFile = Path.Combine(root, "agent.cfg");
         task.PackageScripts = new string[] { "setup.exe /config agent.cfg" };
-        task.DestinationMachines = new string[] { "pc1" };
+        task.DestinationMachines = new string[] { "pc1", "pc2" };
+        task.GroupSize = 1;
         task.DestinationDir = @"C:\Temp\Agent";
         task.LogFilePath = root + Path.DirectorySeparatorChar;
         new Push.Push(task).Apply();
@@ -61,6 +63,8 @@ public class PushTests
         Assert.Contains("agent.mst -> ", remoteLog);
         Assert.Contains("PushTask.generated.script.0. -> ", remoteLog);
         Assert.Equal(new string[] { msi, mst }, task.PackageSource);
+        // Each group of machines gets its own generated file.
+        Assert.Contains("PushTask.generated.script.1. -> ", File.ReadAllText(Path.Combine(root, "share", "pc2", "RemoteCommand.log")));
     }
 
     [Fact]
