@@ -668,6 +668,7 @@ namespace ZalviVio.Client.ClassLibrary
             // IsSaving disables the save command through CanSave while the store call runs. The
             // finally block resets it.
             this.IsSaving = true;
+            bool saved = false;
             try
             {
                 if (this.computer.IsValid)
@@ -693,6 +694,7 @@ namespace ZalviVio.Client.ClassLibrary
                     {
                         this.dataStore.Add(this.computer, false);
                     }
+                    saved = true;
                 }
                 else
                 {
@@ -714,8 +716,9 @@ namespace ZalviVio.Client.ClassLibrary
                 this.IsSaving = false;
             }
 
-            // These notifications run after every Save call, whichever branch or catch was taken
-            // above.
+            // These notifications run only when the store call above returned without an error.
+            if (!saved)
+                return;
             if (IsEdit)
             {
                 Utility.OutputLogInfo(null, string.Format("Computer {0} - data updated.", computer.Name), LogMessageType.Info);

@@ -1,3 +1,6 @@
+using System;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Security;
 using Security;
 using Xunit;
@@ -49,6 +52,31 @@ namespace MonitorApp.Tests
             finally
             {
                 MainWindowViewModel.GlobalUserContext = null;
+            }
+        }
+
+        [Fact]
+        public void DuplicateComputerIsNotReportedAsAdded()
+        {
+            string encrypted = StringOperations.DpapiEncryptUsingCustomEncoding(StringOperations.ToSecureString("pa55word", true));
+            var computer = new ComputerViewModel((IComputerDataStore<Computer>)new DuplicateStore().GetTransparentProxy(), new Computer("host3", "admin", "", encrypted, false, false));
+            bool added = false;
+            computer.ComputerAdded += (sender, e) => added = true;
+            computer.SaveCommand.Execute(null);
+            Assert.Equal(AlertInfoType.Error, computer.AlertType);
+            Assert.False(added);
+        }
+
+        /// <summary>Refuses every add as a duplicate. A proxy: a class of the store's interface in this assembly has Mono load
+        /// Widget.ClassLibrary ahead of the contracts, which RefreshTests needs loaded first.</summary>
+        class DuplicateStore : RealProxy
+        {
+            public DuplicateStore() : base(typeof(IComputerDataStore<Computer>)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return call.MethodName == "Add" ? new ReturnMessage(new RecordAlreadyExistException("host3 is already there."), call) : new ReturnMessage(null, null, 0, null, call);
             }
         }
     }
