@@ -22,8 +22,10 @@ public class PushTests
         task.DestinationDir = @"C:\Temp\Agent";
         task.LogFilePath = root + Path.DirectorySeparatorChar;
         Push.Push push = new Push.Push(task);
+        // The first machine is slow to answer, the second fails at once; Apply returns when both are done.
+        push.StatusDelegate = (name, status) => { if (name == "pc1" && status == Push.Push.ProgressStatus.PROCESSING) Thread.Sleep(1000); };
         push.Apply();
-        Assert.True(SpinWait.SpinUntil(() => push.MachinesProcessed == 2, 10000));
+        Assert.Equal(2, push.MachinesProcessed);
 
         string remoteLog = File.ReadAllText(Path.Combine(root, "share", "pc1", "RemoteCommand.log"));
         Assert.Contains("agent.msi -> ", remoteLog);
@@ -65,27 +67,5 @@ public class PushTests
         Assert.Equal(new string[] { msi, mst }, task.PackageSource);
         // Each group of machines gets its own generated file.
         Assert.Contains("PushTask.generated.script.1. -> ", File.ReadAllText(Path.Combine(root, "share", "pc2", "RemoteCommand.log")));
-    }
-
-    [Fact]
-    public void ApplyReturnsWhenEveryMachineIsDone()
-    {
-        string root = Path.Combine(Path.GetTempPath(), "LibsPush" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(root, "share", "pc1"));
-        string package = Path.Combine(root, "agent.msi");
-        File.WriteAllText(package, "package");
-        Environment.SetEnvironmentVariable("REMOTECOMMAND_SHARE_ROOT", Path.Combine(root, "share"));
-
-        PushTask task = new PushTask();
-        task.PackageSource = new string[] { package, null };
-        task.PackageScripts = new string[] { "setup.exe /q" };
-        task.DestinationMachines = new string[] { "pc1", "pc2" };
-        task.DestinationDir = @"C:\Temp\Agent";
-        task.LogFilePath = root + Path.DirectorySeparatorChar;
-        Push.Push push = new Push.Push(task);
-        // The first machine is slow to answer, the second fails at once.
-        push.StatusDelegate = (name, status) => { if (name == "pc1" && status == Push.Push.ProgressStatus.PROCESSING) Thread.Sleep(1000); };
-        push.Apply();
-        Assert.Equal(2, push.MachinesProcessed);
     }
 }
