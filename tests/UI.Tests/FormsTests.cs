@@ -199,6 +199,29 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void BreadCrumbClickOnTheLinkTextIsReportedOnce()
+        {
+            int clicks = 0;
+            using (Form host = new Form())
+            {
+                BreadCrumbsBar bar = new BreadCrumbsBar { Width = 400 };
+                host.Controls.Add(bar);
+                LinkLabel home = new LinkLabel { Text = "Home" };
+                bar.Items.Add(home);
+                bar.BreadCrumbClicked += delegate { clicks++; };
+                host.Show();
+
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                IntPtr onText = (IntPtr)((home.Height / 2 << 16) | 5);
+                wndProc.Invoke(home, new object[] { Message.Create(home.Handle, 0x201, (IntPtr)1, onText) });
+                wndProc.Invoke(home, new object[] { Message.Create(home.Handle, 0x202, IntPtr.Zero, onText) });
+
+                Assert.Equal(1, clicks);
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void ProgressCellRunsTheWorkHandlerItStartsWith()
         {
             DataGridViewProgressCell cell = new DataGridViewProgressCell();

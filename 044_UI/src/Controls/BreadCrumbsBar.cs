@@ -221,9 +221,13 @@ namespace UI.Controls
             this.itemsPanel.Controls.Add(item);
             this.itemsPanel.Controls.SetChildIndex(item, index);
             // The event is raised before trailing items are removed, so handlers still see the
-            // full list. Both Click and LinkClicked are hooked to this.
+            // full list. Both Click and LinkClicked are hooked to this. A mouse click on the link
+            // text raises Click and then LinkClicked; Click reports it, and LinkClicked only
+            // reports a link opened without one (the Enter key).
+            bool clickedByMouse = false;
             item.Click += delegate(object itemSender, EventArgs e)
             {
+                clickedByMouse = true;
                 // Raise the BreadCrumbClicked event.
                 if (this.BreadCrumbClicked != null)
                 {
@@ -232,8 +236,18 @@ namespace UI.Controls
                 this.RemoveTrailingBreadCrumbs(item);
             };
 
+            item.PreviewKeyDown += delegate(object itemSender, PreviewKeyDownEventArgs e)
+            {
+                clickedByMouse = false;
+            };
+
             item.LinkClicked += delegate(object itemSender, LinkLabelLinkClickedEventArgs e)
             {
+                if (clickedByMouse)
+                {
+                    clickedByMouse = false;
+                    return;
+                }
                 // Raise the BreadCrumbClicked event.
                 if (this.BreadCrumbClicked != null)
                 {
