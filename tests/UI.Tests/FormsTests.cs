@@ -271,6 +271,47 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void ListViewKeepsSortingItsSortColumnWhenAnotherColumnGetsASortType()
+        {
+            using (Form host = new Form())
+            {
+                SymListView list = new SymListView { View = View.Details };
+                list.Columns.Add("Name");
+                list.Columns.Add("Progress");
+                host.Controls.Add(list);
+                list.SetColumnSortType(1, typeof(ProgressBar));
+                foreach (string name in new[] { "b", "c", "a" })
+                    list.Items.Add(name);
+                host.Show();
+
+                list.Sort();
+                Assert.Equal(new[] { "a", "b", "c" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void ListViewSortsANewSortColumnByItsOwnType()
+        {
+            using (Form host = new Form())
+            {
+                SymListView list = new SymListView { View = View.Details };
+                list.Columns.Add("Progress");
+                list.Columns.Add("Name");
+                host.Controls.Add(list);
+                list.SetColumnSortType(0, typeof(ProgressBar));
+                list.SortColumn = 1;
+                foreach (string name in new[] { "b", "c", "a" })
+                    list.Items.Add(new ListViewItem(new[] { "", name }));
+                host.Show();
+
+                list.Sort();
+                Assert.Equal(new[] { "a", "b", "c" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray());
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void SecureTextBoxReplacesAPresetValueAndIgnoresEnter()
         {
             using (SecureTextBox box = new SecureTextBox())

@@ -504,6 +504,16 @@ namespace UI.Controls
 					throw new ArgumentOutOfRangeException("SortColumn", "SortColumn value out of range");
 				}
 				this.lvColumnSorter.SortColumn = value;
+
+				// The sorter takes the new sort column's type, as a header click does.
+				if (value < this.Columns.Count && this.columnTypesTable.Contains(this.Columns[value]))
+				{
+					this.lvColumnSorter.ColumnType = (Type) this.columnTypesTable[this.Columns[value]];
+				}
+				else
+				{
+					this.lvColumnSorter.ColumnType = typeof(string);
+				}
 			}
 			get
 			{
@@ -984,9 +994,12 @@ namespace UI.Controls
 				this.columnTypesTable.Add(columnHeader, sortType);
 			}
 
-			// Also switches the active sorter to this type even if the column is not the current
-			// sort column, so the next Sort uses this comparer for whatever column is selected.
-			this.lvColumnSorter.ColumnType = sortType;
+			// The active sorter takes this type only when the column is the current sort column;
+			// any other column takes it when it becomes the sort column.
+			if (columnIndex == this.lvColumnSorter.SortColumn)
+			{
+				this.lvColumnSorter.ColumnType = sortType;
+			}
 		}
 
 		/// <summary>
@@ -1042,7 +1055,7 @@ namespace UI.Controls
 				if (value != SortOrder.None)
 				{
 					// Specify CompareTo as the comparer. 
-					this.lvColumnSorter.SortColumn = 0;
+					this.SortColumn = 0;
 					this.ListViewItemSorter = lvColumnSorter;
 
 					this.columnSortOrder = value;
