@@ -248,6 +248,22 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void LocalizationHelperGarblesTextsOnlyOnceAndOnlyInMartianMode()
+        {
+            using (LocalizationHelper helper = new LocalizationHelper())
+            using (Button button = new Button { Text = "Save" })
+            {
+                helper.SetTextStringId(button, "IDS_SAVE");
+                helper.CurrentMode = LocalizationHelper.Mode.Normal;
+                Assert.Equal("Save", button.Text);
+
+                helper.CurrentMode = LocalizationHelper.Mode.Martian;
+                helper.CurrentMode = LocalizationHelper.Mode.Martian;
+                Assert.Equal("[S\u00e4v\u00e9]", button.Text);
+            }
+        }
+
+        [Fact]
         public void ListViewSortsNumericColumnBothWays()
         {
             using (Form host = new Form())

@@ -180,11 +180,16 @@ namespace UI.Controls {
             }
 
             set {
+                Mode oldMode = mMode;
                 mMode = value;
 
-                // On every assignment, whatever the mode, each mapped component's non-null Text is
-                // replaced with Martian.Generate of its current Text. Text must be a string, or
-                // the cast throws.
+                // Only a switch into Martian mode rewrites the texts: each mapped component's
+                // non-null Text is replaced with Martian.Generate of its current Text. Text must be
+                // a string, or the cast throws.
+                if(value != Mode.Martian || oldMode == Mode.Martian) {
+                    return;
+                }
+
                 foreach(object item in mMap.Keys) {
                     object data = InvokePropertyGetter(item, "Text");
                     if(data != null) {
