@@ -364,16 +364,24 @@ namespace UI.Forms {
 
                 f = new FileStream(filename, FileMode.Open);
 
+                // The file goes as one form-data part between boundary lines, so the server can
+                // take it out of the multipart body.
+                string boundary = "----------" + DateTime.Now.Ticks.ToString("x");
+                byte[] partHeader = Encoding.UTF8.GetBytes("--" + boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + Path.GetFileName(filename) + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                byte[] partEnd = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n");
+
                 System.Net.HttpWebRequest responseFile = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(new Uri(fileURL));
                 responseFile.Method = "POST";
-                responseFile.ContentType = "multipart/form-data";
-                responseFile.ContentLength = f.Length;
+                responseFile.ContentType = "multipart/form-data; boundary=" + boundary;
+                responseFile.ContentLength = partHeader.Length + f.Length + partEnd.Length;
 
                 byte[] fileBytes = new byte[f.Length];
                 f.Read(fileBytes, 0, (int)f.Length);
 
                 stream = responseFile.GetRequestStream();
+                stream.Write(partHeader, 0, partHeader.Length);
                 stream.Write(fileBytes, 0, fileBytes.Length);
+                stream.Write(partEnd, 0, partEnd.Length);
                 stream.Close();
                 responseFile.GetResponse().Close();
             }
