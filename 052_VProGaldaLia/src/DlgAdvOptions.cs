@@ -225,9 +225,9 @@ namespace VPro.GaldaLia
         private void btnOk_Click(object sender, EventArgs e)
         {
             Result res = new Result("ERR_UPDATING_SETTINGS", new object[0]);
-            // Reset first, so an unchecked box or a failed check leaves SpanSizeMB at 0 (no
-            // spanning).
-            imgJob.SpanSizeMB = 0;
+            // An unchecked box gives 0 (no spanning). The job's SpanSizeMB is set only once every
+            // check has passed, so a failed check or Cancel leaves it as it was.
+            int spanSizeMB = 0;
             IImageJob5 imgj = imgJob as IImageJob5;
             if (this.ckbxDivideImage.Checked)
             {
@@ -240,7 +240,7 @@ namespace VPro.GaldaLia
                     int filesize = Convert.ToInt32(cbxFileSize.Text, 10);
                     if(filesize >= 100 && filesize <= 999999)
                     {
-                        imgJob.SpanSizeMB = filesize;
+                        spanSizeMB = filesize;
                         validNumber = true;
                     }
                 }
@@ -249,8 +249,7 @@ namespace VPro.GaldaLia
                     cbxFileSize.Focus();
                     AlertDialog.ShowError(this.Text, Resources.StringTable.Format("ERR_NUMBER_NOT_IN_RANGE", 100, 999999), this);
                     // None stops the OK button's DialogResult from closing the form so the user
-                    // can correct the value. SpanSizeMB has already been reset to 0 on the job at
-                    // this point.
+                    // can correct the value.
                     DialogResult = DialogResult.None;                    
                     return;
                 }
@@ -268,6 +267,7 @@ namespace VPro.GaldaLia
                     return;
                 }
             }
+            imgJob.SpanSizeMB = spanSizeMB;
             // The check box shows the inverse of SmartSector, matching the load path.
             imgJob.SmartSector = !ckbxDisableSSCopy.Checked;
             imgJob.SkipBadSectors = ckbxIgnoreBadSectors.Checked;

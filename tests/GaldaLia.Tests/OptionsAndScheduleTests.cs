@@ -175,6 +175,25 @@ namespace GaldaLia.Tests
             }
         }
 
+        [Fact]
+        public void CancelAfterARefusedSpanSizeKeepsTheJobsSpanSize()
+        {
+            ImageJob job = new ImageJobClass { DisplayName = "Spanned", SpanSizeMB = 640 };
+            job.Volumes = new object[] { conn.Volumes.First().ID };
+            job.set_Location(job.Volumes[0], new FolderLocationClass { Path = Path.GetTempPath() });
+            using (DlgAdvOptions dialog = new DlgAdvOptions(job))
+            {
+                dialog.Shown += delegate
+                {
+                    Find<ComboBox>(dialog, "cbxFileSize").Text = "50";
+                    Find<Button>(dialog, "btnOk").PerformClick();
+                    Find<Button>(dialog, "btnCancel").PerformClick();
+                };
+                Assert.Single(WithMessagesClosed(() => dialog.ShowDialog(), dialog));
+            }
+            Assert.Equal(640, job.SpanSizeMB);
+        }
+
         /// <summary>A protector with the older settings interface only (IProtectorAuto2, not IProtectorAuto4).</summary>
         class OlderProtector : RealProxy
         {
