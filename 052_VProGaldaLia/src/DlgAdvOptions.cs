@@ -111,7 +111,7 @@ namespace VPro.GaldaLia
                     ckbxIgnoreBadSectors.Checked = imgJob.SkipBadSectors;
                     IImageJob5 imgJobV5 = imgJob as IImageJob5;
                     // Only a full VSS backup ticks the box; every other VSS type shows unchecked,
-                    // and OK then writes back OFF.
+                    // and OK keeps it unless the box is then ticked.
                     ckbxVssBackup.Checked = (imgJobV5.VssBackupType == eVSSBACKUP_TYPE.VSSBACKUP_TYPE_FULL);
                     bool isFolderUNC = true;
                     /*Fixed an issue that
@@ -274,7 +274,7 @@ namespace VPro.GaldaLia
 
             if (ckbxVssBackup.Checked)
                 imgj.VssBackupType = eVSSBACKUP_TYPE.VSSBACKUP_TYPE_FULL;
-            else
+            else if (imgj.VssBackupType == eVSSBACKUP_TYPE.VSSBACKUP_TYPE_FULL)
                 imgj.VssBackupType = eVSSBACKUP_TYPE.VSSBACKUP_TYPE_OFF;
         }
 

@@ -194,6 +194,23 @@ namespace GaldaLia.Tests
             Assert.Equal(640, job.SpanSizeMB);
         }
 
+        [Fact]
+        public void OkKeepsAVssTypeOtherThanFullOrOff()
+        {
+            // The stand-in names only the two types the console writes; the engine's job may hold another.
+            eVSSBACKUP_TYPE other = (eVSSBACKUP_TYPE)2;
+            ImageJobClass job = new ImageJobClass { DisplayName = "Other VSS", VssBackupType = other };
+            job.Volumes = new object[] { conn.Volumes.First().ID };
+            job.set_Location(job.Volumes[0], new FolderLocationClass { Path = Path.GetTempPath() });
+            using (DlgAdvOptions dialog = new DlgAdvOptions(job))
+            {
+                dialog.Shown += delegate { Find<Button>(dialog, "btnOk").PerformClick(); };
+                Assert.Empty(WithMessagesClosed(() => dialog.ShowDialog(), dialog));
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            Assert.Equal(other, job.VssBackupType);
+        }
+
         /// <summary>A protector with the older settings interface only (IProtectorAuto2, not IProtectorAuto4).</summary>
         class OlderProtector : RealProxy
         {
