@@ -706,6 +706,7 @@ namespace VPro.GaldaLia
                         return null;
                     }
                 }
+                retLoc = imageLoc;
             }
             else
             {
