@@ -377,7 +377,15 @@ namespace VPro.GaldaLia
                 }
                 catch (Exception) { }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                Result res = new Result("ERR_DESTINATION_PROPERTIES");
+                VProUtils.ShowErrorMessage(this.Handle,
+                                           this.ParentForm.Text,
+                                           res,
+                                           ex.Message,
+                                           VProUtils.MessageFlags.Error);
+            }
         }
 
         /// <summary>
