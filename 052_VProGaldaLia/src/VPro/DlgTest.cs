@@ -90,7 +90,7 @@ namespace VPro
                     {
                         protector = new VProAuto.ProtectorAutoClass();
 
-                        connection = new VProConnection(realProtector, SystemInformation.ComputerName);
+                        connection = new VProConnection(protector, SystemInformation.ComputerName);
                         // If ConnectComputer throws, connection is already assigned. Later tests
                         // receive that object as is, and the catch below only reports the error.
                         connection.ConnectComputer();
