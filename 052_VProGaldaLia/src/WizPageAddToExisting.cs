@@ -76,6 +76,13 @@ namespace VPro.GaldaLia
         public override bool Back()
         {
             this.m_OriginalVolumes = null;
+            // The pages before this one work on the original job, so it is made current again in
+            // place of a merged job, whose volumes a later Next would otherwise take as new.
+            if (m_ijSaved != null)
+            {
+                m_ImageJob = m_ijSaved;
+                m_ImageJobContainer.SetCurrentJob(m_ImageJob);
+            }
             return base.Back();
         }
         /// <summary>

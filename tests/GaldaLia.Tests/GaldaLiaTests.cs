@@ -121,6 +121,30 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void GoingBackFromAddingToAnExistingJobGivesTheEarlierPagesTheJobBeingDefined()
+        {
+            ImageJob existing = NewJob("Base");
+            existing.IncrementalSupport = true;
+            protector.AddImageJob(existing);
+            using (Timer yes = new Timer { Interval = 200 })
+            using (WizardAddProtection wizard = new WizardAddProtection(conn, NewJob("New"), false, true))
+            {
+                yes.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.DialogResult = DialogResult.Yes; };
+                yes.Start();
+                wizard.Show();
+                wizard.WizardPages.OfType<WizPageProtectionWelcome>().Single().Next();
+                ImageJob defined = wizard.GetCurrentJob();
+                WizPageAddToExisting page = wizard.WizardPages.OfType<WizPageAddToExisting>().Single();
+                page.Visible = true;
+                page.Activate();
+                Assert.True(page.Next());
+                // Else the merged job would come back to this page as the job to add, its old drives counted as new.
+                page.Back();
+                Assert.Same(defined, wizard.GetCurrentJob());
+            }
+        }
+
+        [Fact]
         public void BackUpNowIsRefusedWhileTheLicenceIsExpired()
         {
             ImageJob job = NewJob("Now");
