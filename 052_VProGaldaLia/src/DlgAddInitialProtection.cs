@@ -788,6 +788,10 @@ namespace VPro.GaldaLia
                     // passed in. A false result cancels the documents job.
                     if (!UIMainUtils.PopulateFileBackupVolumes(m_Connection, this, imageFF, sDestination, m_sUserName, string.Empty, m_sPassword, true, true))
                     {
+                        // The drive jobs added above are taken out again, so OK pressed again
+                        // does not add them a second time.
+                        foreach (IImageJob ij in alImageJobs)
+                            m_Connection.Protector.RemoveImageJob(ij.ID);
                         this.Cursor = Cursors.Default;
                         return;
                     }

@@ -40,6 +40,27 @@ namespace GaldaLia.Tests
         }
 
         [Fact]
+        public void EasySetupPressedAgainAfterTheDocumentsShareFailedKeepsOneDriveJob()
+        {
+            using (DlgAddInitialProtection dlg = new DlgAddInitialProtection(conn, new ArrayList()))
+            {
+                dlg.Shown += delegate
+                {
+                    Find<CheckBox>(dlg, "m_chkUsePassword").Checked = false;
+                    // A share that does not answer: the drive job goes on with it, the documents' credentials fail.
+                    Find<TextBox>(dlg, "m_tbDestination").Text = @"\\nas\backups";
+                    Find<Button>(dlg, "m_OKButton").PerformClick();
+                    Find<TextBox>(dlg, "m_tbDestination").Text = folder;
+                    Find<Button>(dlg, "m_OKButton").PerformClick();
+                    if (dlg.Visible) dlg.Close();
+                };
+                Answering(f => f is DlgEasySetupComplete || f is DlgNetworkCredentials ? DialogResult.OK : DialogResult.Yes, () => dlg.ShowDialog(), dlg);
+            }
+            ImageJob drives = protector.ImageJobs.Cast<ImageJob>().Single(j => (j as IImageJob3).FileBackup == null);
+            Assert.Equal(folder, ((IImageLocation)drives.get_Location(drives.Volumes[0])).Path);
+        }
+
+        [Fact]
         public void LostFileBackedUpBehindTheLicenceIsFoundByNameAndRecoveredToItsFolder()
         {
             string name = "letter-" + Guid.NewGuid().ToString("N") + ".txt", lost = Path.Combine(folder, "Docs", "Sub", name);
