@@ -248,7 +248,8 @@ namespace BackupExec.SSRSeqDlgs
                             strInstalledPath = sbMsPath.ToString();
                             strProductName = sbMsProductName.ToString();
                             strVersionString = sbMsVer.ToString();                        
-                            strVersionMin =  strVersionString.Substring(5, 1);
+                            string[] versionParts = strVersionString.Split('.');
+                            strVersionMin = versionParts.Length > 1 ? versionParts[1] : "";
                             strCacheInstallerPath = sbCacheMsi.ToString();
                             Logger.Log_Write("Installed product code Detected is - " + strProductCode);
                             Logger.Log_Write("Installed path Detected is - " + strInstalledPath);

@@ -25,6 +25,19 @@ namespace Setup.Tests
         }
 
         [Fact]
+        public void SetupOverAnOlderVersionWithAOneDigitMajorIsUpgrade()
+        {
+            File.WriteAllText(Path.Combine(m_dir, "products"), "{11111111-2222-3333-4444-555555555555}\tJalnelor System Recovery\t9.1.2\t{D0BCC62F-0440-40DC-8189-62C9A2766D0D}\t"
+                + Path.Combine(m_dir, "SSR") + "\t" + Path.Combine(m_dir, "SSR.msi") + "\tAgent,Console\n");
+            ProductSequence again = new ProductSequence();
+            Assert.True(again.LoadXML(Path.Combine(m_dir, "IFProducts")) && again.LoadClass());
+            SharedData sd = new Iframe().GetSharedData();
+            Assert.True(again.InitSharedData(sd));
+            Assert.Equal("1", sd.GetString("SSR_PREVIOUS_INSTALLED_PRODUCTVERSION_MIN"));
+            Assert.Equal(2, sd.GetInt("SSR_INSTALL_MODE"));
+        }
+
+        [Fact]
         public void RemoteInstallPushesToTheReachableServerAndFailsTheOther()
         {
             // A server is a folder under the remote-command share root; pc2 has none.
