@@ -102,7 +102,7 @@ namespace IFrameSDK.CommonOps
             return true;
         }
 
-        public bool FO_GetBinPath(string sBinDir)
+        public bool FO_GetBinPath(ref string sBinDir)
         {
             bool bRet = false;
             string szInstSrcPath = "";
@@ -110,8 +110,7 @@ namespace IFrameSDK.CommonOps
 
 			szInstSrcPath = szInstSrcPath.TrimEnd('\\');
 
-			// sBinDir is passed by value, so this assignment and the fallback below are not
-			// visible to the caller. Only the return value reaches it.
+			// The Bin folder beside the executable, or the temp folder when there is none.
 			sBinDir = szInstSrcPath + "\\Bin\\";
 
 			bRet = true;

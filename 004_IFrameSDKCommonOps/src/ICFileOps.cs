@@ -45,7 +45,7 @@ namespace IFrameSDK.CommonOps
         /// The free space is returned in bytes through lDiskSpace.
         /// </summary>
         bool FO_FreeDiskSpace(string sPath, ref long lDiskSpace);
-        bool FO_GetBinPath(string sBinDir);
+        bool FO_GetBinPath(ref string sBinDir);
         bool FO_GetDir(string sFile, ref string sDir);
         bool FO_GetDirSize(string sDirName, ref long nDirSize);
         bool FO_GetDrive(string sFile, ref string sDrive);
