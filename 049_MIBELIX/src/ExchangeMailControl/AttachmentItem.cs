@@ -131,13 +131,18 @@ namespace MIBELIX.ExchangeMailControl
         #region Public Methods
 
         /// <summary>
-        /// Saves the attached message to the given file; the error code from the lookup is not
-        /// checked.
+        /// Saves the attached message to the given file; throws when the attached message cannot
+        /// be read.
         /// </summary>
         public void RestoreAttachment(string filename)
         {
             ShimError errorCode = new ShimError();
             ManagedMailMessage attachedMessage = attachment.GetAttachedMessage(ref errorCode);
+            if (errorCode.m_errorCode != 0)
+            {
+                attachedMessage.Dispose();
+                throw new System.Exception("The attached message could not be read: error " + errorCode.m_errorCode);
+            }
             attachedMessage.RestoreMessage(filename);
             attachedMessage.Dispose();
         }        
