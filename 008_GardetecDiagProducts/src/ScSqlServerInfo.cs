@@ -746,13 +746,13 @@ ORDER BY msdb.dbo.backupset.backup_start_date", QuoteLiteral(this.SqlDb.DbName))
             try
             {
                 this.SqlCollector.AppendToFile("Database ' " + this.SqlDb.DbName + " ' access list:");
-                // Database users are matched to logins by principal_id as the code joins them.
+                // Database users are matched to their logins by SID.
                 this.SqlCollector.AppendTable(@"SELECT UserName = dp.name
 		 , UserType = dp.type_desc
 		 , LoginName = sp.name
 		 , LoginType = sp.type_desc
 	FROM sys.database_principals dp WITH (NOLOCK)
-	JOIN sys.server_principals sp WITH (NOLOCK) ON dp.principal_id = sp.principal_id");
+	JOIN sys.server_principals sp WITH (NOLOCK) ON dp.sid = sp.sid");
                 this.SqlCollector.AppendNewLine();
 
                 this.SqlCollector.AppendToFile("Database ' " + this.SqlDb.DbName + " ' Server Roles:");
