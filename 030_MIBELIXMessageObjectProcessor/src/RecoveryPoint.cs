@@ -134,11 +134,7 @@ namespace MIBELIX.MessageObjectProcessor
                     }
                     if (!v.Mounted)
                     {
-                        if (!mountError.FailedFileAndDate.ContainsKey(v.MountResultCode))
-                            mountError.FailedFileAndDate.Add(v.MountResultCode, string.Format("{0} - {1}", v.Name, v.BackupTime));
-                        // Returns at the first failed image, so at most one failure is recorded
-                        // here. The finally block still sets the severity before the return.
-                        return mountError;
+                        mountError.AddFailure(v.MountResultCode, string.Format("{0} - {1}", v.Name, v.BackupTime));
                     }
                 }
             }
@@ -148,7 +144,7 @@ namespace MIBELIX.MessageObjectProcessor
                 {
                     // Failed only when every image failed. With one failure among three images the
                     // severity is Warning.
-                    if (mountError.FailedFileAndDate.Count == this.v2iFileList.Count)
+                    if (mountError.FailedCount == this.v2iFileList.Count)
                         mountError.Severity = MountErrorSeverity.Failed;
                     else
                         mountError.Severity = MountErrorSeverity.Warning;

@@ -102,6 +102,15 @@ public class GranularTests : IDisposable
     }
 
     [Fact]
+    public void ImagesThatAllFailToMountFailMountAll()
+    {
+        MakeImage("C_Drive001.v2i", @"C:\", "secret", new Dictionary<string, string> { { "a.txt", "x" } });
+        MakeImage("D_Drive001.v2i", @"D:\", "secret", new Dictionary<string, string> { { "b.txt", "y" } });
+
+        Assert.Equal(MountErrorSeverity.Failed, OpenSystemPoint("C_Drive001.v2i", "D_Drive001.v2i")[0].MountAll().Severity);
+    }
+
+    [Fact]
     public void RefusesTheLicence()
     {
         Assert.Equal(BESRLicense.None, LicenseController.GetBESRLicense());
