@@ -295,6 +295,9 @@ namespace MIBELIX.MessageObjectProcessor
                 {
                     process.Kill();
                 }
+                // The 32-bit helper is ShimService.exe too, so a running one is ended here as well.
+                if (remoteProc.Length > 0)
+                    this.is32BitEngineRunning = false;
             }
 
             if (!is32BitEngineRunning)
