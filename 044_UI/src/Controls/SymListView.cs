@@ -468,17 +468,8 @@ namespace UI.Controls
 					lvColumnSorter.Order = SortOrder.Ascending;
 					this.columnSortOrder = SortOrder.Ascending;
 				}
-				ColumnHeader columnHeader = this.Columns[e.Column];
-
-				// Columns never given a type through SetColumnSortType sort as plain text.
-				if (this.columnTypesTable.Contains(columnHeader))
-				{
-					lvColumnSorter.ColumnType = (Type) this.columnTypesTable[columnHeader];
-				}
-				else
-				{
-					lvColumnSorter.ColumnType = typeof(string);
-				}
+				// The sorter takes the clicked column's type (see SortColumn).
+				this.SortColumn = e.Column;
 
 				// Sort() uses the sorter configured above, so the column, order and type must all
 				// be set before this call.
@@ -505,7 +496,8 @@ namespace UI.Controls
 				}
 				this.lvColumnSorter.SortColumn = value;
 
-				// The sorter takes the new sort column's type, as a header click does.
+				// The sorter takes the sort column's type; columns never given a type through
+				// SetColumnSortType sort as plain text.
 				if (value < this.Columns.Count && this.columnTypesTable.Contains(this.Columns[value]))
 				{
 					this.lvColumnSorter.ColumnType = (Type) this.columnTypesTable[this.Columns[value]];
