@@ -95,8 +95,9 @@ namespace GaldaLia.Tests
             Assert.Contains(protector.ImageJobs.Cast<ImageJob>(), j => j.DisplayName == "Nightly");
         }
 
-        [Fact]
-        public void DefiningANewJobAfterAddingToAnExistingOneShowsItsSecurityPageAgain()
+        /// <summary>Adds a new job's drive to an existing incremental job in the add protection wizard, then runs check on
+        /// the wizard, the job being defined and the add-to-existing page.</summary>
+        void AfterAddingToAnExistingJob(Action<WizardAddProtection, ImageJob, WizPageAddToExisting> check)
         {
             ImageJob existing = NewJob("Base");
             existing.IncrementalSupport = true;
@@ -109,39 +110,57 @@ namespace GaldaLia.Tests
                 yes.Start();
                 wizard.Show();
                 wizard.WizardPages.OfType<WizPageProtectionWelcome>().Single().Next();
-                WizPageAddToExisting page = wizard.WizardPages.OfType<WizPageAddToExisting>().Single();
-                page.Visible = true;
-                page.Activate();
-                Assert.True(page.Next());
-                ((RadioButton)page.Controls.Find("m_rbDefineNew", true).Single()).Checked = true;
-                page.Next();
-                // The file and folder pages' security page comes first and stays hidden; the drive backup's shows.
-                Assert.Equal(new[] { false, true }, wizard.WizardPages.OfType<WizPageSecurityOptions>().Select(p => p.ShowPage));
-            }
-        }
-
-        [Fact]
-        public void GoingBackFromAddingToAnExistingJobGivesTheEarlierPagesTheJobBeingDefined()
-        {
-            ImageJob existing = NewJob("Base");
-            existing.IncrementalSupport = true;
-            protector.AddImageJob(existing);
-            using (Timer yes = new Timer { Interval = 200 })
-            using (WizardAddProtection wizard = new WizardAddProtection(conn, NewJob("New"), false, true))
-            {
-                yes.Tick += delegate { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.DialogResult = DialogResult.Yes; };
-                yes.Start();
-                wizard.Show();
-                wizard.WizardPages.OfType<WizPageProtectionWelcome>().Single().Next();
                 ImageJob defined = wizard.GetCurrentJob();
                 WizPageAddToExisting page = wizard.WizardPages.OfType<WizPageAddToExisting>().Single();
                 page.Visible = true;
                 page.Activate();
                 Assert.True(page.Next());
+                check(wizard, defined, page);
+            }
+        }
+
+        [Fact]
+        public void DefiningANewJobAfterAddingToAnExistingOneShowsItsSecurityPageAgain()
+        {
+            AfterAddingToAnExistingJob((wizard, defined, page) =>
+            {
+                ((RadioButton)page.Controls.Find("m_rbDefineNew", true).Single()).Checked = true;
+                page.Next();
+                // The file and folder pages' security page comes first and stays hidden; the drive backup's shows.
+                Assert.Equal(new[] { false, true }, wizard.WizardPages.OfType<WizPageSecurityOptions>().Select(p => p.ShowPage));
+            });
+        }
+
+        [Fact]
+        public void GoingBackFromAddingToAnExistingJobGivesTheEarlierPagesTheJobBeingDefined()
+        {
+            AfterAddingToAnExistingJob((wizard, defined, page) =>
+            {
                 // Else the merged job would come back to this page as the job to add, its old drives counted as new.
                 page.Back();
                 Assert.Same(defined, wizard.GetCurrentJob());
+            });
+        }
+
+        [Fact]
+        public void TheDialogTesterOpenedWithoutAConnectionGivesTheEventsDialogItsConnectedEngine()
+        {
+            VProConnection shown = null;
+            using (DlgTest tester = new DlgTest(null))
+            {
+                tester.Shown += delegate
+                {
+                    Find<ListBox>(tester, "lbxWizards").SelectedItem = "View Events Dialog";
+                    Answering(f =>
+                    {
+                        shown = All(f).OfType<AdvPageEvents>().Single().Connection;
+                        return DialogResult.Cancel;
+                    }, () => Find<Button>(tester, "button1").PerformClick(), tester);
+                    tester.Close();
+                };
+                tester.ShowDialog();
             }
+            Assert.True(shown.IsConnected);
         }
 
         [Fact]

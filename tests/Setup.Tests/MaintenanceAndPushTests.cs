@@ -11,15 +11,22 @@ namespace Setup.Tests
 {
     public partial class SetupSequenceTests
     {
-        [Fact]
-        public void SetupRunAgainOverTheInstallIsMaintenance()
+        /// <summary>setup.exe started again: a new sequence over new shared data reads what is installed.</summary>
+        SharedData StartedAgain()
         {
-            Install();
-            // setup.exe started again: a new sequence over new shared data finds the install.
             ProductSequence again = new ProductSequence();
             Assert.True(again.LoadXML(Path.Combine(m_dir, "IFProducts")) && again.LoadClass());
             SharedData sd = new Iframe().GetSharedData();
             Assert.True(again.InitSharedData(sd));
+            return sd;
+        }
+
+        [Fact]
+        public void SetupRunAgainOverTheInstallIsMaintenance()
+        {
+            Install();
+            // setup.exe started again finds the install.
+            SharedData sd = StartedAgain();
             Assert.Equal("24.0.0.1", sd.GetString("SSR_PREVIOUS_INSTALLED_PRODUCTVERSION"));
             Assert.Equal(1, sd.GetInt("SSR_INSTALL_MODE"));
         }
@@ -29,10 +36,7 @@ namespace Setup.Tests
         {
             File.WriteAllText(Path.Combine(m_dir, "products"), "{11111111-2222-3333-4444-555555555555}\tJalnelor System Recovery\t9.1.2\t{D0BCC62F-0440-40DC-8189-62C9A2766D0D}\t"
                 + Path.Combine(m_dir, "SSR") + "\t" + Path.Combine(m_dir, "SSR.msi") + "\tAgent,Console\n");
-            ProductSequence again = new ProductSequence();
-            Assert.True(again.LoadXML(Path.Combine(m_dir, "IFProducts")) && again.LoadClass());
-            SharedData sd = new Iframe().GetSharedData();
-            Assert.True(again.InitSharedData(sd));
+            SharedData sd = StartedAgain();
             Assert.Equal("1", sd.GetString("SSR_PREVIOUS_INSTALLED_PRODUCTVERSION_MIN"));
             Assert.Equal(2, sd.GetInt("SSR_INSTALL_MODE"));
         }
