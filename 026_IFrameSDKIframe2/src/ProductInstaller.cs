@@ -196,6 +196,16 @@ namespace IFrameSDK.Iframe2
             m_sMsiPackagePath = GetMSIPackagePath();
             m_strMsiLogFile = GetMSILogFile();
 
+            if (!m_Dlg.Silent)
+            {
+                // The status key is cleared before the install thread starts, so values from an
+                // earlier run do not show on the bars and the install thread never writes into the
+                // key while it is being deleted.
+                CRegOps ops = new CRegOps();
+                ops.DeleteRegSubkey(ProductInstaller.SYMCINST_STATUS_KEY, RegistryHive.LocalMachine, "");
+                ops.WriteRegValue("", ProductInstaller.SYMCINST_STATUS_ACTION, ProductInstaller.SYMCINST_STATUS_KEY, RegistryHive.LocalMachine, "");
+            }
+
             // start the thread to install the product
             m_installThread = new Thread(new ThreadStart(this.Install_Product_Thread));
             m_installThread.Start();
@@ -223,12 +233,6 @@ namespace IFrameSDK.Iframe2
 
             try
             {
-                CRegOps ops = new CRegOps();
-                // The status key is cleared before polling, so values from an earlier run do not
-                // show on the bars.
-                ops.DeleteRegSubkey(ProductInstaller.SYMCINST_STATUS_KEY, RegistryHive.LocalMachine, "");
-                ops.WriteRegValue("", ProductInstaller.SYMCINST_STATUS_ACTION, ProductInstaller.SYMCINST_STATUS_KEY, RegistryHive.LocalMachine, "");
-
                 Int32 dwTotalSize = 0;
                 Int32 progressIncrement = 0;
                 Int32 dwProgressPosition = 0;

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using IFrameSDK._Setup;
 using IFrameSDK.Iframe2;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Setup.Tests
@@ -100,6 +101,31 @@ namespace Setup.Tests
             Control<TextBox>("textBoxDestinationPath").Text = Path.Combine(m_dir, "SSR");
             m_frame.NextClick();
             Pump(() => Page == "DlgProductActivation");
+        }
+
+        /// <summary>Notes whether the status key still holds an earlier run's value when its install thread starts.</summary>
+        private class StatusKeyInstaller : ProductInstaller
+        {
+            public bool SawEarlierRun = true;
+
+            public StatusKeyInstaller(SharedData data) : base(data, new InstallStatusControl()) { }
+
+            protected override void PreInstallActions()
+            {
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SYMCINST_STATUS_KEY))
+                    SawEarlierRun = key != null && key.GetValue(SYMCINST_STATUS_PROGRESS_TOTAL) != null;
+            }
+        }
+
+        [Fact]
+        public void InstallThreadStartsWithTheStatusKeyOfAnEarlierRunCleared()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ProductInstaller.SYMCINST_STATUS_KEY))
+                key.SetValue(ProductInstaller.SYMCINST_STATUS_PROGRESS_TOTAL, 1000, RegistryValueKind.DWord);
+            StatusKeyInstaller installer = new StatusKeyInstaller(Data);
+            installer.StartInstall(new BaseDialog());
+            Pump(installer.IsComplete);
+            Assert.False(installer.SawEarlierRun);
         }
 
         [Fact]
